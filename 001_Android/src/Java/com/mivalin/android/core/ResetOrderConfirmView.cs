@@ -1,0 +1,9 @@
+using Android.App;
+
+namespace com.mivalin.android.core
+{
+    public class ResetOrderConfirmView : ConfirmView, IResetOrderView
+    {
+        public ResetOrderConfirmView() { }
+    }
+}

@@ -1,0 +1,84 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views.Animations;
+using Android.Widget;
+using com.mivalin.android.core.sdk;
+using Shared;
+using System;
+
+namespace com.mivalin.android.core.admin
+{
+    [Activity(Label = "OperatorBoxView", ScreenOrientation = ScreenOrientation.Portrait)]
+    public class OperatorBoxView : MenuableActivity<OperatorBoxViewModel>
+    {
+        private SmartScalableTextView resetScaleBtn;
+        private ImageView getWeightBtn;
+        private SmartImageView image;
+		private Shared.MivaLin.Observer<Action> finishActivityActionObserver;
+        private TextView weightTextView;
+
+        protected override void OnDestroy()
+        {
+            ViewModel.finishAction?.UnregisterObserver(finishActivityActionObserver);
+            base.OnDestroy();
+        }
+
+        protected override bool CanShowAdminLogin()
+        {
+            return false;
+        }
+
+        protected override void Reload()
+        {
+            ViewModel.Reload();
+        }
+
+        public override void OnBackPressed()
+        {
+            if (!base.backPressed && onInterceptBackNavigation())
+			{
+				base.backPressed = true;
+				ViewModel.GoBack();
+			}
+		}
+
+		protected override void OnPause()
+		{
+			base.OnPause();
+			System.GC.Collect();
+		}
+
+		protected override int getContentView()
+		{
+			return Resource.Layout.view_operator_box;
+		}
+
+		void ResetScale()
+		{
+			ViewModel.ResetScale();
+		}
+
+		void GetLiveWeight()
+        {
+            ViewModel.GetLiveWeight();
+
+			var useAnimations = ViewModel.GetUnmutableAttributes().useAnimations;
+			var useAnimation = useAnimations && VersionCheck.IsVersionSdkAbove(BuildVersionCodes.Lollipop);
+			if (useAnimation)
+			{
+				var anim = new RotateAnimation(0, 1080, Dimension.RelativeToSelf, 0.5f, Dimension.RelativeToSelf, 0.5f)
+				{
+					Duration = 1000,
+					Interpolator = new LinearInterpolator(),
+				};
+				getWeightBtn.StartAnimation(anim);
+			}
+		}
+
+		private void finishView(Action finishAction) 
+		{
+			this.Finish();
+		}
+	}
+}

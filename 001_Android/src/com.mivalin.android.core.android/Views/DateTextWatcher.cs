@@ -1,0 +1,78 @@
+using Android.Graphics.Drawables;
+using Android.Text;
+using Android.Util;
+using Android.Widget;
+using Shared;
+using System;
+
+namespace com.mivalin.android.core.Views
+{
+	public class DateTextWatcher : Java.Lang.Object, Android.Text.ITextWatcher, Android.Text.INoCopySpan
+	{
+		private EditText Date;
+		private Drawable AlertIcon;
+		public DateTextWatcher(EditText date, Drawable icon)
+		{
+			Date = date;
+			AlertIcon = icon;
+		}
+
+		public void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count)
+		{
+			String ss = s.ToString();
+			Boolean valid = true;
+			if (ss.Length == 2 && before == 0)
+			{
+
+				if (Int32.Parse(ss) < 1 || Int32.Parse(ss) > 12)
+				{
+					valid = false;
+				}
+				else
+				{
+					ss += "/";
+					Date.Text = ss;
+					Date.SetSelection(ss.Length);
+				}
+			}
+			else if (ss.Length == 3 && before == 0)
+			{
+				ss = ss.Insert(ss.Length - 1, "/");
+				Date.Text = ss;
+				Date.SetSelection(ss.Length);
+			}
+			else if (ss.Length == 5 && before == 0)
+			{
+				if (!ss.Contains("/"))
+				{
+					valid = false;
+				}
+				else
+				{
+					String sss = ss.Substring(3);
+					int yearShort = Int32.Parse(DateTime.Now.ToString("yy"));
+					int year = Int32.Parse(sss);
+					if (year < yearShort)
+					{
+						valid = false;
+					}
+					else
+					{
+						int month = Int32.Parse(DateTime.Now.ToString("MM"));
+						if (year == yearShort && Int32.Parse(ss.Substring(0, 2)) < month)
+						{
+							valid = false;
+						}
+					}
+				}
+			}
+			if (!valid)
+			{
+				Date.SetError(LanguageUtils.LocalizedString("Title_50004"), AlertIcon);
+			}
+		}
+		public void AfterTextChanged(IEditable s) { }
+
+		public void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after) { }
+	}
+}

@@ -1,0 +1,1 @@
+namespace Shared.MivaLin.Contracts.Model{public class AgeRestrictionApprovalInterventionResultContract : AbstractInterventionResultContract{public double age {get;set;}public AgeRestrictionApprovalInterventionResultContract(){}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class AppConfigContract{public string category{get;set;}public string name{get;set;}public string value{get;set;}public AppConfigContract(){}}}

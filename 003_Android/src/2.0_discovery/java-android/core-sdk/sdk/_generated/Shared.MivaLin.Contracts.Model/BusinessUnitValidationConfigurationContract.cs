@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class BusinessUnitValidationConfigurationContract{public AdminActionContract? action{get;set;}public BusinessUnitValidationConfigurationContract(AdminActionContract? action){this.action=action;}public BusinessUnitValidationConfigurationContract(){}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class DepartmentContract{public long id{get;set;}public string name{get;set;}public bool saleable{get;set;}public long departmentSequence{get;set;}public DepartmentContract(){}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ItemDataExtenderContract{public long? id{get;set;}public string type{get;set;}public ItemDataExtenderContract(){}public ItemDataExtenderContract(long? id,string type){this.id=id;this.type=type;}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ItemIdentifierContract{public long? id{get;set;}public string code{get;set;}public ItemIdentifierContract(){}public ItemIdentifierContract(long? id,string code){this.id=id;this.code=code;}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class LinkedItemContract{public string barcode{get;set;}public string itemId{get;set;}public string description{get;set;}public int units{get;set;}public LinkedItemContract(){}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class PaymentOptionContract{public PaymentOptionsTypeContract paymentOptionsType{get;set;}public PaymentOptionContract(){}}}

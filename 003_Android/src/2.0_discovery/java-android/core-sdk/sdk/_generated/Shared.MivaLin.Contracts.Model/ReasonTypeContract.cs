@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ReasonTypeContract{public string value{get;set;}public bool isSelected{get;set;}public int priority{get;set;}public int id{get;set;}public ReasonTypeContract(){}}}

@@ -1,0 +1,1 @@
+namespace Shared.MivaLin.Contracts.Model{public class RiskyItemApprovalInterventionResultContract : AbstractInterventionResultContract{}}

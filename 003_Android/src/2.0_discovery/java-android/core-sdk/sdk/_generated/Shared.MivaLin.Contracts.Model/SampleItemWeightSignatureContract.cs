@@ -1,0 +1,1 @@
+using System.Collections.Generic;namespace Shared.MivaLin.Contracts.Model{public class SampleItemWeightSignatureContract : ItemWeightSignatureHeaderContract{public List<SampleContract> samples {get;set;}public SampleItemWeightSignatureContract(){}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ScaleContract{public long id{get;set;}public double lastWeight{get;set;}public double maxWeight{get;set;}public double minWeight{get;set;}public double error{get;set;}public ScaleContract(){}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ScannedShoppingBagContract : ShoppingBagContract{public string scannedBarcode{get;set;}public int? quantity{get;set;}public BarcodeEntryMethodContract entryMethod{get;set;}public ScannedShoppingBagContract(){}}}

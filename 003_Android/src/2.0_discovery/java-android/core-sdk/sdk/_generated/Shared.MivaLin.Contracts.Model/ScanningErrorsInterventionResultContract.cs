@@ -1,0 +1,1 @@
+using System.Collections.Generic;namespace Shared.MivaLin.Contracts.Model{public class ScanningErrorsInterventionResultContract : AbstractInterventionResultContract{public List<ProductScanningErrorContract> productScanningErrors {get;set;}public ScanningErrorsInterventionResultContract(){}}}

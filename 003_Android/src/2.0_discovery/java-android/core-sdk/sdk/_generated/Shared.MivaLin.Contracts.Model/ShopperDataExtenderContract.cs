@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ShopperDataExtenderContract{public long? id{get;set;}public string shopper{get;set;}public ShopperDataExtenderContract(){}public ShopperDataExtenderContract(long? id,string shopper){this.id=id;this.shopper=shopper;}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ShoppingBagContract{public long? id{get;set;}public string barcode{get;set;}public string description{get;set;}public string iconName{get;set;}public double? weight{get;set;}public ShoppingBagContract(){}}}

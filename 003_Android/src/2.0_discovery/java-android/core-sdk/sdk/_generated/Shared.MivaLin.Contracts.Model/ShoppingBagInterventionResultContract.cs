@@ -1,0 +1,1 @@
+using System.Collections.Generic;namespace Shared.MivaLin.Contracts.Model{public class ShoppingBagInterventionResultContract : AbstractInterventionResultContract{public List<ScannedShoppingBagContract> scannedShoppingBags {get;set;}public ShoppingBagInterventionResultContract(){}}}

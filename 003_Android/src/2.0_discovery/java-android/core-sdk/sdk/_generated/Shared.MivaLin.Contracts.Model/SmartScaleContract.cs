@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class SmartScaleContract{public long id{get;set;}public bool online{get;set;}public ScaleContract scale{get;set;}public string description{get;set;}public SmartScaleContract(){}}}

@@ -1,0 +1,1 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class StoreActivityContract{public StoreContract store{get;set;}public OrderCounterContract orderCounter{get;set;}public StoreActivityContract(){}}}

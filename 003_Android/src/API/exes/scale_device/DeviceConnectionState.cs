@@ -1,0 +1,11 @@
+namespace com.mivalin.devices.scale.api
+{
+	public enum DeviceConnectionState
+	{
+		Disconnected,
+		Connecting,
+		Connected,
+		Disconnecting,
+		ConnectionFailed
+	}
+}

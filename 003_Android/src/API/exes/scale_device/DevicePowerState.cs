@@ -1,0 +1,10 @@
+namespace com.mivalin.devices.scale.api
+{
+	public enum DevicePowerState
+	{
+		Off,
+		On,
+		Reseting,
+		Failed
+	}
+}

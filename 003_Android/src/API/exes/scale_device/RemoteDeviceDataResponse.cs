@@ -1,0 +1,7 @@
+namespace com.mivalin.devices.scale.api
+{
+	public enum RemoteDeviceDataStatus
+	{
+		Success, Failed
+	}
+}

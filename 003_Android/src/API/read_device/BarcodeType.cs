@@ -1,0 +1,18 @@
+namespace com.mivalin.devices.api
+{
+	public enum BarcodeType
+	{
+		Code128,
+		DataMatrix,
+		DataBar14,
+		DataBarExpanded,
+		DataBarLimited,
+		EAN13,
+		EAN8,
+		ITF,
+		QR,
+		UPCA,
+		UPCE,
+		Pdf417
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.devices.api
+{
+	public interface IMACAddressManager
+	{
+		string getMACAddress();
+	}
+}

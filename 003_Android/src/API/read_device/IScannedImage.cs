@@ -1,0 +1,13 @@
+namespace com.mivalin.devices.api
+{
+	public interface IScannedImage
+	{
+		int GetWidth();
+
+		int GetHeight();
+
+		bool IsEmpty();
+
+		long GetSizeBytes();
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MivaLin.ServiceAgent
+{
+    public interface IGetLiveImageServiceAgent : IServiceAgentBase
+    {
+        void Initialize(string boxId, Action<byte[]> successCallback);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MivaLin.ServiceAgent
+{
+    public interface IOrderRescanServiceAgent : IServiceAgentBase
+    {
+        void initialize(long orderId, Action callback);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MivaLin.ServiceAgent
+{
+    public interface IResetScaleServiceAgent : IServiceAgentBase
+    {
+        void Initialize(string boxId, Action SuccessCallback);
+    }
+}

@@ -1,0 +1,9 @@
+namespace MivaLin.ServiceAgent
+{
+    public interface ISetupServiceAgent
+    {
+        void Register();
+
+        void RegisterMock();
+    }
+}

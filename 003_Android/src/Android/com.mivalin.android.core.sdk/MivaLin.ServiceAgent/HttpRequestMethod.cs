@@ -1,0 +1,8 @@
+namespace MivaLin.ServiceAgent
+{
+    public enum HttpRequestMethod
+    {
+        Get, 
+        Post
+    }
+}

@@ -1,0 +1,9 @@
+using Shared.MivaLin.Contracts.Responses;
+
+namespace Shared.MivaLin.Contracts.Converters
+{
+    public interface IMobileConfigurationConverter
+    {
+        SmartAppConfiguration Convert(MobileConfigurationResponse mobileConfigurationContract);
+    }
+}

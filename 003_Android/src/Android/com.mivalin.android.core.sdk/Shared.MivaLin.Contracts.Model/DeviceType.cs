@@ -1,0 +1,9 @@
+namespace Shared.MivaLin.Contracts.Model
+{
+    public enum DeviceTypeContract
+    {
+        iOS,
+        Android,
+        Zebra
+    }
+}

@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+using Shared.MivaLin.Json;
+
+namespace Shared.MivaLin.Contracts.Model
+{
+    [JsonConverter(typeof(EnumJsonConverter))]
+    public enum GuessedItemActionContract
+    {
+        Add,
+        Remove
+    }
+}

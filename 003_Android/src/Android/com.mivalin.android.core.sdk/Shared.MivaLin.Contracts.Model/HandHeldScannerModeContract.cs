@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+using Shared.MivaLin.Json;
+
+namespace Shared.MivaLin.Contracts.Model
+{
+	[JsonConverter(typeof(EnumJsonConverter))]
+	public enum HandHeldScannerModeContract
+	{
+		HandsFree, 
+		Trigger,
+		ClientUnknown // Default
+	}
+}

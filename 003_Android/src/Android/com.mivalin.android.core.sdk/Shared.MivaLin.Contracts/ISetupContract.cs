@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Contracts
+{
+    public interface ISetupContract
+    {
+        void Register();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.MivaLin.Interfaces
+{
+    public interface IBagsViewDelegate
+    {
+        void refreshTable();
+
+        void refreshRow(int row);
+    }
+}

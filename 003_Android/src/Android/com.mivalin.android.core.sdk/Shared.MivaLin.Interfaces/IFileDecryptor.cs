@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Interfaces
+{
+    public interface IFileDecryptor
+    {
+        byte[] decrypt(byte[] data);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.MivaLin.Interfaces
+{
+    public interface ILogger
+    {
+        void retainLog(string log);
+        string getLogs();
+        void removeLogs();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Interfaces
+{
+    public interface IOnAppConfigurationChanged
+    {
+        void onChange(SmartAppConfiguration appConfiguration);
+    }
+}

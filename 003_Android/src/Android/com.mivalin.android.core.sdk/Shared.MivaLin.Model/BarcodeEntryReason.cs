@@ -1,0 +1,9 @@
+namespace Shared.MivaLin.Model
+{
+    public enum BarcodeEntryReason
+    {
+        ORDER,
+        RECOMMENDATION,
+        OPERATOR
+    }
+}

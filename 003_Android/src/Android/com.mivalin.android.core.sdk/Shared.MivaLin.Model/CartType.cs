@@ -1,0 +1,8 @@
+namespace Shared.MivaLin.Model
+{
+    public enum CartType
+    {
+        Basket = 0,
+        Trolley
+    }
+}

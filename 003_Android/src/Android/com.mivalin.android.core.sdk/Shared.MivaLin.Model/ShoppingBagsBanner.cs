@@ -1,0 +1,8 @@
+namespace Shared.MivaLin.Model
+{
+    public enum ShoppingBagsBanner
+    {
+        StartShopping,
+        EndShopping
+    }
+}

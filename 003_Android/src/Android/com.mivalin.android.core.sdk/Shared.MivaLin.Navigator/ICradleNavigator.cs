@@ -1,0 +1,9 @@
+namespace Shared.MivaLin.Navigator
+{
+    public interface ICradleNavigator
+    {
+        void navigateForeward();
+
+        void navigateBack();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Popups
+{
+    public interface ISmartExceptionImage
+    {
+        bool shouldShowImage(int exceptionCode);
+    }
+}

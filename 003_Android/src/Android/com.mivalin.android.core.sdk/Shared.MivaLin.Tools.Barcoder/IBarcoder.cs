@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Tools.Barcoder
+{
+    public interface IBarcoder
+    {
+        bool isValidBarcode(string barcode);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Tools.Barcoder
+{
+    public interface IManagerApprovalBarcoder : IBarcoder
+    {
+        string generate(long userId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Tools.Barcoder
+{
+    public interface IOrderRecoveryBarcoder : IBarcoder
+    {
+        string generate(long orderId);
+    }
+}

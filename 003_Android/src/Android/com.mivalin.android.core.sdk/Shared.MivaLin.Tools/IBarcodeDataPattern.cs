@@ -1,0 +1,9 @@
+using com.mivalin.devices.api;
+
+namespace Shared.MivaLin.Tools
+{
+    public interface IBarcodeDataPattern
+    {
+        DataPatternType GetDataPattern(SmartBarcode barcode);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared.MivaLin.Views.Header
+{
+    public enum HeaderViewTitleType
+    {
+        Text,
+        Currency,
+        ExternalCurrency,
+        Image,
+        None
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.MivaLin.Views
+{
+    public enum HeaderComponentType
+    {
+        TotalItems,
+        Bags,
+        TextOnly,
+		EditCart
+    }
+}

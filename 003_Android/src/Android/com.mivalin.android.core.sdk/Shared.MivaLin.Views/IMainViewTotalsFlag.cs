@@ -1,0 +1,9 @@
+using Shared.MivaLin.Views.Header;
+
+namespace Shared.MivaLin.Views
+{
+    public interface IMainViewTotalsFlag
+    {
+        HeaderViewTitleType getTitleType();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.MivaLin.Views
+{
+    public interface IPaymentViewPullToRefresh
+    {
+        bool isEnabled();
+    }
+}

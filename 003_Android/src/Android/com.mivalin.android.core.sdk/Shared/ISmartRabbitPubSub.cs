@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public interface ISmartRabbitPubSub
+    {
+        void connect(PubSubParameters pubSubParameters);
+        void disconnect();
+    }
+
+
+}

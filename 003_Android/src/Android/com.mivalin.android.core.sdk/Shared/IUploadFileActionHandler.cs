@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IUploadFileActionHandler : IActionHandlerBase
+    {
+        void initialize(string bucketName, string fileToUpload, string token);
+    }
+}

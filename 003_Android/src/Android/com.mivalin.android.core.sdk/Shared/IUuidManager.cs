@@ -1,0 +1,8 @@
+namespace Shared
+{
+    public interface IUuidManager
+    {
+        string getUuid();
+
+    }
+}

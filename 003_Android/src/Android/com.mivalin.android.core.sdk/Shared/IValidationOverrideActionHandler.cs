@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IValidationOverrideActionHandler : IActionHandlerBase
+    {
+        void Initialize(long orderId, long operatorUserId, ReasonType reason);
+    }
+}

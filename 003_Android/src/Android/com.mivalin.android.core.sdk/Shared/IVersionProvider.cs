@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public interface IVersionProvider
+    {
+        string provideShort();
+
+        string provideBuild();
+
+        string provideCombined();
+    }
+}

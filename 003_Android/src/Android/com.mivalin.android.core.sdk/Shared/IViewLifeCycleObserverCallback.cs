@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public interface IViewLifeCycleObserverCallback
+    {
+        void OnStart();
+        void OnResume();
+        void OnPause();
+        void OnStop();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IWifiManager
+    {
+        bool isConnected();
+
+        void Reconnect();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public interface LanguageChangeDelegate
+    {
+
+        void onLanguageChange(bool languageDirectionChanged);
+
+
+    }
+}

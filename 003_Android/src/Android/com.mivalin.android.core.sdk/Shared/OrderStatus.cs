@@ -1,0 +1,18 @@
+namespace Shared
+{
+    public enum OrderStatus
+    {
+        Active,
+        Paid,
+        Cancelled,
+        Expired,
+        Purged,
+        Locked,
+        Pending,
+        DevNull,
+        Validated,
+        Released,
+        Unknown,
+        ClientUnknown  // Default
+    }
+}

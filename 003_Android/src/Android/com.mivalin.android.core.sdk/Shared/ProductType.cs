@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public enum ProductType
+    {
+        Item,
+        ShoppingBag,
+        Coupon,
+        Bundle,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public enum ProductsFloatingSubmenuType
+    {
+        ScanOrder,
+        Reliability,
+        Price,
+        Alphabetically
+    }
+}

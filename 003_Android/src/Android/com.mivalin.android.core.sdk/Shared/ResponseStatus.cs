@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public enum ResponseStatus
+    {
+        Ok,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public enum Role
+    {
+        Supervisor,
+        Admin,
+        Sdk,
+        Sampler,
+        AdminRo
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public enum ScanCartAction
+    {
+        Swap,
+        Add,
+        Remove
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared
+{
+    public enum ScannerType
+    {
+        Camera,
+        Laser
+    }
+}

@@ -1,0 +1,55 @@
+using Shared.MivaLin.Model;
+using Shared.MivaLin.Views;
+
+ namespace Shared
+{
+    public class OrderValidationModelInspector : BaseLifecycleModelInspector, IOrderValidationModelInspector
+    {
+        public bool validationAttemptsExceeds { get; set; }
+
+        public EwpsValidationReason getValidationReason()
+        {
+            if (validationAttemptsExceeds)
+                return EwpsValidationReason.NumberOfValidationsExceeds;
+
+            var results = SmartResolver.GetInstance<ITransactionLifecycleManager>().GetSmartOrder().validation?.lastValidation?.validatorResults;
+            ValidatorResult smartResult = null;
+
+            if (results == null || results.Count == 0)
+                return EwpsValidationReason.ApproachAttendant;
+
+            foreach (ValidatorResult result in results)
+            {
+                if (result is GaussianValidatorResult)
+                {
+                    smartResult = result;
+                    break;
+                }
+            }
+
+            switch (smartResult?.validationReason)
+            {
+                case ValidationReason.ValidationOverWeight: 
+                    return EwpsValidationReason.ValidationOverWeight;
+                case ValidationReason.ValidationUnderWeight: 
+                    return EwpsValidationReason.ValidationUnderWeight;
+            }
+            return EwpsValidationReason.ApproachAttendant;
+        }
+
+        public void clear()
+        {
+            validationAttemptsExceeds = false;
+        }
+
+        protected override void OnRestoreState(IDeserializer deserializer)
+        {
+            validationAttemptsExceeds = deserializer.ReadBoolean();
+        }
+
+        protected override void OnSaveState(ISerializer serializer, int flags)
+        {
+            serializer.WriteBoolean(validationAttemptsExceeds);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Shared;
+using Shared.ServiceAgent;
+using Shared.MivaLin.Contracts.Converters;
+using Shared.MivaLin.Model;
+
+namespace MivaLin.ServiceAgent
+{
+  public abstract class ChangeOrderServiceAgent : ChangeOrderServiceAgentBase<OrderResponse>
+  {
+
+  }
+}

@@ -1,0 +1,23 @@
+using Shared.MivaLin.Model.InterventionReports.Validations;
+using System;
+using System.Collections.Generic;
+
+namespace Shared.MivaLin.Model.Ceators
+{
+    public class ValidatorResultCreator : IDeserializableCreator<ValidatorResult>
+    {
+        public IDeserializable<ValidatorResult> Create(string className)
+        {
+            Dictionary<string, Func<ValidatorResult>> arraylist = new Dictionary<string, Func<ValidatorResult>>()
+            {
+                { typeof(MissingValidatorResult).FullName, () => new MissingValidatorResult() },
+                { typeof(ShoppingPatternsValidatorResult).FullName, () => new ShoppingPatternsValidatorResult() },
+                { typeof(TrustLevelValidatorResult).FullName, () => new TrustLevelValidatorResult() },
+                { typeof(WeightDataExtenderValidatorResult).FullName, () => new WeightDataExtenderValidatorResult() },
+                { typeof(GaussianValidatorResult).FullName, () => new GaussianValidatorResult() }
+            };
+            return arraylist.ContainsKey(className) ?
+                arraylist[className].Invoke() : new MissingValidatorResult();
+        }
+    }
+}

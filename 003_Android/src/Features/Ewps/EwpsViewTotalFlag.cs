@@ -1,0 +1,12 @@
+using Shared.MivaLin.Views.Header;
+
+namespace Shared.MivaLin.Views
+{
+    public class EwpsViewTotalFlag : IEwpsViewTotalsFlag
+    {
+        public HeaderViewTitleType getTitleType()
+        {
+            return HeaderViewTitleType.Currency;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace com.mivalin.android.core.sdk
+{
+    public interface IPermissionManager
+    {
+        Boolean AskPermissionIfNeeded();
+
+        Boolean HasPermission();
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.android.core.sdk
+{
+    public interface IAdminProductsTabItemInfoExtenderRow : IItemInfoExtenderRow
+    {
+        SmartTextView getPerUnitTextView();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+	public class Settings
+	{
+		public bool IsRescanComplete { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace Shared {
+    public enum GuessedItemAction
+    { 
+        Add, Remove 
+    }
+}

@@ -1,0 +1,11 @@
+using Newtonsoft.Json;
+using Shared.MivaLin.Json;
+
+namespace Shared
+{
+    [JsonConverter(typeof(EnumJsonConverter))]
+    public enum AddSampleOptionType
+    {
+        Manual, Scale, ClientUnknown
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared {
+    public enum DataPatternType
+    {
+        Item, Cart, Wave, Order, ManagerApproval, ShoppingBag, Coupon, Bundle
+    }
+}

@@ -1,0 +1,9 @@
+using Android.Content;
+
+namespace com.mivalin.android.core.sdk
+{
+	public interface IAndroidLanguageUtil
+	{
+		Context onCreateBaseContext(Context context);
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.android.core.sdk.controls.manualBarcode
+{
+    public interface IKeyboardDismissable
+    {
+        void dismissKeyboard();
+    }
+}

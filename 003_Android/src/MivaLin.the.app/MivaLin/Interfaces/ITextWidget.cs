@@ -1,0 +1,8 @@
+namespace com.mivalin.android.core.sdk
+{
+	public interface ITextWidget
+	{
+		string Key { get; set; }
+		void onLanguageChange();
+	}
+}

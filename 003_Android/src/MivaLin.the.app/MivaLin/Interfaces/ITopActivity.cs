@@ -1,0 +1,9 @@
+using Android.App;
+
+namespace com.mivalin.android.core.sdk
+{
+	public interface ITopActivity
+	{
+		Activity getTopActivity();
+	}
+}

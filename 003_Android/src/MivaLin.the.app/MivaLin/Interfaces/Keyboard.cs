@@ -1,0 +1,18 @@
+using Android.Content;
+using Android.Content.Res;
+using Android.Graphics;
+using Android.Text;
+using Android.Text.Method;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using Shared;
+using Shared.MivaLin.Threading;
+
+namespace com.mivalin.android.core.sdk
+{
+	public enum Keyboard
+	{
+		OnShow, OnHide
+	}
+}

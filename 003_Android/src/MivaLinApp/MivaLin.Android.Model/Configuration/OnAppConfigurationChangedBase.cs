@@ -1,0 +1,16 @@
+namespace Shared
+{
+    public class OnAppConfigurationChangedBase: Shared.MivaLin.Interfaces.IOnAppConfigurationChanged
+    {
+        public void onChange(SmartAppConfiguration appConfiguration)
+        {
+            SmartResolver.GetInstance<ICartTypesConfiguration>().SupportedCartTypes = null;
+            SmartResolver.GetInstance<IApplicationLifecycleManager>().SetAppConfiguration(appConfiguration);
+            handleConfiguraion(appConfiguration);
+        }
+
+        protected virtual void handleConfiguraion(SmartAppConfiguration appConfiguration)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class DummyPaidOrderNaivgator : IPaidOrderNavigator
+    {
+        public void navigate() { }
+    }
+}

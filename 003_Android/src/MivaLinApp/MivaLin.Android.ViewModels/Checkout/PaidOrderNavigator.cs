@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public class PaidOrderNavigator : IPaidOrderNavigator
+    {
+        public void navigate()
+        {
+            SmartNavigator.Instance.Navigate<RateYourExperienceViewModel>();
+        }
+    }
+}

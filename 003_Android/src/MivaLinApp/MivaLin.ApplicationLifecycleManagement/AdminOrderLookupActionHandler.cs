@@ -1,0 +1,52 @@
+using System;
+using com.mivalin.common.services;
+using MivaLin.Common;
+using com.mivalin.framework.service;
+using MivaLin.ServiceAgent;
+using MivaLin.ServiceAgent.Common;
+
+namespace Shared
+{
+    public class AdminOrderLookupActionHandler : ActionHandlerBase, IAdminOrderLookupActionHandler
+    {
+        private long orderId;
+
+        public void initialize(long orderId)
+        {
+            this.orderId = orderId;
+        }
+
+        public async System.Threading.Tasks.Task<ActionHandlerOutcome> ExecuteAsync()
+        {
+            var serviceAgent = SmartResolver.GetInstance<IAdminOrderLookupServiceAgent>();
+            serviceAgent.Initialize(orderId, callback);
+            await ExecuteAsync(serviceAgent);
+            return outcome;
+        }
+
+        private void callback(SmartOrder order, Shared.MivaLin.Model.Shopper shopper)
+        {
+            var manager = SmartResolver.GetInstance<ITransactionLifecycleManager>();
+            manager.SetSmartOrder(order);
+            manager.SetShopper(shopper);
+            Shared.MivaLin.Views.Converters.SmartCurrency.updateInfo();
+            generateOutcome(order);
+        }
+
+        private void generateOutcome(SmartOrder order)
+        {
+            outcome = order == null ? ActionHandlerOutcome.AdminOrderLookupError : ActionHandlerOutcome.AdminOrderLookupOk;
+        }
+
+        protected override void ReportError(SmartException smartException)
+        {
+            if (smartException.code == 80404)
+            {
+                ReportServiceNotFound();
+                return;
+            }
+
+            base.ReportError(smartException);
+        }
+    }
+}

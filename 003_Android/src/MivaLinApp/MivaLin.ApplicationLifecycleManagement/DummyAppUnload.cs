@@ -1,0 +1,10 @@
+namespace Shared
+{
+    public class DummyAppUnload : IAppUnloader
+    {
+        public void Unload()
+        {
+            // Not supported on android
+        }
+    }
+}

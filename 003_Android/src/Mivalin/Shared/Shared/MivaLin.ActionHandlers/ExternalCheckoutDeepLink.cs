@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class ExternalCheckoutDeepLink
+    {
+        public string deepLink { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using Shared.MivaLin.Contracts.Model;
+
+namespace Shared
+{
+    public class DeviceResponse : BaseResponse
+    {
+        public DeviceContract device;
+    }
+}

@@ -1,0 +1,12 @@
+using MivaLin.ServiceAgent;
+
+namespace Shared
+{
+  public class GetInvoiceImageActionHandler : GetInvoiceActionHandlerBase, IGetInvoiceImageActionHandler
+  {
+    protected override IGetInvoiceServiceAgentBase createServiceAgent()
+    {
+      return SmartResolver.GetInstance<IGetInvoiceImageServiceAgent>();
+    }
+  }
+}

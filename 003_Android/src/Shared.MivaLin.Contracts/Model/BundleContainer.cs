@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+
+namespace Shared.MivaLin.Contracts.Model
+{
+    public class BundleContainer
+    {    
+        public List<BundleContract> bundles { get; set;} = new List<BundleContract>();
+        public List<ScannedItemContract> scannedItemContracts { get; set; } = new List<ScannedItemContract>();
+        
+        public void add(BundleContract bundle = null, List<ScannedItemContract> scannedItemContracts = null)
+        {
+            if (bundle != null)
+            {
+                bundles.Add(bundle);
+            }
+
+            if (scannedItemContracts != null && scannedItemContracts.Count > 0)
+            {
+                this.scannedItemContracts.AddRange(scannedItemContracts);
+            }
+        }
+
+        public void add(List<BundleContract> bundles = null, List<ScannedItemContract> scannedItemContracts = null)
+        {
+            if (bundles != null && bundles.Count > 0)
+            {
+                this.bundles.AddRange(bundles);
+            }
+
+            if (scannedItemContracts != null && scannedItemContracts.Count > 0)
+            {
+                this.scannedItemContracts.AddRange(scannedItemContracts);
+            }
+        }
+
+        public void add(BundleContainer bundleContainer)
+        {
+            if (bundleContainer == null)
+            {
+                return;
+            }
+
+            if (bundleContainer.bundles != null && bundleContainer.bundles.Count > 0)
+            {
+                bundles.AddRange(bundleContainer.bundles);
+            }
+
+            if (bundleContainer.scannedItemContracts != null && bundleContainer.scannedItemContracts.Count > 0)
+            {
+                scannedItemContracts.AddRange(bundleContainer.scannedItemContracts);
+            }
+        }
+
+        public void add(ScannedItemContract scannedItem)
+        {
+            if (scannedItem != null)
+            {
+                scannedItemContracts.Add(scannedItem);
+            }
+        }
+    }
+}

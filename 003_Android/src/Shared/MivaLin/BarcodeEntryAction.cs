@@ -1,0 +1,4 @@
+namespace Shared
+{
+    public enum BarcodeEntryAction { SCANNED, KEYED, SELECTED}
+}

@@ -1,0 +1,8 @@
+namespace Shared
+{
+    public enum DotsMenuComponent
+    { 
+        Rescan, Unlock, Override, RePostOrder, SwapDevice, EditOrder, EditList, ResetWeight
+    }
+
+}

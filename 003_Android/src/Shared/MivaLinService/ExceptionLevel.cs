@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public enum ExceptionLevel
+    {
+        Error, Warning, Info, Approve, Password
+    }
+}

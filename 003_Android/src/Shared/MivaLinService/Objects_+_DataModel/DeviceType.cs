@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public enum DeviceType
+    { 
+        Android, iOS, Zebra, CC6000
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using MivaLin.ActionHandler;
+using Shared.Implementation.Order;
+using MivaLin;
+using Shared.MivaLin.ViewModel.ActionHandler.Admin;
+
+namespace Shared
+{
+	public class OrderRefresh
+	{
+		public void CheckOrderPushed(Action<SmartOrder, Action, bool> executeActionHandler, Action callback, bool shouHud = false)
+		{
+			Action lamda = () =>
+			{
+				bool isOperator = SmartResolver.GetInstance<IUserLifecycleManager>().GetUserType() == LifecycleUserType.Operator;
+				var smartOrder = SmartResolver.GetInstance<ITransactionLifecycleManager>().GetSmartOrder();
+				if (!isOperator)
+				{
+					if (smartOrder.status == OrderStatus.Validated || smartOrder.status == OrderStatus.Pending || smartOrder.status == OrderStatus.Locked)
+					{
+						SmartResolver.GetInstance<ILocalizationUtil>().NavigateWithActiveOrder();
+						return;
+					}
+				}
+				if (isOperator && smartOrder.status != OrderStatus.Active)
+				{
+					SmartResolver.GetInstance<IAdminNavigatior>().ExitEditOrderMode();
+					return;
+				}
+
+				callback?.Invoke();
+			};
+			executeActionHandler(SmartResolver.GetInstance<ITransactionLifecycleManager>().GetSmartOrder(), lamda, shouHud);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.devices.scale.api
+{
+    public class WifiDeviceDataRequest : IRemoteDeviceDataRequest {
+        public byte[] header;
+        public int timeout = 3;
+    }
+}

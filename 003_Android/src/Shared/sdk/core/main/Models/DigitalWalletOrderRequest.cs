@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class DigitalWalletOrderRequest : BaseOrderRequest
+    {
+        public DigitalWalletOrderRequest(long orderId) : base(orderId) { }
+    }
+}

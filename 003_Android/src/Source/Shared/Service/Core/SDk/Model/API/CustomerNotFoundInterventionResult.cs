@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class CustomerNotFoundInterventionResult : AbstractInterventionResult
+    {
+        public CustomerNotFoundInterventionResult() { }
+    }
+}

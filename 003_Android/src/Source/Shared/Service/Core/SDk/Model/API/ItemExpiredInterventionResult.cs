@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public class ItemExpiredInterventionResult : AbstractInterventionResult
+    {
+        public ItemExpiredInterventionResult()
+        {
+        }
+    }
+}

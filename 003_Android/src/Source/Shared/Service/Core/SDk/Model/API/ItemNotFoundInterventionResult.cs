@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class ItemNotFoundInterventionResult : AbstractInterventionResult
+    {
+        public ItemNotFoundInterventionResult() { }
+    }
+}

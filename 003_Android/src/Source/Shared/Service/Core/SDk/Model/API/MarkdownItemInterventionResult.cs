@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public class MarkdownItemInterventionResult : AbstractInterventionResult
+    {
+        public MarkdownItemInterventionResult() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public class MessageInterventionResult : AbstractInterventionResult
+    {
+        public MessageInterventionResult() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class NotificationInterventionResult : AbstractInterventionResult
+    {
+        public NotificationInterventionResult() { }
+    }
+}

@@ -1,0 +1,9 @@
+using Shared.MivaLin.Model;
+
+namespace Shared
+{
+    public class OperatorApprovalInterventionResult : AbstractInterventionResult
+    {
+        public OperatorApprovalInterventionResult() { }
+    }
+}

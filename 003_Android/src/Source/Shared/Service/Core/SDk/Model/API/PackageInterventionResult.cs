@@ -1,0 +1,11 @@
+using Shared.MivaLin.Model;
+
+namespace Shared
+{
+    public class PackageInterventionResult : OperatorApprovalInterventionResult
+    {
+        public PackageInterventionResult() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class ProblematicItemsInterventionResult : AbstractInterventionResult
+    {
+        public ProblematicItemsInterventionResult() { }
+    }
+}

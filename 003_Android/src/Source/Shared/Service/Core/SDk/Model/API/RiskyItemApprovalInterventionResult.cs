@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class RiskyItemApprovalInterventionResult : AbstractInterventionResult
+    {
+        public RiskyItemApprovalInterventionResult() { }
+    }
+}

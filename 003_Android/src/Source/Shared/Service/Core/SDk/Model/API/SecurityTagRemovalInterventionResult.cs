@@ -1,0 +1,9 @@
+using Shared.MivaLin.Model;
+
+namespace Shared
+{
+    public class SecurityTagRemovalInterventionResult : AbstractInterventionResult
+    {
+        public SecurityTagRemovalInterventionResult() { }
+    }
+}

@@ -1,0 +1,11 @@
+using Shared.MivaLin.Model;
+
+namespace Shared
+{
+    public class TrackedShopperInterventionResult : AbstractInterventionResult
+    {
+        public TrackedShopperInterventionResult() : base()
+        {
+        }
+    }
+}

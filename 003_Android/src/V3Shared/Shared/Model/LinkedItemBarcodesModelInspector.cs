@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using MivaLin.Implementation;
+
+namespace Shared
+{
+    public class LinkedItemBarcodesModelInspector : BaseLifecycleModelInspector, ILinkedItemBarcodesModelInspector
+    {
+        public Dictionary<string, string[]> linkedBarcodes { get; set; }
+
+        protected override void OnSaveState(ISerializer serializer, int flags) {
+            serializer.WriteStringArrayDictionary(linkedBarcodes);
+        }
+
+        protected override void OnRestoreState(IDeserializer deserializer) {
+            linkedBarcodes = deserializer.ReadStringArrayDictionary();
+        }
+
+        public override void Clear() {
+            base.Clear();
+            linkedBarcodes = null;
+        }
+    }
+}

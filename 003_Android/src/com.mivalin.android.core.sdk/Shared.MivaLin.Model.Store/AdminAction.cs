@@ -1,0 +1,8 @@
+namespace Shared.MivaLin.Model.Store
+{
+    public enum AdminAction
+    {
+        EnterOrder,
+        EditOrder
+    }
+}

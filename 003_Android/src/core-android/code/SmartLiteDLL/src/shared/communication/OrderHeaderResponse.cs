@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using Shared.MivaLin.Contracts.Model;
+
+namespace Shared {
+    public class OrderHeaderResponse: BaseResponse {
+        public List<OrderHeaderTypeContract> orders { get; set; }
+    }
+}

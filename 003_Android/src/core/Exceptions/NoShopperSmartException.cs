@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class NoShopperSmartException : SmartException
+    {
+        public NoShopperSmartException() : base(90401, ExceptionLevel.Error) { }
+    }
+}

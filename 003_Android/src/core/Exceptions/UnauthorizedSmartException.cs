@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public class UnauthorizedSmartException : SmartException
+    {
+        public UnauthorizedSmartException() : base(80401, ExceptionLevel.Error) { }
+    }
+}

@@ -1,0 +1,9 @@
+namespace com.mivalin.android.Sampling
+{
+    public enum CurrentScannedItemType
+    {
+        Item,
+        Cart,
+        None
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.Sampling.core
+{
+    public enum ChosenCartType : int
+    {
+        None = 0, Cart, basket
+    }
+}

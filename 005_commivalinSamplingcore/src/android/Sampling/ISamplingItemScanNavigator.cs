@@ -1,0 +1,9 @@
+namespace com.mivalin.Sampling.core
+{
+    public interface ISamplingItemScanNavigator
+    {
+        void NavigateForeward();
+
+        void NavigateBack();
+    }
+}
