@@ -4,10 +4,12 @@ using Shared.MivaLin.Model;
 
 namespace Shared
 {
+#if ROLE_OF_USER_DTO // Shared.Role stands twice: Role.cs (Supervisor, Admin, Sdk, Sampler, AdminRo) is built
 	public enum Role
 	{
 	    USER, ASSISTANT, ADMIN
 	}
+#endif
 	 
 	public class User:ISerializable, IDeserializable<User>
 	{
