@@ -17,7 +17,7 @@ using Shared.MivaLin.Views.Converters.UnitsOfMeasurement;
 
 namespace com.mivalin.android.Sampling.MobileScale
 {
-	public class ScaleAddSampleView : MobileScaleAddSampleView, IAndroidAddSampleView
+	public class ScaleAddSampleView : MobileScaleAddSampleView, IAndroidAddSampleView, IScaleAddSampleView
 	{
 		private Context context;
 		private SmartScalableTextView weightTextView;

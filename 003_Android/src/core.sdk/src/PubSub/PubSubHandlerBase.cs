@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using System.Text;
 
 namespace Shared {
-    public abstract class PubSubHandlerBase<T> : PubSubHandler {
+    public abstract class PubSubHandlerBase<T> : PubSubHandler, IPubSubHandler {
         protected abstract bool handleRequest(T request);
 
         public void handle(byte[] data) {

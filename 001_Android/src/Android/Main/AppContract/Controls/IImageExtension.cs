@@ -1,0 +1,9 @@
+using Android.Widget;
+
+namespace com.mivalin.android.core
+{
+    public interface IImageExtension
+    {
+        void GetImage(string imageName, ImageView imageView);
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.mivalin.android.core
+{
+    public interface IScanCartTopNavBar : System.IDisposable
+    {
+        bool showBackButton();
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Shared
+{
+    public interface INetworkExceptionResolver
+    {
+        bool checkIfIsNetworkException(Exception exception);
+
+        int getGeneralSmartExceptionCode(Exception exception);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IRecalculatePrompt
+    {
+        void hide();
+
+        void show();
+    }
+}

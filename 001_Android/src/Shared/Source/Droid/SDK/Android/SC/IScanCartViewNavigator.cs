@@ -1,0 +1,9 @@
+using System;
+
+namespace com.mivalin.android.core
+{
+    public interface IScanCartViewNavigator
+    {
+        void NavigateBack(Action onNavigation = null);
+    }
+}

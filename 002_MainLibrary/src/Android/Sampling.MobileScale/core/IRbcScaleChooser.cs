@@ -1,0 +1,6 @@
+namespace com.mivalin.Sampling.MobileScale.core
+{
+    public interface IRbcScaleChooser
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IDotsMenuDelegate
+    {
+        bool ShouldDoAction(DotsMenuComponent component);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface ISamplingOptionsModelInspector : IBaseLifecycleModelInspector
+    {
+        AddSampleOptionType AddSampleOptionType { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IOrderValidateModelInspector
+    {
+        int CartsValidated { get; set; }
+
+        SmartOrder Order { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IOrderRescanActionHandler : IActionHandlerBase
+    {
+        void initialize(long orderId);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Shared
+{
+    public interface IProductParamsProvider
+    {
+        string getBarcode();
+
+        string getIconName();
+
+        string getScannedBarcode();
+
+        ProductType productType { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IFindShoppingBagsActionHandler : IActionHandlerBase
+    {
+        void Initialize(long storeId);
+    }
+}

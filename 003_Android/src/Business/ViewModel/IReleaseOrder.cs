@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IReleaseOrder
+    {
+        void ShowSplashScreen();
+
+        void goToRelease();
+    }
+}

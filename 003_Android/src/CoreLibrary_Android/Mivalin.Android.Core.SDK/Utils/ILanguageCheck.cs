@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface ILanguageCheck
+    {
+        bool isLanguageSupported(string language);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Net.Http;
+
+namespace Shared
+{
+    public interface IHttpMassegeHandlerProvider
+    {
+        HttpMessageHandler GetHandler();
+
+        HttpMessageHandler GetHandler(string proxyAddress, int proxyPort);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetHistoryActionHandler : IActionHandlerBase
+    {
+        void Initialize(string customerId);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IRemoveCartActionhandler : IActionHandlerBase
+    {
+        void Initialize(long cartId, long orderId);
+
+        void Initialize(long orderId, bool removeAll);
+    }
+}

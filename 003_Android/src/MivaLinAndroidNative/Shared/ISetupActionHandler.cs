@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface ISetupActionHandler
+    {
+        void Register();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IInvoiceNavigator
+    {
+        void navigateBack();
+
+        bool orderFinished { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IKnownItemsNavigator
+    {
+        void NavigateForward();
+
+        bool shouldMoveForward { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface ILanguageBehavior
+    {
+        bool languageSupportsMidSentenceCapitals(string languageCode = null);
+    }
+}

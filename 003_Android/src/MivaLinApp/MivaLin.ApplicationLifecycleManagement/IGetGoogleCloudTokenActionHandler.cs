@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetGoogleCloudTokenActionHandler : IActionHandlerBase
+    {
+        void initialize(System.Action<string> callback);
+    }
+}

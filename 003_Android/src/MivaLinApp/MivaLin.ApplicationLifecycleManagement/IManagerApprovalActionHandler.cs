@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IManagerApprovalActionHandler : IActionHandlerBase
+    {
+        void initialize(long userId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IJsonSettings
+    {
+        Newtonsoft.Json.JsonSerializerSettings getSettings();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IOrderRecoveryActionHandler : IActionHandlerBase
+    {
+        void Initialize(long orderId,long deviceId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface ISignInV3ActionHandler : IActionHandlerBase
+    {
+        void Initialize(SignInData signInData);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetBagsActionHandler : IActionHandlerBase
+    {
+        void Initialize(long storeId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetLiveImageActionHandler : IActionHandlerBase
+    {
+        void Initialize(string boxId);
+    }
+}

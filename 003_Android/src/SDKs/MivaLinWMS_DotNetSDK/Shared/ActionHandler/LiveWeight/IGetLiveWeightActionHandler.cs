@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetLiveWeightActionHandler : IActionHandlerBase
+    {
+        void Initialize(string boxId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetOperatorBoxListActionHandler : IActionHandlerBase
+    {
+        void Initialize(long storeId);
+    }
+}

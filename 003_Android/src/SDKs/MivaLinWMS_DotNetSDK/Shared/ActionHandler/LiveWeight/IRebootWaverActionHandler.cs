@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IRebootWaverActionHandler : IActionHandlerBase
+    {
+        void Initialize(string boxId);
+    }
+}

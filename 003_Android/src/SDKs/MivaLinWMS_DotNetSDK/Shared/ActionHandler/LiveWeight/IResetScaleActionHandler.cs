@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IResetScaleActionHandler : IActionHandlerBase
+    {
+        void Initialize(string boxId);
+    }
+}

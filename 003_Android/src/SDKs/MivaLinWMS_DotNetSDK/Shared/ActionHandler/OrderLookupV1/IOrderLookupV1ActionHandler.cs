@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IOrderLookupV1ActionHandler : IActionHandlerBase
+    {
+        void Initialize(long? orderId = null, long? deviceId = null);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Shared
+{
+    public interface IOperatorBoxListModelInspector : IBaseLifecycleModelInspector
+    {
+        List<SmartBox> Boxes { get; set; }
+    }
+}

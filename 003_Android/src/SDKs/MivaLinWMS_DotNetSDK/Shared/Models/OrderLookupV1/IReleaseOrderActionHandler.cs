@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IReleaseOrderActionHandler : IActionHandlerBase
+    {
+        void Initialize(long orderId, bool igonreErrors);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared
+{
+    public interface IGetInvoiceImageActionHandler : IGetInvoiceActionHandlerBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared
+{
+    public interface IFinishedWithBagsDelegate
+    {
+        void FinishedChoosingBags();
+
+        bool didChooseBags();
+
+        void bagsViewBindHandler();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IServiceErrorModelInspector
+    {
+        int errorCode { get; set; }
+    }
+}

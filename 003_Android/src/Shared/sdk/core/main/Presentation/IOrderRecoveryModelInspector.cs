@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IOrderRecoveryModelInspector
+    {
+        SmartOrder Order { get; set; }
+    }
+}

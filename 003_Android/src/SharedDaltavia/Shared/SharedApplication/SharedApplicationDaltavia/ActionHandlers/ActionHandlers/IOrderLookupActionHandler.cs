@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IOrderLookupActionHandler : IActionHandlerBase
+    {
+        void Initialize(long? orderId = null, long? deviceId = null);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IOrderScanActionHandler : IActionHandlerBase
+    {
+        void Initialize(string barcode, long deviceId);
+    }
+}

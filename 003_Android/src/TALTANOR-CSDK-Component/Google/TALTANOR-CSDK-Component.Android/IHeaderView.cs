@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IHeaderView
+    {
+        string TitleKey { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Shared
+{
+    public interface IGetAllStoresActionHandler : IActionHandlerBase
+    {
+        void initialize(System.Action<List<Store>> callback);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetLinkedItemBarcodesActionHandler : IActionHandlerBase
+    {
+        void Initialize(long orderId);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Shared
+{
+    public interface ILinkedItemBarcodesModelInspector : IBaseLifecycleModelInspector
+    {
+        Dictionary<string, string[]> linkedBarcodes { get; set; }
+    }
+}

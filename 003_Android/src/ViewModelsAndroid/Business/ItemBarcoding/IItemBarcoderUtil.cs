@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Shared
+{
+    public interface IItemBarcoderUtil
+    {
+        Dictionary<string, string> parseBarcode(string barcode);
+    }
+}

@@ -1,0 +1,6 @@
+namespace MivaLin.ServiceAgent
+{
+    public interface IGetInvoiceImageServiceAgent : IGetInvoiceServiceAgentBase
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IGetItemImageUrlActionHandler : IActionHandlerStringBase
+    {
+        void Initialize(string itemId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IHijackOrderActionHandler : IActionHandlerBase
+    {
+        void Initialize(long operatorId, long orderId);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface ISignInActionHandler : IActionHandlerBase
+    {
+        void Initialize(SignInData signInData, Location location);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IPubSubHandler
+    {
+        void handle(byte[] data);
+    }
+}

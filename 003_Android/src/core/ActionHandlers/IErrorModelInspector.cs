@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IErrorModelInspector
+    {
+        void setError(string source, int errorCode);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IMobileConfigurationActionHandler : IActionHandlerBase
+    {
+        void initialize(bool suppressErrors = false);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IRefreshTokenActionHandler : IActionHandlerBase
+    {
+        void Initialize(string uuid, string password);
+    }
+}

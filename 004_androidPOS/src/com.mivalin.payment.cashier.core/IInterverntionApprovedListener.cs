@@ -1,0 +1,7 @@
+namespace Shared
+{
+    public interface IInterverntionApprovedListener
+    {
+        void OnIntervertionApproved(IExecuteActionHandlerDelegate executeActionHandlerDelegate);
+    }
+}
