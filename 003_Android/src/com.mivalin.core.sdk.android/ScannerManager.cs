@@ -201,7 +201,7 @@ namespace com.mivalin.android.core.sdk
 
             }
 
-            SmartResolver.GetInstance<ICameraPermissionManager>().AskPermissionIfNeeded();
+            SmartResolver.GetInstance<IPermissionManager>().AskPermissionIfNeeded();
         }
 
 		private void SetupInitializationView()

@@ -67,7 +67,7 @@ namespace com.mivalin.android.core
             else
                 SmartResolver.RegisterType<IAuthenticationManager>(() => new OldAndroidAuthenticationManager());
 
-            SmartResolver.RegisterType<ICameraPermissionManager>(() => new CameraPermissionManager());
+            SmartResolver.RegisterType<IPermissionManager>(() => new CameraPermissionManager());
 
             SmartPopup.Instance.Initialize(new SmartAlertDialog());
 

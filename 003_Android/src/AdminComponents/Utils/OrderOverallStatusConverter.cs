@@ -1,5 +1,6 @@
 using System.Linq;
 using Shared.MivaLin.Model;
+using Shared.MivaLin.Model.InterventionReports.Validations;
 
 namespace Shared
 {

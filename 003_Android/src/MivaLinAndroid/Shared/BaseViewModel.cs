@@ -15,7 +15,7 @@ namespace Shared
     using System.Collections.Generic;
     using System.Threading;
     using MivaLin.Exceptions;
-    using static MivaLin.Entities.ExceptionLevel;
+    using static Shared.ExceptionLevel;
     using ActionHandlers;
     using CommandHandlers;
     using Events;

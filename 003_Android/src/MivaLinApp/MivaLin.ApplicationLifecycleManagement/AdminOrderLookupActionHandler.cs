@@ -24,7 +24,7 @@ namespace Shared
             return outcome;
         }
 
-        private void callback(SmartOrder order, Shared.MivaLin.Model.Shopper shopper)
+        private void callback(SmartOrder order, Shared.Shopper shopper)
         {
             var manager = SmartResolver.GetInstance<ITransactionLifecycleManager>();
             manager.SetSmartOrder(order);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Shared.MivaLin.Contracts.Model;
 using Shared.MivaLin.Model;
+using Shared.MivaLin.Model.InterventionReports.Validations;
 
 namespace Shared.MivaLin.Contracts.Converters {
     public class ValidatorResultConverter {

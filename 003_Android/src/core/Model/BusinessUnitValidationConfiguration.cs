@@ -1,4 +1,4 @@
-using static Shared.MivaLin.Model.Store;
+using Shared.MivaLin.Model.Store;
 
 namespace Shared.MivaLin.Model
 {

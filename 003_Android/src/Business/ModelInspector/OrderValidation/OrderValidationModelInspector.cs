@@ -1,4 +1,5 @@
 using Shared.MivaLin.Model;
+using Shared.MivaLin.Model.InterventionReports.Validations;
 using Shared.MivaLin.Views;
 
  namespace Shared

@@ -1,3 +1,5 @@
+using Shared.MivaLin.Model;
+
 namespace Shared
 {
     public class KnownItemsNavigator : MainViewNavigator, IKnownItemsNavigator

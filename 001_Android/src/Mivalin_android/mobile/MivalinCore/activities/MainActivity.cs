@@ -525,7 +525,7 @@ namespace com.mivalin.android.core
             return false;
         }
 
-        public MivaLin.Views.Header.HeaderViewTitleType GetTitleType()
+        public Shared.MivaLin.Views.Header.HeaderViewTitleType GetTitleType()
         {
             return SmartResolver.GetInstance<Shared.MivaLin.Views.IMainViewTotalsFlag>().getTitleType();
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Shared.MivaLin.Model;
+using Shared.MivaLin.Model.InterventionReports.Validations;
 
 namespace Shared
 {

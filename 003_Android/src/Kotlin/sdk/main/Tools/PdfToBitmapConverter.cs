@@ -70,7 +70,7 @@ namespace com.mivalin.android.core.sdk.Tools
 
         private void askWriteExternalPermission()
         {
-            var storageManager = SmartResolver.GetInstance<IStoragePermissionManager>();
+            var storageManager = SmartResolver.GetInstance<IPermissionManager>();
             if (storageManager == null)
                 return;
             if (!storageManager.HasPermission())

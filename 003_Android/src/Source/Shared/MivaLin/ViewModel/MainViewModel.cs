@@ -18,7 +18,6 @@ using Shared.MivaLin.ViewModel.ActionHandler.Orders;
 using Shared.MivaLin.ViewModel.ActionHandler.BusinessUnit;
 using Shared.MivaLin.ViewModel.Models;
 using System.Linq.Expressions;
-using static OfflineFirstAndroid.ViewModel.BaseViewModel;
 
 namespace Shared
 {
@@ -868,7 +867,7 @@ namespace Shared
 				resumeDelegate.resumeScanner();
 				updateView();
 				callback?.Invoke();
-				if (GetSmartOrder().status == SmartOrderStatus.SHOPPING)
+				if (GetSmartOrder().status == OrderStatus.Active)
 				{
 					// Execute basket calculation
 					executeBasketCalculationActionHandler();

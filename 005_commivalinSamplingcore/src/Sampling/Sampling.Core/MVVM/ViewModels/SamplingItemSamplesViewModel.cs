@@ -62,7 +62,7 @@ namespace com.mivalin.Sampling.core
 		{
 			ISamplingOptionsModelInspector samplingOptionsProvider = SmartResolver.GetInstance<ISamplingOptionsModelInspector>();
 			return samplingOptionsProvider?.AddSampleOptionType
-				== Shared.SamplingOptions.SamplingAddSampleOptionType.Scale ?
+				== Shared.AddSampleOptionType.Scale ?
 				(IAddSampleView)SmartResolver.GetInstance<IScaleAddSampleView>()
 			: (IAddSampleView)SmartResolver.GetInstance<IManualAddSampleView>();
 		}

@@ -1,6 +1,7 @@
 using Android.App;
 using System;
 using System.Collections.Generic;
+using Shared;
 
 namespace com.mivalin.android.core
 {

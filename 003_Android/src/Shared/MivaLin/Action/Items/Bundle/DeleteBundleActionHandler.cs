@@ -1,6 +1,7 @@
 using MivaLin.ServiceAgent;
 using System;
 using System.Threading.Tasks;
+using com.mivalin.devices.api;
 
 namespace Shared
 {

@@ -1,0 +1,9 @@
+using System;
+
+namespace Shared
+{
+    public interface IPinger : IDisposable
+    {
+        void Ping(string host, Action<bool> callback);
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.mivalin.android.core.sdk
+{
+    public interface IBaseView<TViewModel>
+    {
+    }
+}
