@@ -13,6 +13,13 @@ namespace com.mivalin.devices.api
 		QR,
 		UPCA,
 		UPCE,
-		Pdf417
+		Pdf417,
+		Code39,
+		BOOKLANDEAN,
+		INVALID_BARCODE,
+		NONE,
+		UPC_A = UPCA,
+		CODE128 = Code128,
+		QRCode = QR
 	}
 }

@@ -1,4 +1,5 @@
 namespace Shared
 {
-    public enum BarcodeEntryAction { SCANNED, KEYED, SELECTED}
+    public enum BarcodeEntryAction { SCANNED, KEYED, SELECTED,
+ itemSelected = SELECTED}
 }

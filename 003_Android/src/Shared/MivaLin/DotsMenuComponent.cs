@@ -2,7 +2,11 @@ namespace Shared
 {
     public enum DotsMenuComponent
     { 
-        Rescan, Unlock, Override, RePostOrder, SwapDevice, EditOrder, EditList, ResetWeight
+        Rescan, Unlock, Override, RePostOrder, SwapDevice, EditOrder, EditList, ResetWeight,
+        EDIT_SAMPLES,
+        KSMresetScale,
+        ReportOrder,
+        Reset
     }
 
 }

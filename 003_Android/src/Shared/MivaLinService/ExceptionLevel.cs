@@ -2,6 +2,7 @@ namespace Shared
 {
     public enum ExceptionLevel
     {
-        Error, Warning, Info, Approve, Password
+        Error, Warning, Info, Approve, Password,
+        Fatal
     }
 }

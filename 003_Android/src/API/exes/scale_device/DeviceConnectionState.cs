@@ -6,6 +6,15 @@ namespace com.mivalin.devices.scale.api
 		Connecting,
 		Connected,
 		Disconnecting,
-		ConnectionFailed
+		ConnectionFailed,
+		Error,
+		ReConnecting,
+		CONNECTING = Connecting,
+		DEVICE_CONNECTING = Connecting,
+		CONNECTION_FAILED = ConnectionFailed,
+		DEVICE_CONNECTION_FAILED = ConnectionFailed,
+		DEVICE_CONNECTED = Connected,
+		DEVICE_DISCONNECTED = Disconnected,
+		DEVICE_DISCONNECTING = Disconnecting
 	}
 }

@@ -5,6 +5,8 @@ namespace com.mivalin.devices.scale.api
 		Off,
 		On,
 		Reseting,
-		Failed
+		Failed,
+		Enabled = On,
+		POWERED_ON = On
 	}
 }

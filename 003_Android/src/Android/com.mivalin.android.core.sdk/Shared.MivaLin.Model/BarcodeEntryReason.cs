@@ -4,6 +4,8 @@ namespace Shared.MivaLin.Model
     {
         ORDER,
         RECOMMENDATION,
-        OPERATOR
+        OPERATOR,
+        EditOrder,
+        BYOB
     }
 }

@@ -3,6 +3,8 @@ namespace Shared.MivaLin.Model
     public enum CartType
     {
         Basket = 0,
-        Trolley
+        Trolley,
+        basket = Basket,
+        Cart = Trolley
     }
 }

@@ -3,6 +3,7 @@ namespace Shared.MivaLin.Model
     public enum HandHeldScannerMode
     {
         HandsFree,
-        Trigger
+        Trigger,
+        HandHeld
     }
 }

@@ -3,6 +3,7 @@ namespace Shared.MivaLin.Model
     public enum ShoppingBagsBanner
     {
         StartShopping,
-        EndShopping
+        EndShopping,
+        NONE
     }
 }

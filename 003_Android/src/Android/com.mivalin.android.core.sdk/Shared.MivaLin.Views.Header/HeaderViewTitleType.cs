@@ -6,6 +6,10 @@ namespace Shared.MivaLin.Views.Header
         Currency,
         ExternalCurrency,
         Image,
-        None
+        None,
+        Multi,
+        TEXT = Text,
+        Regular = Text,
+        HeaderLabel = Text
     }
 }

@@ -5,6 +5,9 @@ namespace Shared.MivaLin.Views
         ApproachAttendant,
         ValidationOverWeight,
         ValidationUnderWeight,
-        NumberOfValidationsExceeds
+        NumberOfValidationsExceeds,
+        EwplId,
+        LessWeight = ValidationUnderWeight,
+        MoreWeight = ValidationOverWeight
     }
 }

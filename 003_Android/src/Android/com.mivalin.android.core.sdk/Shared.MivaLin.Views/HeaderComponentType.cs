@@ -5,6 +5,9 @@ namespace Shared.MivaLin.Views
         TotalItems,
         Bags,
         TextOnly,
-		EditCart
+		EditCart,
+		BackWithLabel,
+		allItems = TotalItems,
+		allBags = Bags
     }
 }

@@ -52,6 +52,7 @@ namespace Shared
     public enum LifecycleUserType
     {
         Customer,
-        Operator
+        Operator,
+        Shopper = Customer
     }
 }

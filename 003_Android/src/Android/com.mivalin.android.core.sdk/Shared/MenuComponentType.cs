@@ -26,7 +26,9 @@ namespace Shared
         SwitchScanner,
         RetailerDeepLink,
         ManagerApproval,
-        ScannerHandsFree
+        ScannerHandsFree,
+        SAMPLING_SAMPLE_ADMIN,
+        Logout
     }
 
     

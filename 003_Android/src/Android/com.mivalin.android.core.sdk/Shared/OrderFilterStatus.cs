@@ -11,6 +11,21 @@ namespace Shared
         PendingPayment,
         Paid,
         Cancelled,
-        TrackedUser
+        TrackedUser,
+        UnLocked,
+        Finished,
+        UNAUTHORIZED_ALERT,
+        paid = Paid,
+        PAID = Paid,
+        pendingApproval = PendingApproval,
+        WaitingApproval = PendingApproval,
+        validated = Validated,
+        locked = Locked,
+        pendingPayment = PendingPayment,
+        READY_FOR_PAYMENT = PendingPayment,
+        cancelled = Cancelled,
+        inprogress = InProgress,
+        Active = InProgress,
+        validationFailed = FailedValidation
     }
 }

@@ -6,6 +6,9 @@ namespace Shared
         Failed_With_Weight_Gap,
         Failed_With_Unreliable_Samples,
         Failed_With_Scale_Error,
-        Other
+        Other,
+        FAILED,
+        SCALE_ERROR = Failed_With_Scale_Error,
+        UNRELIABLE = Failed_With_Unreliable_Samples
     }
 }

@@ -13,6 +13,11 @@ namespace Shared
         Validated,
         Released,
         Unknown,
-        ClientUnknown  // Default
+        ClientUnknown, // Default
+        IN_PROCESS,
+        PENDING_AUTHORIZATION,
+        READY_FOR_PAYMENT,
+        WORK_LIST,
+        Open = Active
     }
 }

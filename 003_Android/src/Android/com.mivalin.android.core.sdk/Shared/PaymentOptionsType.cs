@@ -15,6 +15,7 @@ namespace Shared
         OTH,
         PaymentTower,
         Etisalat,
-        ClientUnknown  // Default
+        ClientUnknown, // Default
+        EziSwipe
     }
 }

@@ -5,6 +5,10 @@ namespace Shared
         ScanOrder,
         Reliability,
         Price,
-        Alphabetically
+        Alphabetically,
+        OSSO = ScanOrder,
+        ORO = Reliability,
+        OTPO = Price,
+        AO = Alphabetically
     }
 }

@@ -10,6 +10,7 @@ namespace Shared
         LIMITED,
         PERFECT,
         WEIGHTED,
-        ClientUnknown  // Default
+        ClientUnknown, // Default
+        FULLY_RELIABLE = PERFECT
     }
 }

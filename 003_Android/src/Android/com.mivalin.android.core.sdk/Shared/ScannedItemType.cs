@@ -11,6 +11,20 @@ namespace Shared
         FIXED_QUANTITY,
         OFFLINE,
         PACKAGE,
-        BUNDLE
+        BUNDLE,
+        CashRegister,
+        Courtesy,
+        LOCKED_PRODUCT,
+        ByWeight = WEIGHTED,
+        Weighted = WEIGHTED,
+        WeightedItem = WEIGHTED,
+        RegularWeighted = WEIGHTED,
+        UnitItem = UNIT,
+        QuantityItem = FIXED_QUANTITY,
+        FixedQuantityItem = FIXED_QUANTITY,
+        DepartmentItem = DEPARTMENT,
+        OfflineItem = OFFLINE,
+        OfflineMode = OFFLINE,
+        CombinedItem = BUNDLE
     }
 }

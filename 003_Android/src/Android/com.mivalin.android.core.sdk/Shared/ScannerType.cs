@@ -3,6 +3,7 @@ namespace Shared
     public enum ScannerType
     {
         Camera,
-        Laser
+        Laser,
+        defaultScanner
     }
 }

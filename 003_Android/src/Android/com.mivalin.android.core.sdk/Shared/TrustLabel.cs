@@ -11,6 +11,12 @@ namespace Shared
         Poor,
         NewUser,
         Tracked,
-        ClientUnknown  // Default
+        ClientUnknown, // Default
+        EXCELLENT = Excellent,
+        GOOD = Good,
+        AVERAGE = Average,
+        POOR = Poor,
+        NEW_USER = NewUser,
+        TRACKED = Tracked
     }
 }

@@ -7,7 +7,8 @@ namespace com.mivalin.android.core.sdk
 	public enum HeaderViewType
 	{
 		IMAGE,
-		TEXT
+		TEXT,
+		BasicNavBack
 	}
 
 	public interface HeaderViewDelegate

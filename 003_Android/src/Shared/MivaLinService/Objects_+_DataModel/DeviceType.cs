@@ -2,6 +2,7 @@ namespace Shared
 {
     public enum DeviceType
     { 
-        Android, iOS, Zebra, CC6000
+        Android, iOS, Zebra, CC6000,
+        Mobile = Android
     }
 }

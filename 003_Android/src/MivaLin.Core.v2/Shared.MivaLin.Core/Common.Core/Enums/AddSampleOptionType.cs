@@ -6,6 +6,11 @@ namespace Shared
     [JsonConverter(typeof(EnumJsonConverter))]
     public enum AddSampleOptionType
     {
-        Manual, Scale, ClientUnknown
+        Manual, Scale, ClientUnknown,
+        MANUAL = Manual,
+        manual = Manual,
+        SCALE = Scale,
+        wifiScale = Scale,
+        FORM = Scale
     }
 }

@@ -1,6 +1,7 @@
 namespace Shared {
     public enum DataPatternType
     {
-        Item, Cart, Wave, Order, ManagerApproval, ShoppingBag, Coupon, Bundle
+        Item, Cart, Wave, Order, ManagerApproval, ShoppingBag, Coupon, Bundle,
+        CART = Cart
     }
 }
