@@ -13,7 +13,6 @@ using Android.Support.V4.Content;
 using com.mivalin.Sampling.MobileScale.core;
 using com.mivalin.android.core.sdk;
 using Shared;
-using Shared.MivaLin.Views.Converters.UnitsOfMeasurement;
 
 namespace com.mivalin.android.Sampling.MobileScale
 {

@@ -1,7 +1,6 @@
 namespace Shared
 {
 	using System.Collections.Generic;
-	using System.Runtime.Remoting.Contexts;
 
 	public class AppManager
 	{

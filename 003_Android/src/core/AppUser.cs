@@ -1,4 +1,3 @@
-using component.mivalin.mobilesdk;
 
 namespace Shared
 {

@@ -1,4 +1,3 @@
-using component.mivalin.mobilesdk.utils;
 using Shared.MivaLin.Interfaces;
 using Shared.MivaLin.Model;
 using Shared.MivaLin.Views.Converters;

@@ -1,5 +1,4 @@
 using Shared;
-using Shared.MivaLin.Data;
 
 using com.mivalin.devices.scale.api;
 

@@ -6,7 +6,6 @@ using Android.Support.Design.Widget;
 using com.mivalin.android.core.sdk;
 using Java.Lang;
 using Shared;
-using Shared.MivaLin.Business.Client.OrganizationData.Context.Products;
 using Shared.MivaLin.Views.Converters;
 using System;
 using System.Collections.Generic;

@@ -11,20 +11,10 @@ using MivaLin.ServiceAgent;
 
 namespace Shared
 {
-    using MivaLin.Entities;
     using System.Collections.Generic;
     using System.Threading;
-    using MivaLin.Exceptions;
     using static Shared.ExceptionLevel;
-    using ActionHandlers;
-    using CommandHandlers;
-    using Events;
     using Shared.MivaLin;
-    using Shared.MivaLin.Devices;
-    using Shared.MivaLin.PaymentMethods;
-    using Shared.MivaLin.ReleaseMethods;
-    using Utils;
-    using static Shared.MivaLin.Tools.DataPattern;
 
     public class BaseViewModel : MvxViewModel
     {

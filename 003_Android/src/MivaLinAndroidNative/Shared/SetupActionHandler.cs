@@ -1,19 +1,4 @@
 using MvvmCross;
-using Shared.MivaLin.Interfaces.OLOrderCleanup;
-using MivaLin.ServiceAgent.ActionHandlers;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.CancelOrder;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.GetStoreActivety;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.GiftCardValidation;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.Intervention;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.MultipleCarts;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.OrderDetails;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.OrderDetails.Tabs;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.OrderRecovery;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.OrderRecovery.ScanCart;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.OrderScan;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.OrderValidate;
-using MivaLin.ServiceAgent.ActionHandlers.Initialization;
 
 namespace Shared {
     public class SetupActionHandler : ISetupActionHandler {

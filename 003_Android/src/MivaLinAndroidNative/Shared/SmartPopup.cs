@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MivaLin.ServiceAgent;
-using MivaLin.ServiceAgent.ActionHandlers.Inspectors.OrderScan;
 using Shared.MivaLin.Contracts.Model;
 
 namespace Shared {

@@ -1,9 +1,5 @@
 using System;
-using com.mivalin.common.services;
-using MivaLin.Common;
-using com.mivalin.framework.service;
 using MivaLin.ServiceAgent;
-using MivaLin.ServiceAgent.Common;
 
 namespace Shared
 {

@@ -1,19 +1,9 @@
 using System;
 using Shared;
-using Shared.Events;
-using com.mivalin.common.services;
-using com.mivalin.framework.data;
-using MivaLin.Common;
 using MivaLin.ServiceAgent;
-using com.mivalin.framework.service;
-using MivaLin.Devices;
-using com.mivalin.framework.exceptions;
 using System.Threading.Tasks;
-using com.mivalin.framework.events;
 using com.mivalin.devices.api;
 using AndroidViews;
-using com.mivalin.common.firebase;
-using com.mivalin.common.services.action;
 using MivaLin.ServiceAgent.Google;
 
 namespace Shared

@@ -1,8 +1,4 @@
 using System;
-using com.mivalin.common.services;
-using MivaLin.Common;
-using MivaLin.Devices;
-using com.mivalin.framework.service;
 using MivaLin.ServiceAgent;
 
 namespace Shared

@@ -1,9 +1,5 @@
 using System;
-using com.mivalin.common.services;
-using MivaLin.Common;
-using MivaLin.Devices;
 using com.mivalin.devices.api;
-using com.mivalin.framework.service;
 using MivaLin.ServiceAgent;
 using Shared.MivaLin.Tools.Barcoder;
 

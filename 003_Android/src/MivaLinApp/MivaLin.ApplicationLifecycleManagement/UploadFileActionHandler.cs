@@ -1,5 +1,4 @@
 using System;
-using com.mivalin.framework.service;
 using MivaLin.ServiceAgent.Google;
 
 namespace Shared

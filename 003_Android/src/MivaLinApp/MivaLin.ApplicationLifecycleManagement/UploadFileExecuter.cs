@@ -1,6 +1,4 @@
 using System;
-using com.mivalin.common.firebase;
-using com.mivalin.framework.exceptions;
 
 namespace Shared
 {

@@ -3,7 +3,6 @@ using MivaLin.ServiceAgent;
 using System.Threading.Tasks;
 
 using com.mivalin.client.api;
-using com.mivalin.client.pjc;
 
 namespace Shared
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 
 using com.mivalin.client.api;
-using com.mivalin.client.pjc;
 
 using static com.mivalin.client.api.Serializable;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using com.mivalin.client.api;
-using com.mivalin.client.pjc;
 
 namespace Shared
 {

@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Support.V4.Content;
 using Shared;
-using Shared.Superscan.Utils;
 using System.Threading.Tasks;
 using Application = Android.App.Application;
 using Color = Android.Graphics.Color;

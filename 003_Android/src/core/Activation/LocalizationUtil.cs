@@ -1,4 +1,3 @@
-using component.mivalin.mobilesdk;
 using System;
 using System.Collections.Generic;
 using System.Linq;

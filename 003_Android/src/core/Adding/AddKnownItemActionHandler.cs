@@ -1,7 +1,5 @@
 using com.mivalin.devices.api;
-using component.mivalin.mobilesdk.utils;
 using Shared.MivaLin.Interfaces;
-using Shared.MivaLin.Interfaces.Model;
 using Shared.MivaLin.Model;
 using System;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Shared.MivaLin.Model;
-using Shared.MivaLin.Model.Acquisition;
 
 namespace Shared.MivaLin.Model
 {

@@ -6,7 +6,6 @@ using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
 using Shared;
-using static Shared.BaseDotsMenuAdapter;
 using LanguageUtils = Shared.LanguageUtils;
 
 namespace com.mivalin.android.Sampling

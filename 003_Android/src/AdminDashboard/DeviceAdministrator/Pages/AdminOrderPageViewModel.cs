@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using MvvmCross.ViewModels;
-using Shared.MivaLin.ABC.Abstract.ActionHandler.RefreshToken;
-using Shared.MivaLin.ABC.Abstract.ActionHandler.RefreshToken.Interceptors;
 using Shared.MivaLin.Model.Store;
-using Shared.MivaLin.ABC.Abstract.ActionHandler.ValidationOverride;
 using Shared.MivaLin.Tools.Barcoder;
 
 namespace Shared

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Support.V4.Text;
 using Java.Lang;
 using Java.Util;
-using LanguageTransformation;
 using Shared;
 using System;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Android.Widget;
 using com.mivalin.devices.api;
 using Shared;
-using Shared.MivaLin.Callbacks;
 
 namespace com.mivalin.android.core.sdk
 {

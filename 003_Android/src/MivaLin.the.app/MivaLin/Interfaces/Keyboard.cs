@@ -7,7 +7,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Shared;
-using Shared.MivaLin.Threading;
 
 namespace com.mivalin.android.core.sdk
 {

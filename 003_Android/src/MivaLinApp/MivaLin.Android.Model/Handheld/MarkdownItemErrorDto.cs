@@ -1,4 +1,3 @@
-using MivaLin.Devices;
 using com.mivalin.devices.api;
 
 namespace Shared

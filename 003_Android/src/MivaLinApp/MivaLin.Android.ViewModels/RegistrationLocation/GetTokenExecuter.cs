@@ -1,9 +1,5 @@
 using System;
-using MivaLin.Devices;
 using com.mivalin.devices.api;
-using com.mivalin.framework.exceptions;
-using com.mivalin.framework.data;
-using MivaLin.Helpers;
 
 namespace Shared
 {

@@ -1,8 +1,5 @@
 using System;
-using MivaLin.ActionHandler;
-using Shared.Implementation.Order;
 using MivaLin;
-using Shared.MivaLin.ViewModel.ActionHandler.Admin;
 
 namespace Shared
 {

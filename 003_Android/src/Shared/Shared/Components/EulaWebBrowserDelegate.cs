@@ -3,7 +3,6 @@ using Xamarin.Android.Net;
 using Android.OS;
 using Android.Webkit;
 using static Android.Content.Res.Resources;
-using MivaLin.ViewModel;
 
 namespace Shared
 {

@@ -5,7 +5,6 @@ using com.mivalin.devices.api;
 using Android.App;
 using Android.Content;
 #else
-using System.Windows.Controls;
 #endif
 
 namespace Shared

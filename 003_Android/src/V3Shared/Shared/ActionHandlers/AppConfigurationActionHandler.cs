@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using MivaLin.ActionHandler;
 using MivaLin.ServiceAgent;
 
 namespace Shared

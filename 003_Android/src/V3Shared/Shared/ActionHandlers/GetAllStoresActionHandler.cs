@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using MivaLin.ActionHandler;
 using MivaLin.ServiceAgent;
 
 namespace Shared

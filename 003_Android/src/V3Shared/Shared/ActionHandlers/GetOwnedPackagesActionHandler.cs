@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using MivaLin.ActionHandler;
 using MivaLin.ServiceAgent;
 using System.Collections.Generic;
 using System;

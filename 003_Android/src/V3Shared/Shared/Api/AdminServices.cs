@@ -1,6 +1,5 @@
 using Android.Database;
 using Newtonsoft.Json;
-using Shared.Helpers.Networking;
 
 namespace Shared
 {

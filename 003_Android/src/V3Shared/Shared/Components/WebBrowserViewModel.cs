@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using Android.Content;
-using MivaLin.Navigation;
-using MivaLin.ViewModel;
 using Newtonsoft.Json;
 
 namespace Shared

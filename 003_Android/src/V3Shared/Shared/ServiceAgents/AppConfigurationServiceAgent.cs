@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using System.Threading.Tasks;
-using Shared.Helpers.Networking;
 using MivaLin.ServiceAgent;
 using Shared.MivaLin.Contracts.Model;
 using Shared.MivaLin.Contracts.Converters;

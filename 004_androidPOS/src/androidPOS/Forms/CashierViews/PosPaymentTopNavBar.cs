@@ -9,7 +9,6 @@ using Shared;
 using com.mivalin.android.core.sdk;
 using MvvmCross.Binding.BindingContext;
 using com.mivalin.payment.cashier.core;
-using com.mivalin.messaging.core.sdk;
 
 namespace com.mivalin.android.payment.cashier
 {

@@ -11,8 +11,6 @@ using Android.Views;
 using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 using Shared;
-using Shared.Helpers;
-using Shared.MivaLin.Navigation;
 
 namespace com.mivalin.android.core {
 

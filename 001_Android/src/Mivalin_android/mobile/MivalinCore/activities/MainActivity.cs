@@ -19,7 +19,6 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 using Shared;
 using com.mivalin.android.core.sdk;
-using com.mivalin.android.core.sdk.MivaLin.Views.DataMapper;
 using com.mivalin.devices.api;
 using MvvmCross.ViewModels;
 using System.Diagnostics;

@@ -13,7 +13,6 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
 using MvvmCross.Core.ViewModels;
-using com.mivalin.payment.api;
 using Android.Provider;
 using Android.Support.V4.Widget;
 using Android.Graphics;

@@ -11,7 +11,6 @@ using Shared;
 using Android.Text;
 using Android.Support.V7.Widget;
 using Android.Support.V4.Content;
-using com.mivalin.payment.api;
 
 namespace com.mivalin.android.core
 {

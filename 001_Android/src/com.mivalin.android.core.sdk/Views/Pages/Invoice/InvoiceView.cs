@@ -12,7 +12,6 @@ using MvvmCross;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Binding.BindingContext;
 using com.mivalin.android.core.sdk;
-using com.mivalin.android.core.sdk.Resources;
 using Android.Support.V4.Content;
 using Android.Net;
 using com.mivalin.android.core.Views.Image;

@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.admin;
-using com.mivalin.android.core.Interfaces;
 using com.mivalin.android.core.sdk;
 using Java.Lang;
 using MvvmCross.Binding.BindingContext;

@@ -1,5 +1,4 @@
 using System;
-using static com.mivalin.android.core.sdk.tools.AnimationTools;
 using Android.App;
 using Android.Content;
 using Android.OS;

@@ -1,4 +1,3 @@
-using Shared.com.mivalin.server.controller.log.entry.device;
 using System.Collections.Generic;
 using Shared.MivaLin.Model;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Shared.com.mivalin.server.persistence.postgres.entity.receipts;
 using Shared.MivaLin.Model;
 
 namespace Shared

@@ -3,7 +3,6 @@ using Android.Widget;
 using com.mivalin.android.core.sdk.tools;
 using Java.Lang;
 using Shared;
-using Shared.MivaLin.Views.Custom;
 using Exception = System.Exception;
 using Debug = System.Diagnostics.Debug;
 using Filter = Android.Widget.Filter;

@@ -17,7 +17,6 @@ using com.mivalin.android.core.sdk.tools;
 using Java.Lang;
 using Shared;
 using Shared.MivaLin.Views.Converters;
-using Shared.MivaLin.Views.Custom;
 using com.mivalin.devices.api;
 using Console = System.Console;
 using Math = System.Math;

@@ -11,7 +11,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Shared;
 using Shared.MivaLin.Views.Converters;
-using Shared.MivaLin.Views.Custom;
 using Application = Android.App.Application;
 using Debug = System.Diagnostics.Debug;
 

@@ -12,7 +12,6 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views;
 using MvvmCross.ViewModels;
 using Shared;
-using Shared.MivaLin.ClientServer.Models;
 using Exception = System.Exception;
 using Math = System.Math;
 using AppView = Shared.MivaLin.Views.AppView;

@@ -13,10 +13,7 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using Shared;
-using Shared.MivaLin.Language.Exception;
-using Shared.MivaLin.Views.Dropdown;
 using Math = System.Math;
-using Shared.MivaLin.ClientServer.Models;
 using Android.Graphics.Drawables;
 
 namespace com.mivalin.android.core.sdk

@@ -2,21 +2,11 @@ using System;
 using System.Collections.Generic;
 using Android.Content.Res;
 using com.mivalin.devices.api;
-using OfflineFirstAndroid.Interface;
-using OfflineFirstAndroid.Model;
-using OfflineFirstAndroid.Tools;
-using ShopperApp.Tools;
 using Shared.MivaLin.Popups;
 using Shared.MivaLin.ViewModel.ActionHandler.Items;
-using Shared.MivaLin.ViewModel.Base;
-using Shared.MivaLin.ViewModel.models;
 using Shared.MivaLin.Tools;
-using Shared.MivaLin.Exceptions;
 using Shared.MivaLin.Interfaces;
 using Shared.MivaLin.Model;
-using Shared.MivaLin.ViewModel.ActionHandler.Orders;
-using Shared.MivaLin.ViewModel.ActionHandler.BusinessUnit;
-using Shared.MivaLin.ViewModel.Models;
 using System.Linq.Expressions;
 
 namespace Shared

@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using MivaLin.ActionHandler;
-using MivaLin.Models;
 using MivaLin.ServiceAgent;
 using System.Collections.Generic;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System;
-using MivaLin.Exceptions;
-using MivaLin.Navigation;
 
 namespace Shared
 {

@@ -1,4 +1,3 @@
-using Chance.Recognition;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using System;
-using Shared.MivaLin.Model.Settings;
 
 namespace Shared.MivaLin.Views.Converters
 {

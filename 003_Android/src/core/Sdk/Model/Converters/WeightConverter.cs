@@ -1,4 +1,3 @@
-using Shared.MivaLin.Model.Settings;
 
 namespace Shared.MivaLin.Views.Converters
 {

@@ -1,5 +1,4 @@
 using System;
-using com.elvaro.shockwave.Core;
 using Android.Content;
 
 namespace Shared.MivaLin

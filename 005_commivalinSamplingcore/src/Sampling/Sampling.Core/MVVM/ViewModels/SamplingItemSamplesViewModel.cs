@@ -1,10 +1,8 @@
 namespace com.mivalin.Sampling.core
 {
-	using Variants.Samples;
 	using Shared;
 	using System;
 	using System.Collections.Generic;
-	using MivaLin.Cross.Layout;
 	using Shared.MivaLin.Views.Converters;
 	using com.mivalin.devices.api;
 

@@ -2,7 +2,6 @@ namespace com.mivalin.Sampling.core
 {
 	using com.mivalin.devices.api;
 	using Shared;
-	using Shared.SamplingSurveyOutcomes;
 	using Shared.MivaLin.Tools;
 	using System;
 	using System.Collections.Generic;

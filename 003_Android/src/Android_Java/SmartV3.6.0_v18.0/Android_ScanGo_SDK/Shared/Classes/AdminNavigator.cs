@@ -1,7 +1,3 @@
-using com.mivalin.resolver;
-using com.mivalin.mvvm.navigation;
-using com.mivalin.mvvm.af.handlers;
-using Shared.Classes.Common;
 
 namespace Shared
 {

@@ -2,7 +2,6 @@ namespace Shared
 {
     using MvvmCross.Commands;
     using com.mivalin.devices.api;
-    using Shared.Localization;
     using System;
     using System.Linq;
     using System.Threading.Tasks;

@@ -1,4 +1,3 @@
-using Shared.Localization;
 
 namespace Shared
 {

@@ -1,10 +1,5 @@
 using System;
 using Shared.MivaLin;
-using ObveVio.MivaLin.ActionHandlers.Lib;
-using ObveVio.MivaLin.Lib;
-using ObveVio.MivaLin.Lib.ClassExtensions;
-using ObveVio.MivaLin.Lib.Engine;
-using ObveVio.MivaLin.Lib.Model;
 
 namespace Shared
 {

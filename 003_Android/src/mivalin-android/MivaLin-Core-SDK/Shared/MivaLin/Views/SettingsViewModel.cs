@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using ObveVio.MivaLin.Lib;
-using ObveVio.MivaLin.Lib.ClassExtensions;
 namespace Shared
 {
     public class SettingsViewModel: BaseViewModel

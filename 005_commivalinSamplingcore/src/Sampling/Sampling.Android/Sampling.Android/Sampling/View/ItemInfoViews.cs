@@ -2,7 +2,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
-using com.mivalin.features;
 
 namespace com.mivalin.android.Sampling
 {

@@ -6,7 +6,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
-using com.mivalin.features;
 using Shared;
 using static Android.Support.V7.Widget.RecyclerView;
 using Android.Support.Transitions;

@@ -6,7 +6,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
-using com.mivalin.features;
 using MvvmCross.Binding.BindingContext;
 using Shared;
 using Shared.MivaLin.Views;
@@ -30,7 +29,6 @@ using Android.Support.V4.Content;
 using Android.Support.V7.Widget.Helper;
 using com.mivalin.Sampling.core;
 using static com.mivalin.android.core.sdk.HeaderView;
-using com.mivalin.android.core.sdk.Resources;
 
 namespace com.mivalin.android.Sampling
 {

@@ -7,7 +7,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
-using com.mivalin.features;
 using Shared;
 using Android.Support.V7.Widget;
 using Android.Graphics.Drawables;

@@ -1,4 +1,3 @@
-using com.mivalin.mvvm.serial;
 
 namespace Shared
 {

@@ -1,5 +1,3 @@
-using com.mivalin.mvvm.serial;
-using com.mivalin.resolver;
 
 namespace Shared
 {

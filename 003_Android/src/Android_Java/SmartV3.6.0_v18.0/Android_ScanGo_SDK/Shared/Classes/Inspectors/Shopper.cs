@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using com.mivalin.mvvm.serial;
 
 namespace Shared
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Shared.MivaLin;
-using Shared.MivaLin.ViewModel.MivaLinService.UserDetails;
 
 namespace Shared {
     /// <summary> This inspector saves data related to editing an order or failed order. </summary>

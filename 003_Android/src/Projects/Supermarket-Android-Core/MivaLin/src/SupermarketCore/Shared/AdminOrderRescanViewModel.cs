@@ -3,9 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using Shared.MivaLin;
 using Shared.MivaLin.Model;
-using Shared.MivaLin.Barcode;
 using System.Text.RegularExpressions;
-using Shared.MivaLin.ViewModel.MivaLinService.Alerts;
 
 namespace Shared {
     public class AdminOrderRescanViewModel : AdminMenuViewModel {

@@ -1,4 +1,3 @@
-using com.mivalin.bl.scales;
 
 namespace Shared {
     public class SmartBox : ISerializable, IDeserializable<SmartBox> {

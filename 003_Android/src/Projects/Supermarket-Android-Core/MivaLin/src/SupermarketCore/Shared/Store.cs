@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Shared.MivaLin.Model;
-using com.mivalin.framework.exception;
 
 namespace Shared {
     public class Store : ISerializable, IDeserializable<Store> {

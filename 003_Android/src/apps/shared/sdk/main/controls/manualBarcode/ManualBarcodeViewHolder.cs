@@ -3,7 +3,6 @@ using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using static com.mivalin.android.core.sdk.tools.AnimationTools;
 using System.Collections.Generic;
 using Shared;
 using com.mivalin.devices.api;
@@ -18,7 +17,6 @@ using Android.Content.Res;
 using Android.Support.V4.Content;
 using Android.Support.V4.View;
 using Android.Hardware.Display;
-using static com.mivalin.android.core.sdk.controls.manualBarcode.KeyboardTools;
 
 
 namespace com.mivalin.android.core.sdk.controls.manualBarcode

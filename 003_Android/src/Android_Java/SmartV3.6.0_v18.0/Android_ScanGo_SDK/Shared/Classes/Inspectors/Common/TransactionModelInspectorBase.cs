@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using com.mivalin.mvvm.serial;
-using com.mivalin.resolver;
 
 namespace Shared
 {

@@ -1,5 +1,4 @@
 using System;
-using Shared.MivaLin.Api.Contract;
 
 namespace Shared
 {
