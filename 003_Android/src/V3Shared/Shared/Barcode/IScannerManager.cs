@@ -1,3 +1,5 @@
+using System;
+
 namespace Shared
 {
     public interface IScannerManager
@@ -7,5 +9,11 @@ namespace Shared
         void Resume(bool delayed = false);
 
         void ShouldRead(bool shouldRead);
+
+        void AddAdminIndicator();
+
+        void AttachOnScannedEvent(EventHandler<BarcodeEntryParameters> action);
+
+        void Remove();
     }
 }

@@ -14,7 +14,6 @@ using MvvmCross.ViewModels;
 using Shared;
 using Exception = System.Exception;
 using Math = System.Math;
-using AppView = Shared.MivaLin.Views.AppView;
 using Action = System.Action;
 using Android.Content;
 using Android.Graphics;
