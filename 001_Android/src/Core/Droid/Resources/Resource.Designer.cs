@@ -2595,202 +2595,232 @@ namespace com.mivalin.android.core
 			public static int failedValidationReasonTitle = 2131623988;
 			
 			// aapt resource value: 0x7f0e0035
-			public static int filteredOrdersNumber = 2131623989;
+			public static int fifth = 2131623989;
 			
 			// aapt resource value: 0x7f0e0036
-			public static int formattableWeight = 2131623990;
+			public static int filteredOrdersNumber = 2131623990;
 			
 			// aapt resource value: 0x7f0e0037
-			public static int goToIntervention = 2131623991;
+			public static int first = 2131623991;
 			
 			// aapt resource value: 0x7f0e0038
-			public static int goToSettings = 2131623992;
+			public static int formattableWeight = 2131623992;
 			
 			// aapt resource value: 0x7f0e0039
-			public static int initializing = 2131623993;
+			public static int fourth = 2131623993;
 			
 			// aapt resource value: 0x7f0e003a
-			public static int interventionDoneButton = 2131623994;
+			public static int goToIntervention = 2131623994;
 			
 			// aapt resource value: 0x7f0e003b
-			public static int invoice = 2131623995;
+			public static int goToSettings = 2131623995;
 			
 			// aapt resource value: 0x7f0e003c
-			public static int invoiceShareExtraText = 2131623996;
+			public static int initializing = 2131623996;
 			
 			// aapt resource value: 0x7f0e003d
-			public static int isLtr = 2131623997;
+			public static int interventionDoneButton = 2131623997;
 			
 			// aapt resource value: 0x7f0e003e
-			public static int multiItems = 2131623998;
-			
-			// aapt resource value: 0x7f0e0040
-			public static int multipleCartsContinue = 2131624000;
+			public static int invoice = 2131623998;
 			
 			// aapt resource value: 0x7f0e003f
-			public static int multiUnits = 2131623999;
+			public static int invoiceShareExtraText = 2131623999;
+			
+			// aapt resource value: 0x7f0e0040
+			public static int isLtr = 2131624000;
 			
 			// aapt resource value: 0x7f0e0041
-			public static int newPass = 2131624001;
-			
-			// aapt resource value: 0x7f0e0042
-			public static int no = 2131624002;
+			public static int multiItems = 2131624001;
 			
 			// aapt resource value: 0x7f0e0043
-			public static int noOrdersFound = 2131624003;
+			public static int multipleCartsContinue = 2131624003;
+			
+			// aapt resource value: 0x7f0e0042
+			public static int multiUnits = 2131624002;
 			
 			// aapt resource value: 0x7f0e0044
-			public static int numberOfItems = 2131624004;
+			public static int newPass = 2131624004;
 			
 			// aapt resource value: 0x7f0e0045
-			public static int numberOfValidationExceedsDescription = 2131624005;
+			public static int no = 2131624005;
 			
 			// aapt resource value: 0x7f0e0046
-			public static int numberOfValidationExceedsTitle = 2131624006;
+			public static int noOrdersFound = 2131624006;
 			
 			// aapt resource value: 0x7f0e0047
-			public static int offlineModeDetectionText = 2131624007;
+			public static int numberOfItems = 2131624007;
 			
 			// aapt resource value: 0x7f0e0048
-			public static int okBtn = 2131624008;
+			public static int numberOfValidationExceedsDescription = 2131624008;
 			
 			// aapt resource value: 0x7f0e0049
-			public static int okBtnUserRecovery = 2131624009;
-			
-			// aapt resource value: 0x7f0e004b
-			public static int orderingInactive = 2131624011;
+			public static int numberOfValidationExceedsTitle = 2131624009;
 			
 			// aapt resource value: 0x7f0e004a
-			public static int orderListSearchHint = 2131624010;
+			public static int offlineModeDetectionText = 2131624010;
+			
+			// aapt resource value: 0x7f0e004b
+			public static int okBtn = 2131624011;
 			
 			// aapt resource value: 0x7f0e004c
-			public static int overWeightReasonDescription = 2131624012;
-			
-			// aapt resource value: 0x7f0e004d
-			public static int overWeightReasonTitle = 2131624013;
+			public static int okBtnUserRecovery = 2131624012;
 			
 			// aapt resource value: 0x7f0e004e
-			public static int perWeightUnit = 2131624014;
+			public static int orderingInactive = 2131624014;
+			
+			// aapt resource value: 0x7f0e004d
+			public static int orderListSearchHint = 2131624013;
 			
 			// aapt resource value: 0x7f0e004f
-			public static int pressAgain = 2131624015;
+			public static int overWeightReasonDescription = 2131624015;
 			
 			// aapt resource value: 0x7f0e0050
-			public static int processing = 2131624016;
+			public static int overWeightReasonTitle = 2131624016;
 			
 			// aapt resource value: 0x7f0e0051
-			public static int promo = 2131624017;
+			public static int perWeightUnit = 2131624017;
 			
 			// aapt resource value: 0x7f0e0052
-			public static int recalculating_prompt_text = 2131624018;
+			public static int pressAgain = 2131624018;
 			
 			// aapt resource value: 0x7f0e0053
-			public static int recalculating_resending_order = 2131624019;
+			public static int processing = 2131624019;
 			
 			// aapt resource value: 0x7f0e0054
-			public static int repeatPass = 2131624020;
+			public static int promo = 2131624020;
 			
 			// aapt resource value: 0x7f0e0055
-			public static int sampling = 2131624021;
+			public static int recalculating_prompt_text = 2131624021;
 			
 			// aapt resource value: 0x7f0e0056
-			public static int samplingChooserConnecting = 2131624022;
+			public static int recalculating_resending_order = 2131624022;
 			
 			// aapt resource value: 0x7f0e0057
-			public static int samplingChooserConnectionFailed = 2131624023;
+			public static int repeatPass = 2131624023;
 			
 			// aapt resource value: 0x7f0e0058
-			public static int samplingChosenItemAvg = 2131624024;
+			public static int sampling = 2131624024;
 			
 			// aapt resource value: 0x7f0e0059
-			public static int samplingChosenItemSTD = 2131624025;
+			public static int samplingChooserConnecting = 2131624025;
 			
 			// aapt resource value: 0x7f0e005a
-			public static int samplingItemNoSamples = 2131624026;
+			public static int samplingChooserConnectionFailed = 2131624026;
 			
 			// aapt resource value: 0x7f0e005b
-			public static int samplingItemScanAvgWeightTitle = 2131624027;
+			public static int samplingChosenItemAvg = 2131624027;
 			
 			// aapt resource value: 0x7f0e005c
-			public static int samplingItemScanSamplesTitle = 2131624028;
+			public static int samplingChosenItemSTD = 2131624028;
 			
 			// aapt resource value: 0x7f0e005d
-			public static int samplingItemScanUnknownCart = 2131624029;
+			public static int samplingItemNoSamples = 2131624029;
 			
 			// aapt resource value: 0x7f0e005e
-			public static int samplingScaleConnecting = 2131624030;
+			public static int samplingItemScanAvgWeightTitle = 2131624030;
 			
 			// aapt resource value: 0x7f0e005f
-			public static int samplingScaleConnectionError = 2131624031;
+			public static int samplingItemScanSamplesTitle = 2131624031;
 			
 			// aapt resource value: 0x7f0e0060
-			public static int samplingScaleDisconnected = 2131624032;
+			public static int samplingItemScanUnknownCart = 2131624032;
 			
 			// aapt resource value: 0x7f0e0061
-			public static int samplingScaleResetWeight = 2131624033;
+			public static int samplingOptionManual = 2131624033;
 			
 			// aapt resource value: 0x7f0e0062
-			public static int samplingScaleUnsupportedWeight = 2131624034;
+			public static int samplingOptionScale = 2131624034;
 			
 			// aapt resource value: 0x7f0e0063
-			public static int samplingWaveCurrentWeight = 2131624035;
+			public static int samplingScaleConnecting = 2131624035;
 			
 			// aapt resource value: 0x7f0e0064
-			public static int samplingWaveNewWeight = 2131624036;
+			public static int samplingScaleConnectionError = 2131624036;
 			
 			// aapt resource value: 0x7f0e0065
-			public static int scaleDisconnected = 2131624037;
+			public static int samplingScaleDisconnected = 2131624037;
 			
 			// aapt resource value: 0x7f0e0066
-			public static int scan_multiple_view_remove_all_carts = 2131624038;
+			public static int samplingScaleResetWeight = 2131624038;
 			
 			// aapt resource value: 0x7f0e0067
-			public static int securityTag = 2131624039;
+			public static int samplingScaleUnsupportedWeight = 2131624039;
 			
 			// aapt resource value: 0x7f0e0068
-			public static int serverDev = 2131624040;
+			public static int samplingWaveCurrentWeight = 2131624040;
 			
 			// aapt resource value: 0x7f0e0069
-			public static int serverLocal = 2131624041;
+			public static int samplingWaveNewWeight = 2131624041;
 			
 			// aapt resource value: 0x7f0e006a
-			public static int serverProduction = 2131624042;
+			public static int scaleDisconnected = 2131624042;
 			
 			// aapt resource value: 0x7f0e006b
-			public static int serverQa = 2131624043;
+			public static int scaleErrorZeroWeight = 2131624043;
 			
 			// aapt resource value: 0x7f0e006c
-			public static int serverUat = 2131624044;
+			public static int scan_multiple_view_remove_all_carts = 2131624044;
 			
 			// aapt resource value: 0x7f0e006d
-			public static int serviceInactive = 2131624045;
+			public static int sclaeErrorUnstable = 2131624045;
 			
 			// aapt resource value: 0x7f0e006e
-			public static int shouldChangeEulaLanguage = 2131624046;
+			public static int second = 2131624046;
 			
 			// aapt resource value: 0x7f0e006f
-			public static int singleItem = 2131624047;
+			public static int securityTag = 2131624047;
 			
 			// aapt resource value: 0x7f0e0070
-			public static int singleUnit = 2131624048;
+			public static int serverDev = 2131624048;
 			
 			// aapt resource value: 0x7f0e0071
-			public static int splitBill = 2131624049;
+			public static int serverLocal = 2131624049;
 			
 			// aapt resource value: 0x7f0e0072
-			public static int splitBillOrderHeaderCellTitle = 2131624050;
+			public static int serverProduction = 2131624050;
 			
 			// aapt resource value: 0x7f0e0073
-			public static int storeSelectionSearchHint = 2131624051;
+			public static int serverQa = 2131624051;
 			
 			// aapt resource value: 0x7f0e0074
-			public static int storeUrl = 2131624052;
+			public static int serverUat = 2131624052;
 			
 			// aapt resource value: 0x7f0e0075
-			public static int switchScanner = 2131624053;
+			public static int serviceInactive = 2131624053;
 			
 			// aapt resource value: 0x7f0e0076
-			public static int systemverify = 2131624054;
+			public static int shouldChangeEulaLanguage = 2131624054;
+			
+			// aapt resource value: 0x7f0e0077
+			public static int singleItem = 2131624055;
+			
+			// aapt resource value: 0x7f0e0078
+			public static int singleUnit = 2131624056;
+			
+			// aapt resource value: 0x7f0e0079
+			public static int sixth = 2131624057;
+			
+			// aapt resource value: 0x7f0e007a
+			public static int splitBill = 2131624058;
+			
+			// aapt resource value: 0x7f0e007b
+			public static int splitBillOrderHeaderCellTitle = 2131624059;
+			
+			// aapt resource value: 0x7f0e007c
+			public static int storeSelectionSearchHint = 2131624060;
+			
+			// aapt resource value: 0x7f0e007d
+			public static int storeUrl = 2131624061;
+			
+			// aapt resource value: 0x7f0e007e
+			public static int switchScanner = 2131624062;
+			
+			// aapt resource value: 0x7f0e007f
+			public static int systemverify = 2131624063;
+			
+			// aapt resource value: 0x7f0e0080
+			public static int third = 2131624064;
 			
 			// aapt resource value: 0x7f0e0001
 			public static int Title_118 = 2131623937;
@@ -2798,65 +2828,65 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e0002
 			public static int Title_50004 = 2131623938;
 			
-			// aapt resource value: 0x7f0e0077
-			public static int totalDeposit = 2131624055;
-			
-			// aapt resource value: 0x7f0e0078
-			public static int transactionCancelled = 2131624056;
-			
-			// aapt resource value: 0x7f0e0079
-			public static int transactionInProgress = 2131624057;
-			
-			// aapt resource value: 0x7f0e007a
-			public static int transactionLocked = 2131624058;
-			
-			// aapt resource value: 0x7f0e007b
-			public static int transactionNumber = 2131624059;
-			
-			// aapt resource value: 0x7f0e007c
-			public static int transactionPaid = 2131624060;
-			
-			// aapt resource value: 0x7f0e007d
-			public static int transactionPendingApproval = 2131624061;
-			
-			// aapt resource value: 0x7f0e007e
-			public static int transactionPendingPayment = 2131624062;
-			
-			// aapt resource value: 0x7f0e007f
-			public static int transactionValidated = 2131624063;
-			
-			// aapt resource value: 0x7f0e0080
-			public static int transactionValidationFailed = 2131624064;
-			
 			// aapt resource value: 0x7f0e0081
-			public static int tryAgain = 2131624065;
-			
-			// aapt resource value: 0x7f0e0084
-			public static int underlayButtonOverridePrice = 2131624068;
-			
-			// aapt resource value: 0x7f0e0085
-			public static int underlayButtonRemove = 2131624069;
+			public static int totalDeposit = 2131624065;
 			
 			// aapt resource value: 0x7f0e0082
-			public static int underWeightReasonDescription = 2131624066;
+			public static int transactionCancelled = 2131624066;
 			
 			// aapt resource value: 0x7f0e0083
-			public static int underWeightReasonTitle = 2131624067;
+			public static int transactionInProgress = 2131624067;
+			
+			// aapt resource value: 0x7f0e0084
+			public static int transactionLocked = 2131624068;
+			
+			// aapt resource value: 0x7f0e0085
+			public static int transactionNumber = 2131624069;
 			
 			// aapt resource value: 0x7f0e0086
-			public static int uom_gr = 2131624070;
+			public static int transactionPaid = 2131624070;
 			
 			// aapt resource value: 0x7f0e0087
-			public static int uom_kg = 2131624071;
+			public static int transactionPendingApproval = 2131624071;
 			
 			// aapt resource value: 0x7f0e0088
-			public static int uom_lb = 2131624072;
+			public static int transactionPendingPayment = 2131624072;
 			
 			// aapt resource value: 0x7f0e0089
-			public static int validationOverrideReasonsTitle = 2131624073;
+			public static int transactionValidated = 2131624073;
 			
 			// aapt resource value: 0x7f0e008a
-			public static int yes = 2131624074;
+			public static int transactionValidationFailed = 2131624074;
+			
+			// aapt resource value: 0x7f0e008b
+			public static int tryAgain = 2131624075;
+			
+			// aapt resource value: 0x7f0e008e
+			public static int underlayButtonOverridePrice = 2131624078;
+			
+			// aapt resource value: 0x7f0e008f
+			public static int underlayButtonRemove = 2131624079;
+			
+			// aapt resource value: 0x7f0e008c
+			public static int underWeightReasonDescription = 2131624076;
+			
+			// aapt resource value: 0x7f0e008d
+			public static int underWeightReasonTitle = 2131624077;
+			
+			// aapt resource value: 0x7f0e0090
+			public static int uom_gr = 2131624080;
+			
+			// aapt resource value: 0x7f0e0091
+			public static int uom_kg = 2131624081;
+			
+			// aapt resource value: 0x7f0e0092
+			public static int uom_lb = 2131624082;
+			
+			// aapt resource value: 0x7f0e0093
+			public static int validationOverrideReasonsTitle = 2131624083;
+			
+			// aapt resource value: 0x7f0e0094
+			public static int yes = 2131624084;
 			
 			static String()
 			{
