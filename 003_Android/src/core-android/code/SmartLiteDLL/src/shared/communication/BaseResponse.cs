@@ -1,0 +1,5 @@
+namespace Shared {
+    public class BaseResponse {
+        public ResponseHeader header { get; set; }
+    }
+}
