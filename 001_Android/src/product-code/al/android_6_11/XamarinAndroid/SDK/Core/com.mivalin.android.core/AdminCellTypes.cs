@@ -1,0 +1,9 @@
+namespace com.mivalin.android.core
+{
+    public enum AdminCellTypes
+    {
+        TITLE,
+        STATUS,
+        RECOMMENDATION
+    }
+}
