@@ -94,6 +94,11 @@ namespace MivaLin.ServiceAgent
     }
 
 
+    protected Task GeneralAsyncLoad<T>(HttpClientParameters parameters, Action<T> successCallback) where T : TResponseBase
+    {
+      return GeneralAsyncLoad(parameters, response => successCallback?.Invoke((T)response));
+    }
+
     protected virtual async Task<bool> BaseProcessResponse(Action<TResponseBase> successCallback, HttpResponseMessage httpResponseMessage)
     {
 

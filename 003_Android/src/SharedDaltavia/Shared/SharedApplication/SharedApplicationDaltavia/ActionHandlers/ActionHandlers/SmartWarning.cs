@@ -10,7 +10,7 @@ namespace Shared
 		{
 		}
 
-		public SmartWarning(int code, ExceptionLevel level, string okText = null, string cancelText = null) : base(code, level, okText, cancelText)
+		public SmartWarning(int code, ExceptionLevel level = ExceptionLevel.Warning, string okText = null, string cancelText = null) : base(code, level, okText, cancelText)
 		{
 		}
 	}
