@@ -25,13 +25,11 @@ namespace com.mivalin.Sampling.MobileScale.core
         private Action addSampleAction;
         private bool shouldReadWeight;
         private bool isSubscribed;
-        private bool stopped;
         private int lastWeight;
         private int zeroOffset;
 
         public void Initialize(Action<Action> invokeOnMainThread, Action addSampleAction)
         {
-            stopped = false;
             shouldReadWeight = false;
             isSubscribed = false;
             InvokeOnMainThread = invokeOnMainThread;
@@ -64,7 +62,7 @@ namespace com.mivalin.Sampling.MobileScale.core
 
         public void ConfirmButtonClicked()
         {
-            if (stopped || manager.PowerState != DevicePowerState.POWERED_ON)
+            if (manager.PowerState != DevicePowerState.POWERED_ON)
             {
                 return;
             }
@@ -85,7 +83,7 @@ namespace com.mivalin.Sampling.MobileScale.core
 
         private void handleStateChange(SmartBluetoothDevice device)
         {
-            if (stopped || device == null)
+            if (device == null)
             {
                 return;
             }
@@ -186,7 +184,7 @@ namespace com.mivalin.Sampling.MobileScale.core
 
         public void OnReadDataComplete(BluetoothDataResponse response)
         {
-            if (stopped || !shouldReadWeight || response.status != RemoteDeviceDataStatus.Success)
+            if (!shouldReadWeight || response.status != RemoteDeviceDataStatus.Success)
             {
                 return;
             }
