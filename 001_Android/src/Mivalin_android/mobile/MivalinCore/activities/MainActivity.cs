@@ -19,7 +19,6 @@ using MvvmCross.Platforms.Android.Binding.BindingContext;
 
 using Shared;
 using com.mivalin.android.core.sdk;
-using com.mivalin.android.core.sdk.MivaLin.Views.DataMapper;
 using com.mivalin.devices.api;
 using MvvmCross.ViewModels;
 using System.Diagnostics;
@@ -525,7 +524,7 @@ namespace com.mivalin.android.core
             return false;
         }
 
-        public MivaLin.Views.Header.HeaderViewTitleType GetTitleType()
+        public Shared.MivaLin.Views.Header.HeaderViewTitleType GetTitleType()
         {
             return SmartResolver.GetInstance<Shared.MivaLin.Views.IMainViewTotalsFlag>().getTitleType();
         }
