@@ -1,1 +1,1 @@
-using System;using System.Collections.Generic;using System.Linq;using System.Text;using Shared.MivaLin.Core.Api.Model;namespace Shared.MivaLin.Contracts.Model{public class ShopperReliabilityContract{public int score{get;set;}public TrustLabelContract label{get;set;}public ShopperReliabilityContract(){}}}
+using System;using System.Collections.Generic;using System.Linq;using System.Text;namespace Shared.MivaLin.Contracts.Model{public class ShopperReliabilityContract{public int score{get;set;}public TrustLabelContract label{get;set;}public ShopperReliabilityContract(){}}}
