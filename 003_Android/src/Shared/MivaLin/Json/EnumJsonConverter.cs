@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Shared.MivaLin.Json
 {
-    public class EnumJsonConverter : JsonConverter
+    public class EnumJsonConverter : Newtonsoft.Json.JsonConverter
     {
         public override bool CanConvert(Type objectType)
         {
