@@ -1,5 +1,5 @@
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Droid.Views;
+using MvvmCross.Platforms.Android.Views;
 using Shared;
 using Android.OS;
 using Android.Views;

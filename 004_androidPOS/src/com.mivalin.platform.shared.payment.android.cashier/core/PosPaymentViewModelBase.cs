@@ -1,6 +1,6 @@
 using System;
 using MvvmCross.Core;
-using MvvmCross.Core.ViewModels;
+using MvvmCross.ViewModels;
 using Shared;
 using System.Collections.Generic;
 

@@ -7,7 +7,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
-using MvvmCross.Binding.Droid;
+using MvvmCross.Binding.BindingContext;
 using Shared;
 
 namespace com.mivalin.android.core

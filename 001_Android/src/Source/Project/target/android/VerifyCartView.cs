@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
-using MvvmCross.Core.ViewModels;
+using MvvmCross.ViewModels;
 using com.mivalin.payment.api;
 using Android.Provider;
 using Android.Support.V4.Widget;

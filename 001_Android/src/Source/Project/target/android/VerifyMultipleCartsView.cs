@@ -6,7 +6,7 @@ using Android.Views;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Droid.Views;
+using MvvmCross.Platforms.Android.Views;
 using Shared;
 using Android.Text;
 using Android.Support.V7.Widget;
