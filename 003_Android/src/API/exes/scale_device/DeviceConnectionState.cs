@@ -6,6 +6,15 @@ namespace com.mivalin.devices.scale.api
 		Connecting,
 		Connected,
 		Disconnecting,
-		ConnectionFailed
+		ConnectionFailed,
+		ReConnecting,
+		Error = ConnectionFailed,
+		CONNECTING = Connecting,
+		CONNECTION_FAILED = ConnectionFailed,
+		DEVICE_CONNECTING = Connecting,
+		DEVICE_CONNECTED = Connected,
+		DEVICE_CONNECTION_FAILED = ConnectionFailed,
+		DEVICE_DISCONNECTING = Disconnecting,
+		DEVICE_DISCONNECTED = Disconnected
 	}
 }

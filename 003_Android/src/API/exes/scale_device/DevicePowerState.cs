@@ -5,6 +5,8 @@ namespace com.mivalin.devices.scale.api
 		Off,
 		On,
 		Reseting,
-		Failed
+		Failed,
+		POWERED_ON = On,
+		Enabled = On
 	}
 }

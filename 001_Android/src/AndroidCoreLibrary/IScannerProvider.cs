@@ -1,0 +1,7 @@
+namespace com.mivalin.android.core
+{
+    public interface IScannerProvider
+    {
+        com.mivalin.devices.api.IScanner provideDefault();
+    }
+}

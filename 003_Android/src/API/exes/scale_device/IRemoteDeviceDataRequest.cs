@@ -1,0 +1,6 @@
+namespace com.mivalin.devices.scale.api
+{
+	public interface IRemoteDeviceDataRequest
+	{
+	}
+}

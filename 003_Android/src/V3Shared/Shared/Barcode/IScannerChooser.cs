@@ -1,0 +1,9 @@
+namespace Shared
+{
+    public interface IScannerChooser
+    {
+        ScannerType currentScannerType { get; }
+
+        void changeScannerType();
+    }
+}

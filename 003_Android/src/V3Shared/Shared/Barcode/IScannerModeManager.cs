@@ -1,0 +1,11 @@
+using Shared.MivaLin.Model;
+
+namespace Shared
+{
+    public interface IScannerModeManager
+    {
+        HandHeldScannerMode getCurrentScannerMode();
+
+        void setHandsFreeEnabled(bool isEnabled);
+    }
+}
