@@ -15,5 +15,9 @@ namespace Shared
         void AttachOnScannedEvent(EventHandler<BarcodeEntryParameters> action);
 
         void Remove();
+
+        void SetOfflineModeToScannerView();
+
+        void SetOnlineModeToScannerView();
     }
 }

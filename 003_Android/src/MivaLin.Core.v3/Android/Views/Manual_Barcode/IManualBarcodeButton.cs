@@ -6,5 +6,7 @@ namespace Shared
     public interface IManualBarcodeButton
     {
         void Initialize(Action onShow, Action<bool> onDismiss, Action<SmartBarcode> onConfirm, DepartmentItemAction departmentItemActions);
+
+        void Remove();
     }
 }
