@@ -7,7 +7,6 @@ namespace com.mivalin.devices.scale.api
 		Connected,
 		Disconnecting,
 		ConnectionFailed,
-<<<<<<< HEAD
 		Error,
 		ReConnecting,
 		CONNECTING = Connecting,
@@ -17,16 +16,5 @@ namespace com.mivalin.devices.scale.api
 		DEVICE_CONNECTED = Connected,
 		DEVICE_DISCONNECTED = Disconnected,
 		DEVICE_DISCONNECTING = Disconnecting
-=======
-		ReConnecting,
-		Error = ConnectionFailed,
-		CONNECTING = Connecting,
-		CONNECTION_FAILED = ConnectionFailed,
-		DEVICE_CONNECTING = Connecting,
-		DEVICE_CONNECTED = Connected,
-		DEVICE_CONNECTION_FAILED = ConnectionFailed,
-		DEVICE_DISCONNECTING = Disconnecting,
-		DEVICE_DISCONNECTED = Disconnected
->>>>>>> devices
 	}
 }

@@ -6,12 +6,7 @@ namespace com.mivalin.devices.scale.api
 		On,
 		Reseting,
 		Failed,
-<<<<<<< HEAD
 		Enabled = On,
 		POWERED_ON = On
-=======
-		POWERED_ON = On,
-		Enabled = On
->>>>>>> devices
 	}
 }
