@@ -1,6 +1,7 @@
 namespace Shared
 {
 	using System.Collections.Generic;
+	using Android.Content;
 
 	public class AppManager
 	{

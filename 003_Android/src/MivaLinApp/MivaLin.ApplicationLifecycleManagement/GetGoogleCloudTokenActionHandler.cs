@@ -3,7 +3,6 @@ using Shared;
 using MivaLin.ServiceAgent;
 using System.Threading.Tasks;
 using com.mivalin.devices.api;
-using AndroidViews;
 using MivaLin.ServiceAgent.Google;
 
 namespace Shared
