@@ -13,11 +13,10 @@ using Android.Support.V4.Content;
 using com.mivalin.Sampling.MobileScale.core;
 using com.mivalin.android.core.sdk;
 using Shared;
-using Shared.MivaLin.Views.Converters.UnitsOfMeasurement;
 
 namespace com.mivalin.android.Sampling.MobileScale
 {
-	public class ScaleAddSampleView : MobileScaleAddSampleView, IAndroidAddSampleView
+	public class ScaleAddSampleView : MobileScaleAddSampleView, IAndroidAddSampleView, IScaleAddSampleView
 	{
 		private Context context;
 		private SmartScalableTextView weightTextView;

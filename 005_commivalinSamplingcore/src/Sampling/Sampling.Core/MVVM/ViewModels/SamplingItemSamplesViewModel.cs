@@ -1,10 +1,8 @@
 namespace com.mivalin.Sampling.core
 {
-	using Variants.Samples;
 	using Shared;
 	using System;
 	using System.Collections.Generic;
-	using MivaLin.Cross.Layout;
 	using Shared.MivaLin.Views.Converters;
 	using com.mivalin.devices.api;
 
@@ -62,7 +60,7 @@ namespace com.mivalin.Sampling.core
 		{
 			ISamplingOptionsModelInspector samplingOptionsProvider = SmartResolver.GetInstance<ISamplingOptionsModelInspector>();
 			return samplingOptionsProvider?.AddSampleOptionType
-				== Shared.SamplingOptions.SamplingAddSampleOptionType.Scale ?
+				== Shared.AddSampleOptionType.Scale ?
 				(IAddSampleView)SmartResolver.GetInstance<IScaleAddSampleView>()
 			: (IAddSampleView)SmartResolver.GetInstance<IManualAddSampleView>();
 		}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Shared
+{
+    public interface IScannerManager
+    {
+        void Pause();
+
+        void Resume(bool delayed = false);
+
+        void ShouldRead(bool shouldRead);
+
+        void AddAdminIndicator();
+
+        void AttachOnScannedEvent(EventHandler<BarcodeEntryParameters> action);
+
+        void Remove();
+    }
+}
