@@ -113,7 +113,9 @@ namespace MivaLin.Server
                 var order = b.OrderOf(r.Long("orderId"));
                 if (order.status == OrderStatusContract.Paid) throw new ApiError(200, 204, "order already paid");
                 if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 235, "interventions waiting for approval");
-                split[order.id] = (r.Body["itemDetails"] as JArray ?? new JArray()).Select(x => (barcode: (string)x["barcode"],
+                var details = r.Body["itemDetails"] as JArray;
+                if (details == null || details.Count == 0) split.Remove(order.id);   // no items named: the whole order
+                else split[order.id] = details.Select(x => (barcode: (string)x["barcode"],
                     qty: ((x["dataExtenderTypes"] as JArray)?.Select(d => (int?)d["splittedQuantity"]).FirstOrDefault(v => v > 0)) ?? (int)x["quantity"])).ToList();
                 order.status = OrderStatusContract.Pending; order.pushed = true;
                 Publish(b, order, PubSubMessageType.OrderPushed);

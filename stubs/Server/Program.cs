@@ -66,6 +66,15 @@ namespace MivaLin.Server
 
         class PrivateSetterResolver : DefaultContractResolver
         {
+            // a contract with several constructors and none without parameters is made empty and then filled
+            protected override JsonObjectContract CreateObjectContract(Type objectType)
+            {
+                var contract = base.CreateObjectContract(objectType);
+                if (contract.DefaultCreator == null && contract.OverrideCreator == null && objectType.GetConstructors().Length > 1)
+                    contract.DefaultCreator = () => System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(objectType);
+                return contract;
+            }
+
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
             {
                 var property = base.CreateProperty(member, memberSerialization);
