@@ -1,0 +1,411 @@
+// Stand-in for the Android Support library: AppCompat, CardView, ConstraintLayout, Design, v4 compat helpers and widgets, as plain C#.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+using Android.Content.Res;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.Support.V7.Widget
+{
+    public class AppCompatTextView : TextView
+    {
+        public AppCompatTextView(Context context) : base(context) { }
+        public AppCompatTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public AppCompatTextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected AppCompatTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public class AppCompatButton : Button
+    {
+        public AppCompatButton(Context context) : base(context) { }
+        public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public AppCompatButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected AppCompatButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public class AppCompatEditText : EditText
+    {
+        public AppCompatEditText(Context context) : base(context) { }
+        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public AppCompatEditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected AppCompatEditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public class AppCompatImageView : ImageView
+    {
+        public AppCompatImageView(Context context) : base(context) { }
+        public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public AppCompatImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected AppCompatImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+
+    public class CardView : FrameLayout
+    {
+        public CardView(Context context) : base(context) { }
+        public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public CardView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected CardView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public float Radius { get; set; }
+        public float CardElevation { get; set; }
+        public float MaxCardElevation { get; set; }
+        public bool UseCompatPadding { get; set; }
+        public bool PreventCornerOverlap { get; set; } = true;
+        public Color CardBackgroundColor { get; private set; } = Color.White;
+        public void SetCardBackgroundColor(int color) { CardBackgroundColor = new Color(color); }
+        public void SetContentPadding(int left, int top, int right, int bottom) => SetPadding(left, top, right, bottom);
+    }
+}
+
+namespace Android.Support.V7.App
+{
+    public class AppCompatActivity : Android.App.Activity
+    {
+        public AppCompatActivity() { }
+        protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public V4.App.FragmentManager SupportFragmentManager { get; } = new V4.App.FragmentManager();
+    }
+}
+
+namespace Android.Support.V4.App
+{
+    // A fragment of the support library: a piece of screen with its own view and the activity it is in.
+    public class Fragment : Java.Lang.Object
+    {
+        public Fragment() { }
+        protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public Android.App.Activity Activity { get; internal set; }
+        public Context Context => Activity;
+        public Android.Views.View View { get; internal set; }
+        public string Tag { get; internal set; }
+        public Android.OS.Bundle Arguments { get; set; }
+        public bool IsAdded => Activity != null;
+        public bool IsVisible => IsAdded && View != null && !IsHidden;
+        public bool IsHidden { get; internal set; }
+        public Android.Content.Res.Resources Resources => Activity?.Resources;
+
+        public virtual void OnAttach(Context context) { }
+        public virtual void OnCreate(Android.OS.Bundle savedInstanceState) { }
+        public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState) => null;
+        public virtual void OnViewCreated(Android.Views.View view, Android.OS.Bundle savedInstanceState) { }
+        public virtual void OnStart() { }
+        public virtual void OnResume() { }
+        public virtual void OnPause() { }
+        public virtual void OnStop() { }
+        public virtual void OnDestroyView() { }
+        public virtual void OnDestroy() { }
+        public virtual void OnDetach() { }
+    }
+
+    public class FragmentManager : Java.Lang.Object
+    {
+        readonly List<Fragment> fragments = new List<Fragment>();
+        public IList<Fragment> Fragments => fragments;
+        public Fragment FindFragmentByTag(string tag) => fragments.FirstOrDefault(f => f.Tag == tag);
+        internal void Add(Fragment f) { if (!fragments.Contains(f)) fragments.Add(f); }
+    }
+
+    public static class ActivityCompat
+    {
+        // Permissions are granted on this machine: the activity hears so at once.
+        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode)
+        {
+            var results = permissions.Select(_ => Android.Content.PM.Permission.Granted).ToArray();
+            activity.OnRequestPermissionsResult(requestCode, permissions, results);
+        }
+
+        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
+        public static void FinishAffinity(Android.App.Activity activity) => activity.FinishAffinity();
+    }
+}
+
+namespace Android.Support.V4.Content
+{
+    public static class ContextCompat
+    {
+        public static int GetColor(Context context, int id) => context.Resources.GetColor(id, context.Theme).ToArgb();
+        public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id, context.Theme);
+        public static ColorStateList GetColorStateList(Context context, int id) => ColorStateList.ValueOf(new Color(GetColor(context, id)));
+        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => Android.Content.PM.Permission.Granted;
+    }
+
+    public class FileProvider : ContentProvider
+    {
+        public FileProvider() { }
+
+        // content://<authority>/<path of the file>, as the provider would hand it to another app.
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file) =>
+            Android.Net.Uri.Parse("content://" + authority + "/" + string.Join("/", (file.AbsolutePath ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).Select(Android.Net.Uri.Encode)));
+    }
+}
+
+namespace Android.Support.V4.Text
+{
+    public static class TextUtilsCompat
+    {
+        static readonly string[] RtlLanguages = { "ar", "fa", "he", "iw", "ur", "yi", "ji", "ps", "sd", "ug", "dv", "ku" };
+
+        // 1 (right to left) for the languages written so, else 0.
+        public static int GetLayoutDirectionFromLocale(Java.Util.Locale locale)
+        {
+            var lang = locale?.Language?.ToLowerInvariant();
+            return lang != null && RtlLanguages.Contains(lang) ? 1 : 0;
+        }
+    }
+}
+
+namespace Android.Support.V4.View
+{
+    public static class GravityCompat
+    {
+        public const int RelativeLayoutDirection = 0x00800000;
+        public const int Start = 0x00800003;
+        public const int End = 0x00800005;
+    }
+
+    public static class ViewCompat
+    {
+        public const int LayoutDirectionLtr = 0;
+        public const int LayoutDirectionRtl = 1;
+        public const int LayoutDirectionInherit = 2;
+        public const int LayoutDirectionLocale = 3;
+
+        public static void SetElevation(Android.Views.View view, float elevation) { view.Elevation = elevation; }
+        public static float GetElevation(Android.Views.View view) => view.Elevation;
+        public static void SetLayoutDirection(Android.Views.View view, int layoutDirection) { view.LayoutDirection = (LayoutDirection)layoutDirection; }
+        public static int GetLayoutDirection(Android.Views.View view) => (int)view.LayoutDirection;
+        public static void SetBackgroundTintList(Android.Views.View view, ColorStateList tintList) { view.Background?.SetTintList(tintList); }
+        public static bool IsAttachedToWindow(Android.Views.View view) => view.IsAttachedToWindow;
+        public static void PostOnAnimation(Android.Views.View view, Action action) => view.Post(action);
+    }
+}
+
+namespace Android.Support.V4.Widget
+{
+    public class SwipeRefreshLayout : ViewGroup
+    {
+        IOnRefreshListener listener;
+
+        public SwipeRefreshLayout(Context context) : base(context) { }
+        public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected SwipeRefreshLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public bool Refreshing { get; set; }
+        public event EventHandler Refresh;
+
+        public void SetOnRefreshListener(IOnRefreshListener listener) { this.listener = listener; }
+        public void SetColorSchemeColors(params int[] colors) { }
+        public void SetColorSchemeResources(params int[] colorResIds) { }
+
+        // A pull-down by the user: refreshing starts and the listener hears of it.
+        public void PerformRefresh()
+        {
+            Refreshing = true;
+            listener?.OnRefresh();
+            Refresh?.Invoke(this, EventArgs.Empty);
+        }
+
+        public interface IOnRefreshListener
+        {
+            void OnRefresh();
+        }
+    }
+
+    public class DrawerLayout : ViewGroup
+    {
+        public const int LockModeUnlocked = 0;
+        public const int LockModeLockedClosed = 1;
+        public const int LockModeLockedOpen = 2;
+        public const int StateIdle = 0;
+
+        readonly List<IDrawerListener> listeners = new List<IDrawerListener>();
+        readonly HashSet<int> open = new HashSet<int>();
+
+        public DrawerLayout(Context context) : base(context) { }
+        public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected DrawerLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public int LockMode { get; private set; }
+
+        public void AddDrawerListener(IDrawerListener listener) { if (listener != null) listeners.Add(listener); }
+        public void RemoveDrawerListener(IDrawerListener listener) => listeners.Remove(listener);
+        public void SetDrawerLockMode(int lockMode) { LockMode = lockMode; if (lockMode == LockModeLockedClosed) foreach (var g in open.ToList()) CloseDrawer(g); }
+        public void SetDrawerLockMode(int lockMode, int edgeGravity) => SetDrawerLockMode(lockMode);
+        public bool IsDrawerOpen(int gravity) => open.Contains(Norm(gravity));
+        public bool IsDrawerOpen(Android.Views.View drawer) => open.Count > 0;
+        public bool IsDrawerVisible(int gravity) => IsDrawerOpen(gravity);
+
+        // The drawer is the child laid out at that edge; absent one, the second child.
+        Android.Views.View DrawerView => ChildCount > 1 ? GetChildAt(1) : null;
+
+        public void OpenDrawer(int gravity)
+        {
+            if (!open.Add(Norm(gravity))) return;
+            var drawer = DrawerView;
+            foreach (var l in listeners.ToList()) { l.OnDrawerSlide(drawer, 1f); l.OnDrawerOpened(drawer); l.OnDrawerStateChanged(StateIdle); }
+        }
+
+        public void CloseDrawer(int gravity)
+        {
+            if (!open.Remove(Norm(gravity))) return;
+            var drawer = DrawerView;
+            foreach (var l in listeners.ToList()) { l.OnDrawerSlide(drawer, 0f); l.OnDrawerClosed(drawer); l.OnDrawerStateChanged(StateIdle); }
+        }
+
+        public void OpenDrawer(GravityFlags gravity) => OpenDrawer((int)gravity);
+        public void CloseDrawer(GravityFlags gravity) => CloseDrawer((int)gravity);
+        public void CloseDrawers() { foreach (var g in open.ToList()) CloseDrawer(g); }
+
+        static int Norm(int gravity) => gravity & 0x7;
+
+        public interface IDrawerListener
+        {
+            void OnDrawerClosed(Android.Views.View drawerView);
+            void OnDrawerOpened(Android.Views.View drawerView);
+            void OnDrawerSlide(Android.Views.View drawerView, float slideOffset);
+            void OnDrawerStateChanged(int newState);
+        }
+    }
+
+    public static class CompoundButtonCompat
+    {
+        public static void SetButtonTintList(CompoundButton button, ColorStateList tint) { button.ButtonTintList = tint; }
+    }
+
+    public static class TextViewCompat
+    {
+        public const int AutoSizeTextTypeNone = 0;
+        public const int AutoSizeTextTypeUniform = 1;
+
+        public static void SetAutoSizeTextTypeWithDefaults(TextView textView, int autoSizeTextType) { }
+        public static void SetAutoSizeTextTypeUniformWithConfiguration(TextView textView, int autoSizeMinTextSize, int autoSizeMaxTextSize, int autoSizeStepGranularity, int unit) { }
+        public static void SetTextAppearance(TextView textView, int resId) { }
+    }
+
+    public class NestedScrollView : FrameLayout
+    {
+        public NestedScrollView(Context context) : base(context) { }
+        public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+}
+
+namespace Android.Support.Constraints
+{
+    public class ConstraintLayout : ViewGroup
+    {
+        public ConstraintLayout(Context context) : base(context) { }
+        public ConstraintLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public ConstraintLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected ConstraintLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
+
+            public int LeftToLeft { get; set; } = -1;
+            public int LeftToRight { get; set; } = -1;
+            public int RightToRight { get; set; } = -1;
+            public int RightToLeft { get; set; } = -1;
+            public int TopToTop { get; set; } = -1;
+            public int TopToBottom { get; set; } = -1;
+            public int BottomToBottom { get; set; } = -1;
+            public int BottomToTop { get; set; } = -1;
+            public int StartToStart { get; set; } = -1;
+            public int StartToEnd { get; set; } = -1;
+            public int EndToEnd { get; set; } = -1;
+            public int EndToStart { get; set; } = -1;
+            public float HorizontalBias { get; set; } = 0.5f;
+            public float VerticalBias { get; set; } = 0.5f;
+            public string DimensionRatio { get; set; }
+            public const int ParentId = 0;
+            public const int Unset = -1;
+        }
+    }
+
+    public class Guideline : Android.Views.View
+    {
+        public Guideline(Context context) : base(context) { }
+        public Guideline(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public void SetGuidelineBegin(int margin) { }
+        public void SetGuidelinePercent(float ratio) { }
+    }
+}
+
+namespace Android.Support.Design.Widget
+{
+    public class CoordinatorLayout : ViewGroup
+    {
+        public CoordinatorLayout(Context context) : base(context) { }
+        public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public CoordinatorLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height) { }
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
+            public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
+            public Behavior Behavior { get; set; }
+            public int Gravity { get; set; }
+            public int AnchorId { get; set; } = -1;
+        }
+
+        public abstract class Behavior : Java.Lang.Object
+        {
+            protected Behavior() { }
+            protected Behavior(Context context, IAttributeSet attrs) { }
+        }
+    }
+
+    public class AppBarLayout : LinearLayout
+    {
+        public AppBarLayout(Context context) : base(context) { }
+        public AppBarLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public bool Expanded { get; private set; } = true;
+        public void SetExpanded(bool expanded) { Expanded = expanded; }
+        public void SetExpanded(bool expanded, bool animate) { Expanded = expanded; }
+
+        public class ScrollingViewBehavior : CoordinatorLayout.Behavior
+        {
+            public ScrollingViewBehavior() { }
+            public ScrollingViewBehavior(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        }
+
+        public class Behavior : CoordinatorLayout.Behavior
+        {
+            public Behavior() { }
+        }
+    }
+
+    public class FloatingActionButton : ImageButton
+    {
+        public FloatingActionButton(Context context) : base(context) { }
+        public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public void Show() { Visibility = ViewStates.Visible; }
+        public void Hide() { Visibility = ViewStates.Gone; }
+    }
+
+    public class TextInputLayout : LinearLayout
+    {
+        public TextInputLayout(Context context) : base(context) { }
+        public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public string Error { get; set; }
+        public string Hint { get; set; }
+        public bool ErrorEnabled { get; set; }
+    }
+}

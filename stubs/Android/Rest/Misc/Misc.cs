@@ -1,0 +1,72 @@
+// Stand-in for the Android platform: small namespaces the code names (annotations, provider settings, hardware, media,
+// job service), as plain C#.
+using System;
+using Android.App;
+
+namespace Android.Annotation
+{
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Field)]
+    public sealed class TargetApiAttribute : Attribute
+    {
+        public TargetApiAttribute() { }
+        public int Value { get; set; }
+    }
+}
+
+namespace Android.Provider
+{
+    public static class Settings
+    {
+        public const string ActionLocaleSettings = "android.settings.LOCALE_SETTINGS";
+    }
+}
+
+namespace Android.Hardware
+{
+    public enum SensorType { Accelerometer = 1, MagneticField = 2, Light = 5, Proximity = 8 }
+}
+
+namespace Android.Hardware.Fingerprints
+{
+    // This machine has no fingerprint reader.
+    public class FingerprintManager : Java.Lang.Object
+    {
+        public bool IsHardwareDetected => false;
+        public bool HasEnrolledFingerprints => false;
+    }
+}
+
+namespace Android.Hardware.Display
+{
+    public class DisplayManager : Java.Lang.Object
+    {
+        public const string DisplayCategoryPresentation = "android.hardware.display.category.PRESENTATION";
+    }
+}
+
+namespace Android.Media
+{
+    public enum Stream { VoiceCall = 0, System = 1, Ring = 2, Music = 3, Alarm = 4, Notification = 5 }
+}
+
+namespace Android.App.Job
+{
+    public sealed class JobParameters : Java.Lang.Object
+    {
+        public JobParameters(int jobId) { JobId = jobId; }
+        public int JobId { get; }
+    }
+
+    // A job the system starts (OnStartJob) and the job reports finished (JobFinished).
+    public abstract class JobService : Service
+    {
+        protected JobService() { }
+
+        public abstract bool OnStartJob(JobParameters @params);
+        public abstract bool OnStopJob(JobParameters @params);
+
+        public event Action<JobParameters, bool> Finished;
+
+        public void JobFinished(JobParameters @params, bool wantsReschedule) => Finished?.Invoke(@params, wantsReschedule);
+    }
+}
