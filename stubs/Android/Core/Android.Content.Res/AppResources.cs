@@ -1,0 +1,262 @@
+// Stand-in for the Android platform: the resource table that aapt would build, read here from the app's
+// generated Resource class (by reflection) and its Resources/values/*.xml and Resources/layout/*.xml files.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+
+namespace Android.Content.Res
+{
+    public static class AppResources
+    {
+        static Type resourceClass;
+        static string directory;
+        static Dictionary<string, Dictionary<string, string>> values;
+        static readonly Dictionary<string, int> syntheticIds = new Dictionary<string, int>();
+        static readonly Dictionary<int, string> syntheticNames = new Dictionary<int, string>();
+        static int nextSyntheticId = 0x7e000001;
+        static readonly object gate = new object();
+
+        /// <summary>The app's generated Resource class; found by scanning the loaded assemblies when not set.</summary>
+        public static Type ResourceClass
+        {
+            get
+            {
+                if (resourceClass == null)
+                    resourceClass = FindResourceClass();
+                return resourceClass;
+            }
+            set { resourceClass = value; }
+        }
+
+        /// <summary>The app's Resources folder (holding layout/ and values/); by default under AppContext.BaseDirectory.</summary>
+        public static string Directory
+        {
+            get
+            {
+                if (directory == null)
+                {
+                    var env = Environment.GetEnvironmentVariable("ANDROID_RESOURCES_DIR");
+                    var candidates = new[] { env, Path.Combine(AppContext.BaseDirectory, "Resources"), AppContext.BaseDirectory };
+                    directory = candidates.FirstOrDefault(c => !string.IsNullOrEmpty(c) && System.IO.Directory.Exists(Path.Combine(c, "layout")))
+                        ?? Path.Combine(AppContext.BaseDirectory, "Resources");
+                }
+                return directory;
+            }
+            set { directory = value; values = null; }
+        }
+
+        static Type FindResourceClass()
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly == typeof(AppResources).Assembly || assembly.IsDynamic) continue;
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (var t in types)
+                    if (t.Name == "Resource" && t.Namespace != "Android" && t.GetNestedType("Id") != null && t.GetNestedType("Layout") != null)
+                        return t;
+            }
+            return null;
+        }
+
+        /// <summary>Maps an Android resource type name ("id", "dimen", …) to the nested class of the generated Resource class.</summary>
+        static string NestedName(string kind)
+        {
+            switch (kind)
+            {
+                case "id": return "Id";
+                case "layout": return "Layout";
+                case "drawable": return "Drawable";
+                case "mipmap": return "Mipmap";
+                case "color": return "Color";
+                case "dimen": return "Dimension";
+                case "string": return "String";
+                case "style": return "Style";
+                case "styleable": return "Styleable";
+                case "attr": return "Attribute";
+                case "xml": return "Xml";
+                case "anim": return "Animation";
+                case "font": return "Font";
+                case "integer": return "Integer";
+                case "bool": return "Boolean";
+                case "array": return "Array";
+                default: return kind;
+            }
+        }
+
+        static FieldInfo Field(string kind, string name)
+        {
+            var nested = ResourceClass?.GetNestedType(NestedName(kind), BindingFlags.Public | BindingFlags.NonPublic);
+            return nested?.GetField(name, BindingFlags.Public | BindingFlags.Static);
+        }
+
+        /// <summary>The id of a resource by its type and name, 0 when the app has none.</summary>
+        public static int GetId(string kind, string name)
+        {
+            if (string.IsNullOrEmpty(name)) return 0;
+            var f = Field(kind, name);
+            if (f != null && f.GetValue(null) is int id) return id;
+            return 0;
+        }
+
+        /// <summary>The id for an "@+id/name": the app's Resource.Id value, or a stable made-up one when the app's class lacks it.</summary>
+        public static int GetOrCreateId(string name)
+        {
+            var id = GetId("id", name);
+            if (id != 0) return id;
+            lock (gate)
+            {
+                if (!syntheticIds.TryGetValue(name, out id))
+                {
+                    id = nextSyntheticId++;
+                    syntheticIds[name] = id;
+                    syntheticNames[id] = name;
+                }
+                return id;
+            }
+        }
+
+        /// <summary>The name of a resource id within a kind ("id", "layout", …), or null.</summary>
+        public static string GetName(string kind, int id)
+        {
+            if (id == 0) return null;
+            if (kind == "id")
+                lock (gate)
+                    if (syntheticNames.TryGetValue(id, out var synthetic)) return synthetic;
+            var nested = ResourceClass?.GetNestedType(NestedName(kind), BindingFlags.Public | BindingFlags.NonPublic);
+            if (nested == null) return null;
+            foreach (var f in nested.GetFields(BindingFlags.Public | BindingFlags.Static))
+                if (f.FieldType == typeof(int) && (int)f.GetValue(null) == id)
+                    return f.Name;
+            return null;
+        }
+
+        /// <summary>The kind and name of any resource id ("drawable", "ic_x").</summary>
+        public static (string kind, string name) Find(int id)
+        {
+            foreach (var kind in new[] { "string", "color", "dimen", "drawable", "mipmap", "layout", "id", "integer", "bool", "style", "xml" })
+            {
+                var n = GetName(kind, id);
+                if (n != null) return (kind, n);
+            }
+            return (null, null);
+        }
+
+        public static int[] GetStyleable(string name)
+        {
+            var f = Field("styleable", name);
+            return f?.GetValue(null) as int[];
+        }
+
+        /// <summary>The layout XML file of a layout id (Resources/layout/name.xml), or null.</summary>
+        public static string LayoutPath(int layoutId)
+        {
+            var name = GetName("layout", layoutId);
+            if (name == null) return null;
+            var path = Path.Combine(Directory, "layout", name + ".xml");
+            return File.Exists(path) ? path : null;
+        }
+
+        static Dictionary<string, Dictionary<string, string>> Values
+        {
+            get
+            {
+                if (values != null) return values;
+                var all = new Dictionary<string, Dictionary<string, string>>();
+                var folder = Path.Combine(Directory, "values");
+                if (System.IO.Directory.Exists(folder))
+                {
+                    foreach (var file in System.IO.Directory.GetFiles(folder, "*.xml"))
+                    {
+                        XDocument doc;
+                        try { doc = XDocument.Load(file); } catch (Exception) { continue; }
+                        foreach (var e in doc.Root?.Elements() ?? Enumerable.Empty<XElement>())
+                        {
+                            var name = (string)e.Attribute("name");
+                            if (name == null) continue;
+                            var kind = e.Name.LocalName == "item" ? ((string)e.Attribute("type") ?? "item") : e.Name.LocalName;
+                            if (!all.TryGetValue(kind, out var map)) all[kind] = map = new Dictionary<string, string>();
+                            map[name] = e.Value.Trim();
+                        }
+                    }
+                }
+                values = all;
+                return values;
+            }
+        }
+
+        /// <summary>The raw value of a values/*.xml entry ("string", "color", "dimen", …), references followed.</summary>
+        public static string GetValue(string kind, string name)
+        {
+            for (int depth = 0; depth < 10 && name != null; depth++)
+            {
+                if (!Values.TryGetValue(kind, out var map) || !map.TryGetValue(name, out var raw)) return null;
+                if (raw.StartsWith("@") && raw.Contains("/"))
+                {
+                    var slash = raw.IndexOf('/');
+                    kind = raw.Substring(1, slash - 1).TrimStart('+');
+                    name = raw.Substring(slash + 1);
+                    continue;
+                }
+                return raw;
+            }
+            return null;
+        }
+
+        /// <summary>Resolves an attribute value: "@string/x", "@color/x", "@dimen/x" are looked up; anything else is returned as it is.</summary>
+        public static string Resolve(string raw)
+        {
+            if (raw == null || !raw.StartsWith("@") || !raw.Contains("/")) return raw;
+            var slash = raw.IndexOf('/');
+            var kind = raw.Substring(1, slash - 1).TrimStart('+');
+            if (kind.StartsWith("android:")) return null;
+            return GetValue(kind, raw.Substring(slash + 1)) ?? raw;
+        }
+
+        /// <summary>The resource id an attribute value names ("@drawable/x" → Resource.Drawable.x).</summary>
+        public static int ReferenceId(string raw)
+        {
+            if (raw == null || !raw.StartsWith("@") || !raw.Contains("/")) return 0;
+            var slash = raw.IndexOf('/');
+            var kind = raw.Substring(1, slash - 1).TrimStart('+');
+            var name = raw.Substring(slash + 1);
+            return kind == "id" ? GetOrCreateId(name) : GetId(kind, name);
+        }
+
+        public static float ParseDimension(string raw, float density = 1f)
+        {
+            if (string.IsNullOrEmpty(raw)) return 0;
+            raw = raw.Trim();
+            var unit = new string(raw.Reverse().TakeWhile(char.IsLetter).Reverse().ToArray());
+            var number = raw.Substring(0, raw.Length - unit.Length);
+            if (!float.TryParse(number, NumberStyles.Float, CultureInfo.InvariantCulture, out var value)) return 0;
+            switch (unit)
+            {
+                case "dp":
+                case "dip":
+                case "sp": return value * density;
+                case "pt": return value * density * 160f / 72f;
+                case "in": return value * density * 160f;
+                case "mm": return value * density * 160f / 25.4f;
+                default: return value;
+            }
+        }
+
+        /// <summary>Parses "#RGB", "#ARGB", "#RRGGBB", "#AARRGGBB" into an ARGB int.</summary>
+        public static int ParseColor(string raw)
+        {
+            if (string.IsNullOrEmpty(raw) || raw[0] != '#') return 0;
+            var hex = raw.Substring(1);
+            if (hex.Length == 3 || hex.Length == 4)
+                hex = string.Concat(hex.Select(c => new string(c, 2)));
+            if (!uint.TryParse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var v)) return 0;
+            if (hex.Length == 6) v |= 0xFF000000;
+            return unchecked((int)v);
+        }
+    }
+}
