@@ -84,6 +84,8 @@ namespace Android.Views
 
     public abstract partial class ViewGroup
     {
+        public Android.Animation.LayoutTransition LayoutTransition { get; set; }
+
         public void OffsetDescendantRectToMyCoords(View descendant, Rect rect)
         {
             for (var v = descendant; v != null && v != this; v = v.Parent as View)
