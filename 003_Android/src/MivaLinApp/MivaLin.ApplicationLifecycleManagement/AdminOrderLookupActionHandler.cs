@@ -1,9 +1,5 @@
 using System;
-using com.mivalin.common.services;
-using MivaLin.Common;
-using com.mivalin.framework.service;
 using MivaLin.ServiceAgent;
-using MivaLin.ServiceAgent.Common;
 
 namespace Shared
 {
@@ -24,7 +20,7 @@ namespace Shared
             return outcome;
         }
 
-        private void callback(SmartOrder order, Shared.MivaLin.Model.Shopper shopper)
+        private void callback(SmartOrder order, Shared.Shopper shopper)
         {
             var manager = SmartResolver.GetInstance<ITransactionLifecycleManager>();
             manager.SetSmartOrder(order);

@@ -5,6 +5,13 @@ namespace com.mivalin.devices.scale.api
 		Off,
 		On,
 		Reseting,
-		Failed
+		Failed,
+<<<<<<< HEAD
+		Enabled = On,
+		POWERED_ON = On
+=======
+		POWERED_ON = On,
+		Enabled = On
+>>>>>>> devices
 	}
 }
