@@ -179,7 +179,7 @@ namespace Android.Support.V4.View
 
         public static void SetElevation(Android.Views.View view, float elevation) { view.Elevation = elevation; }
         public static float GetElevation(Android.Views.View view) => view.Elevation;
-        public static void SetLayoutDirection(Android.Views.View view, int layoutDirection) { view.LayoutDirection = (LayoutDirection)layoutDirection; }
+        public static void SetLayoutDirection(Android.Views.View view, int layoutDirection) { view.LayoutDirection = (Android.Views.LayoutDirection)layoutDirection; }
         public static int GetLayoutDirection(Android.Views.View view) => (int)view.LayoutDirection;
         public static void SetBackgroundTintList(Android.Views.View view, ColorStateList tintList) { view.Background?.SetTintList(tintList); }
         public static bool IsAttachedToWindow(Android.Views.View view) => view.IsAttachedToWindow;
