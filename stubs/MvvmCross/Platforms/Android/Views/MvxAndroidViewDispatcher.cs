@@ -33,11 +33,13 @@ namespace MvvmCross.Platforms.Android.Views
         public async Task<bool> ShowViewModel(MvxViewModelRequest request)
         {
             IMvxViewModel viewModel;
+            Type viewType;
             try
             {
                 viewModel = viewModelLoader.LoadViewModel(request);
                 if (!(request is MvxViewModelInstanceRequest))
                     await viewModel.Initialize();
+                viewType = viewsContainer.GetViewType(viewModel.GetType());
             }
             catch (Exception e)
             {
@@ -45,7 +47,6 @@ namespace MvvmCross.Platforms.Android.Views
                 return false;
             }
 
-            var viewType = viewsContainer.GetViewType(viewModel.GetType());
             var shown = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
             MvxMainThreadDispatcher.Instance.ExecuteOnMainThread(() =>
             {
