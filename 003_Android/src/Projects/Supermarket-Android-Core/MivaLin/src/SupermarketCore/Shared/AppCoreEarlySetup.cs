@@ -2,6 +2,16 @@ using com.mivalin.Sampling.MobileScale.core;
 
 namespace Shared {
     public class AppCoreEarlySetup : CoreEarlySetup {
+        // Model inspectors that nothing else registers. Before the base ones: the transaction lifecycle manager's
+        // operator model inspector takes the linked-item barcodes one when it is constructed.
+        protected override void RegisterEssential() {
+            SmartResolver.RegisterSingleton<ILinkedItemBarcodesModelInspector>(new LinkedItemBarcodesModelInspector());
+            SmartResolver.RegisterSingleton<ILinkedItemModelInspector>(new LinkedItemModelInspector());
+            SmartResolver.RegisterSingleton<IErrorModelInspector>(new ErrorModelInspector());
+            SmartResolver.RegisterSingleton<ICustomerCardDataModelInspector>(new CustomerCardDataModelInspector());
+            base.RegisterEssential();
+        }
+
         protected override IConfigurationFlag CreateConfigurationFlag() {
             return new ConfigurationFlag();
         }
