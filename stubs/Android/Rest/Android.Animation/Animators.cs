@@ -85,14 +85,6 @@ namespace Android.Animation
         }
     }
 
-    public class AnimatorListenerAdapter : Java.Lang.Object, Animator.IAnimatorListener
-    {
-        public virtual void OnAnimationCancel(Animator animation) { }
-        public virtual void OnAnimationEnd(Animator animation) { }
-        public virtual void OnAnimationRepeat(Animator animation) { }
-        public virtual void OnAnimationStart(Animator animation) { }
-    }
-
     public class ValueAnimator : Animator
     {
         public const int Infinite = -1;
@@ -202,16 +194,6 @@ namespace Android.Animation
             float v = ((Number)AnimatedValue).Value;
             p.SetValue(Target, Convert.ChangeType(v, p.PropertyType));
         }
-    }
-
-    public sealed class AnimatorSet : Animator
-    {
-        readonly List<Animator> items = new List<Animator>();
-        public void PlayTogether(params Animator[] items) { this.items.AddRange(items); }
-        public void PlaySequentially(params Animator[] items) { this.items.AddRange(items); }
-        protected override long TotalDuration => items.Count == 0 ? 0 : items.Max(i => i.Duration);
-        protected override void OnStarted() { foreach (var i in items) i.Start(); }
-        protected override void OnFinished() { foreach (var i in items) if (i.IsRunning) i.End(); }
     }
 
     public enum LayoutTransitionType { ChangeAppearing = 0, ChangeDisappearing = 1, Appearing = 2, Disappearing = 3, Changing = 4 }

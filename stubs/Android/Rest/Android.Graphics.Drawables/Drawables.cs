@@ -136,12 +136,6 @@ namespace Android.Graphics.Drawables
         public ClipDrawableOrientation Orientation { get; }
     }
 
-    public class InsetDrawable : DrawableWrapper
-    {
-        public InsetDrawable(Drawable drawable, int inset) : base(drawable) { }
-        public InsetDrawable(Drawable drawable, int insetLeft, int insetTop, int insetRight, int insetBottom) : base(drawable) { }
-    }
-
     public class DrawableContainer : Drawable
     {
         public Drawable Current { get; protected set; }
@@ -179,15 +173,6 @@ namespace Android.Graphics.Drawables
         }
     }
 
-    public class LayerDrawable : Drawable
-    {
-        public LayerDrawable(Drawable[] layers) { Layers = layers ?? new Drawable[0]; }
-        public Drawable[] Layers { get; }
-        public int NumberOfLayers => Layers.Length;
-        public Drawable GetDrawable(int index) => Layers[index];
-        public override void Draw(Canvas canvas) { foreach (var l in Layers) l?.Draw(canvas); }
-    }
-
     public class ShapeDrawable : Drawable
     {
         public ShapeDrawable() { }
@@ -212,11 +197,5 @@ namespace Android.Graphics.Drawables.Shapes
     {
         public RectShape() { }
         public override void Draw(Canvas canvas, Paint paint) => canvas?.DrawRect(0, 0, Width, Height, paint);
-    }
-
-    public class OvalShape : RectShape
-    {
-        public OvalShape() { }
-        public override void Draw(Canvas canvas, Paint paint) => canvas?.DrawOval(new RectF(0, 0, Width, Height), paint);
     }
 }

@@ -58,14 +58,6 @@ namespace Android.Graphics
         public override string ToString() => $"Point({X}, {Y})";
     }
 
-    public class PointF : Java.Lang.Object
-    {
-        public PointF() { }
-        public PointF(float x, float y) { X = x; Y = y; }
-        public float X { get; set; }
-        public float Y { get; set; }
-    }
-
     public class Matrix : Java.Lang.Object
     {
         public Matrix() { }

@@ -7,15 +7,6 @@ namespace Android.Security.Keystore
     [Flags]
     public enum KeyStorePurpose { Encrypt = 1, Decrypt = 2, Sign = 4, Verify = 8, WrapKey = 32 }
 
-    public static class KeyProperties
-    {
-        public const string KeyAlgorithmAes = "AES";
-        public const string BlockModeGcm = "GCM";
-        public const string BlockModeCbc = "CBC";
-        public const string EncryptionPaddingNone = "NoPadding";
-        public const string EncryptionPaddingPkcs7 = "PKCS7Padding";
-    }
-
     public sealed class KeyGenParameterSpec : Java.Lang.Object, IAlgorithmParameterSpec
     {
         KeyGenParameterSpec() { }

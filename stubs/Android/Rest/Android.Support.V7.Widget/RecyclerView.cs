@@ -505,17 +505,6 @@ namespace Android.Support.V7.Widget
         }
     }
 
-    public class StaggeredGridLayoutManager : RecyclerView.LayoutManager
-    {
-        public const int Horizontal = 0;
-        public const int Vertical = 1;
-        public StaggeredGridLayoutManager(int spanCount, int orientation) { SpanCount = spanCount; Orientation = orientation; }
-        public int SpanCount { get; set; }
-        public int Orientation { get; set; }
-        public override bool CanScrollVertically() => Orientation == Vertical;
-        public override bool CanScrollHorizontally() => Orientation == Horizontal;
-    }
-
     public class DividerItemDecoration : RecyclerView.ItemDecoration
     {
         public const int Horizontal = 0;
@@ -557,14 +546,9 @@ namespace Android.Support.V7.Widget
         public abstract View FindSnapView(RecyclerView.LayoutManager layoutManager);
     }
 
-    public class LinearSnapHelper : SnapHelper
-    {
-        public LinearSnapHelper() { }
-        public override View FindSnapView(RecyclerView.LayoutManager layoutManager) => layoutManager.FindViewByPosition((layoutManager as LinearLayoutManager)?.FindFirstVisibleItemPosition() ?? 0);
-    }
-
-    public class PagerSnapHelper : LinearSnapHelper
+    public class PagerSnapHelper : SnapHelper
     {
         public PagerSnapHelper() { }
+        public override View FindSnapView(RecyclerView.LayoutManager layoutManager) => layoutManager.FindViewByPosition((layoutManager as LinearLayoutManager)?.FindFirstVisibleItemPosition() ?? 0);
     }
 }

@@ -21,30 +21,6 @@ namespace Android.Support.V7.Widget
         protected AppCompatTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
-    public class AppCompatButton : Button
-    {
-        public AppCompatButton(Context context) : base(context) { }
-        public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public AppCompatButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AppCompatButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
-    public class AppCompatEditText : EditText
-    {
-        public AppCompatEditText(Context context) : base(context) { }
-        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public AppCompatEditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AppCompatEditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
-    public class AppCompatImageView : ImageView
-    {
-        public AppCompatImageView(Context context) : base(context) { }
-        public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public AppCompatImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-        protected AppCompatImageView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-    }
-
     public class CardView : FrameLayout
     {
         public CardView(Context context) : base(context) { }
@@ -69,60 +45,22 @@ namespace Android.Support.V7.App
     {
         public AppCompatActivity() { }
         protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public V4.App.FragmentManager SupportFragmentManager { get; } = new V4.App.FragmentManager();
     }
 }
 
 namespace Android.Support.V4.App
 {
-    // A fragment of the support library: a piece of screen with its own view and the activity it is in.
+    // A fragment of the support library (the code only names the type).
     public class Fragment : Java.Lang.Object
     {
         public Fragment() { }
         protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
-        public Android.App.Activity Activity { get; internal set; }
-        public Context Context => Activity;
-        public Android.Views.View View { get; internal set; }
-        public string Tag { get; internal set; }
-        public Android.OS.Bundle Arguments { get; set; }
-        public bool IsAdded => Activity != null;
-        public bool IsVisible => IsAdded && View != null && !IsHidden;
-        public bool IsHidden { get; internal set; }
-        public Android.Content.Res.Resources Resources => Activity?.Resources;
-
-        public virtual void OnAttach(Context context) { }
-        public virtual void OnCreate(Android.OS.Bundle savedInstanceState) { }
-        public virtual Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Android.OS.Bundle savedInstanceState) => null;
-        public virtual void OnViewCreated(Android.Views.View view, Android.OS.Bundle savedInstanceState) { }
-        public virtual void OnStart() { }
-        public virtual void OnResume() { }
-        public virtual void OnPause() { }
-        public virtual void OnStop() { }
-        public virtual void OnDestroyView() { }
-        public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
-    }
-
-    public class FragmentManager : Java.Lang.Object
-    {
-        readonly List<Fragment> fragments = new List<Fragment>();
-        public IList<Fragment> Fragments => fragments;
-        public Fragment FindFragmentByTag(string tag) => fragments.FirstOrDefault(f => f.Tag == tag);
-        internal void Add(Fragment f) { if (!fragments.Contains(f)) fragments.Add(f); }
     }
 
     public static class ActivityCompat
     {
-        // Permissions are granted on this machine: the activity hears so at once.
-        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode)
-        {
-            var results = permissions.Select(_ => Android.Content.PM.Permission.Granted).ToArray();
-            activity.OnRequestPermissionsResult(requestCode, permissions, results);
-        }
+        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
 
-        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
-        public static void FinishAffinity(Android.App.Activity activity) => activity.FinishAffinity();
     }
 }
 
@@ -132,7 +70,7 @@ namespace Android.Support.V4.Content
     {
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id, context.Theme).ToArgb();
         public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id, context.Theme);
-        public static ColorStateList GetColorStateList(Context context, int id) => ColorStateList.ValueOf(new Color(GetColor(context, id)));
+        // Every permission is granted on this machine.
         public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => Android.Content.PM.Permission.Granted;
     }
 
@@ -288,12 +226,6 @@ namespace Android.Support.V4.Widget
         public static void SetAutoSizeTextTypeUniformWithConfiguration(TextView textView, int autoSizeMinTextSize, int autoSizeMaxTextSize, int autoSizeStepGranularity, int unit) { }
         public static void SetTextAppearance(TextView textView, int resId) { }
     }
-
-    public class NestedScrollView : FrameLayout
-    {
-        public NestedScrollView(Context context) : base(context) { }
-        public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 }
 
 namespace Android.Support.Constraints
@@ -332,14 +264,6 @@ namespace Android.Support.Constraints
             public const int ParentId = 0;
             public const int Unset = -1;
         }
-    }
-
-    public class Guideline : Android.Views.View
-    {
-        public Guideline(Context context) : base(context) { }
-        public Guideline(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void SetGuidelineBegin(int margin) { }
-        public void SetGuidelinePercent(float ratio) { }
     }
 }
 
@@ -398,14 +322,5 @@ namespace Android.Support.Design.Widget
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void Show() { Visibility = ViewStates.Visible; }
         public void Hide() { Visibility = ViewStates.Gone; }
-    }
-
-    public class TextInputLayout : LinearLayout
-    {
-        public TextInputLayout(Context context) : base(context) { }
-        public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public string Error { get; set; }
-        public string Hint { get; set; }
-        public bool ErrorEnabled { get; set; }
     }
 }

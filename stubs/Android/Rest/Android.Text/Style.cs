@@ -26,13 +26,6 @@ namespace Android.Text.Style
         public override void UpdateDrawState(TextPaint ds) { ds.Color = ForegroundColor; }
     }
 
-    public class BackgroundColorSpan : CharacterStyle
-    {
-        public BackgroundColorSpan(Color color) { BackgroundColor = color; }
-        public Color BackgroundColor { get; }
-        public override void UpdateDrawState(TextPaint ds) { ds.BgColor = BackgroundColor; }
-    }
-
     public class StyleSpan : MetricAffectingSpan
     {
         public StyleSpan(TypefaceStyle style) { Style = style; }
@@ -66,10 +59,5 @@ namespace Android.Text.Style
         public string Family { get; }
         public override void UpdateDrawState(TextPaint ds) { ds.SetTypeface(Typeface.Create(Family, ds.Typeface?.Style ?? TypefaceStyle.Normal)); }
         public override void UpdateMeasureState(TextPaint paint) => UpdateDrawState(paint);
-    }
-
-    public abstract class ClickableSpan : CharacterStyle
-    {
-        public abstract void OnClick(Android.Views.View widget);
     }
 }

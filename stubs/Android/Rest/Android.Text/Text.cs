@@ -154,18 +154,4 @@ namespace Android.Text
         public StaticLayout(string source, TextPaint paint, int width, LayoutAlignment align, float spacingmult, float spacingadd, bool includepad)
             : base(new Java.Lang.String(source), paint, width, align, spacingmult, spacingadd) { }
     }
-
-    public class InputFilterLengthFilter : Java.Lang.Object, IInputFilter
-    {
-        public InputFilterLengthFilter(int max) { Max = max; }
-        public int Max { get; }
-
-        public ICharSequence Filter(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
-        {
-            int keep = Max - (dest.Length() - (dend - dstart));
-            if (keep <= 0) return new Java.Lang.String("");
-            if (keep >= end - start) return null;
-            return new Java.Lang.String(source.ToString().Substring(start, keep));
-        }
-    }
 }

@@ -21,12 +21,6 @@ namespace Android.Views.Animations
         public override float GetInterpolation(float input) => input;
     }
 
-    public class AccelerateDecelerateInterpolator : BaseInterpolator
-    {
-        public AccelerateDecelerateInterpolator() { }
-        public override float GetInterpolation(float input) => (float)(Math.Cos((input + 1) * Math.PI) / 2.0 + 0.5);
-    }
-
     public class Transformation : Java.Lang.Object
     {
         public Transformation() { }
@@ -123,19 +117,6 @@ namespace Android.Views.Animations
         public RotateAnimation(float fromDegrees, float toDegrees, Dimension pivotXType, float pivotXValue, Dimension pivotYType, float pivotYValue) : this(fromDegrees, toDegrees) { }
         public float FromDegrees { get; }
         public float ToDegrees { get; }
-    }
-
-    public class AlphaAnimation : Animation
-    {
-        public AlphaAnimation(float fromAlpha, float toAlpha) { FromAlpha = fromAlpha; ToAlpha = toAlpha; }
-        public float FromAlpha { get; }
-        public float ToAlpha { get; }
-        protected override void ApplyTransformation(float interpolatedTime, Transformation t) { t.Alpha = FromAlpha + (ToAlpha - FromAlpha) * interpolatedTime; }
-    }
-
-    public class TranslateAnimation : Animation
-    {
-        public TranslateAnimation(float fromXDelta, float toXDelta, float fromYDelta, float toYDelta) { }
     }
 }
 

@@ -21,12 +21,6 @@ namespace Java.Net
         public UnknownHostException(string message) : base(message) { }
     }
 
-    public class SocketTimeoutException : Java.IO.IOException
-    {
-        public SocketTimeoutException() { }
-        public SocketTimeoutException(string message) : base(message) { }
-    }
-
     public abstract class URLConnection : Java.Lang.Object
     {
         protected URLConnection(Uri url) { Url = url; }

@@ -1,5 +1,5 @@
 // Stand-in for the Android platform: Javax.Crypto (Cipher, KeyGenerator, secret keys) with real AES over
-// System.Security.Cryptography: "AES/GCM/NoPadding" (tag appended to the cipher text, as Java does) and "AES/CBC/PKCS5Padding".
+// System.Security.Cryptography: "AES/GCM/NoPadding", the tag appended to the cipher text as Java does.
 using System;
 using System.Linq;
 using System.Security.Cryptography;
@@ -38,13 +38,12 @@ namespace Javax.Crypto
 
     public class Cipher : Java.Lang.Object
     {
-        readonly string mode, padding;
         CipherMode opmode;
         byte[] key, iv;
         int tagBits = 128;
         bool initialised;
 
-        Cipher(string transformation, string mode, string padding) { Algorithm = transformation; this.mode = mode; this.padding = padding; }
+        Cipher(string transformation) { Algorithm = transformation; }
 
         public string Algorithm { get; }
         public int BlockSize => 16;
@@ -55,9 +54,9 @@ namespace Javax.Crypto
             if (!parts[0].Equals("AES", StringComparison.OrdinalIgnoreCase)) throw new NoSuchAlgorithmException("Cannot find any provider supporting " + transformation);
             var mode = parts.Length > 1 ? parts[1].ToUpperInvariant() : "ECB";
             var padding = parts.Length > 2 ? parts[2].ToUpperInvariant() : "PKCS5PADDING";
-            if (mode != "GCM" && mode != "CBC" && mode != "ECB") throw new NoSuchAlgorithmException("Cannot find any provider supporting " + transformation);
-            if (mode == "GCM" && padding != "NOPADDING") throw new NoSuchPaddingException(padding);
-            return new Cipher(transformation, mode, padding);
+            if (mode != "GCM") throw new NoSuchAlgorithmException("Cannot find any provider supporting " + transformation);
+            if (padding != "NOPADDING") throw new NoSuchPaddingException(padding);
+            return new Cipher(transformation);
         }
 
         public static Cipher GetInstance(string transformation, string provider) => GetInstance(transformation);
@@ -72,11 +71,10 @@ namespace Javax.Crypto
             this.key = raw;
             iv = null;
             if (@params is GCMParameterSpec g) { iv = g.GetIV(); tagBits = g.TLen; }
-            else if (@params is IvParameterSpec p) iv = p.GetIV();
-            if (iv == null && mode != "ECB")
+            if (iv == null)
             {
                 if (opmode == CipherMode.DecryptMode) throw new InvalidKeyException("IV required when decrypting. Use IvParameterSpec or AlgorithmParameters to provide it.");
-                iv = RandomNumberGenerator.GetBytes(mode == "GCM" ? 12 : 16);
+                iv = RandomNumberGenerator.GetBytes(12);
             }
             initialised = true;
         }
@@ -92,17 +90,7 @@ namespace Javax.Crypto
             if (!initialised) throw new Java.Lang.IllegalStateException("Cipher not initialized");
             var data = new byte[inputLen];
             if (inputLen > 0) Array.Copy(input, inputOffset, data, 0, inputLen);
-            if (mode == "GCM") return Gcm(data);
-            using var aes = Aes.Create();
-            aes.Key = key;
-            var pad = padding == "NOPADDING" ? PaddingMode.None : PaddingMode.PKCS7;
-            try
-            {
-                if (mode == "CBC")
-                    return opmode == CipherMode.EncryptMode ? aes.EncryptCbc(data, iv, pad) : aes.DecryptCbc(data, iv, pad);
-                return opmode == CipherMode.EncryptMode ? aes.EncryptEcb(data, pad) : aes.DecryptEcb(data, pad);
-            }
-            catch (CryptographicException e) { throw new BadPaddingException(e.Message); }
+            return Gcm(data);
         }
 
         byte[] Gcm(byte[] data)
@@ -193,13 +181,6 @@ namespace Javax.Crypto.Spec
         }
 
         public int TLen { get; }
-        public byte[] GetIV() => iv.ToArray();
-    }
-
-    public class IvParameterSpec : Java.Lang.Object, IAlgorithmParameterSpec
-    {
-        readonly byte[] iv;
-        public IvParameterSpec(byte[] iv) { this.iv = (iv ?? throw new ArgumentNullException(nameof(iv))).ToArray(); }
         public byte[] GetIV() => iv.ToArray();
     }
 }

@@ -70,3 +70,43 @@ namespace Android.App.Job
         public void JobFinished(JobParameters @params, bool wantsReschedule) => Finished?.Invoke(@params, wantsReschedule);
     }
 }
+
+namespace Android.Icu.Text
+{
+    // ICU number formatting with a Java pattern such as "#,##0.00", over .NET's custom numeric format.
+    public class DecimalFormat : Java.Lang.Object
+    {
+        public DecimalFormat(string pattern) { Pattern = pattern; }
+        public string Pattern { get; }
+        public string Format(double number) => number.ToString(Pattern, System.Globalization.CultureInfo.InvariantCulture);
+    }
+}
+
+namespace Android.Icu.Number
+{
+    public enum NumberFormatterRoundingMode { Ceiling = 0, Floor = 1, Down = 2, Up = 3, HalfEven = 4, HalfDown = 5, HalfUp = 6 }
+}
+
+namespace Android.Renderscripts
+{
+    public class RenderScript : Java.Lang.Object
+    {
+        RenderScript() { }
+    }
+}
+
+namespace Android.Locations
+{
+    public class Location : Java.Lang.Object
+    {
+        public Location(string provider) { Provider = provider; }
+        public string Provider { get; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+    }
+}
+
+namespace Android.Bluetooth
+{
+    public enum BluetoothProfileState { Disconnected = 0, Connecting = 1, Connected = 2, Disconnecting = 3 }
+}
