@@ -163,7 +163,6 @@ namespace Android.App
             Looper.MainLooper.Post(() => OnRequestPermissionsResult(requestCode, permissions, results), 0);
         }
 
-        public Permission CheckSelfPermission(string permission) => Permission.Granted;
 
         public virtual bool DispatchTouchEvent(MotionEvent ev)
         {

@@ -68,10 +68,26 @@ namespace Android.Content.Res
             return v != null && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : defValue;
         }
 
-        public int GetColor(int index, int defValue)
+        public Android.Graphics.Color GetColor(int index, int defValue)
         {
             var v = Value(index);
-            return v != null && v.StartsWith("#") ? AppResources.ParseColor(v) : defValue;
+            return new Android.Graphics.Color(v != null && v.StartsWith("#") ? AppResources.ParseColor(v) : defValue);
+        }
+
+        public ColorStateList GetColorStateList(int index)
+        {
+            var v = Value(index);
+            return v != null && v.StartsWith("#") ? ColorStateList.ValueOf(new Android.Graphics.Color(AppResources.ParseColor(v))) : null;
+        }
+
+        public Android.Graphics.Drawables.Drawable GetDrawable(int index)
+        {
+            var raw = Raw(index);
+            if (raw == null) return null;
+            var v = AppResources.Resolve(raw);
+            if (v != null && v.StartsWith("#")) return new Android.Graphics.Drawables.ColorDrawable(new Android.Graphics.Color(AppResources.ParseColor(v)));
+            var id = AppResources.ReferenceId(raw);
+            return id == 0 ? null : resources.GetDrawableOrNull(id);
         }
 
         public float GetDimension(int index, float defValue)

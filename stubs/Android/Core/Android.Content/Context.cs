@@ -78,6 +78,14 @@ namespace Android.Content
 
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Open(name);
 
+        /// <summary>Every permission is granted.</summary>
+        public virtual Android.Content.PM.Permission CheckSelfPermission(string permission) => Android.Content.PM.Permission.Granted;
+        public virtual Android.Content.PM.Permission CheckCallingOrSelfPermission(string permission) => Android.Content.PM.Permission.Granted;
+
+        public Android.Graphics.Color GetColor(int id) => Resources.GetColor(id);
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
+        public Android.Content.Res.ColorStateList GetColorStateList(int id) => Resources.GetColorStateList(id);
+
         public virtual Context CreateConfigurationContext(Configuration overrideConfiguration) => this;
 
         /// <summary>The app's data folder: $ANDROID_APP_DATA, else mivalin-app under the user's temp folder.</summary>

@@ -414,6 +414,7 @@ namespace Android.Widget
     {
         public GridView(Context context) : base(context) { }
         public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected GridView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int NumColumns { get; set; } = 1;
     }
 
@@ -532,6 +533,7 @@ namespace Android.Widget
         public virtual bool EnoughToFilter() => Text.Length >= Threshold;
 
         protected virtual void PerformFiltering(ICharSequence text, int keyCode) => Filter?.InvokeFilter(text);
+        protected void PerformFiltering(string text, int keyCode) => PerformFiltering(text == null ? null : new Java.Lang.String(text), keyCode);
 
         public void ShowDropDown() { IsPopupShowing = adapter != null && adapter.Count > 0; }
         public void DismissDropDown() { IsPopupShowing = false; }

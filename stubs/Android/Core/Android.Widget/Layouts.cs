@@ -155,6 +155,7 @@ namespace Android.Widget
     {
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int ScrollX { get; private set; }
         public void ScrollTo(int x, int y) { ScrollX = x; }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
@@ -173,6 +174,7 @@ namespace Android.Widget
     {
         public Space(Context context) : base(context) { }
         public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected Space(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
     public class RadioGroup : LinearLayout
