@@ -20,6 +20,9 @@ namespace Java.Lang
 
         protected virtual void Dispose(bool disposing) { IsDisposed = true; }
 
+        Java.Interop.JniPeerMembers peerMembers;
+        public virtual Java.Interop.JniPeerMembers JniPeerMembers => peerMembers ?? (peerMembers = new Java.Interop.JniPeerMembers(GetType().FullName.Replace('.', '/'), GetType()));
+
         protected virtual void JavaFinalize() { }
         protected virtual Object Clone() { return (Object)MemberwiseClone(); }
         protected virtual IntPtr ThresholdClass => IntPtr.Zero;
