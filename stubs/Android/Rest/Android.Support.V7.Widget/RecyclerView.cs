@@ -68,6 +68,10 @@ namespace Android.Support.V7.Widget
             DataSetChanged();
         }
 
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() =>
+            layoutManager?.GenerateDefaultLayoutParams() ?? new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
         public void SwapAdapter(Adapter adapter, bool removeAndRecycleExistingViews) => SetAdapter(adapter);
         public Adapter GetAdapter() => adapter;
 
@@ -176,8 +180,18 @@ namespace Android.Support.V7.Widget
 
         internal State NewState() => new State { ItemCount = adapter?.ItemCount ?? 0 };
 
+        // Layout happens on the UI thread, as on Android: a change notified from another thread is handled there.
+        static bool OffUiThread(Action action)
+        {
+            var looper = Android.OS.Looper.MainLooper;
+            if (looper.Thread == null || looper.IsCurrentThread) return false;
+            looper.Post(action, 0);
+            return true;
+        }
+
         void DataSetChanged()
         {
+            if (OffUiThread(DataSetChanged)) return;
             if (laying) { pending = true; return; }
             laying = true;
             try
@@ -236,6 +250,7 @@ namespace Android.Support.V7.Widget
 
         void ItemRangeChanged(int positionStart, int itemCount, Java.Lang.Object payload)
         {
+            if (OffUiThread(() => ItemRangeChanged(positionStart, itemCount, payload))) return;
             if (laying) { pending = true; return; }
             int count = adapter?.ItemCount ?? 0;
             if (count != holders.Count) { DataSetChanged(); return; }
