@@ -24,12 +24,10 @@ namespace Android.Support.V7.Widget.Helper
 
         readonly Callback callback;
         RecyclerView recyclerView;
-        static readonly Java.Interop.JniPeerMembers peerMembers = new Java.Interop.JniPeerMembers("android/support/v7/widget/helper/ItemTouchHelper", typeof(ItemTouchHelper));
 
         public ItemTouchHelper(Callback callback) { this.callback = callback; }
         protected ItemTouchHelper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public virtual Java.Interop.JniPeerMembers JniPeerMembers => peerMembers;
         public virtual bool Equals(Java.Lang.Object obj) => ReferenceEquals(this, obj);
 
         public virtual void AttachToRecyclerView(RecyclerView recyclerView)
