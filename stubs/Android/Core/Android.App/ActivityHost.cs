@@ -59,7 +59,7 @@ namespace Android.App
         }
 
         /// <summary>Creates the Application of the given type (if none yet), attaches it and runs its OnCreate.</summary>
-        public static Application StartApplication(Type applicationType)
+        public static Application StartApplication(System.Type applicationType)
         {
             var app = Application.Current;
             if (app == null || app.GetType() != applicationType)
@@ -71,9 +71,9 @@ namespace Android.App
             return app;
         }
 
-        static object Create(Type type)
+        static object Create(System.Type type)
         {
-            var ctor = type.GetConstructor(Type.EmptyTypes);
+            var ctor = type.GetConstructor(System.Type.EmptyTypes);
             if (ctor != null) return ctor.Invoke(null);
             ctor = type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
                 null, new[] { typeof(IntPtr), typeof(Android.Runtime.JniHandleOwnership) }, null);
@@ -110,7 +110,7 @@ namespace Android.App
             activity.Intent = intent;
             if (requestCode >= 0) { activity.ResultTo = source as Activity; activity.RequestCode = requestCode; }
 
-            if (previous != null && previous.State == ActivityState.Resumed) previous.PerformPause();
+            if (previous != null && previous.State == ActivityState.Resumed) { previous.PerformPause(); Application.Notify(c => c.OnActivityPaused(previous)); }
             lock (gate) stack.Add(activity);
             activity.PerformCreate(null);
             Application.Notify(c => c.OnActivityCreated(activity, null));
@@ -122,13 +122,13 @@ namespace Android.App
                 {
                     activity.PerformResume();
                     Application.Notify(c => c.OnActivityResumed(activity));
-                    LayoutAll();
                 }
             }
+            if (activity.IsFinishing) Complete(activity);
             foreach (var a in Activities)
-                if (a != activity && (a.IsFinishing || a.State == ActivityState.Paused))
+                if (a != activity && (a.IsFinishing || a.State == ActivityState.Paused) && a != Current)
                     Retire(a);
-            if (activity.IsFinishing) Retire(activity);
+            LayoutAll();
             CurrentChanged?.Invoke(Current);
             return activity;
         }
@@ -161,27 +161,30 @@ namespace Android.App
         static void CompleteFinish(Activity activity)
         {
             if (activity.State == ActivityState.Destroyed) return;
+            // finished inside OnCreate/OnStart/OnResume: Launch completes it
+            if (activity.State == ActivityState.Created || activity.State == ActivityState.Initialized) return;
+            Complete(activity);
+            LayoutAll();
+            CurrentChanged?.Invoke(Current);
+        }
+
+        /// <summary>Takes a finishing activity off the stack: pauses it, hands its result to the caller, resumes the activity
+        /// below (when the finishing one was on top), then stops and destroys it.</summary>
+        static void Complete(Activity activity)
+        {
             var wasTop = Activities.LastOrDefault() == activity;
             if (activity.State == ActivityState.Resumed) { activity.PerformPause(); Application.Notify(c => c.OnActivityPaused(activity)); }
-            if (activity.State == ActivityState.Initialized || activity.State == ActivityState.Created)
-            {
-                // finished inside OnCreate: Launch retires it
-                return;
-            }
             lock (gate) stack.Remove(activity);
             var next = Current;
             if (activity.ResultTo != null && activity.RequestCode >= 0 && !activity.ResultTo.IsDestroyed)
                 activity.ResultTo.PerformActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
             if (wasTop && next != null && !next.IsFinishing && next.State != ActivityState.Resumed)
             {
-                if (next.State == ActivityState.Stopped) next.PerformStart(true);
+                if (next.State == ActivityState.Stopped) { next.PerformStart(true); Application.Notify(c => c.OnActivityStarted(next)); }
                 next.PerformResume();
                 Application.Notify(c => c.OnActivityResumed(next));
             }
-            lock (gate) stack.Add(activity);
             Retire(activity);
-            LayoutAll();
-            CurrentChanged?.Invoke(Current);
         }
 
         /// <summary>The back key: cancels the top dialog or popup, else goes to the current activity's OnBackPressed.</summary>
@@ -228,6 +231,118 @@ namespace Android.App
             if (looper.Thread == null || looper.IsCurrentThread) action();
             else new LooperSynchronizationContext(looper).Send(_ => action(), null);
         }
+
+        // ---- input, as the user gives it ----
+
+        /// <summary>The roots the user sees, bottom to top: the current activity's window, overlays, open dialogs, popups.</summary>
+        public static IReadOnlyList<View> Roots
+        {
+            get
+            {
+                var roots = new List<View>();
+                var current = Current;
+                if (current != null) roots.Add(current.Window.DecorView);
+                roots.AddRange(Android.Views.WindowManager.Instance.Views);
+                foreach (var d in Dialogs) roots.Add(d.Window.DecorView);
+                foreach (var p in Popups) if (p.ContentView != null) roots.Add(p.ContentView);
+                return roots;
+            }
+        }
+
+        /// <summary>The shown views with the given id name (Resource.Id name), in tree order over <see cref="Roots"/>.</summary>
+        public static IList<View> FindViews(string idName)
+        {
+            var found = new List<View>();
+            void Walk(View v)
+            {
+                if (v.Visibility != ViewStates.Visible) return;
+                if (v.Id != 0 && v.IdName == idName) found.Add(v);
+                if (v is ViewGroup g) foreach (var c in g.Children.ToList()) Walk(c);
+            }
+            foreach (var r in Roots) Walk(r);
+            return found;
+        }
+
+        static MotionEvent Event(View v, MotionEventActions action, float dx = 0, float dy = 0)
+        {
+            var loc = new int[2];
+            v.GetLocationInWindow(loc);
+            var e = MotionEvent.Obtain(action, loc[0] + v.Width / 2f + dx, loc[1] + v.Height / 2f + dy);
+            return e;
+        }
+
+        /// <summary>Finds the view that takes a touch going down on <paramref name="view"/>: the view itself, else its parents
+        /// (as Android hands an unconsumed touch up the tree). A row of a list hands the touch to its list.</summary>
+        static View DispatchDown(View view, MotionEvent down, out AdapterRow row)
+        {
+            row = null;
+            for (var v = view; v != null; v = v.Parent as View)
+            {
+                if (v.DispatchTouchEvent(down)) return v;
+                if (v.Parent is Android.Widget.AdapterView list) { row = new AdapterRow(list, v); return null; }
+            }
+            return null;
+        }
+
+        sealed class AdapterRow
+        {
+            public AdapterRow(Android.Widget.AdapterView list, View view) { List = list; View = view; Position = list.IndexOfChild(view); }
+            public Android.Widget.AdapterView List { get; }
+            public View View { get; }
+            public int Position { get; }
+        }
+
+        /// <summary>A tap: touch down and up on the view, with the touch listeners, click listeners and list item clicks
+        /// Android would run. False when nothing took it.</summary>
+        public static bool Tap(View view)
+        {
+            if (view == null || !view.IsShown) return false;
+            var target = DispatchDown(view, Event(view, MotionEventActions.Down), out var row);
+            if (target != null) { target.DispatchTouchEvent(Event(view, MotionEventActions.Up)); return true; }
+            if (row != null) return row.List.PerformItemClick(row.View, row.Position, row.List.GetItemIdAtPosition(row.Position));
+            return false;
+        }
+
+        /// <summary>A long press: the long click listeners of the view (or its parents, or the list of its row).</summary>
+        public static bool LongTap(View view)
+        {
+            if (view == null || !view.IsShown) return false;
+            for (var v = view; v != null; v = v.Parent as View)
+            {
+                if (v.Enabled && v.LongClickable && v.PerformLongClick()) return true;
+                if (v.Parent is Android.Widget.AdapterView list)
+                {
+                    var position = list.IndexOfChild(v);
+                    return list.PerformItemLongClick(v, position, list.GetItemIdAtPosition(position));
+                }
+            }
+            return false;
+        }
+
+        /// <summary>A drag across the view by (dx, dy) pixels: down, moves, up (e.g. a swipe left is dx &lt; 0).</summary>
+        public static bool Swipe(View view, float dx, float dy)
+        {
+            if (view == null || !view.IsShown) return false;
+            var target = DispatchDown(view, Event(view, MotionEventActions.Down), out _);
+            if (target == null) return false;
+            for (int i = 1; i <= 4; i++) target.DispatchTouchEvent(Event(view, MotionEventActions.Move, dx * i / 4, dy * i / 4));
+            target.DispatchTouchEvent(Event(view, MotionEventActions.Up, dx, dy));
+            return true;
+        }
+
+        /// <summary>Sends one touch event to a view (and up its parents until one takes it).</summary>
+        public static bool Touch(View view, MotionEventActions action, float dx = 0, float dy = 0)
+        {
+            for (var v = view; v != null; v = v.Parent as View)
+                if (v.DispatchTouchEvent(Event(view, action, dx, dy))) return true;
+            return false;
+        }
+
+        /// <summary>Typing into a text field: focus, then the text appended as the keyboard would.</summary>
+        public static void Type(Android.Widget.EditText field, string text) => field.Type(text);
+
+        /// <summary>The IME action key (Done, Next, …) on a text field.</summary>
+        public static void PressImeAction(Android.Widget.TextView field, Android.Views.InputMethods.ImeAction action) => field.OnEditorAction(action);
 
         /// <summary>A layout pass over the current activity, open dialogs and popups at the screen size.</summary>
         public static void LayoutAll()

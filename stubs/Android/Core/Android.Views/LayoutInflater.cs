@@ -43,6 +43,7 @@ namespace Android.Views
         /// <summary>Reads Resources/layout/NAME.xml of the layout id and builds its views.</summary>
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
+            if ((resource >> 24) == 0x01) return FrameworkLayout(resource, root, attachToRoot);
             var name = AppResources.GetName("layout", resource);
             var path = AppResources.LayoutPath(resource);
             if (path == null)
@@ -51,6 +52,24 @@ namespace Android.Views
             try { element = XDocument.Load(path).Root; }
             catch (Exception e) { throw new InflateException("Binary XML file " + name + ".xml: " + e.Message, e); }
             return Inflate(element, root, attachToRoot);
+        }
+
+        /// <summary>The framework's list item layouts (android.R.layout.*): text views with id text1 (and text2).</summary>
+        View FrameworkLayout(int resource, ViewGroup root, bool attachToRoot)
+        {
+            View view;
+            if (resource == Android.Resource.Layout.SimpleListItem2)
+            {
+                var box = new Android.Widget.LinearLayout(Context) { Orientation = Android.Widget.Orientation.Vertical };
+                box.AddView(new Android.Widget.TextView(Context) { Id = Android.Resource.Id.Text1 });
+                box.AddView(new Android.Widget.TextView(Context) { Id = Android.Resource.Id.Text2 });
+                view = box;
+            }
+            else view = new Android.Widget.TextView(Context) { Id = Android.Resource.Id.Text1 };
+            var lp = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+            if (root != null && attachToRoot) { root.AddView(view, lp); return root; }
+            view.LayoutParameters = lp;
+            return view;
         }
 
         public View Inflate(XElement element, ViewGroup root, bool attachToRoot)

@@ -84,6 +84,9 @@ namespace Android.Views
         public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.Content.Res.Resources.System;
 
         public virtual int Id { get; set; }
+
+        /// <summary>The name of the view's id in the app's Resource.Id (or of an id made up for an @+id the app's class lacks).</summary>
+        public string IdName => AppResourcesName(Id);
         public virtual Java.Lang.Object Tag { get; set; }
         public Java.Lang.Object GetTag(int key) => keyedTags.TryGetValue(key, out var v) ? v : null;
         public void SetTag(int key, Java.Lang.Object tag) { keyedTags[key] = tag; }
@@ -236,8 +239,21 @@ namespace Android.Views
 
         // ---- click, long click, touch, key ----
 
-        public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
+        EventHandler click;
+        EventHandler<LongClickEventArgs> longClick;
+
+        public event EventHandler Click
+        {
+            add { click += value; Clickable = true; }
+            remove { click -= value; }
+        }
+
+        public event EventHandler<LongClickEventArgs> LongClick
+        {
+            add { longClick += value; LongClickable = true; }
+            remove { longClick -= value; }
+        }
+
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<KeyEventArgs> KeyPress;
 
@@ -256,14 +272,14 @@ namespace Android.Views
         public virtual void SetOnTouchListener(IOnTouchListener l) { touchListener = l; }
         public virtual void SetOnKeyListener(IOnKeyListener l) { keyListener = l; }
 
-        public bool HasOnClickListeners => clickListener != null || Click != null;
+        public bool HasOnClickListeners => clickListener != null || click != null;
 
         /// <summary>Fires the click listener and Click handlers as a tap would; false when there are none.</summary>
         public virtual bool PerformClick()
         {
             var handled = false;
             if (clickListener != null) { clickListener.OnClick(this); handled = true; }
-            if (Click != null) { Click(this, EventArgs.Empty); handled = true; }
+            if (click != null) { click(this, EventArgs.Empty); handled = true; }
             return handled;
         }
 
@@ -273,10 +289,10 @@ namespace Android.Views
         {
             var handled = false;
             if (longClickListener != null) handled = longClickListener.OnLongClick(this);
-            if (LongClick != null)
+            if (longClick != null)
             {
                 var args = new LongClickEventArgs(true);
-                LongClick(this, args);
+                longClick(this, args);
                 handled |= args.Handled;
             }
             return handled;
