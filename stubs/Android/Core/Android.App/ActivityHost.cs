@@ -58,6 +58,60 @@ namespace Android.App
             else looper.Post(action, 0);
         }
 
+        /// <summary>Starts the app as Android would from its AndroidManifest.xml (by default the one next to the program):
+        /// takes the package name and version, creates and starts the &lt;application android:name&gt; class, and launches the
+        /// activity whose intent filter has MAIN/LAUNCHER. Class names are matched to the loaded types by full name
+        /// (case-insensitively, so Java package names fit C# namespaces), else by a unique class name.</summary>
+        public static Activity StartFromManifest(string manifestPath = null)
+        {
+            manifestPath = manifestPath ?? System.IO.Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml");
+            var doc = System.Xml.Linq.XDocument.Load(manifestPath);
+            System.Xml.Linq.XNamespace android = "http://schemas.android.com/apk/res/android";
+            var manifest = doc.Root;
+            var package = (string)manifest.Attribute("package");
+            if (!string.IsNullOrEmpty(package)) PackageName = package;
+            if ((string)manifest.Attribute(android + "versionName") is string versionName) Android.Content.PM.PackageManager.VersionName = versionName;
+            if (int.TryParse((string)manifest.Attribute(android + "versionCode"), out var versionCode)) Android.Content.PM.PackageManager.VersionCode = versionCode;
+            var application = manifest.Element("application");
+            var appName = (string)application?.Attribute(android + "name");
+            if (appName != null)
+                StartApplication(ResolveClass(Qualify(appName, package), typeof(Application)) ?? throw new InvalidOperationException("No Application class " + appName));
+            else StartApplication(typeof(Application));
+            foreach (var activity in application?.Elements("activity") ?? Enumerable.Empty<System.Xml.Linq.XElement>())
+            {
+                var launcher = activity.Elements("intent-filter").Any(f =>
+                    f.Elements("action").Any(a => (string)a.Attribute(android + "name") == Intent.ActionMain) &&
+                    f.Elements("category").Any(c => (string)c.Attribute(android + "name") == Intent.CategoryLauncher));
+                if (!launcher) continue;
+                var name = (string)activity.Attribute(android + "name");
+                var type = ResolveClass(Qualify(name, package), typeof(Activity)) ?? throw new InvalidOperationException("No Activity class " + name);
+                return Launch(new Intent(Application.Context, type).SetAction(Intent.ActionMain));
+            }
+            throw new InvalidOperationException("The manifest names no MAIN/LAUNCHER activity");
+        }
+
+        static string Qualify(string name, string package) => name.StartsWith(".") ? package + name : name;
+
+        /// <summary>The loaded class of a manifest/layout class name deriving from baseType: full name (case-insensitive), else unique simple name.</summary>
+        public static System.Type ResolveClass(string name, System.Type baseType)
+        {
+            var candidates = new List<System.Type>();
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.IsDynamic) continue;
+                System.Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (var t in types)
+                    if (t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && baseType.IsAssignableFrom(t)) candidates.Add(t);
+            }
+            var exact = candidates.FirstOrDefault(t => string.Equals(t.FullName?.Replace('+', '.'), name, StringComparison.OrdinalIgnoreCase));
+            if (exact != null) return exact;
+            var simple = name.Substring(name.LastIndexOf('.') + 1);
+            var named = candidates.Where(t => string.Equals(t.Name, simple, StringComparison.OrdinalIgnoreCase)).ToList();
+            return named.Count == 1 ? named[0] : null;
+        }
+
         /// <summary>Creates the Application of the given type (if none yet), attaches it and runs its OnCreate.</summary>
         public static Application StartApplication(System.Type applicationType)
         {
