@@ -121,19 +121,64 @@ namespace Android.Content.Res
             }
         }
 
+        static readonly Dictionary<string, Dictionary<int, string>> names = new Dictionary<string, Dictionary<int, string>>();
+        static Dictionary<int, (string name, bool android)> attrNames;
+
         /// <summary>The name of a resource id within a kind ("id", "layout", …), or null.</summary>
         public static string GetName(string kind, int id)
         {
             if (id == 0) return null;
-            if (kind == "id")
-                lock (gate)
-                    if (syntheticNames.TryGetValue(id, out var synthetic)) return synthetic;
-            var nested = ResourceClass?.GetNestedType(NestedName(kind), BindingFlags.Public | BindingFlags.NonPublic);
-            if (nested == null) return null;
-            foreach (var f in nested.GetFields(BindingFlags.Public | BindingFlags.Static))
-                if (f.FieldType == typeof(int) && (int)f.GetValue(null) == id)
-                    return f.Name;
-            return null;
+            lock (gate)
+            {
+                if (kind == "id" && syntheticNames.TryGetValue(id, out var synthetic)) return synthetic;
+                if (!names.TryGetValue(kind, out var map))
+                {
+                    map = new Dictionary<int, string>();
+                    var nested = ResourceClass?.GetNestedType(NestedName(kind), BindingFlags.Public | BindingFlags.NonPublic);
+                    if (nested != null)
+                        foreach (var f in nested.GetFields(BindingFlags.Public | BindingFlags.Static))
+                            if (f.FieldType == typeof(int) && !map.ContainsKey((int)f.GetValue(null)))
+                                map[(int)f.GetValue(null)] = f.Name;
+                    if (ResourceClass != null) names[kind] = map;
+                }
+                return map.TryGetValue(id, out var name) ? name : null;
+            }
+        }
+
+        /// <summary>The attribute name of an attribute id as the styleable arrays name it (X_android_text → "text", android),
+        /// the app's Resource.Attribute, or the framework's android.R.attr.</summary>
+        public static (string name, bool android) GetAttributeName(int id)
+        {
+            lock (gate)
+            {
+                if (attrNames == null)
+                {
+                    var map = new Dictionary<int, (string, bool)>();
+                    foreach (var f in typeof(Android.Resource.Attribute).GetFields(BindingFlags.Public | BindingFlags.Static))
+                        map[(int)f.GetValue(null)] = (char.ToLowerInvariant(f.Name[0]) + f.Name.Substring(1), true);
+                    var styleable = ResourceClass?.GetNestedType("Styleable", BindingFlags.Public | BindingFlags.NonPublic);
+                    if (styleable != null)
+                    {
+                        var fields = styleable.GetFields(BindingFlags.Public | BindingFlags.Static);
+                        foreach (var array in fields)
+                        {
+                            if (!(array.GetValue(null) is int[] ids)) continue;
+                            foreach (var f in fields)
+                            {
+                                if (f.FieldType != typeof(int) || !f.Name.StartsWith(array.Name + "_")) continue;
+                                var index = (int)f.GetValue(null);
+                                if (index < 0 || index >= ids.Length || map.ContainsKey(ids[index])) continue;
+                                var suffix = f.Name.Substring(array.Name.Length + 1);
+                                map[ids[index]] = suffix.StartsWith("android_") ? (suffix.Substring(8), true) : (suffix, false);
+                            }
+                        }
+                    }
+                    if (ResourceClass != null) attrNames = map;
+                    else return map.TryGetValue(id, out var early) ? early : (GetName("attr", id), false);
+                }
+                if (attrNames.TryGetValue(id, out var found)) return found;
+            }
+            return (GetName("attr", id), false);
         }
 
         /// <summary>The kind and name of any resource id ("drawable", "ic_x").</summary>

@@ -25,10 +25,10 @@ namespace Android.Content.Res
             {
                 for (int i = 0; i < attrs.Length; i++)
                 {
-                    var name = AppResources.GetName("attr", attrs[i]);
+                    var (name, android) = AppResources.GetAttributeName(attrs[i]);
                     if (name == null) continue;
                     for (int a = 0; a < set.AttributeCount; a++)
-                        if (set.GetAttributeName(a) == name && (values[i] == null || set.GetAttributeNamespace(a) != XmlAttributeSet.AndroidNamespace))
+                        if (set.GetAttributeName(a) == name && (set.GetAttributeNamespace(a) == XmlAttributeSet.AndroidNamespace) == android)
                             values[i] = set.GetAttributeValue(a);
                 }
             }
