@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using com.mivalin.android.core.sdk;
+using com.mivalin.android.core.sdk.Tools;
+using com.mivalin.devices.api;
+using Microsoft.AspNetCore.Builder;
+using MivaLin.ServiceAgent;
+using MvvmCross.IoC;
+using Shared;
+using Shared.MivaLin.Contracts;
+using Shared.MivaLin.Json;
+using Shared.MivaLin.Model;
+using Xunit;
+
+namespace MivaLin.Tests
+{
+    /// <summary>
+    /// The app's own sign-in, scan-cart and scan-item service agents against the server replacement (stubs/Server),
+    /// started in this process on a free port; the app finds it through its server setting (IConfigurationFlag.ServerIp).
+    /// </summary>
+    public class ServerTests : IAsyncLifetime
+    {
+        WebApplication server;
+        string serverUrl;
+
+        /// <summary>The setting that points the app at the test's server.</summary>
+        class TestServerFlag : ConfigurationFlagBase
+        {
+            readonly string url;
+            public TestServerFlag(string url) { this.url = url; }
+            public override string ServerIp() => url;
+            public override string UAT_IP() => url;
+            public override string QA_IP() => url;
+            public override string Dev_Ip() => url;
+            public override Language[] LanguagesShort() => new Language[0];
+            public override Currency[] CultureInfoList() => new Currency[0];
+            public override string CountryCurrencyCode() => "EUR";
+            public override string getEulaUrl(string language) => url + "/eula_" + language + ".html";
+        }
+
+        public async Task InitializeAsync()
+        {
+            server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            await server.StartAsync();
+            serverUrl = server.Urls.First();
+
+            // the registrations the app makes at start (BaseSetup, CoreEarlySetup, SetupContract, SetupServiceAgent)
+            MvxIoCProvider.Initialize();
+            SmartResolver.RegisterSingleton<IConfigurationFlag>(new TestServerFlag(serverUrl));
+            SmartResolver.RegisterSingleton<IJsonSettings>(new SmartJsonSettings());
+            SmartResolver.RegisterType<IAuthenticationManager>(() => new AndroidAuthenticationManager());
+            SmartResolver.RegisterSingleton<IHttpMassegeHandlerProvider>(new AndroidHttpMassegeHandlerProvider());
+            SmartResolver.RegisterSingleton<IUserLifecycleManager>(new UserLifecycleManager());
+            SmartResolver.RegisterSingleton<IApplicationLifecycleManager>(new ApplicationLifecycleManager(new UnmutableAttributes()));
+            new SetupContract().Register();
+            new SetupServiceAgent().Register();
+        }
+
+        public async Task DisposeAsync()
+        {
+            await server.StopAsync();
+            await server.DisposeAsync();
+        }
+
+        [Fact]
+        public async Task SignInScanCartAndTwoItemsGiveTheOrderTotal()
+        {
+            Assert.Equal(serverUrl, SmartResolver.GetInstance<IApplicationLifecycleManager>().GetServerIp());
+
+            Device device = null;
+            var signIn = SmartResolver.GetInstance<ISignInServiceAgent>();
+            signIn.Initialize(new SignInData("2.3.0", "test-device-" + Guid.NewGuid().ToString("N"), DeviceType.Android, null), null, d => device = d);
+            await signIn.Execute();
+            Assert.NotNull(device);
+
+            SmartOrder order = null;
+            var scanCart = SmartResolver.GetInstance<IScanCartServiceAgent>();
+            scanCart.Initialize(new SmartBarcode("CART0001", BarcodeType.Code128), ScanCartAction.Swap, (o, shopper) => order = o);
+            await scanCart.Execute();
+            Assert.NotNull(order);
+            Assert.Single(order.carts);
+            Assert.Empty(order.items);
+
+            // one milk at 1.20, then two colas at 1.80 with a 0.25 bottle deposit each
+            foreach (var (barcode, quantity) in new[] { ("7290000000017", 1), ("7290000000024", 2) })
+            {
+                var addItem = SmartResolver.GetInstance<IAddScannedItemServiceAgent>();
+                addItem.Initialize(order.id, new SmartBarcode(barcode, BarcodeType.EAN13), new BarcodeEntryMethod(BarcodeEntryAction.SCANNED, BarcodeEntryReason.ORDER),
+                                   quantity, null, (o, shopper) => order = o);
+                await addItem.Execute();
+            }
+
+            Assert.Equal(2, order.items.Count);
+            Assert.Equal(3, order.totalItems);
+            Assert.Equal(5.30, order.totalPrice, 2);
+        }
+    }
+}
