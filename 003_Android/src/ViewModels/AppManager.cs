@@ -1,7 +1,7 @@
 namespace Shared
 {
 	using System.Collections.Generic;
-	using System.Runtime.Remoting.Contexts;
+	using Android.Content;
 
 	public class AppManager
 	{

@@ -2,23 +2,12 @@ using System;
 using System.Collections.Generic;
 using Android.Content.Res;
 using com.mivalin.devices.api;
-using OfflineFirstAndroid.Interface;
-using OfflineFirstAndroid.Model;
-using OfflineFirstAndroid.Tools;
-using ShopperApp.Tools;
 using Shared.MivaLin.Popups;
 using Shared.MivaLin.ViewModel.ActionHandler.Items;
-using Shared.MivaLin.ViewModel.Base;
-using Shared.MivaLin.ViewModel.models;
 using Shared.MivaLin.Tools;
-using Shared.MivaLin.Exceptions;
 using Shared.MivaLin.Interfaces;
 using Shared.MivaLin.Model;
-using Shared.MivaLin.ViewModel.ActionHandler.Orders;
-using Shared.MivaLin.ViewModel.ActionHandler.BusinessUnit;
-using Shared.MivaLin.ViewModel.Models;
 using System.Linq.Expressions;
-using static OfflineFirstAndroid.ViewModel.BaseViewModel;
 
 namespace Shared
 {
@@ -868,7 +857,7 @@ namespace Shared
 				resumeDelegate.resumeScanner();
 				updateView();
 				callback?.Invoke();
-				if (GetSmartOrder().status == SmartOrderStatus.SHOPPING)
+				if (GetSmartOrder().status == OrderStatus.Active)
 				{
 					// Execute basket calculation
 					executeBasketCalculationActionHandler();
