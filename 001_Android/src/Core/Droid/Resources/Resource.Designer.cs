@@ -2412,6 +2412,9 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0b007e
 			public static int view_web_browser = 2131427454;
 			
+			// aapt resource value: 0x7f0b007f
+			public static int view_pos_payment = 2131427455;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -1,6 +1,5 @@
 using Android.App;
 using com.mivalin.payment.cashier.core;
-using Resource = com.mivalin.android.core.Resource;
 
 namespace com.mivalin.android.payment.cashier
 {
@@ -9,37 +8,37 @@ namespace com.mivalin.android.payment.cashier
     {
         protected override int getContentView()
         {
-            return Resource.Layout.view_pos_payment;
+            return global::com.mivalin.android.core.Resource.Layout.view_pos_payment;
         }
 
         protected override int getAnimationWebViewResId()
         {
-            return Resource.Id.webview;
+            return global::com.mivalin.android.core.Resource.Id.webview;
         }
 
         protected override int getTitleTextViewResId()
         {
-            return Resource.Id.titleTextView;
+            return global::com.mivalin.android.core.Resource.Id.titleTextView;
         }
 
         protected override int getMenuSeparatorViewResId()
         {
-            return Resource.Id.separatorMenu;
+            return global::com.mivalin.android.core.Resource.Id.separatorMenu;
         }
 
         protected override int getBackSeparatorViewResId()
         {
-            return Resource.Id.separatorBack;
+            return global::com.mivalin.android.core.Resource.Id.separatorBack;
         }
 
         protected override int getBackContainerViewResId()
         {
-            return Resource.Id.backLayout;
+            return global::com.mivalin.android.core.Resource.Id.backLayout;
         }
 
         protected override int getBackTextViewResId()
         {
-            return Resource.Id.headerBackText;
+            return global::com.mivalin.android.core.Resource.Id.headerBackText;
         }
     }
 }
