@@ -108,6 +108,11 @@ namespace com.mivalin.android.Sampling.MobileScale
 		{
 			return GravityFlags.Center;
 		}
+
+		public System.Collections.Generic.List<HeaderComponent> getHeaderComponents ()
+		{
+			return null;
+		}
 		public void onTotalsHeaderAttached (IHeaderView headerView)
 		{
 			this.headerTitleView = headerView;

@@ -432,6 +432,11 @@ namespace com.mivalin.android.Sampling
             return GravityFlags.Center;
         }
 
+        public System.Collections.Generic.List<HeaderComponent> getHeaderComponents()
+        {
+            return null;
+        }
+
         public void onTotalsHeaderAttached(IHeaderView headerView)
         {
             this.headerTitleView = headerView;

@@ -133,6 +133,11 @@ namespace com.mivalin.android.core
             return GravityFlags.CenterHorizontal | GravityFlags.Center;
         }
 
+        public System.Collections.Generic.List<HeaderComponent> getHeaderComponents()
+        {
+            return null;
+        }
+
         public void onTotalsHeaderAttached(IHeaderView totalsHeader)
         {
             this.CreateBinding(totalsHeader)

@@ -41,6 +41,35 @@ namespace com.mivalin.android.core
                     updatePassErrorStatus(tv, "", false);
             }));
         }
+        protected override void onCreateDialog(Android.App.AlertDialog dialog)
+        {
+            dialog.SetOnDismissListener(new DialogOnDismissListener(() => onDismiss?.Invoke()));
+            cancelBT.SetOnClickListener(new OnClickListener(dialog.Dismiss));
+            saveBT.SetOnClickListener(new OnClickListener(() => save(dialog)));
+        }
+
+        private void save(Android.App.AlertDialog dialog)
+        {
+            if (string.IsNullOrEmpty(changePassET.Text))
+            {
+                updatePassErrorStatus(newPassInvalidTV, "newPassInvalid");
+                return;
+            }
+            if (changePassET.Text != repeatPassET.Text)
+            {
+                updatePassErrorStatus(passMissmatchTV, "passMismatch");
+                return;
+            }
+            var userId = SmartResolver.GetInstance<IUserLifecycleManager>().GetOperatorName();
+            saveAction?.Invoke(new ChangePasswordRequest(userId, existingPassET.Text, changePassET.Text), succeeded =>
+            {
+                if (succeeded)
+                    dialog.Dismiss();
+                else
+                    updatePassErrorStatus(wrongPassTV, "wrongPass");
+            });
+        }
+
         protected override int getViewResourceId()
         {
             return Resource.Layout.customAlertDialogChangePassword;

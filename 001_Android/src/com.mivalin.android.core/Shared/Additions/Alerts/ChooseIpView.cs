@@ -1,4 +1,3 @@
-using MonoDroid.Dialog;
 using Android.Text;
 using System.Threading.Tasks;
 using Android.Content;

@@ -1,7 +1,6 @@
 using Shared;
 using Android.Widget;
 using System;
-using MonoDroid.Dialog;
 using Android.Content;
 using Android.Views;
 using Android.Graphics.Drawables;

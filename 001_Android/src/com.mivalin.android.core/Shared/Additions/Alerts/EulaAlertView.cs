@@ -11,7 +11,6 @@ using Android.Util;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 using System.Threading.Tasks;
-using MonoDroid.Dialog;
 using Android.Support.Constraints;
 
 namespace com.mivalin.android.core

@@ -1,5 +1,4 @@
 using Shared;
-using MonoDroid.Dialog;
 using com.mivalin.android.core.sdk;
 using Android.Views;
 using System.Threading.Tasks;

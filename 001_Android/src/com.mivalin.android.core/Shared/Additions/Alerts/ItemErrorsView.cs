@@ -7,7 +7,6 @@ using Android.Widget;
 using Shared;
 using System;
 using com.mivalin.android.core.sdk;
-using MonoDroid.Dialog;
 
 namespace com.mivalin.android.core
 {

@@ -1,6 +1,6 @@
 namespace com.mivalin.android.core.sdk
 {
-    public interface IBaseView<TViewModel>
+    public interface IBaseView<TViewModel> : MvvmCross.Views.IMvxView<TViewModel>
     {
     }
 }

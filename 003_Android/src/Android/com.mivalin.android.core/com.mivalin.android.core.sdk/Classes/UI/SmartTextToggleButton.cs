@@ -348,6 +348,8 @@ namespace com.mivalin.android.core.sdk
         }
 
         #region MVX implementation
+        public string Key { get; set; }
+
         public void onLanguageChange()
         {
             setTextForKey(buttonOn, TextOn);

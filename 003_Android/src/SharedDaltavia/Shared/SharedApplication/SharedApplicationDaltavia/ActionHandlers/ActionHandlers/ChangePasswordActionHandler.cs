@@ -36,7 +36,7 @@ namespace Shared
 
 		private void getnerateOutcome(bool response)
 		{
-			outcome = response ? ActionHandlerOutcome.Success : ActionHandlerOutcome.Failed;
+			outcome = response ? ActionHandlerOutcome.PasswordChanged : ActionHandlerOutcome.Failed;
 		}
 	}
 }

@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Activities;
 using MvvmCross.Platforms.Android.Views;
 using MvvmCross.Commands;
 using com.mivalin.android.core.sdk;
