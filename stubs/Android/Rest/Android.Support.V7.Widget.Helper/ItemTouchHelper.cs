@@ -62,8 +62,10 @@ namespace Android.Support.V7.Widget.Helper
             int swipeFlags = (flags >> (ActionStateSwipe * 8)) & 0xFF;
             if ((swipeFlags & direction) == 0) return false;
             var canvas = new Canvas();
-            int width = holder.ItemView.Width > 0 ? holder.ItemView.Width : recyclerView.Width;
-            int height = holder.ItemView.Height;
+            // The row moves out by its size; a row not laid out yet counts as screen wide.
+            var metrics = Android.Content.Res.Resources.System.DisplayMetrics;
+            int width = holder.ItemView.Width > 0 ? holder.ItemView.Width : recyclerView.Width > 0 ? recyclerView.Width : metrics.WidthPixels;
+            int height = holder.ItemView.Height > 0 ? holder.ItemView.Height : width / 5;
             float dX = direction == Left ? -width : direction == Right ? width : 0;
             float dY = direction == Up ? -height : direction == Down ? height : 0;
             callback.OnSelectedChanged(holder, ActionStateSwipe);
