@@ -115,6 +115,7 @@ namespace Android.App
         /// <summary>Creates the Application of the given type (if none yet), attaches it and runs its OnCreate.</summary>
         public static Application StartApplication(System.Type applicationType)
         {
+            if (Looper.MainLooper.Thread == null) Looper.PrepareMainLooper();
             var app = Application.Current;
             if (app == null || app.GetType() != applicationType)
             {

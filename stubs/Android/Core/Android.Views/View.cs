@@ -457,6 +457,41 @@ namespace Android.Views
             location[1] = (int)y;
         }
 
+        // ---- scrolling ----
+
+        public int ScrollX { get; private set; }
+        public int ScrollY { get; private set; }
+        public event EventHandler<ScrollChangeEventArgs> ScrollChange;
+        IOnScrollChangeListener scrollListener;
+        public void SetOnScrollChangeListener(IOnScrollChangeListener l) { scrollListener = l; }
+
+        /// <summary>Scrolls the content; fires OnScrollChanged and the scroll change listener/handlers when it moved.</summary>
+        public virtual void ScrollTo(int x, int y)
+        {
+            int oldX = ScrollX, oldY = ScrollY;
+            if (oldX == x && oldY == y) return;
+            ScrollX = x; ScrollY = y;
+            OnScrollChanged(x, y, oldX, oldY);
+            scrollListener?.OnScrollChange(this, x, y, oldX, oldY);
+            ScrollChange?.Invoke(this, new ScrollChangeEventArgs(x, y, oldX, oldY));
+        }
+
+        public void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
+        protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt) { }
+        public virtual bool CanScrollVertically(int direction) => false;
+        public virtual bool CanScrollHorizontally(int direction) => false;
+
+        public interface IOnScrollChangeListener { void OnScrollChange(View v, int scrollX, int scrollY, int oldScrollX, int oldScrollY); }
+
+        public class ScrollChangeEventArgs : EventArgs
+        {
+            public ScrollChangeEventArgs(int scrollX, int scrollY, int oldScrollX, int oldScrollY) { ScrollX = scrollX; ScrollY = scrollY; OldScrollX = oldScrollX; OldScrollY = oldScrollY; }
+            public int ScrollX { get; }
+            public int ScrollY { get; }
+            public int OldScrollX { get; }
+            public int OldScrollY { get; }
+        }
+
         // ---- posting to the UI thread ----
 
         public bool Post(Action action) { Looper.MainLooper.Post(action, 0); return true; }

@@ -143,9 +143,6 @@ namespace Android.Widget
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public int ScrollY { get; private set; }
-        public event EventHandler<ScrollChangeEventArgs> ScrollChange;
-        public void ScrollTo(int x, int y) { var old = ScrollY; ScrollY = y; if (old != y) ScrollChange?.Invoke(this, new ScrollChangeEventArgs(x, y, 0, old)); }
         public bool FullScroll(FocusSearchDirection direction) { ScrollTo(0, direction == FocusSearchDirection.Down ? int.MaxValue : 0); return true; }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
         public bool FillViewport { get; set; }
@@ -156,18 +153,7 @@ namespace Android.Widget
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public int ScrollX { get; private set; }
-        public void ScrollTo(int x, int y) { ScrollX = x; }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-    }
-
-    public class ScrollChangeEventArgs : EventArgs
-    {
-        public ScrollChangeEventArgs(int x, int y, int oldX, int oldY) { ScrollX = x; ScrollY = y; OldScrollX = oldX; OldScrollY = oldY; }
-        public int ScrollX { get; }
-        public int ScrollY { get; }
-        public int OldScrollX { get; }
-        public int OldScrollY { get; }
     }
 
     public class Space : View
