@@ -24,11 +24,9 @@ namespace Android.Animation
         public virtual ITimeInterpolator Interpolator { get; set; }
         public bool IsRunning { get; private set; }
         public bool IsStarted => IsRunning;
-        public IList<IAnimatorListener> Listeners => listeners;
 
         public void AddListener(IAnimatorListener listener) { if (listener != null) listeners.Add(listener); }
         public void RemoveListener(IAnimatorListener listener) => listeners.Remove(listener);
-        public void RemoveAllListeners() => listeners.Clear();
         public virtual Animator SetDuration(long duration) { Duration = duration; return this; }
         public void SetInterpolator(ITimeInterpolator value) { Interpolator = value; }
 
@@ -109,8 +107,6 @@ namespace Android.Animation
         public virtual void SetIntValues(params int[] values) { intValues = values; floatValues = null; }
 
         public void AddUpdateListener(IAnimatorUpdateListener listener) { if (listener != null) updateListeners.Add(listener); }
-        public void RemoveUpdateListener(IAnimatorUpdateListener listener) => updateListeners.Remove(listener);
-        public void RemoveAllUpdateListeners() => updateListeners.Clear();
         public event EventHandler<AnimatorUpdateEventArgs> Update;
 
         public new ValueAnimator SetDuration(long duration) { Duration = duration; return this; }
@@ -206,7 +202,6 @@ namespace Android.Animation
         public LayoutTransition() { }
         public void EnableTransitionType(LayoutTransitionType transitionType) => enabled.Add(transitionType);
         public void DisableTransitionType(LayoutTransitionType transitionType) => enabled.Remove(transitionType);
-        public bool IsTransitionTypeEnabled(LayoutTransitionType transitionType) => enabled.Contains(transitionType);
         public void SetDuration(long duration) { }
     }
 }

@@ -28,18 +28,11 @@ namespace Android.Graphics.Drawables
 
         public void SetBounds(int left, int top, int right, int bottom) { Bounds = new Rect(left, top, right, bottom); }
         public void SetBounds(Rect bounds) { Bounds = new Rect(bounds); }
-        public Rect CopyBounds() => new Rect(Bounds);
         public virtual void Draw(Canvas canvas) { }
         public void SetColorFilter(int color, PorterDuff.Mode mode) { ColorFilter = new PorterDuffColorFilter(new Color(color), mode); }
         public virtual void SetColorFilter(ColorFilter colorFilter) { ColorFilter = colorFilter; }
         public void ClearColorFilter() { ColorFilter = null; }
-        public virtual void SetTint(int tintColor) { Tint = tintColor; }
-        public virtual void SetTintList(Android.Content.Res.ColorStateList tint) { }
-        public bool SetLevel(int level) { var changed = Level != level; Level = level; return changed; }
         public virtual bool SetState(int[] stateSet) { State = stateSet ?? new int[0]; return true; }
-        public virtual bool SetVisible(bool visible, bool restart) { var changed = IsVisible != visible; IsVisible = visible; return changed; }
-        public virtual Drawable Mutate() => this;
-        public void InvalidateSelf() { }
         public virtual ConstantState GetConstantState() => new CopyState(this);
 
         public abstract class ConstantState : Java.Lang.Object
@@ -86,12 +79,9 @@ namespace Android.Graphics.Drawables
         public ShapeType Shape { get; private set; }
 
         public void SetColor(int argb) { FillColor = new Color(argb); }
-        public void SetColors(int[] colors) { Colors = colors; }
         public void SetStroke(int width, int color) { StrokeWidth = width; StrokeColor = new Color(color); }
         public void SetStroke(int width, int color, float dashWidth, float dashGap) => SetStroke(width, color);
         public void SetCornerRadius(float radius) { CornerRadius = radius; }
-        public void SetCornerRadii(float[] radii) { CornerRadii = radii; }
-        public void SetShape(ShapeType shape) { Shape = shape; }
         public override void Draw(Canvas canvas) { if (FillColor.HasValue) canvas?.DrawRect(Bounds, new Paint { Color = FillColor.Value }); }
 
         public sealed class Orientation : Java.Lang.Object
@@ -148,7 +138,6 @@ namespace Android.Graphics.Drawables
 
         public StateListDrawable() { }
 
-        public int StateCount => states.Count;
 
         public void AddState(int[] stateSet, Drawable drawable)
         {
@@ -189,7 +178,6 @@ namespace Android.Graphics.Drawables.Shapes
     {
         public float Width { get; private set; }
         public float Height { get; private set; }
-        public void Resize(float width, float height) { Width = width; Height = height; }
         public abstract void Draw(Canvas canvas, Paint paint);
     }
 

@@ -19,7 +19,6 @@ namespace Android.Graphics
         public int Height { get; private set; }
         public Config BitmapConfig { get; }
         public bool IsRecycled { get; private set; }
-        public int ByteCount => Width * Height * 4;
         // The encoded image this bitmap was decoded from, if any.
         public byte[] EncodedData { get; private set; }
 
@@ -43,15 +42,6 @@ namespace Android.Graphics
             return b;
         }
 
-        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter)
-        {
-            var b = new Bitmap(dstWidth, dstHeight, src.BitmapConfig);
-            for (int j = 0; j < dstHeight; j++)
-                for (int i = 0; i < dstWidth; i++)
-                    b.pixels[j * dstWidth + i] = src.GetPixel(i * src.Width / dstWidth, j * src.Height / dstHeight);
-            return b;
-        }
-
         public int GetPixel(int x, int y)
         {
             if (x < 0 || y < 0 || x >= Width || y >= Height) throw new ArgumentException("x and y must be inside the bitmap");
@@ -64,38 +54,12 @@ namespace Android.Graphics
             pixels[y * Width + x] = color;
         }
 
-        public void GetPixels(int[] output, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int j = 0; j < height; j++)
-                for (int i = 0; i < width; i++)
-                    output[offset + j * stride + i] = GetPixel(x + i, y + j);
-        }
-
-        public void SetPixels(int[] input, int offset, int stride, int x, int y, int width, int height)
-        {
-            for (int j = 0; j < height; j++)
-                for (int i = 0; i < width; i++)
-                    SetPixel(x + i, y + j, input[offset + j * stride + i]);
-        }
-
-        public void EraseColor(int color) => Array.Fill(pixels, color);
 
         internal void FillRect(int left, int top, int right, int bottom, int color)
         {
             for (int y = Math.Max(0, top); y < Math.Min(Height, bottom); y++)
                 for (int x = Math.Max(0, left); x < Math.Min(Width, right); x++)
                     pixels[y * Width + x] = color;
-        }
-
-        public bool Compress(CompressFormat format, int quality, Stream stream)
-        {
-            if (EncodedData != null) { stream.Write(EncodedData, 0, EncodedData.Length); return true; }
-            // Plain dump: width, height, then the ARGB pixels.
-            var w = new BinaryWriter(stream);
-            w.Write(Width); w.Write(Height);
-            foreach (var p in pixels) w.Write(p);
-            w.Flush();
-            return true;
         }
 
         public void Recycle() { IsRecycled = true; }
@@ -108,22 +72,11 @@ namespace Android.Graphics
         {
             readonly string name;
             Config(string name) { this.name = name; }
-            public static Config Alpha8 { get; } = new Config("ALPHA_8");
-            public static Config Rgb565 { get; } = new Config("RGB_565");
             public static Config Argb4444 { get; } = new Config("ARGB_4444");
             public static Config Argb8888 { get; } = new Config("ARGB_8888");
             public override string ToString() => name;
         }
 
-        public sealed class CompressFormat : Java.Lang.Object
-        {
-            readonly string name;
-            CompressFormat(string name) { this.name = name; }
-            public static CompressFormat Jpeg { get; } = new CompressFormat("JPEG");
-            public static CompressFormat Png { get; } = new CompressFormat("PNG");
-            public static CompressFormat Webp { get; } = new CompressFormat("WEBP");
-            public override string ToString() => name;
-        }
     }
 
     public static class BitmapFactory
@@ -138,16 +91,6 @@ namespace Android.Graphics
             return null;
         }
 
-        public static Bitmap DecodeFile(string pathName) => File.Exists(pathName) ? DecodeByteArray(File.ReadAllBytes(pathName), 0, (int)new FileInfo(pathName).Length) : null;
-
-        public static Bitmap DecodeStream(Stream stream)
-        {
-            if (stream == null) return null;
-            var ms = new MemoryStream();
-            stream.CopyTo(ms);
-            var b = ms.ToArray();
-            return DecodeByteArray(b, 0, b.Length);
-        }
 
         static bool TryReadSize(byte[] b, out int w, out int h)
         {
@@ -194,7 +137,6 @@ namespace Android.Graphics
         public int Width => Bitmap?.Width ?? width;
         public int Height => Bitmap?.Height ?? height;
 
-        public void SetBitmap(Bitmap bitmap) { Bitmap = bitmap; }
 
         // Filled rectangles and bitmaps are painted into the bitmap; other shapes are not rasterised.
         public void DrawColor(Color color) => Bitmap?.FillRect(0, 0, Width, Height, color.ToArgb());
@@ -203,7 +145,6 @@ namespace Android.Graphics
             Bitmap?.FillRect((int)left, (int)top, (int)System.Math.Ceiling(right), (int)System.Math.Ceiling(bottom), paint.Color.ToArgb());
         public void DrawRect(Rect r, Paint paint) => DrawRect(r.Left, r.Top, r.Right, r.Bottom, paint);
         public void DrawRect(RectF r, Paint paint) => DrawRect(r.Left, r.Top, r.Right, r.Bottom, paint);
-        public void DrawRoundRect(RectF r, float rx, float ry, Paint paint) => DrawRect(r, paint);
 
         public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint)
         {
@@ -220,18 +161,11 @@ namespace Android.Graphics
         public void DrawBitmap(Bitmap bitmap, Matrix matrix, Paint paint) => DrawBitmap(bitmap, 0, 0, paint);
         public void DrawCircle(float cx, float cy, float radius, Paint paint) { }
         public void DrawPath(Path path, Paint paint) { }
-        public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) { }
         public void DrawText(string text, float x, float y, Paint paint) { }
         public void DrawText(string text, int start, int end, float x, float y, Paint paint) { }
-        public void DrawArc(RectF oval, float startAngle, float sweepAngle, bool useCenter, Paint paint) { }
-        public void DrawOval(RectF oval, Paint paint) { }
 
         int saveCount = 1;
         public int Save() => saveCount++;
-        public void Restore() { if (saveCount > 1) saveCount--; }
-        public void RestoreToCount(int count) { saveCount = System.Math.Max(1, count); }
-        public void Translate(float dx, float dy) { }
-        public void Rotate(float degrees) { }
         public void Scale(float sx, float sy) { }
         public bool ClipRect(Rect rect) => true;
         public bool ClipRect(RectF rect) => true;

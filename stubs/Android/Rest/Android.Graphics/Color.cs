@@ -22,11 +22,6 @@ namespace Android.Graphics
         public int ToArgb() => (int)argb;
 
         public static Color Argb(int alpha, int red, int green, int blue) => new Color(red, green, blue, alpha);
-        public static Color Rgb(int red, int green, int blue) => new Color(red, green, blue);
-        public static int GetAlphaComponent(int color) => (color >> 24) & 0xFF;
-        public static int GetRedComponent(int color) => (color >> 16) & 0xFF;
-        public static int GetGreenComponent(int color) => (color >> 8) & 0xFF;
-        public static int GetBlueComponent(int color) => color & 0xFF;
 
         // "#RRGGBB", "#AARRGGBB" or a colour name, as android.graphics.Color.parseColor accepts.
         public static Color ParseColor(string colorString)
@@ -96,6 +91,5 @@ namespace Android.Graphics
         public static Color DarkGray => Named(0xFF444444);
         public static Color LightGray => Named(0xFFCCCCCC);
         public static Color AntiqueWhite => Named(0xFFFAEBD7);
-        public static Color Orange => Named(0xFFFFA500);
     }
 }

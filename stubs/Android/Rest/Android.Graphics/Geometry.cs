@@ -23,7 +23,6 @@ namespace Android.Graphics
         public bool Contains(Rect r) => Left < Right && Top < Bottom && Left <= r.Left && Top <= r.Top && Right >= r.Right && Bottom >= r.Bottom;
         public void Set(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
         public void Set(Rect r) => Set(r.Left, r.Top, r.Right, r.Bottom);
-        public void SetEmpty() => Set(0, 0, 0, 0);
         public void Offset(int dx, int dy) { Left += dx; Right += dx; Top += dy; Bottom += dy; }
         public override string ToString() => $"Rect({Left}, {Top} - {Right}, {Bottom})";
     }
@@ -62,10 +61,7 @@ namespace Android.Graphics
     {
         public Matrix() { }
         public float[] Values { get; } = { 1, 0, 0, 0, 1, 0, 0, 0, 1 };
-        public bool IsIdentity => Values[0] == 1 && Values[1] == 0 && Values[2] == 0 && Values[3] == 0 && Values[4] == 1 && Values[5] == 0;
         public void Reset() { Array.Copy(new float[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }, Values, 9); }
-        public void SetScale(float sx, float sy) { Reset(); Values[0] = sx; Values[4] = sy; }
-        public void SetTranslate(float dx, float dy) { Reset(); Values[2] = dx; Values[5] = dy; }
     }
 
     public class Path : Java.Lang.Object
@@ -75,8 +71,6 @@ namespace Android.Graphics
         public System.Collections.Generic.List<string> Segments { get; } = new System.Collections.Generic.List<string>();
         public void MoveTo(float x, float y) => Segments.Add($"M {x} {y}");
         public void LineTo(float x, float y) => Segments.Add($"L {x} {y}");
-        public void QuadTo(float x1, float y1, float x2, float y2) => Segments.Add($"Q {x1} {y1} {x2} {y2}");
-        public void CubicTo(float x1, float y1, float x2, float y2, float x3, float y3) => Segments.Add($"C {x1} {y1} {x2} {y2} {x3} {y3}");
         public void Close() => Segments.Add("Z");
         public void Reset() => Segments.Clear();
         public bool IsEmpty => Segments.Count == 0;

@@ -35,9 +35,7 @@ namespace Android.Graphics
 
         public Typeface SetTypeface(Typeface typeface) { Typeface = typeface; return typeface; }
         public void SetStyle(Style style) { PaintStyle = style; }
-        public Style GetStyle() => PaintStyle;
         public ColorFilter SetColorFilter(ColorFilter filter) { ColorFilter = filter; return filter; }
-        public void SetARGB(int a, int r, int g, int b) { Color = new Color(r, g, b, a); }
 
         // Text metrics of a plain monospaced approximation: each character 0.55 em wide.
         float CharWidth => TextSize * 0.55f;
@@ -70,7 +68,6 @@ namespace Android.Graphics
             public float Descent { get; set; }
             public float Top { get; set; }
             public float Bottom { get; set; }
-            public float Leading { get; set; }
         }
 
         public sealed class Style : Java.Lang.Object
@@ -79,7 +76,6 @@ namespace Android.Graphics
             Style(string name) { this.name = name; }
             public static Style Fill { get; } = new Style("FILL");
             public static Style Stroke { get; } = new Style("STROKE");
-            public static Style FillAndStroke { get; } = new Style("FILL_AND_STROKE");
             public override string ToString() => name;
         }
 
@@ -100,24 +96,16 @@ namespace Android.Graphics
 
         public string FamilyName { get; }
         public TypefaceStyle Style { get; }
-        public bool IsBold => (Style & TypefaceStyle.Bold) != 0;
-        public bool IsItalic => (Style & TypefaceStyle.Italic) != 0;
 
         public static Typeface Default { get; } = new Typeface("sans-serif", TypefaceStyle.Normal);
-        public static Typeface DefaultBold { get; } = new Typeface("sans-serif", TypefaceStyle.Bold);
-        public static Typeface SansSerif { get; } = Default;
-        public static Typeface Serif { get; } = new Typeface("serif", TypefaceStyle.Normal);
-        public static Typeface Monospace { get; } = new Typeface("monospace", TypefaceStyle.Normal);
 
         public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName ?? "sans-serif", style);
         public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface(family?.FamilyName ?? "sans-serif", style);
-        public static Typeface DefaultFromStyle(TypefaceStyle style) => new Typeface("sans-serif", style);
 
         // A font file from the app's assets: kept by its path; a bold face is recognised by its name.
         public static Typeface CreateFromAsset(AssetManager mgr, string path) =>
             new Typeface(path, path != null && path.IndexOf("bold", StringComparison.OrdinalIgnoreCase) >= 0 ? TypefaceStyle.Bold : TypefaceStyle.Normal);
 
-        public static Typeface CreateFromFile(string path) => CreateFromAsset(null, path);
 
         public override string ToString() => $"Typeface({FamilyName}, {Style})";
     }
@@ -129,9 +117,6 @@ namespace Android.Graphics
             readonly string name;
             Mode(string name) { this.name = name; }
             public static Mode Clear { get; } = new Mode("CLEAR");
-            public static Mode Src { get; } = new Mode("SRC");
-            public static Mode Dst { get; } = new Mode("DST");
-            public static Mode SrcOver { get; } = new Mode("SRC_OVER");
             public static Mode SrcIn { get; } = new Mode("SRC_IN");
             public static Mode SrcAtop { get; } = new Mode("SRC_ATOP");
             public static Mode Multiply { get; } = new Mode("MULTIPLY");

@@ -13,7 +13,6 @@ namespace Android.Net
         Uri(string uriString) { this.uriString = uriString ?? ""; }
 
         public static Uri Parse(string uriString) => new Uri(uriString ?? throw new ArgumentNullException(nameof(uriString)));
-        public static Uri FromParts(string scheme, string ssp, string fragment) => new Uri(scheme + ":" + ssp + (fragment != null ? "#" + fragment : ""));
         public static Uri Empty { get; } = new Uri("");
         public static string Encode(string s) => System.Uri.EscapeDataString(s ?? "");
         public static string Decode(string s) => System.Uri.UnescapeDataString(s ?? "");
@@ -25,28 +24,11 @@ namespace Android.Net
         public int Port => Parsed != null && !Parsed.IsDefaultPort ? Parsed.Port : -1;
         public string Authority => Parsed?.Authority;
         public string Path => Parsed != null ? Decode(Parsed.AbsolutePath) : uriString.Split('?', '#')[0];
-        public string EncodedPath => Parsed?.AbsolutePath ?? uriString.Split('?', '#')[0];
         public string Query { get { var q = EncodedQuery; return q == null ? null : Decode(q); } }
         public string EncodedQuery { get { int i = uriString.IndexOf('?'); if (i < 0) return null; var q = uriString.Substring(i + 1); int h = q.IndexOf('#'); return h >= 0 ? q.Substring(0, h) : q; } }
         public string Fragment { get { int i = uriString.IndexOf('#'); return i < 0 ? null : Decode(uriString.Substring(i + 1)); } }
-        public string LastPathSegment => PathSegments.LastOrDefault();
         public IList<string> PathSegments => (Path ?? "").Split('/', StringSplitOptions.RemoveEmptyEntries).ToList();
-        public bool IsAbsolute => Scheme != null;
-        public bool IsRelative => Scheme == null;
 
-        public string GetQueryParameter(string key)
-        {
-            var q = EncodedQuery;
-            if (q == null) return null;
-            foreach (var pair in q.Split('&'))
-            {
-                var kv = pair.Split(new[] { '=' }, 2);
-                if (Decode(kv[0]) == key) return kv.Length > 1 ? Decode(kv[1].Replace('+', ' ')) : "";
-            }
-            return null;
-        }
-
-        public ICollection<string> QueryParameterNames => (EncodedQuery ?? "").Split('&', StringSplitOptions.RemoveEmptyEntries).Select(p => Decode(p.Split('=')[0])).Distinct().ToList();
 
         public override string ToString() => uriString;
         public override bool Equals(object obj) => obj is Uri u && u.uriString == uriString;
@@ -59,10 +41,7 @@ namespace Android.Net
     {
         internal NetworkInfo(ConnectivityType type, bool connected) { Type = type; IsConnected = connected; }
         public ConnectivityType Type { get; }
-        public string TypeName => Type == ConnectivityType.Wifi ? "WIFI" : Type.ToString().ToUpperInvariant();
         public bool IsConnected { get; }
-        public bool IsConnectedOrConnecting => IsConnected;
-        public bool IsAvailable => IsConnected;
     }
 
     // The machine stands for a phone on Wi-Fi: connected whenever it has a network.
@@ -73,7 +52,5 @@ namespace Android.Net
         public NetworkInfo ActiveNetworkInfo =>
             System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? new NetworkInfo(ConnectivityType.Wifi, true) : null;
 
-        public NetworkInfo GetNetworkInfo(ConnectivityType networkType) =>
-            networkType == ConnectivityType.Wifi ? ActiveNetworkInfo : null;
     }
 }

@@ -13,8 +13,6 @@ namespace Android.Security.Keystore
 
         public string KeystoreAlias { get; private set; }
         public KeyStorePurpose Purposes { get; private set; }
-        public string[] GetBlockModes() => blockModes;
-        public string[] GetEncryptionPaddings() => paddings;
         public int KeySize { get; private set; } = -1;
         string[] blockModes = new string[0], paddings = new string[0];
 
@@ -31,8 +29,6 @@ namespace Android.Security.Keystore
             public Builder SetBlockModes(params string[] blockModes) { spec.blockModes = blockModes; return this; }
             public Builder SetEncryptionPaddings(params string[] paddings) { spec.paddings = paddings; return this; }
             public Builder SetKeySize(int keySize) { spec.KeySize = keySize; return this; }
-            public Builder SetRandomizedEncryptionRequired(bool required) => this;
-            public Builder SetUserAuthenticationRequired(bool required) => this;
             public KeyGenParameterSpec Build() => spec;
         }
     }

@@ -7,7 +7,7 @@ using Android.Views;
 
 namespace Android.Support.V7.Widget.Helper
 {
-    public class ItemTouchHelper : RecyclerView.ItemDecoration, RecyclerView.IOnChildAttachStateChangeListener
+    public class ItemTouchHelper : RecyclerView.ItemDecoration
     {
         public const int Up = 1;
         public const int Down = 2;
@@ -18,9 +18,6 @@ namespace Android.Support.V7.Widget.Helper
         public const int ActionStateIdle = 0;
         public const int ActionStateSwipe = 1;
         public const int ActionStateDrag = 2;
-        public const int AnimationTypeSwipeSuccess = 2;
-        public const int AnimationTypeSwipeCancel = 4;
-        public const int AnimationTypeDrag = 8;
 
         readonly Callback callback;
         RecyclerView recyclerView;
@@ -79,8 +76,6 @@ namespace Android.Support.V7.Widget.Helper
 
         public abstract class Callback : Java.Lang.Object
         {
-            public const int DefaultDragAnimationDuration = 200;
-            public const int DefaultSwipeAnimationDuration = 250;
             const int RelativeDirFlags = Start | End | ((Start | End) << 8) | ((Start | End) << 16);
 
             protected Callback() { }
@@ -91,9 +86,7 @@ namespace Android.Support.V7.Widget.Helper
             public abstract void OnSwiped(RecyclerView.ViewHolder viewHolder, int direction);
 
             public virtual bool IsItemViewSwipeEnabled => true;
-            public virtual bool IsLongPressDragEnabled => true;
             public virtual float GetSwipeThreshold(RecyclerView.ViewHolder viewHolder) => 0.5f;
-            public virtual float GetMoveThreshold(RecyclerView.ViewHolder viewHolder) => 0.5f;
             public virtual float GetSwipeEscapeVelocity(float defaultValue) => defaultValue;
             public virtual float GetSwipeVelocityThreshold(float defaultValue) => defaultValue;
             public virtual void OnSelectedChanged(RecyclerView.ViewHolder viewHolder, int actionState) { }
@@ -104,12 +97,6 @@ namespace Android.Support.V7.Widget.Helper
                 viewHolder.ItemView.TranslationY = dY;
             }
             public virtual void OnChildDrawOver(Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY, int actionState, bool isCurrentlyActive) { }
-            public virtual int ConvertToAbsoluteDirection(int flags, int layoutDirection)
-            {
-                if ((flags & RelativeDirFlags) == 0) return flags;
-                flags &= ~RelativeDirFlags;
-                return flags | (layoutDirection == 1 ? Right : Left) | (layoutDirection == 1 ? Left : Right);
-            }
 
             internal int GetAbsoluteMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
             {
@@ -138,8 +125,6 @@ namespace Android.Support.V7.Widget.Helper
             protected SimpleCallback(int dragDirs, int swipeDirs) { this.dragDirs = dragDirs; this.swipeDirs = swipeDirs; }
             protected SimpleCallback(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-            public void SetDefaultDragDirs(int defaultDragDirs) { dragDirs = defaultDragDirs; }
-            public void SetDefaultSwipeDirs(int defaultSwipeDirs) { swipeDirs = defaultSwipeDirs; }
             public virtual int GetDragDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => dragDirs;
             public virtual int GetSwipeDirs(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) => swipeDirs;
             public override int GetMovementFlags(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) =>

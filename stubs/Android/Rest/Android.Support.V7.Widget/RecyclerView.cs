@@ -15,11 +15,9 @@ namespace Android.Support.V7.Widget
     {
         public const int NoPosition = -1;
         public const long NoId = -1;
-        public const int InvalidType = -1;
         public const int Horizontal = 0;
         public const int Vertical = 1;
         public const int ScrollStateIdle = 0;
-        public const int ScrollStateDragging = 1;
         public const int ScrollStateSettling = 2;
 
         Adapter adapter;
@@ -36,15 +34,10 @@ namespace Android.Support.V7.Widget
         protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { observer = new Observer(this); }
 
         public bool HasFixedSize { get; set; }
-        public bool NestedScrollingEnabled { get; set; } = true;
         public int ScrollState { get; private set; }
-        public ItemAnimator GetItemAnimator() => itemAnimator;
-        ItemAnimator itemAnimator;
-        public void SetItemAnimator(ItemAnimator animator) { itemAnimator = animator; }
         public OnFlingListener GetOnFlingListener() => onFlingListener;
         OnFlingListener onFlingListener;
         public void SetOnFlingListener(OnFlingListener listener) { onFlingListener = listener; }
-        public int ItemDecorationCount => decorations.Count;
         // Stand-in accessors: the decorations (ItemTouchHelpers among them) and the holders of the rows, in adapter order.
         public IReadOnlyList<ItemDecoration> ItemDecorations => decorations;
         public IReadOnlyList<ViewHolder> ViewHolders => holders;
@@ -72,7 +65,6 @@ namespace Android.Support.V7.Widget
             layoutManager?.GenerateDefaultLayoutParams() ?? new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
-        public void SwapAdapter(Adapter adapter, bool removeAndRecycleExistingViews) => SetAdapter(adapter);
         public Adapter GetAdapter() => adapter;
 
         public void SetLayoutManager(LayoutManager layout)
@@ -91,16 +83,10 @@ namespace Android.Support.V7.Widget
             if (index < 0) decorations.Add(decor); else decorations.Insert(index, decor);
         }
         public void RemoveItemDecoration(ItemDecoration decor) => decorations.Remove(decor);
-        public ItemDecoration GetItemDecorationAt(int index) => decorations[index];
-        public void InvalidateItemDecorations() { }
 
         public void AddOnScrollListener(OnScrollListener listener) { if (listener != null) scrollListeners.Add(listener); }
-        public void RemoveOnScrollListener(OnScrollListener listener) => scrollListeners.Remove(listener);
-        public void ClearOnScrollListeners() => scrollListeners.Clear();
 
         public ViewHolder FindViewHolderForAdapterPosition(int position) => holders.FirstOrDefault(h => h.Position == position);
-        public ViewHolder FindViewHolderForLayoutPosition(int position) => FindViewHolderForAdapterPosition(position);
-        public ViewHolder FindViewHolderForItemId(long id) => holders.FirstOrDefault(h => h.ItemId == id);
         public ViewHolder GetChildViewHolder(View child) => holders.FirstOrDefault(h => h.ItemView == child);
         public ViewHolder FindContainingViewHolder(View view)
         {
@@ -108,10 +94,7 @@ namespace Android.Support.V7.Widget
                 if (v.Parent == this) return GetChildViewHolder(v);
             return null;
         }
-        public View FindContainingItemView(View view) => FindContainingViewHolder(view)?.ItemView;
         public int GetChildAdapterPosition(View child) => GetChildViewHolder(child)?.Position ?? NoPosition;
-        public int GetChildLayoutPosition(View child) => GetChildAdapterPosition(child);
-        public long GetChildItemId(View child) => GetChildViewHolder(child)?.ItemId ?? NoId;
 
         public void GetDecoratedBoundsWithMargins(View view, Rect outBounds)
         {
@@ -148,7 +131,6 @@ namespace Android.Support.V7.Widget
 
         public void ScrollBy(int x, int y) { DispatchScrolled(x, y); }
         public void SmoothScrollBy(int dx, int dy) { SetScrollState(ScrollStateSettling); DispatchScrolled(dx, dy); SetScrollState(ScrollStateIdle); }
-        public void StopScroll() => SetScrollState(ScrollStateIdle);
 
         void SetScrollState(int state)
         {
@@ -268,9 +250,6 @@ namespace Android.Support.V7.Widget
         public class State : Java.Lang.Object
         {
             public int ItemCount { get; internal set; }
-            public bool IsPreLayout => false;
-            public bool WillRunPredictiveAnimations() => false;
-            public bool DidStructureChange() => false;
         }
 
         public abstract class AdapterDataObserver : Java.Lang.Object
@@ -308,15 +287,12 @@ namespace Android.Support.V7.Widget
             public virtual int GetItemViewType(int position) => 0;
             public virtual long GetItemId(int position) => NoId;
             public bool HasStableIds { get; private set; }
-            public virtual void SetHasStableIds(bool hasStableIds) { HasStableIds = hasStableIds; }
-            public bool HasObservers => observers.Count > 0;
 
             public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnViewRecycled(Java.Lang.Object holder) { }
             public virtual void OnViewAttachedToWindow(Java.Lang.Object holder) { }
             public virtual void OnViewDetachedFromWindow(Java.Lang.Object holder) { }
-            public virtual bool OnFailedToRecycleView(Java.Lang.Object holder) => false;
 
             public ViewHolder CreateViewHolder(ViewGroup parent, int viewType)
             {
@@ -335,8 +311,6 @@ namespace Android.Support.V7.Widget
                 OnBindViewHolder(holder, position, payloads);
             }
 
-            public void RegisterAdapterDataObserver(AdapterDataObserver observer) { if (observer != null && !observers.Contains(observer)) observers.Add(observer); }
-            public void UnregisterAdapterDataObserver(AdapterDataObserver observer) => observers.Remove(observer);
 
             public void NotifyDataSetChanged() { foreach (var o in observers.ToList()) o.OnChanged(); }
             public void NotifyItemChanged(int position) => NotifyItemRangeChanged(position, 1);
@@ -366,11 +340,9 @@ namespace Android.Support.V7.Widget
             internal int Position { get; set; } = NoPosition;
             public int AdapterPosition => Position;
             public int LayoutPosition => Position;
-            public int OldPosition => NoPosition;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoId;
             public bool IsRecyclable { get; private set; } = true;
-            public void SetIsRecyclable(bool recyclable) { IsRecyclable = recyclable; }
             public override string ToString() => $"ViewHolder{{position={Position}, type={ItemViewType}}}";
         }
 
@@ -400,31 +372,6 @@ namespace Android.Support.V7.Widget
             public abstract bool OnFling(int velocityX, int velocityY);
         }
 
-        public abstract class ItemAnimator : Java.Lang.Object
-        {
-            public long AddDuration { get; set; } = 120;
-            public long RemoveDuration { get; set; } = 120;
-            public long MoveDuration { get; set; } = 250;
-            public long ChangeDuration { get; set; } = 250;
-        }
-
-        public interface IOnItemTouchListener
-        {
-            bool OnInterceptTouchEvent(RecyclerView rv, MotionEvent e);
-            void OnTouchEvent(RecyclerView rv, MotionEvent e);
-            void OnRequestDisallowInterceptTouchEvent(bool disallowIntercept);
-        }
-
-        readonly List<IOnItemTouchListener> itemTouchListeners = new List<IOnItemTouchListener>();
-        public void AddOnItemTouchListener(IOnItemTouchListener listener) { if (listener != null) itemTouchListeners.Add(listener); }
-        public void RemoveOnItemTouchListener(IOnItemTouchListener listener) => itemTouchListeners.Remove(listener);
-
-        public interface IOnChildAttachStateChangeListener
-        {
-            void OnChildViewAttachedToWindow(View view);
-            void OnChildViewDetachedFromWindow(View view);
-        }
-
         public abstract class LayoutManager : Java.Lang.Object
         {
             internal int FirstVisible;
@@ -440,8 +387,6 @@ namespace Android.Support.V7.Widget
             public int GetPosition(View view) => RecyclerView?.GetChildAdapterPosition(view) ?? NoPosition;
             public virtual bool CanScrollVertically() => false;
             public virtual bool CanScrollHorizontally() => false;
-            public virtual bool IsAutoMeasureEnabled => true;
-            public virtual bool SupportsPredictiveItemAnimations() => false;
             public virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
 
             public virtual void ScrollToPosition(int position)
@@ -465,7 +410,6 @@ namespace Android.Support.V7.Widget
     {
         public const int Horizontal = 0;
         public const int Vertical = 1;
-        public const int InvalidOffset = int.MinValue;
 
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; ReverseLayout = reverseLayout; }
@@ -474,7 +418,6 @@ namespace Android.Support.V7.Widget
 
         public virtual int Orientation { get; set; }
         public virtual bool ReverseLayout { get; set; }
-        public virtual bool StackFromEnd { get; set; }
         public override bool CanScrollVertically() => Orientation == Vertical;
         public override bool CanScrollHorizontally() => Orientation == Horizontal;
 
@@ -483,7 +426,6 @@ namespace Android.Support.V7.Widget
         public virtual int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
         public virtual int FindLastVisibleItemPosition() => ItemCount - 1;
         public virtual int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
-        public virtual void ScrollToPositionWithOffset(int position, int offset) => ScrollToPosition(position);
     }
 
     public class GridLayoutManager : LinearLayoutManager
@@ -496,22 +438,11 @@ namespace Android.Support.V7.Widget
 
         public virtual int SpanCount { get; set; } = 1;
         public virtual void SetSpanSizeLookup(SpanSizeLookup lookup) { spanSizeLookup = lookup ?? new DefaultSpanSizeLookup(); }
-        public virtual SpanSizeLookup GetSpanSizeLookup() => spanSizeLookup;
 
         public abstract class SpanSizeLookup : Java.Lang.Object
         {
             protected SpanSizeLookup() { }
             public abstract int GetSpanSize(int position);
-            public virtual int GetSpanIndex(int position, int spanCount)
-            {
-                int index = 0;
-                for (int i = 0; i < position; i++)
-                {
-                    index += GetSpanSize(i);
-                    if (index == spanCount) index = 0; else if (index > spanCount) index = GetSpanSize(i);
-                }
-                return index + GetSpanSize(position) > spanCount ? 0 : index;
-            }
         }
 
         public sealed class DefaultSpanSizeLookup : SpanSizeLookup
@@ -524,15 +455,12 @@ namespace Android.Support.V7.Widget
     {
         public const int Horizontal = 0;
         public const int Vertical = 1;
-        public const int HORIZONTAL = 0;
         public const int VERTICAL = 1;
 
         public DividerItemDecoration(Context context, int orientation) { Orientation = orientation; }
 
         public int Orientation { get; private set; }
         public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
-        public void SetOrientation(int orientation) { Orientation = orientation; }
-        public void SetDrawable(Android.Graphics.Drawables.Drawable drawable) { Drawable = drawable ?? throw new ArgumentException("Drawable cannot be null."); }
 
         public override void GetItemOffsets(Rect outRect, View view, RecyclerView parent, RecyclerView.State state)
         {

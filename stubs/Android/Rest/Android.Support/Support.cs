@@ -29,13 +29,7 @@ namespace Android.Support.V7.Widget
         protected CardView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public float Radius { get; set; }
-        public float CardElevation { get; set; }
-        public float MaxCardElevation { get; set; }
-        public bool UseCompatPadding { get; set; }
-        public bool PreventCornerOverlap { get; set; } = true;
         public Color CardBackgroundColor { get; private set; } = Color.White;
-        public void SetCardBackgroundColor(int color) { CardBackgroundColor = new Color(color); }
-        public void SetContentPadding(int left, int top, int right, int bottom) => SetPadding(left, top, right, bottom);
     }
 }
 
@@ -103,25 +97,15 @@ namespace Android.Support.V4.View
 {
     public static class GravityCompat
     {
-        public const int RelativeLayoutDirection = 0x00800000;
         public const int Start = 0x00800003;
         public const int End = 0x00800005;
     }
 
     public static class ViewCompat
     {
-        public const int LayoutDirectionLtr = 0;
-        public const int LayoutDirectionRtl = 1;
-        public const int LayoutDirectionInherit = 2;
-        public const int LayoutDirectionLocale = 3;
 
-        public static void SetElevation(Android.Views.View view, float elevation) { view.Elevation = elevation; }
-        public static float GetElevation(Android.Views.View view) => view.Elevation;
         public static void SetLayoutDirection(Android.Views.View view, int layoutDirection) { view.LayoutDirection = (Android.Views.LayoutDirection)layoutDirection; }
-        public static int GetLayoutDirection(Android.Views.View view) => (int)view.LayoutDirection;
-        public static void SetBackgroundTintList(Android.Views.View view, ColorStateList tintList) { view.Background?.SetTintList(tintList); }
         public static bool IsAttachedToWindow(Android.Views.View view) => view.IsAttachedToWindow;
-        public static void PostOnAnimation(Android.Views.View view, Action action) => view.Post(action);
     }
 }
 
@@ -139,8 +123,6 @@ namespace Android.Support.V4.Widget
         public event EventHandler Refresh;
 
         public void SetOnRefreshListener(IOnRefreshListener listener) { this.listener = listener; }
-        public void SetColorSchemeColors(params int[] colors) { }
-        public void SetColorSchemeResources(params int[] colorResIds) { }
 
         // A pull-down by the user: refreshing starts and the listener hears of it.
         public void PerformRefresh()
@@ -160,7 +142,6 @@ namespace Android.Support.V4.Widget
     {
         public const int LockModeUnlocked = 0;
         public const int LockModeLockedClosed = 1;
-        public const int LockModeLockedOpen = 2;
         public const int StateIdle = 0;
 
         readonly List<IDrawerListener> listeners = new List<IDrawerListener>();
@@ -173,12 +154,10 @@ namespace Android.Support.V4.Widget
         public int LockMode { get; private set; }
 
         public void AddDrawerListener(IDrawerListener listener) { if (listener != null) listeners.Add(listener); }
-        public void RemoveDrawerListener(IDrawerListener listener) => listeners.Remove(listener);
         public void SetDrawerLockMode(int lockMode) { LockMode = lockMode; if (lockMode == LockModeLockedClosed) foreach (var g in open.ToList()) CloseDrawer(g); }
         public void SetDrawerLockMode(int lockMode, int edgeGravity) => SetDrawerLockMode(lockMode);
         public bool IsDrawerOpen(int gravity) => open.Contains(Norm(gravity));
         public bool IsDrawerOpen(Android.Views.View drawer) => open.Count > 0;
-        public bool IsDrawerVisible(int gravity) => IsDrawerOpen(gravity);
 
         // The drawer is the child laid out at that edge; absent one, the second child.
         Android.Views.View DrawerView => ChildCount > 1 ? GetChildAt(1) : null;
@@ -199,7 +178,6 @@ namespace Android.Support.V4.Widget
 
         public void OpenDrawer(GravityFlags gravity) => OpenDrawer((int)gravity);
         public void CloseDrawer(GravityFlags gravity) => CloseDrawer((int)gravity);
-        public void CloseDrawers() { foreach (var g in open.ToList()) CloseDrawer(g); }
 
         static int Norm(int gravity) => gravity & 0x7;
 
@@ -220,7 +198,6 @@ namespace Android.Support.V4.Widget
     public static class TextViewCompat
     {
         public const int AutoSizeTextTypeNone = 0;
-        public const int AutoSizeTextTypeUniform = 1;
 
         public static void SetAutoSizeTextTypeWithDefaults(TextView textView, int autoSizeTextType) { }
         public static void SetAutoSizeTextTypeUniformWithConfiguration(TextView textView, int autoSizeMinTextSize, int autoSizeMaxTextSize, int autoSizeStepGranularity, int unit) { }
@@ -246,23 +223,6 @@ namespace Android.Support.Constraints
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
 
-            public int LeftToLeft { get; set; } = -1;
-            public int LeftToRight { get; set; } = -1;
-            public int RightToRight { get; set; } = -1;
-            public int RightToLeft { get; set; } = -1;
-            public int TopToTop { get; set; } = -1;
-            public int TopToBottom { get; set; } = -1;
-            public int BottomToBottom { get; set; } = -1;
-            public int BottomToTop { get; set; } = -1;
-            public int StartToStart { get; set; } = -1;
-            public int StartToEnd { get; set; } = -1;
-            public int EndToEnd { get; set; } = -1;
-            public int EndToStart { get; set; } = -1;
-            public float HorizontalBias { get; set; } = 0.5f;
-            public float VerticalBias { get; set; } = 0.5f;
-            public string DimensionRatio { get; set; }
-            public const int ParentId = 0;
-            public const int Unset = -1;
         }
     }
 }
@@ -285,7 +245,6 @@ namespace Android.Support.Design.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public Behavior Behavior { get; set; }
             public int Gravity { get; set; }
-            public int AnchorId { get; set; } = -1;
         }
 
         public abstract class Behavior : Java.Lang.Object

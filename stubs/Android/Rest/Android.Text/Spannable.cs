@@ -87,8 +87,6 @@ namespace Android.Text
         public override string ToString() => text.ToString();
         public IEnumerator<char> GetEnumerator() => text.ToString().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-        public ICharSequence SubSequenceFormatted(int start, int end) => new SpannableString(this, start, end);
-        public string SubSequence(int start, int end) => text.ToString(start, end - start);
 
         public int GetSpanStart(Java.Lang.Object tag) => spans.FirstOrDefault(s => s.What == tag)?.Start ?? -1;
         public int GetSpanEnd(Java.Lang.Object tag) => spans.FirstOrDefault(s => s.What == tag)?.End ?? -1;

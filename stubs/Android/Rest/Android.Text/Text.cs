@@ -78,7 +78,6 @@ namespace Android.Text
             return s.TrimEnd('\n');
         }
 
-        public static string EscapeHtml(ICharSequence text) => WebUtility.HtmlEncode(text?.ToString() ?? "");
     }
 
     public static class TextUtils
@@ -91,7 +90,6 @@ namespace Android.Text
 
         public static string Join(string delimiter, IEnumerable<object> tokens) => string.Join(delimiter, tokens);
         public static bool Equals(string a, string b) => a == b;
-        public static bool IsDigitsOnly(string str) => str.All(char.IsDigit);
         public static string HtmlEncode(string s) => WebUtility.HtmlEncode(s);
 
         public sealed class TruncateAt : Java.Lang.Object
@@ -99,9 +97,7 @@ namespace Android.Text
             readonly string name;
             TruncateAt(string name) { this.name = name; }
             public static TruncateAt Start { get; } = new TruncateAt("START");
-            public static TruncateAt Middle { get; } = new TruncateAt("MIDDLE");
             public static TruncateAt End { get; } = new TruncateAt("END");
-            public static TruncateAt Marquee { get; } = new TruncateAt("MARQUEE");
             public override string ToString() => name;
         }
     }
@@ -111,8 +107,6 @@ namespace Android.Text
         public TextPaint() { }
         public TextPaint(PaintFlags flags) : base(flags) { }
         public TextPaint(Paint p) : base(p) { }
-        public int BgColor { get; set; }
-        public int LinkColor { get; set; }
         public float Density { get; set; } = 1f;
     }
 
@@ -135,16 +129,7 @@ namespace Android.Text
         public int LineCount => lines.Length;
         public int Height => (int)System.Math.Ceiling(LineCount * (Paint.Descent() - Paint.Ascent()));
         public float GetLineWidth(int line) => Paint.MeasureText(lines[line]);
-        public float GetLineMax(int line) => GetLineWidth(line);
         public int GetLineStart(int line) => lines.Take(line).Sum(l => l.Length + 1);
-        public int GetLineEnd(int line) => GetLineStart(line) + lines[line].Length + (line < lines.Length - 1 ? 1 : 0);
-        public int GetEllipsisCount(int line) => 0;
-        public int GetLineForOffset(int offset)
-        {
-            int start = 0;
-            for (int i = 0; i < lines.Length; i++) { start += lines[i].Length + 1; if (offset < start) return i; }
-            return lines.Length - 1;
-        }
     }
 
     public class StaticLayout : Layout

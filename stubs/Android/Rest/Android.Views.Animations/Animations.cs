@@ -31,7 +31,6 @@ namespace Android.Views.Animations
 
     public abstract class Animation : Java.Lang.Object
     {
-        public const int Infinite = -1;
         public const int Restart = 1;
         public const int Reverse = 2;
 
@@ -45,8 +44,6 @@ namespace Android.Views.Animations
         public virtual int RepeatCount { get; set; }
         public virtual int RepeatMode { get; set; } = Restart;
         public virtual IInterpolator Interpolator { get; set; }
-        public virtual bool FillAfter { get; set; }
-        public virtual bool FillBefore { get; set; } = true;
         public bool HasStarted { get; private set; }
         public bool HasEnded { get; private set; }
 

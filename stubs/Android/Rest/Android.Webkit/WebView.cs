@@ -38,8 +38,6 @@ namespace Android.Webkit
         public bool LoadWithOverviewMode { get; set; }
         public bool UseWideViewPort { get; set; }
         public bool BuiltInZoomControls { get; set; }
-        public bool DisplayZoomControls { get; set; } = true;
-        public bool DomStorageEnabled { get; set; }
         public RenderPriority Priority { get; private set; } = RenderPriority.Normal;
         public void SetRenderPriority(RenderPriority priority) { Priority = priority; }
 
@@ -49,7 +47,6 @@ namespace Android.Webkit
             RenderPriority(string name) { this.name = name; }
             public static RenderPriority Normal { get; } = new RenderPriority("NORMAL");
             public static RenderPriority High { get; } = new RenderPriority("HIGH");
-            public static RenderPriority Low { get; } = new RenderPriority("LOW");
             public override string ToString() => name;
         }
     }
@@ -67,7 +64,6 @@ namespace Android.Webkit
 
         public WebSettings Settings { get; } = new WebSettings();
         public string Url => index >= 0 ? history[index] : null;
-        public string OriginalUrl => Url;
         // HTML handed over with LoadData/LoadDataWithBaseURL.
         public string Data { get; private set; }
 
@@ -106,11 +102,7 @@ namespace Android.Webkit
         public bool CanGoBack() => index > 0;
         public bool CanGoForward() => index < history.Count - 1;
         public void GoBack() { if (CanGoBack()) { index--; Load(history[index]); } }
-        public void GoForward() { if (CanGoForward()) { index++; Load(history[index]); } }
         public void Reload() { if (Url != null) Load(Url); }
-        public void StopLoading() { }
-        public void ClearHistory() { if (index >= 0) { var u = history[index]; history.Clear(); history.Add(u); index = 0; } }
-        public void ClearCache(bool includeDiskFiles) { }
 
         // Stand-in hook for the host program: the user follows a link on the page.
         public void FollowLink(string url)

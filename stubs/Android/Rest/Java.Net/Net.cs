@@ -25,13 +25,10 @@ namespace Java.Net
     {
         protected URLConnection(Uri url) { Url = url; }
         public Uri Url { get; }
-        public int ConnectTimeout { get; set; }
-        public int ReadTimeout { get; set; }
     }
 
     public abstract class HttpURLConnection : URLConnection
     {
         protected HttpURLConnection(Uri url) : base(url) { }
-        public string RequestMethod { get; set; } = "GET";
     }
 }

@@ -51,7 +51,6 @@ namespace Java.Security
         public void NextBytes(byte[] bytes) => RandomNumberGenerator.Fill(bytes);
         public int NextInt() => RandomNumberGenerator.GetInt32(int.MinValue, int.MaxValue);
         public int NextInt(int bound) => RandomNumberGenerator.GetInt32(bound);
-        public byte[] GenerateSeed(int numBytes) => RandomNumberGenerator.GetBytes(numBytes);
     }
 
     public class KeyStore : Java.Lang.Object
@@ -98,17 +97,8 @@ namespace Java.Security
             lock (s) return s.TryGetValue(alias, out var e) ? e : null;
         }
 
-        public void SetEntry(string alias, IEntry entry, IProtectionParameter protParam)
-        {
-            var s = Entries;
-            lock (s) s[alias] = entry;
-        }
-
-        public IKey GetKey(string alias, char[] password) => (GetEntry(alias, null) as SecretKeyEntry)?.SecretKey;
-        public bool ContainsAlias(string alias) { var s = Entries; lock (s) return s.ContainsKey(alias); }
         public void DeleteEntry(string alias) { var s = Entries; lock (s) s.Remove(alias); }
         public int Size() { var s = Entries; lock (s) return s.Count; }
-        public IList<string> Aliases() { var s = Entries; lock (s) return s.Keys.ToList(); }
 
         public interface IEntry { }
         public interface ILoadStoreParameter { }

@@ -46,7 +46,6 @@ namespace Javax.Crypto
         Cipher(string transformation) { Algorithm = transformation; }
 
         public string Algorithm { get; }
-        public int BlockSize => 16;
 
         public static Cipher GetInstance(string transformation)
         {

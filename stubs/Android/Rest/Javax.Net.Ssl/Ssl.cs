@@ -75,7 +75,6 @@ namespace Javax.Net.Ssl
 
         public static IHostnameVerifier DefaultHostnameVerifier { get; set; } = new DefaultVerifier();
         public static SSLSocketFactory DefaultSSLSocketFactory { get; set; } = new SSLSocketFactory(null);
-        public IHostnameVerifier HostnameVerifier { get; set; } = DefaultHostnameVerifier;
         public SSLSocketFactory SSLSocketFactory { get; set; } = DefaultSSLSocketFactory;
 
         sealed class DefaultVerifier : Java.Lang.Object, IHostnameVerifier

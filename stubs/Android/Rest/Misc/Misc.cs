@@ -31,8 +31,6 @@ namespace Android.Hardware.Fingerprints
     // This machine has no fingerprint reader.
     public class FingerprintManager : Java.Lang.Object
     {
-        public bool IsHardwareDetected => false;
-        public bool HasEnrolledFingerprints => false;
     }
 }
 
@@ -40,7 +38,6 @@ namespace Android.Hardware.Display
 {
     public class DisplayManager : Java.Lang.Object
     {
-        public const string DisplayCategoryPresentation = "android.hardware.display.category.PRESENTATION";
     }
 }
 

@@ -13,8 +13,6 @@ namespace Xamarin.Android.Net
     {
         public AndroidClientHandler() { }
 
-        public TimeSpan ConnectTimeout { get; set; } = TimeSpan.FromSeconds(120);
-        public TimeSpan ReadTimeout { get; set; } = TimeSpan.FromSeconds(100);
 
         protected virtual SSLSocketFactory ConfigureCustomSSLSocketFactory(HttpsURLConnection connection) => null;
         protected virtual IHostnameVerifier GetSSLHostnameVerifier(HttpsURLConnection connection) => null;
