@@ -123,7 +123,7 @@ namespace Android.App
             Window.SetContentView(view);
         }
 
-        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) => Window.DecorView.AddView(view, @params);
+        public virtual void AddContentView(View view, ViewGroup.LayoutParams @params) => Window.AddContentView(view, @params);
 
         public virtual View FindViewById(int id) => Window.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => FindViewById(id) as T;

@@ -158,7 +158,7 @@ namespace Android.App
 
         internal override void EnsureCreated()
         {
-            if (Window.DecorView.ChildCount == 0)
+            if (Window.ContentParent.ChildCount == 0)
             {
                 var layout = new LinearLayout(Context) { Orientation = Orientation.Vertical };
                 if (Title != null) { titleView = new TextView(Context) { Id = Android.Resource.Id.Title, Text = Title }; layout.AddView(titleView); }

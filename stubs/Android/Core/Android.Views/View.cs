@@ -507,7 +507,14 @@ namespace Android.Views
 
         public override string ToString() => GetType().Name + "{" + (AppResourcesName(Id) ?? Id.ToString()) + "}";
 
-        internal static string AppResourcesName(int id) => id == 0 ? null : Android.Content.Res.AppResources.GetName("id", id);
+        internal static string AppResourcesName(int id)
+        {
+            if (id == 0) return null;
+            if ((id >> 24) == 0x01)
+                foreach (var f in typeof(Android.Resource.Id).GetFields())
+                    if ((int)f.GetValue(null) == id) return "android:" + char.ToLowerInvariant(f.Name[0]) + f.Name.Substring(1);
+            return Android.Content.Res.AppResources.GetName("id", id);
+        }
 
         // ---- nested types ----
 

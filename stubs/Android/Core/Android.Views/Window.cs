@@ -81,7 +81,12 @@ namespace Android.Views
             Context = context;
             DecorView = new Android.Widget.FrameLayout(context);
             DecorView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+            ContentParent = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content };
+            DecorView.AddView(ContentParent, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
+
+        /// <summary>The android.R.id.content frame inside the decor view that holds the content view.</summary>
+        public Android.Widget.FrameLayout ContentParent { get; }
 
         public Context Context { get; }
         public Android.Widget.FrameLayout DecorView { get; }
@@ -104,15 +109,17 @@ namespace Android.Views
 
         public void SetContentView(View view)
         {
-            DecorView.RemoveAllViews();
-            if (view != null) DecorView.AddView(view);
+            ContentParent.RemoveAllViews();
+            if (view != null) ContentParent.AddView(view, view.LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         public void SetContentView(int layoutResId)
         {
-            DecorView.RemoveAllViews();
-            LayoutInflater.From(Context).Inflate(layoutResId, DecorView, true);
+            ContentParent.RemoveAllViews();
+            LayoutInflater.From(Context).Inflate(layoutResId, ContentParent, true);
         }
+
+        public void AddContentView(View view, ViewGroup.LayoutParams @params) => ContentParent.AddView(view, @params);
     }
 
     public interface IWindowManager
