@@ -1,10 +1,11 @@
 // Stands in for the phone's Bluetooth LE stack with the sampling scales in range (com.mivalin.devices.scale.api
 // .IBluetoothManager): the adapter is on, discovery finds two stand-in scales, a connection goes
 // Connecting -> Connected (Disconnecting -> Disconnected), and a read of the scale's characteristic answers with
-// the load last given by HostDevices.Weigh; a read or write that asks for notifications gets every new load too.
+// the load last given by HostDevices.Weigh (as a Weight Measurement); a read or write that asks for notifications
+// gets every new load too.
+using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using com.mivalin.devices.scale.api;
 
 namespace com.mivalin.devices.standin
@@ -29,8 +30,6 @@ namespace com.mivalin.devices.standin
         // The scales advertise the scale service the app expects, so every one of them is a match.
         public void Initialize(List<string> expectedServices)
         {
-            HostDevices.WeightChanged -= OnWeightChanged;
-            HostDevices.WeightChanged += OnWeightChanged;
             PowerState = DevicePowerState.On;
             HostDevices.Later(100, () => DeviceListener?.OnPowerStateChanged(PowerState));
         }
@@ -127,6 +126,8 @@ namespace com.mivalin.devices.standin
             if (connected != null && (request.notify || request.indicate))
             {
                 subscription = request;
+                HostDevices.WeightChanged -= OnWeightChanged;
+                HostDevices.WeightChanged += OnWeightChanged;
             }
         }
 
@@ -148,10 +149,12 @@ namespace com.mivalin.devices.standin
             return new BluetoothDataResponse(RemoteDeviceDataStatus.Success, request.serviceUuid, request.charateristicUuid, WeightData(grams));
         }
 
-        // The scale's weight characteristic: the load as text, in grams.
+        // The scale's Weight Measurement characteristic (Bluetooth Weight Scale service): a flags byte (0: SI units,
+        // nothing optional) and the weight as unsigned 16 bits, little endian, in steps of 5 g.
         private static byte[] WeightData(int grams)
         {
-            return Encoding.ASCII.GetBytes(grams.ToString());
+            int steps = Math.Max(0, Math.Min(ushort.MaxValue, (int)Math.Round(grams / 5.0)));
+            return new byte[] { 0, (byte)(steps & 0xFF), (byte)(steps >> 8) };
         }
     }
 }
