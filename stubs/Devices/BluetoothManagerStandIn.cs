@@ -36,7 +36,7 @@ namespace com.mivalin.devices.standin
 
         public void ScanForDevices(bool delay = false)
         {
-            HostDevices.Later(delay ? 1500 : 300, () =>
+            HostDevices.Later(delay ? 1000 : 200, () =>
             {
                 if (PowerState != DevicePowerState.On)
                 {
@@ -95,7 +95,7 @@ namespace com.mivalin.devices.standin
             }
             device.state = DeviceConnectionState.Disconnecting;
             HostDevices.Later(0, () => DeviceListener?.OnConnectionChanged(device));
-            HostDevices.Later(300, () =>
+            HostDevices.Later(200, () =>
             {
                 device.state = DeviceConnectionState.Disconnected;
                 DeviceListener?.OnConnectionChanged(device);

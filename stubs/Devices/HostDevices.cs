@@ -3,7 +3,7 @@
 // the device stand-ins (ScannerStandIn, BluetoothManagerStandIn, WifiDeviceManagerStandIn) take it from here.
 using System;
 using System.Threading;
-using System.Threading.Tasks;
+using Android.OS;
 using com.mivalin.devices.api;
 
 namespace com.mivalin.devices.standin
@@ -48,22 +48,11 @@ namespace com.mivalin.devices.standin
             Console.WriteLine("[device] " + message);
         }
 
-        // Device callbacks arrive later and from the device's side, like a real device's; they are posted to the
-        // synchronization context of the caller (the UI thread, when the host provides one).
+        // Device callbacks arrive later and on the phone's main (UI) thread, through its looper, as the device
+        // library's would.
         internal static void Later(int milliseconds, Action callback)
         {
-            var context = SynchronizationContext.Current;
-            Task.Delay(Math.Max(0, milliseconds)).ContinueWith(_ =>
-            {
-                if (context != null)
-                {
-                    context.Post(state => callback(), null);
-                }
-                else
-                {
-                    callback();
-                }
-            });
+            new Handler(Looper.MainLooper).PostDelayed(callback, Math.Max(0, milliseconds));
         }
     }
 }

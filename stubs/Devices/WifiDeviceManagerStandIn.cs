@@ -30,7 +30,7 @@ namespace com.mivalin.devices.standin
         public void Ping(SmartWifiDevice device, Action<Boolean> callback)
         {
             bool answers = Reachable(device);
-            HostDevices.Later(300, () => callback(answers));
+            HostDevices.Later(200, () => callback(answers));
         }
 
         public List<SmartWifiDevice> getDevices()
@@ -48,7 +48,7 @@ namespace com.mivalin.devices.standin
             device.state = DeviceConnectionState.Connecting;
             HostDevices.Later(0, () => DeviceListener?.OnConnectionChanged(device));
             bool answers = PowerState == DevicePowerState.On && Reachable(device);
-            HostDevices.Later(answers ? delay * 1000 + 300 : timeout * 1000, () =>
+            HostDevices.Later(answers ? delay * 1000 + 200 : timeout * 1000, () =>
             {
                 if (device.state != DeviceConnectionState.Connecting)
                 {
