@@ -63,7 +63,7 @@ namespace MivaLin.Server
             });
             Map("POST", "/services/eula/approve", Access.Anyone, r =>
             {
-                var device = b.devices.TryGetValue(r.Str("uuid") ?? "", out var d) ? d : throw new ApiError(404, 404, "unknown device");
+                var device = b.devices.TryGetValue(r.Str("uuid") ?? "", out var d) ? d : throw new ApiError(401, 401, "device not signed in");
                 var shopper = b.Shopper(device.uuid);
                 shopper.approvedEula = b.seed.config.eulaVersion;
                 return AppUser(device, shopper);
