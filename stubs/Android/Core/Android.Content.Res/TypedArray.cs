@@ -25,10 +25,10 @@ namespace Android.Content.Res
             {
                 for (int i = 0; i < attrs.Length; i++)
                 {
-                    var name = AppResources.GetName("attr", attrs[i]);
+                    var (name, android) = AppResources.GetAttributeName(attrs[i]);
                     if (name == null) continue;
                     for (int a = 0; a < set.AttributeCount; a++)
-                        if (set.GetAttributeName(a) == name && (values[i] == null || set.GetAttributeNamespace(a) != XmlAttributeSet.AndroidNamespace))
+                        if (set.GetAttributeName(a) == name && (set.GetAttributeNamespace(a) == XmlAttributeSet.AndroidNamespace) == android)
                             values[i] = set.GetAttributeValue(a);
                 }
             }
@@ -68,10 +68,26 @@ namespace Android.Content.Res
             return v != null && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : defValue;
         }
 
-        public int GetColor(int index, int defValue)
+        public Android.Graphics.Color GetColor(int index, int defValue)
         {
             var v = Value(index);
-            return v != null && v.StartsWith("#") ? AppResources.ParseColor(v) : defValue;
+            return new Android.Graphics.Color(v != null && v.StartsWith("#") ? AppResources.ParseColor(v) : defValue);
+        }
+
+        public ColorStateList GetColorStateList(int index)
+        {
+            var v = Value(index);
+            return v != null && v.StartsWith("#") ? ColorStateList.ValueOf(new Android.Graphics.Color(AppResources.ParseColor(v))) : null;
+        }
+
+        public Android.Graphics.Drawables.Drawable GetDrawable(int index)
+        {
+            var raw = Raw(index);
+            if (raw == null) return null;
+            var v = AppResources.Resolve(raw);
+            if (v != null && v.StartsWith("#")) return new Android.Graphics.Drawables.ColorDrawable(new Android.Graphics.Color(AppResources.ParseColor(v)));
+            var id = AppResources.ReferenceId(raw);
+            return id == 0 ? null : resources.GetDrawableOrNull(id);
         }
 
         public float GetDimension(int index, float defValue)
