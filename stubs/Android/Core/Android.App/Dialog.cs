@@ -142,7 +142,6 @@ namespace Android.App
         /// <summary>The dialog's button (Positive -1, Negative -2, Neutral -3), or null when it has none.</summary>
         public Button GetButton(int whichButton)
         {
-            EnsureCreated();
             return buttonViews.TryGetValue(whichButton, out var b) ? b : null;
         }
 
@@ -156,29 +155,51 @@ namespace Android.App
             Dismiss();
         }
 
+        /// <summary>Builds the dialog's views as Android's alert layout nests them: parentPanel (vertical) holding the title,
+        /// the message, customPanel/custom with the view set by SetView, and buttonPanel with the buttons (ids android:button1..3).</summary>
         internal override void EnsureCreated()
         {
             if (Window.ContentParent.ChildCount == 0)
             {
-                var layout = new LinearLayout(Context) { Orientation = Orientation.Vertical };
-                if (Title != null) { titleView = new TextView(Context) { Id = Android.Resource.Id.Title, Text = Title }; layout.AddView(titleView); }
-                if (Message != null) { messageView = new TextView(Context) { Id = Android.Resource.Id.Message, Text = Message }; layout.AddView(messageView); }
-                if (customView != null) { layout.AddView(customView); }
-                foreach (var which in new[] { (int)DialogButtonType.Negative, (int)DialogButtonType.Neutral, (int)DialogButtonType.Positive })
+                LinearLayout.LayoutParams Row() => new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+                var panel = new LinearLayout(Context) { Orientation = Orientation.Vertical };
+                if (Title != null) { titleView = new TextView(Context) { Id = Android.Resource.Id.Title, Text = Title }; panel.AddView(titleView, Row()); }
+                if (Message != null) { messageView = new TextView(Context) { Id = Android.Resource.Id.Message, Text = Message }; panel.AddView(messageView, Row()); }
+                if (items != null)
                 {
-                    if (!buttons.TryGetValue(which, out var b)) continue;
-                    var id = which == -1 ? Android.Resource.Id.Button1 : which == -2 ? Android.Resource.Id.Button2 : Android.Resource.Id.Button3;
-                    var button = new Button(Context) { Id = id, Text = b.text };
-                    button.Click += (s, e) =>
-                    {
-                        b.handler?.Invoke(this, new DialogClickEventArgs(which));
-                        b.listener?.OnClick(this, which);
-                        Dismiss();
-                    };
-                    buttonViews[which] = button;
-                    layout.AddView(button);
+                    var list = new ListView(Context) { Id = Android.Resource.Id.List };
+                    list.Adapter = new ArrayAdapter<string>(Context, Android.Resource.Layout.SelectDialogItem, items);
+                    list.ItemClick += (s, e) => PickItem(e.Position);
+                    panel.AddView(list, Row());
                 }
-                Window.SetContentView(layout);
+                if (customView != null)
+                {
+                    var customPanel = new FrameLayout(Context);
+                    var custom = new FrameLayout(Context);
+                    custom.AddView(customView, customView.LayoutParameters ?? new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
+                    customPanel.AddView(custom, new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
+                    panel.AddView(customPanel, Row());
+                }
+                if (buttons.Count > 0)
+                {
+                    var buttonPanel = new LinearLayout(Context) { Orientation = Orientation.Horizontal };
+                    foreach (var which in new[] { (int)DialogButtonType.Negative, (int)DialogButtonType.Neutral, (int)DialogButtonType.Positive })
+                    {
+                        if (!buttons.TryGetValue(which, out var b)) continue;
+                        var id = which == -1 ? Android.Resource.Id.Button1 : which == -2 ? Android.Resource.Id.Button2 : Android.Resource.Id.Button3;
+                        var button = new Button(Context) { Id = id, Text = b.text };
+                        button.Click += (s, e) =>
+                        {
+                            b.handler?.Invoke(this, new DialogClickEventArgs(which));
+                            b.listener?.OnClick(this, which);
+                            Dismiss();
+                        };
+                        buttonViews[which] = button;
+                        buttonPanel.AddView(button, new LinearLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent));
+                    }
+                    panel.AddView(buttonPanel, Row());
+                }
+                Window.ContentParent.AddView(panel, new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
             }
             base.EnsureCreated();
         }

@@ -80,9 +80,9 @@ namespace Android.Views
         {
             Context = context;
             DecorView = new Android.Widget.FrameLayout(context);
-            DecorView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+            DecorView.LayoutParameters = new Android.Widget.FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
             ContentParent = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content };
-            DecorView.AddView(ContentParent, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+            DecorView.AddView(ContentParent, new Android.Widget.FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         /// <summary>The android.R.id.content frame inside the decor view that holds the content view.</summary>
