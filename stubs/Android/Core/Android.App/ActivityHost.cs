@@ -274,6 +274,14 @@ namespace Android.App
             LayoutAll();
         }
 
+        /// <summary>Pumps the UI thread until it has been quiet (nothing ran, nothing due) for <paramref name="quiet"/>, or at most
+        /// <paramref name="max"/>: lets await continuations and posts of background work (e.g. HTTP calls) come back.</summary>
+        public static void PumpUntilQuiet(TimeSpan quiet, TimeSpan max)
+        {
+            Looper.MainLooper.RunUntilQuiet(quiet, max);
+            LayoutAll();
+        }
+
         /// <summary>Runs the UI loop on the calling thread until <see cref="Quit"/>.</summary>
         public static void RunLoop() => Looper.MainLooper.Run(Timeout.InfiniteTimeSpan, false);
 

@@ -90,6 +90,23 @@ namespace Android.OS
             lock (gate) queue.RemoveAll(i => match(i.Key));
         }
 
+        /// <summary>When the last queued action ran (Environment.TickCount64 milliseconds).</summary>
+        public long LastRun { get; private set; }
+
+        /// <summary>Pumps until no action has run for <paramref name="quiet"/> and none is due (background work posting back
+        /// counts as activity), or until <paramref name="max"/> has passed.</summary>
+        public void RunUntilQuiet(TimeSpan quiet, TimeSpan max)
+        {
+            var end = Now + (long)max.TotalMilliseconds;
+            LastRun = Now;
+            while (Now < end)
+            {
+                Run(TimeSpan.FromMilliseconds(Math.Min(20, Math.Max(1, end - Now))), false);
+                var due = NextDueIn;
+                if (Now - LastRun >= quiet.TotalMilliseconds && (due == null || due > quiet.TotalMilliseconds)) return;
+            }
+        }
+
         /// <summary>Number of queued actions, due or delayed.</summary>
         public int PendingCount { get { lock (gate) return queue.Count; } }
 
@@ -108,6 +125,7 @@ namespace Android.OS
                 item = queue[0];
                 queue.RemoveAt(0);
             }
+            LastRun = Now;
             try { item.Action(); }
             catch (Exception e) when (UnhandledException != null) { UnhandledException(e); }
             return true;

@@ -143,6 +143,8 @@ namespace Android.Views
             {
                 var ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
                 if (ctor != null) view = (View)ctor.Invoke(new object[] { Context, attrs });
+                else if ((ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet), typeof(int) })) != null)
+                    view = (View)ctor.Invoke(new object[] { Context, attrs, 0 });
                 else
                 {
                     ctor = type.GetConstructor(new[] { typeof(Context) }) ?? throw new InflateException("Binary XML file: Error inflating class " + tag + ": no (Context, IAttributeSet) constructor");
