@@ -64,14 +64,6 @@ namespace Android.Util
 
     public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
 
-    public sealed class LayoutDirection
-    {
-        public const int Ltr = 0;
-        public const int Rtl = 1;
-        public const int Inherit = 2;
-        public const int Locale = 3;
-    }
-
     public static class TypedValue
     {
         public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics)
