@@ -274,6 +274,7 @@ namespace Android.Widget
         public void SetColorFilter(ColorFilter cf) { ColorFilter = cf; }
         public void ClearColorFilter() { ColorFilter = null; }
         public void SetScaleType(ScaleType scaleType) { ScaleType = scaleType; }
+        public Matrix ImageMatrix { get; set; } = new Matrix();
     }
 
     public sealed class ScaleType : Java.Lang.Object
@@ -285,6 +286,7 @@ namespace Android.Widget
         public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
         public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
         public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
+        public static ScaleType Matrix { get; } = new ScaleType("MATRIX");
         public override string ToString() => name;
     }
 
