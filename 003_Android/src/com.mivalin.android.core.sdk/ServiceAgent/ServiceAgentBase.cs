@@ -19,7 +19,7 @@ namespace MivaLin.ServiceAgent
 
     protected IApplicationLifecycleManager applicationLifecycleManager = SmartResolver.GetInstance<IApplicationLifecycleManager>();
 
-    protected async Task GeneralAsyncLoad(HttpClientParameters parameters, Action<TResponseBase> successCallback)
+    protected async Task GeneralAsyncLoad(HttpClientParameters parameters, Action<TResponseBase> callback)
     {
       SmartLogger.info("Service called", this.GetType());
       string url = parameters.url;
@@ -62,7 +62,7 @@ namespace MivaLin.ServiceAgent
           BaseViewModel.lastOperationOffline = false;
         }
 
-        await BaseProcessResponse(successCallback, httpResponseMessage);
+        await BaseProcessResponse(callback, httpResponseMessage);
 
         DateTime end = System.DateTime.Now;
         string endDate = end.Hour.ToString() + ":" + end.Minute.ToString() + "." + end.Second.ToString();
@@ -82,7 +82,7 @@ namespace MivaLin.ServiceAgent
 
         log(this.GetType(), "FINISH With Errors - " + endDate + " - " + url + " TOTAL: " + new TimeSpan(System.DateTime.Now.Ticks - start.Ticks).TotalMilliseconds.ToString() + "ms", SmartLogger.Type.Error);
 
-        BaseReportError(SE, url, obj, successCallback);
+        BaseReportError(SE, url, obj, callback);
       }
       finally
       {
@@ -94,9 +94,9 @@ namespace MivaLin.ServiceAgent
     }
 
 
-    protected Task GeneralAsyncLoad<T>(HttpClientParameters parameters, Action<T> successCallback) where T : TResponseBase
+    protected Task GeneralAsyncLoad<T>(HttpClientParameters parameters, Action<T> callback) where T : TResponseBase
     {
-      return GeneralAsyncLoad(parameters, response => successCallback?.Invoke((T)response));
+      return GeneralAsyncLoad(parameters, response => callback?.Invoke((T)response));
     }
 
     protected virtual async Task<bool> BaseProcessResponse(Action<TResponseBase> successCallback, HttpResponseMessage httpResponseMessage)

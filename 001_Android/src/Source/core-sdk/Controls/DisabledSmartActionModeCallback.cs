@@ -5,7 +5,7 @@ namespace com.mivalin.android.core.sdk.Controls
 	/// <summary>
 	/// Action mode callback that never starts the action mode, so no cut/copy/paste menu shows.
 	/// </summary>
-	public class DisabledSmartActionModeCallback : SmartActionModeCallback
+	public class DisabledSmartActionModeCallback : SmartActionModeCallback, ActionMode.ICallback
 	{
 		public override bool OnCreateActionMode(ActionMode mode, IMenu menu)
 		{

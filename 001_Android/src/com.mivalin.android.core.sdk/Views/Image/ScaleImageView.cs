@@ -1,68 +1,52 @@
+using System;
 using Android.Content;
-using Android.Graphics;
 using Android.Util;
 using Android.Views;
 
 namespace com.mivalin.android.core.Views.Image
 {
     /// <summary>
-    /// SmartImageView that the user can zoom with two fingers (1x to MaxScale).
+    /// SmartImageView that the user zooms with two fingers (1x to MaxScale).
     /// </summary>
     public class ScaleImageView : SmartImageView
     {
         const float MaxScale = 4f;
 
-        ScaleGestureDetector scaleDetector;
-        Matrix scaleMatrix = new Matrix();
         float scale = 1f;
+        float startScale;
+        float startSpan;
 
         public ScaleImageView(Context context, IAttributeSet attrs)
                 : base(context, attrs)
         {
-            Initialize(context);
         }
 
         public ScaleImageView(Context context, IAttributeSet attrs, int defStyle)
                 : base(context, attrs, defStyle)
         {
-            Initialize(context);
-        }
-
-        void Initialize(Context context)
-        {
-            SetScaleType(ScaleType.Matrix);
-            scaleDetector = new ScaleGestureDetector(context, new ScaleListener(this));
         }
 
         public override bool OnTouchEvent(MotionEvent e)
         {
-            scaleDetector.OnTouchEvent(e);
-            return true;
-        }
-
-        void ScaleBy(float factor, float focusX, float focusY)
-        {
-            float newScale = System.Math.Max(1f, System.Math.Min(MaxScale, scale * factor));
-            factor = newScale / scale;
-            scale = newScale;
-            scaleMatrix.PostScale(factor, factor, focusX, focusY);
-            ImageMatrix = scaleMatrix;
-        }
-
-        class ScaleListener : ScaleGestureDetector.SimpleOnScaleGestureListener
-        {
-            readonly ScaleImageView view;
-
-            public ScaleListener(ScaleImageView view)
+            if (e.PointerCount < 2)
             {
-                this.view = view;
-            }
-
-            public override bool OnScale(ScaleGestureDetector detector)
-            {
-                view.ScaleBy(detector.ScaleFactor, detector.FocusX, detector.FocusY);
+                startSpan = 0;
                 return true;
             }
+
+            float span = (float)Math.Sqrt(Math.Pow(e.GetX(0) - e.GetX(1), 2) + Math.Pow(e.GetY(0) - e.GetY(1), 2));
+            if (startSpan == 0 || e.ActionMasked == MotionEventActions.PointerDown)
+            {
+                startSpan = span;
+                startScale = scale;
+            }
+            else if (e.ActionMasked == MotionEventActions.Move && span > 0)
+            {
+                scale = Math.Max(1f, Math.Min(MaxScale, startScale * span / startSpan));
+                ScaleX = scale;
+                ScaleY = scale;
+            }
+            return true;
         }
     }
 }

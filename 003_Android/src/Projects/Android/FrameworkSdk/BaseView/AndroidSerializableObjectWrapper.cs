@@ -1,11 +1,11 @@
 using Android.OS;
-using Android.Runtime;
 using Shared;
 
 namespace com.mivalin.android.core.sdk
 {
   /// <summary>
-  /// Parcelable that carries the app's saved state (the lifecycle managers' SaveState) in the Activity's Bundle.
+  /// Parcelable that carries the app's saved state (the lifecycle managers' SaveState, encoded by BinarySerializer)
+  /// in the Activity's Bundle; RestoreState gives it back to them.
   /// </summary>
   public class AndroidSerializableObjectWrapper : Java.Lang.Object, IParcelable
   {
@@ -18,21 +18,9 @@ namespace com.mivalin.android.core.sdk
       data = serializer.ToByteArray();
     }
 
-    // Called when the Bundle is read back from its Parcel.
-    public AndroidSerializableObjectWrapper(Parcel source)
+    public void RestoreState()
     {
-      data = source.CreateByteArray();
       SmartResolver.GetInstance<IApplicationLifecycleManager>().RestoreState(new BinaryDeserializer(data));
-    }
-
-    public int DescribeContents()
-    {
-      return 0;
-    }
-
-    public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags)
-    {
-      dest.WriteByteArray(data);
     }
   }
 }

@@ -1,6 +1,5 @@
 using System;
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 
@@ -8,8 +7,6 @@ namespace com.mivalin.android.core.sdk
 {
     public class SmartToggleButton : ToggleButton
     {
-        protected SmartToggleButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
         public SmartToggleButton(Context context) : base(context)
         {
         }
