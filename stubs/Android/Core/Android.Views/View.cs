@@ -84,6 +84,9 @@ namespace Android.Views
         public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.Content.Res.Resources.System;
 
         public virtual int Id { get; set; }
+
+        /// <summary>The name of the view's id in the app's Resource.Id (or of an id made up for an @+id the app's class lacks).</summary>
+        public string IdName => AppResourcesName(Id);
         public virtual Java.Lang.Object Tag { get; set; }
         public Java.Lang.Object GetTag(int key) => keyedTags.TryGetValue(key, out var v) ? v : null;
         public void SetTag(int key, Java.Lang.Object tag) { keyedTags[key] = tag; }
@@ -236,8 +239,21 @@ namespace Android.Views
 
         // ---- click, long click, touch, key ----
 
-        public event EventHandler Click;
-        public event EventHandler<LongClickEventArgs> LongClick;
+        EventHandler click;
+        EventHandler<LongClickEventArgs> longClick;
+
+        public event EventHandler Click
+        {
+            add { click += value; Clickable = true; }
+            remove { click -= value; }
+        }
+
+        public event EventHandler<LongClickEventArgs> LongClick
+        {
+            add { longClick += value; LongClickable = true; }
+            remove { longClick -= value; }
+        }
+
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<KeyEventArgs> KeyPress;
 
@@ -256,14 +272,14 @@ namespace Android.Views
         public virtual void SetOnTouchListener(IOnTouchListener l) { touchListener = l; }
         public virtual void SetOnKeyListener(IOnKeyListener l) { keyListener = l; }
 
-        public bool HasOnClickListeners => clickListener != null || Click != null;
+        public bool HasOnClickListeners => clickListener != null || click != null;
 
         /// <summary>Fires the click listener and Click handlers as a tap would; false when there are none.</summary>
         public virtual bool PerformClick()
         {
             var handled = false;
             if (clickListener != null) { clickListener.OnClick(this); handled = true; }
-            if (Click != null) { Click(this, EventArgs.Empty); handled = true; }
+            if (click != null) { click(this, EventArgs.Empty); handled = true; }
             return handled;
         }
 
@@ -273,10 +289,10 @@ namespace Android.Views
         {
             var handled = false;
             if (longClickListener != null) handled = longClickListener.OnLongClick(this);
-            if (LongClick != null)
+            if (longClick != null)
             {
                 var args = new LongClickEventArgs(true);
-                LongClick(this, args);
+                longClick(this, args);
                 handled |= args.Handled;
             }
             return handled;
@@ -441,6 +457,41 @@ namespace Android.Views
             location[1] = (int)y;
         }
 
+        // ---- scrolling ----
+
+        public int ScrollX { get; private set; }
+        public int ScrollY { get; private set; }
+        public event EventHandler<ScrollChangeEventArgs> ScrollChange;
+        IOnScrollChangeListener scrollListener;
+        public void SetOnScrollChangeListener(IOnScrollChangeListener l) { scrollListener = l; }
+
+        /// <summary>Scrolls the content; fires OnScrollChanged and the scroll change listener/handlers when it moved.</summary>
+        public virtual void ScrollTo(int x, int y)
+        {
+            int oldX = ScrollX, oldY = ScrollY;
+            if (oldX == x && oldY == y) return;
+            ScrollX = x; ScrollY = y;
+            OnScrollChanged(x, y, oldX, oldY);
+            scrollListener?.OnScrollChange(this, x, y, oldX, oldY);
+            ScrollChange?.Invoke(this, new ScrollChangeEventArgs(x, y, oldX, oldY));
+        }
+
+        public void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
+        protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt) { }
+        public virtual bool CanScrollVertically(int direction) => false;
+        public virtual bool CanScrollHorizontally(int direction) => false;
+
+        public interface IOnScrollChangeListener { void OnScrollChange(View v, int scrollX, int scrollY, int oldScrollX, int oldScrollY); }
+
+        public class ScrollChangeEventArgs : EventArgs
+        {
+            public ScrollChangeEventArgs(int scrollX, int scrollY, int oldScrollX, int oldScrollY) { ScrollX = scrollX; ScrollY = scrollY; OldScrollX = oldScrollX; OldScrollY = oldScrollY; }
+            public int ScrollX { get; }
+            public int ScrollY { get; }
+            public int OldScrollX { get; }
+            public int OldScrollY { get; }
+        }
+
         // ---- posting to the UI thread ----
 
         public bool Post(Action action) { Looper.MainLooper.Post(action, 0); return true; }
@@ -456,7 +507,14 @@ namespace Android.Views
 
         public override string ToString() => GetType().Name + "{" + (AppResourcesName(Id) ?? Id.ToString()) + "}";
 
-        internal static string AppResourcesName(int id) => id == 0 ? null : Android.Content.Res.AppResources.GetName("id", id);
+        internal static string AppResourcesName(int id)
+        {
+            if (id == 0) return null;
+            if ((id >> 24) == 0x01)
+                foreach (var f in typeof(Android.Resource.Id).GetFields())
+                    if ((int)f.GetValue(null) == id) return "android:" + char.ToLowerInvariant(f.Name[0]) + f.Name.Substring(1);
+            return Android.Content.Res.AppResources.GetName("id", id);
+        }
 
         // ---- nested types ----
 

@@ -24,11 +24,9 @@ namespace Android.Animation
         public virtual ITimeInterpolator Interpolator { get; set; }
         public bool IsRunning { get; private set; }
         public bool IsStarted => IsRunning;
-        public IList<IAnimatorListener> Listeners => listeners;
 
         public void AddListener(IAnimatorListener listener) { if (listener != null) listeners.Add(listener); }
         public void RemoveListener(IAnimatorListener listener) => listeners.Remove(listener);
-        public void RemoveAllListeners() => listeners.Clear();
         public virtual Animator SetDuration(long duration) { Duration = duration; return this; }
         public void SetInterpolator(ITimeInterpolator value) { Interpolator = value; }
 
@@ -85,14 +83,6 @@ namespace Android.Animation
         }
     }
 
-    public class AnimatorListenerAdapter : Java.Lang.Object, Animator.IAnimatorListener
-    {
-        public virtual void OnAnimationCancel(Animator animation) { }
-        public virtual void OnAnimationEnd(Animator animation) { }
-        public virtual void OnAnimationRepeat(Animator animation) { }
-        public virtual void OnAnimationStart(Animator animation) { }
-    }
-
     public class ValueAnimator : Animator
     {
         public const int Infinite = -1;
@@ -117,8 +107,6 @@ namespace Android.Animation
         public virtual void SetIntValues(params int[] values) { intValues = values; floatValues = null; }
 
         public void AddUpdateListener(IAnimatorUpdateListener listener) { if (listener != null) updateListeners.Add(listener); }
-        public void RemoveUpdateListener(IAnimatorUpdateListener listener) => updateListeners.Remove(listener);
-        public void RemoveAllUpdateListeners() => updateListeners.Clear();
         public event EventHandler<AnimatorUpdateEventArgs> Update;
 
         public new ValueAnimator SetDuration(long duration) { Duration = duration; return this; }
@@ -204,16 +192,6 @@ namespace Android.Animation
         }
     }
 
-    public sealed class AnimatorSet : Animator
-    {
-        readonly List<Animator> items = new List<Animator>();
-        public void PlayTogether(params Animator[] items) { this.items.AddRange(items); }
-        public void PlaySequentially(params Animator[] items) { this.items.AddRange(items); }
-        protected override long TotalDuration => items.Count == 0 ? 0 : items.Max(i => i.Duration);
-        protected override void OnStarted() { foreach (var i in items) i.Start(); }
-        protected override void OnFinished() { foreach (var i in items) if (i.IsRunning) i.End(); }
-    }
-
     public enum LayoutTransitionType { ChangeAppearing = 0, ChangeDisappearing = 1, Appearing = 2, Disappearing = 3, Changing = 4 }
 
     public class LayoutTransition : Java.Lang.Object
@@ -224,7 +202,6 @@ namespace Android.Animation
         public LayoutTransition() { }
         public void EnableTransitionType(LayoutTransitionType transitionType) => enabled.Add(transitionType);
         public void DisableTransitionType(LayoutTransitionType transitionType) => enabled.Remove(transitionType);
-        public bool IsTransitionTypeEnabled(LayoutTransitionType transitionType) => enabled.Contains(transitionType);
         public void SetDuration(long duration) { }
     }
 }

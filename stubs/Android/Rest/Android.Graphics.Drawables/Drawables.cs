@@ -28,18 +28,11 @@ namespace Android.Graphics.Drawables
 
         public void SetBounds(int left, int top, int right, int bottom) { Bounds = new Rect(left, top, right, bottom); }
         public void SetBounds(Rect bounds) { Bounds = new Rect(bounds); }
-        public Rect CopyBounds() => new Rect(Bounds);
         public virtual void Draw(Canvas canvas) { }
         public void SetColorFilter(int color, PorterDuff.Mode mode) { ColorFilter = new PorterDuffColorFilter(new Color(color), mode); }
         public virtual void SetColorFilter(ColorFilter colorFilter) { ColorFilter = colorFilter; }
         public void ClearColorFilter() { ColorFilter = null; }
-        public virtual void SetTint(int tintColor) { Tint = tintColor; }
-        public virtual void SetTintList(Android.Content.Res.ColorStateList tint) { }
-        public bool SetLevel(int level) { var changed = Level != level; Level = level; return changed; }
         public virtual bool SetState(int[] stateSet) { State = stateSet ?? new int[0]; return true; }
-        public virtual bool SetVisible(bool visible, bool restart) { var changed = IsVisible != visible; IsVisible = visible; return changed; }
-        public virtual Drawable Mutate() => this;
-        public void InvalidateSelf() { }
         public virtual ConstantState GetConstantState() => new CopyState(this);
 
         public abstract class ConstantState : Java.Lang.Object
@@ -86,12 +79,9 @@ namespace Android.Graphics.Drawables
         public ShapeType Shape { get; private set; }
 
         public void SetColor(int argb) { FillColor = new Color(argb); }
-        public void SetColors(int[] colors) { Colors = colors; }
         public void SetStroke(int width, int color) { StrokeWidth = width; StrokeColor = new Color(color); }
         public void SetStroke(int width, int color, float dashWidth, float dashGap) => SetStroke(width, color);
         public void SetCornerRadius(float radius) { CornerRadius = radius; }
-        public void SetCornerRadii(float[] radii) { CornerRadii = radii; }
-        public void SetShape(ShapeType shape) { Shape = shape; }
         public override void Draw(Canvas canvas) { if (FillColor.HasValue) canvas?.DrawRect(Bounds, new Paint { Color = FillColor.Value }); }
 
         public sealed class Orientation : Java.Lang.Object
@@ -136,12 +126,6 @@ namespace Android.Graphics.Drawables
         public ClipDrawableOrientation Orientation { get; }
     }
 
-    public class InsetDrawable : DrawableWrapper
-    {
-        public InsetDrawable(Drawable drawable, int inset) : base(drawable) { }
-        public InsetDrawable(Drawable drawable, int insetLeft, int insetTop, int insetRight, int insetBottom) : base(drawable) { }
-    }
-
     public class DrawableContainer : Drawable
     {
         public Drawable Current { get; protected set; }
@@ -154,7 +138,6 @@ namespace Android.Graphics.Drawables
 
         public StateListDrawable() { }
 
-        public int StateCount => states.Count;
 
         public void AddState(int[] stateSet, Drawable drawable)
         {
@@ -179,15 +162,6 @@ namespace Android.Graphics.Drawables
         }
     }
 
-    public class LayerDrawable : Drawable
-    {
-        public LayerDrawable(Drawable[] layers) { Layers = layers ?? new Drawable[0]; }
-        public Drawable[] Layers { get; }
-        public int NumberOfLayers => Layers.Length;
-        public Drawable GetDrawable(int index) => Layers[index];
-        public override void Draw(Canvas canvas) { foreach (var l in Layers) l?.Draw(canvas); }
-    }
-
     public class ShapeDrawable : Drawable
     {
         public ShapeDrawable() { }
@@ -204,7 +178,6 @@ namespace Android.Graphics.Drawables.Shapes
     {
         public float Width { get; private set; }
         public float Height { get; private set; }
-        public void Resize(float width, float height) { Width = width; Height = height; }
         public abstract void Draw(Canvas canvas, Paint paint);
     }
 
@@ -212,11 +185,5 @@ namespace Android.Graphics.Drawables.Shapes
     {
         public RectShape() { }
         public override void Draw(Canvas canvas, Paint paint) => canvas?.DrawRect(0, 0, Width, Height, paint);
-    }
-
-    public class OvalShape : RectShape
-    {
-        public OvalShape() { }
-        public override void Draw(Canvas canvas, Paint paint) => canvas?.DrawOval(new RectF(0, 0, Width, Height), paint);
     }
 }

@@ -21,23 +21,14 @@ namespace Java.Net
         public UnknownHostException(string message) : base(message) { }
     }
 
-    public class SocketTimeoutException : Java.IO.IOException
-    {
-        public SocketTimeoutException() { }
-        public SocketTimeoutException(string message) : base(message) { }
-    }
-
     public abstract class URLConnection : Java.Lang.Object
     {
         protected URLConnection(Uri url) { Url = url; }
         public Uri Url { get; }
-        public int ConnectTimeout { get; set; }
-        public int ReadTimeout { get; set; }
     }
 
     public abstract class HttpURLConnection : URLConnection
     {
         protected HttpURLConnection(Uri url) : base(url) { }
-        public string RequestMethod { get; set; } = "GET";
     }
 }
