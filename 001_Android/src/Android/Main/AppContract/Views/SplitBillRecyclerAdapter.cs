@@ -101,7 +101,7 @@ namespace com.mivalin.android.core {
                     secondOrderButton
                 };
                 FontsManager.Instance.overrideFonts(toOverrideWithRegularFont, false);
-                FontsManager.Instance.overrideFonts(toOverrideWithBoldFont);
+                FontsManager.Instance.overrideFonts(toOverrideWithBoldFont, true);
             }
         }
     }

@@ -4,6 +4,6 @@ namespace com.mivalin.android.core
 {
     public interface IScanCartViewNavigator
     {
-        void NavigateBack(Action onNavigation = null);
+        void NavigateBack(Action onNavigationComplete = null);
     }
 }
