@@ -278,7 +278,7 @@ namespace com.mivalin.android.core
             if (weightedItem)
             {
                 holder.weightTv.Typeface = regularFont;
-                holder.weightTv.Text = item.GetScannedItemDisplayableWeight();
+                holder.weightTv.Text = UnitOfMeasureUtils.GetScannedItemDisplayableWeight(item);
                 holder.weightUnitTv.Text = LanguageUtils.LocalizedString(UnitOfMeasureUtils.GetUomStringResourceKey(UnitOfMeasure.Kg));
                 holder.tvQuantity.Visibility = ViewStates.Gone;
                 holder.weightTv.Visibility = ViewStates.Visible;
@@ -327,7 +327,7 @@ namespace com.mivalin.android.core
             viewHolder.tvWeightUnit.Typeface = regularFont;
             viewHolder.tvWeightUnit.Text = LanguageUtils.LocalizedString(UnitOfMeasureUtils.GetUomStringResourceKey(UnitOfMeasure.Kg));
 
-            viewHolder.tvWeight.Text = item.GetScannedItemDisplayableWeight();
+            viewHolder.tvWeight.Text = UnitOfMeasureUtils.GetScannedItemDisplayableWeight(item);
         }
 
         protected void populateDepartmentItemRowViewHolder(DepartmentRowTemplate viewHolder, ScannedItem item, Typeface regularFont, Typeface boldFont, int position)

@@ -10,6 +10,7 @@ namespace MvvmCross.Binding.BindingContext
         event EventHandler DataContextChanged;
         void RegisterBinding(object target, IMvxBinding binding);
         void ClearAllBindings();
+        void ClearBindings(object target);
     }
 
     public interface IMvxBindingContextOwner

@@ -1,5 +1,5 @@
 // Stands in for MvvmCross.Binding.BindingContext.MvxBindingContext: holds the data context (the view model) and
-// the bindings made against it; a new data context re-sources every binding.
+// the bindings made against it (with their targets); a new data context re-sources every binding.
 using System;
 using System.Collections.Generic;
 using MvvmCross.Binding;
@@ -9,6 +9,7 @@ namespace MvvmCross.Binding.BindingContext
     public class MvxBindingContext : IMvxBindingContext
     {
         private readonly List<IMvxBinding> bindings = new List<IMvxBinding>();
+        private readonly List<object> targets = new List<object>();
         private object dataContext;
 
         public MvxBindingContext(object dataContext = null)
@@ -36,7 +37,10 @@ namespace MvvmCross.Binding.BindingContext
         public void RegisterBinding(object target, IMvxBinding binding)
         {
             lock (bindings)
+            {
                 bindings.Add(binding);
+                targets.Add(target);
+            }
             binding.SetSource(dataContext);
         }
 
@@ -47,6 +51,25 @@ namespace MvvmCross.Binding.BindingContext
             {
                 current = bindings.ToArray();
                 bindings.Clear();
+                targets.Clear();
+            }
+            foreach (var binding in current)
+                binding.Dispose();
+        }
+
+        public void ClearBindings(object target)
+        {
+            var current = new List<IMvxBinding>();
+            lock (bindings)
+            {
+                for (var i = bindings.Count - 1; i >= 0; i--)
+                {
+                    if (!ReferenceEquals(targets[i], target))
+                        continue;
+                    current.Add(bindings[i]);
+                    bindings.RemoveAt(i);
+                    targets.RemoveAt(i);
+                }
             }
             foreach (var binding in current)
                 binding.Dispose();

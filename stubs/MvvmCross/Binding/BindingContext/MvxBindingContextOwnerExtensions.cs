@@ -1,7 +1,7 @@
 // Stands in for MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions, with the call forms the code
 // uses: CreateBinding(), CreateBinding(target), the view-model-typed CreateBinding on views (so that an untyped
 // To(vm => ...) knows its source type), the adapter form self.CreateBinding(owner, target), CreateBindingSet and
-// ClearAllBindings.
+// ClearAllBindings, ClearBindings(target).
 using MvvmCross.Views;
 
 namespace MvvmCross.Binding.BindingContext
@@ -41,6 +41,11 @@ namespace MvvmCross.Binding.BindingContext
         public static void ClearAllBindings(this IMvxBindingContextOwner self)
         {
             self?.BindingContext?.ClearAllBindings();
+        }
+
+        public static void ClearBindings(this IMvxBindingContextOwner self, object target)
+        {
+            self?.BindingContext?.ClearBindings(target);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Shared
     {
         void Add(ScannedItem scannedItem, object sender);
 
-        void Delete(ScannedItem scannedItem, bool shouldDeleteRow, object sender);
+        void Delete(ScannedItem scannedItem, bool shouldDeleteRow, object sender = null);
 
         void showQuantitySpinner(int position, object sender);
 

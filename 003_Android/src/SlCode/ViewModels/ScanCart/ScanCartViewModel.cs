@@ -72,7 +72,7 @@ namespace Shared
         private string getMoreThanOneCartText()
         {
             string configKey = "more_than_one_code";
-            return SmartResolver.GetInstance<ICartTypesConfiguration>().GetScanInstructionText(null, configKey);
+            return SmartResolver.GetInstance<ICartTypesConfiguration>().GetScanInstructionText((SmartOrder)null, configKey);
         }
 
         public override List<MenuComponent> getMenuComponents()

@@ -6,7 +6,7 @@ namespace Shared
     {
         void Pause();
 
-        void Resume(bool delayed = false);
+        void Resume(bool fromUser = false);
 
         void ShouldRead(bool shouldRead);
 

@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using RabbitMQ.Client;
 using RabbitMQ.Client.Events;
+using System.Linq;
 using System.Text;
 
 namespace Shared {

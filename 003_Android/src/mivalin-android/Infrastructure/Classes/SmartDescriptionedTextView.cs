@@ -133,7 +133,7 @@ namespace com.mivalin.android.core.sdk
                 var builder = new SpannableStringBuilder(spannable);
                 if (!isTextFits(builder.ToString(), TextSize))
                 {
-                    if (Ellipsize == TextUtils.TruncateAt.End)
+                    if (Ellipsize == Android.Text.TextUtils.TruncateAt.End)
                     {
                         var ellipsizingText = "...";
                         while (!isTextFits(builder?.ToString() + ellipsizingText, TextSize))

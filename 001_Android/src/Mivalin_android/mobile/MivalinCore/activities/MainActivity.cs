@@ -361,7 +361,7 @@ namespace com.mivalin.android.core
             if (currentScannerType.HasValue && currentScannerType != ScannerType.defaultScanner)
             {
                 Rect scanSquareInfo = new Rect();
-                ((Activity)this).Window.DecorView.GetWindowVisibleDisplayFrame(scanSquareInfo);
+                ((Android.App.Activity)this).Window.DecorView.GetWindowVisibleDisplayFrame(scanSquareInfo);
                 int scanSquareTop = scanSquareInfo.Top;
                 int paperListMinHegiht = convertDpToPixel(60);
                 height = margin + scanSquareTop + paperListMinHegiht;

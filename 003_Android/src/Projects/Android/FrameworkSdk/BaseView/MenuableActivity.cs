@@ -350,7 +350,7 @@ namespace com.mivalin.android.core.sdk
       {
         foreach (var view in views)
         {
-          view.HideDropdown(force: true, allowHooks: false);
+          view.HideDropdown(false);
         }
       }
     }

@@ -2,5 +2,6 @@ namespace com.mivalin.android.core
 {
     public interface IMultipleCartListSize
     {
+        bool HasCarts { get; set; }
     }
 }

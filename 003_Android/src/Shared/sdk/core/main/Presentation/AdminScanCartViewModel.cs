@@ -32,12 +32,12 @@ namespace Shared
 
         public string[] getScanInstructionCartType()
         {
-            return SmartResolver.GetInstance<ICartTypesConfiguration>().getScanInstructionResourceCartType(null);
+            return SmartResolver.GetInstance<ICartTypesConfiguration>().getScanInstructionResourceCartType((SmartOrder)null);
         }
 
         public String getInstructionDrawableName()
         {
-            String[] cart = SmartResolver.GetInstance<ICartTypesConfiguration>().getScanInstructionResourceCartType(null);
+            String[] cart = SmartResolver.GetInstance<ICartTypesConfiguration>().getScanInstructionResourceCartType((SmartOrder)null);
             return resourcePrefix + "_" + cart[0] + "_icon";
         }
     }

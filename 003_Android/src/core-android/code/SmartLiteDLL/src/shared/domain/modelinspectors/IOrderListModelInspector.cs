@@ -22,6 +22,8 @@ namespace Shared
 
         string cartBarcode { get; set; }
 
+        string emptyListString { get; set; }
+
         string getSearchTerm();
 
         bool isCartFilterSelected { get; set; }
