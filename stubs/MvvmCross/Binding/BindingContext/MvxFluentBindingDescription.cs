@@ -1,5 +1,6 @@
 // Stands in for MvvmCross's fluent binding descriptions: For(target property).To(source path).Apply().
-// Apply() binds what For/To say at that moment, so one description can be applied more than once.
+// Apply() binds what For/To say at that moment, so one description can be applied more than once; it answers
+// the binding it made (callers keep it in a variable), or null when nothing was bound.
 using System;
 using System.Linq.Expressions;
 using MvvmCross.Binding;
@@ -46,14 +47,21 @@ namespace MvvmCross.Binding.BindingContext
             return this;
         }
 
-        public void Apply()
+        public IMvxBinding Apply()
         {
             if (target == null || owner?.BindingContext == null || targetPropertyName == null || sourcePath == null)
             {
                 MvxTrace.Warn("Binding not applied (target, owner, For or To missing): " + typeof(TTarget).Name + "." + targetPropertyName + " <- " + sourcePath);
-                return;
+                return null;
             }
-            owner.BindingContext.RegisterBinding(target, new MvxPropertyBinding(target, targetPropertyName, sourcePath));
+            var binding = new MvxPropertyBinding(target, targetPropertyName, sourcePath);
+            owner.BindingContext.RegisterBinding(target, binding);
+            return binding;
+        }
+
+        void IMvxApplicable.Apply()
+        {
+            Apply();
         }
     }
 

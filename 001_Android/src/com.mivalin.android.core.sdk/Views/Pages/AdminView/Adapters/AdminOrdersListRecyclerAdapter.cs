@@ -42,7 +42,7 @@ namespace com.mivalin.android.core
 
 
             clickListener = new RecyclerClickListener((view, position) => onRowClicked(view, position));
-            (context as AdminOrderListView).CreateBinding(this)
+            var set = (context as AdminOrderListView).CreateBinding(this)
                 .For(a => a.SmartOrders)
                 .To<AdminOrderListViewModel>(vm => vm.orderListModelInspector.FilteredOrderes)
                 .Apply();
