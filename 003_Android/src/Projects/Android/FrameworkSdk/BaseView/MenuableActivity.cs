@@ -6,6 +6,7 @@ using Android.Graphics;
 using Android.OS;
 using Android.Support.V4.App;
 using Android.Support.V4.Widget;
+using Android.Support.V4.View;
 using Android.Text;
 using Android.Text.Style;
 using Android.Util;
