@@ -18,6 +18,16 @@ namespace com.mivalin.android.core.sdk
       data = serializer.ToByteArray();
     }
 
+    public int DescribeContents()
+    {
+      return 0;
+    }
+
+    public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags)
+    {
+      dest.WriteByteArray(data);
+    }
+
     public void RestoreState()
     {
       SmartResolver.GetInstance<IApplicationLifecycleManager>().RestoreState(new BinaryDeserializer(data));
