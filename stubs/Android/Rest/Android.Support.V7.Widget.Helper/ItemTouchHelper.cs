@@ -90,7 +90,11 @@ namespace Android.Support.V7.Widget.Helper
             public virtual float GetSwipeEscapeVelocity(float defaultValue) => defaultValue;
             public virtual float GetSwipeVelocityThreshold(float defaultValue) => defaultValue;
             public virtual void OnSelectedChanged(RecyclerView.ViewHolder viewHolder, int actionState) { }
-            public virtual void ClearView(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder) { }
+            public virtual void ClearView(RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder)
+            {
+                viewHolder.ItemView.TranslationX = 0;
+                viewHolder.ItemView.TranslationY = 0;
+            }
             public virtual void OnChildDraw(Canvas c, RecyclerView recyclerView, RecyclerView.ViewHolder viewHolder, float dX, float dY, int actionState, bool isCurrentlyActive)
             {
                 viewHolder.ItemView.TranslationX = dX;
