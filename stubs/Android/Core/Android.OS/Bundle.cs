@@ -3,43 +3,7 @@ using System.Collections.Generic;
 
 namespace Android.OS
 {
-    public interface IParcelable
-    {
-        int DescribeContents();
-        void WriteToParcel(Parcel dest, [Android.Runtime.GeneratedEnum] ParcelableWriteFlags flags);
-    }
-
-    [System.Flags]
-    public enum ParcelableWriteFlags { None = 0, ReturnValue = 1 }
-
-    /// <summary>A parcel: values written one after the other and read back in the same order.</summary>
-    public sealed class Parcel : Java.Lang.Object
-    {
-        readonly List<object> values = new List<object>();
-        int position;
-
-        public static Parcel Obtain() => new Parcel();
-        public int DataSize() => values.Count;
-        public int DataPosition() => position;
-        public void SetDataPosition(int pos) { position = pos; }
-        public void Recycle() { values.Clear(); position = 0; }
-
-        T Read<T>() => position < values.Count && values[position] is T t ? (T)values[position++] : Skip<T>();
-        T Skip<T>() { if (position < values.Count) position++; return default(T); }
-
-        public void WriteByteArray(byte[] b) => values.Add(b == null ? null : (byte[])b.Clone());
-        public byte[] CreateByteArray() => Read<byte[]>();
-        public void WriteString(string val) => values.Add(val);
-        public string ReadString() => Read<string>();
-        public void WriteInt(int val) => values.Add(val);
-        public int ReadInt() => Read<int>();
-        public void WriteLong(long val) => values.Add(val);
-        public long ReadLong() => Read<long>();
-        public void WriteDouble(double val) => values.Add(val);
-        public double ReadDouble() => Read<double>();
-        public void WriteBundle(Bundle val) => values.Add(val);
-        public Bundle ReadBundle() => Read<Bundle>();
-    }
+    public interface IParcelable { }
 
     public class BaseBundle : Java.Lang.Object
     {
@@ -88,9 +52,6 @@ namespace Android.OS
 
     public class Bundle : BaseBundle, IParcelable
     {
-        public int DescribeContents() => 0;
-        public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) => dest.WriteBundle(new Bundle(this));
-
         public Bundle() { }
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other.Values) Values[kv.Key] = kv.Value; }
 

@@ -184,40 +184,6 @@ namespace Android.Views
         int ItemId { get; }
     }
 
-    /// <summary>Two-finger scaling; the host's touches have one pointer, so it reports no scale.</summary>
-    public class ScaleGestureDetector : Java.Lang.Object
-    {
-        readonly IOnScaleGestureListener listener;
-
-        public ScaleGestureDetector(Context context, IOnScaleGestureListener listener) { this.listener = listener; }
-
-        public float ScaleFactor { get; private set; } = 1f;
-        public float FocusX { get; private set; }
-        public float FocusY { get; private set; }
-        public bool IsInProgress { get; private set; }
-
-        public bool OnTouchEvent(MotionEvent e)
-        {
-            FocusX = e.GetX();
-            FocusY = e.GetY();
-            return e.PointerCount > 1;
-        }
-
-        public interface IOnScaleGestureListener
-        {
-            bool OnScale(ScaleGestureDetector detector);
-            bool OnScaleBegin(ScaleGestureDetector detector);
-            void OnScaleEnd(ScaleGestureDetector detector);
-        }
-
-        public class SimpleOnScaleGestureListener : Java.Lang.Object, IOnScaleGestureListener
-        {
-            public virtual bool OnScale(ScaleGestureDetector detector) => false;
-            public virtual bool OnScaleBegin(ScaleGestureDetector detector) => true;
-            public virtual void OnScaleEnd(ScaleGestureDetector detector) { }
-        }
-    }
-
     public class GestureDetector : Java.Lang.Object
     {
         readonly IOnGestureListener listener;

@@ -274,7 +274,6 @@ namespace Android.Widget
         public void SetColorFilter(ColorFilter cf) { ColorFilter = cf; }
         public void ClearColorFilter() { ColorFilter = null; }
         public void SetScaleType(ScaleType scaleType) { ScaleType = scaleType; }
-        public Matrix ImageMatrix { get; set; } = new Matrix();
     }
 
     public sealed class ScaleType : Java.Lang.Object
@@ -286,7 +285,6 @@ namespace Android.Widget
         public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
         public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
         public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
-        public static ScaleType Matrix { get; } = new ScaleType("MATRIX");
         public override string ToString() => name;
     }
 
