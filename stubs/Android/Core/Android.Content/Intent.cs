@@ -75,6 +75,7 @@ namespace Android.Content
         public Intent PutExtra(string name, float value) { E.PutFloat(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { E.PutParcelable(name, value); return this; }
         public Intent PutExtra(string name, Bundle value) { E.PutBundle(name, value); return this; }
+        public Intent PutExtra(string name, Android.Net.Uri value) { E.Values[name] = value; return this; }
         public Intent PutExtra(string name, string[] value) { E.PutStringArray(name, value); return this; }
         public Intent PutExtras(Bundle extras) { E.PutAll(extras); return this; }
 
