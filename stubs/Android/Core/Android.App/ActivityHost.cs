@@ -96,7 +96,7 @@ namespace Android.App
         public static System.Type ResolveClass(string name, System.Type baseType)
         {
             var candidates = new List<System.Type>();
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (var assembly in Android.Content.Res.AppResources.Assemblies())
             {
                 if (assembly.IsDynamic) continue;
                 System.Type[] types;

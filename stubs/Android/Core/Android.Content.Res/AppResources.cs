@@ -49,9 +49,43 @@ namespace Android.Content.Res
             set { directory = value; values = null; }
         }
 
+        static bool referencesLoaded;
+
+        /// <summary>The loaded assemblies, after loading (once) those the program references, directly or not, so that the
+        /// app's classes can be found by name before anything has touched them.</summary>
+        public static Assembly[] Assemblies()
+        {
+            if (!referencesLoaded)
+            {
+                referencesLoaded = true;
+                var seen = new HashSet<string>();
+                var pending = new Stack<Assembly>();
+                var entry = Assembly.GetEntryAssembly();
+                if (entry != null) pending.Push(entry);
+                // the app's assemblies ship next to the program, as they do in the APK
+                foreach (var file in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+                {
+                    var name = System.IO.Path.GetFileNameWithoutExtension(file);
+                    if (name.StartsWith("System") || name.StartsWith("Microsoft") || !seen.Add(name)) continue;
+                    try { pending.Push(Assembly.Load(new AssemblyName(name))); }
+                    catch (Exception) { }
+                }
+                while (pending.Count > 0)
+                {
+                    foreach (var name in pending.Pop().GetReferencedAssemblies())
+                    {
+                        if (name.Name.StartsWith("System") || name.Name.StartsWith("Microsoft") || name.Name == "netstandard" || name.Name == "mscorlib" || !seen.Add(name.Name)) continue;
+                        try { pending.Push(Assembly.Load(name)); }
+                        catch (Exception) { }
+                    }
+                }
+            }
+            return AppDomain.CurrentDomain.GetAssemblies();
+        }
+
         static Type FindResourceClass()
         {
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (var assembly in Assemblies())
             {
                 if (assembly == typeof(AppResources).Assembly || assembly.IsDynamic) continue;
                 Type[] types;

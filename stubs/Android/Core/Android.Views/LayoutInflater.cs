@@ -192,7 +192,7 @@ namespace Android.Views
 
         static Dictionary<string, Type> ViewTypes()
         {
-            var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            var assemblies = Android.Content.Res.AppResources.Assemblies();
             if (allViewTypes != null && assemblies.Length == scannedAssemblies) return allViewTypes;
             var map = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
             foreach (var assembly in assemblies)
