@@ -11,9 +11,15 @@ namespace Android.Content.Res
 
         public Resources() { }
 
+        internal Resources(Resources source, Configuration configuration)
+        {
+            DisplayMetrics = source?.DisplayMetrics ?? new DisplayMetrics();
+            Configuration = configuration ?? new Configuration();
+        }
+
         public static Resources System => system ?? (system = new Resources());
 
-        public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();
+        public DisplayMetrics DisplayMetrics { get; private set; } = new DisplayMetrics();
         public Configuration Configuration { get; private set; } = new Configuration();
 
         public void UpdateConfiguration(Configuration config, DisplayMetrics metrics)

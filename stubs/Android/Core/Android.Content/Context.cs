@@ -86,7 +86,15 @@ namespace Android.Content
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Resources.GetDrawable(id);
         public Android.Content.Res.ColorStateList GetColorStateList(int id) => Resources.GetColorStateList(id);
 
-        public virtual Context CreateConfigurationContext(Configuration overrideConfiguration) => this;
+        /// <summary>A context like this one whose resources have the given configuration (e.g. another locale).</summary>
+        public virtual Context CreateConfigurationContext(Configuration overrideConfiguration) => new ConfigurationContext(this, overrideConfiguration);
+
+        sealed class ConfigurationContext : ContextWrapper
+        {
+            readonly Resources resources;
+            public ConfigurationContext(Context @base, Configuration configuration) : base(@base) { resources = new Resources(@base.Resources, configuration); }
+            public override Resources Resources => resources;
+        }
 
         /// <summary>The app's data folder: $ANDROID_APP_DATA, else mivalin-app under the user's temp folder.</summary>
         public static string DataRoot
