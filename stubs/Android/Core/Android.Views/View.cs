@@ -314,12 +314,14 @@ namespace Android.Views
         public virtual bool OnTouchEvent(MotionEvent e)
         {
             if (!Enabled) return Clickable || LongClickable;
+            // a tap that moves the focus into a view focusable in touch mode (a text field) only focuses it, as on Android
+            var focusTaken = e.Action == MotionEventActions.Up && FocusableInTouchMode && !IsFocused && RequestFocus();
             if (e.Action == MotionEventActions.Up && (Clickable || HasOnClickListeners))
             {
-                PerformClick();
+                if (!focusTaken) PerformClick();
                 return true;
             }
-            return Clickable || LongClickable;
+            return Clickable || LongClickable || FocusableInTouchMode;
         }
 
         public virtual bool DispatchKeyEvent(KeyEvent e)
