@@ -25,13 +25,14 @@ namespace Android.Support.V7.Widget
         List<ViewHolder> holders = new List<ViewHolder>();
         readonly List<ItemDecoration> decorations = new List<ItemDecoration>();
         readonly List<OnScrollListener> scrollListeners = new List<OnScrollListener>();
-        readonly Observer observer;
+        Observer observerField;
+        Observer observer => observerField ?? (observerField = new Observer(this));
         bool laying, pending;
 
         public RecyclerView(Context context) : this(context, null) { }
         public RecyclerView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
-        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { observer = new Observer(this); }
-        protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { observer = new Observer(this); }
+        public RecyclerView(Context context, IAttributeSet attrs, int defStyle) : base(context, attrs, defStyle) { }
+        protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public bool HasFixedSize { get; set; }
         public int ScrollState { get; private set; }
