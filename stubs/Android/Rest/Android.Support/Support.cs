@@ -29,7 +29,6 @@ namespace Android.Support.V7.Widget
         protected CardView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public float Radius { get; set; }
-        public Color CardBackgroundColor { get; private set; } = Color.White;
     }
 }
 
@@ -54,7 +53,6 @@ namespace Android.Support.V4.App
     public static class ActivityCompat
     {
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-
     }
 }
 
@@ -101,11 +99,9 @@ namespace Android.Support.V4.View
         public const int End = 0x00800005;
     }
 
+    // The code only names the type.
     public static class ViewCompat
     {
-
-        public static void SetLayoutDirection(Android.Views.View view, int layoutDirection) { view.LayoutDirection = (Android.Views.LayoutDirection)layoutDirection; }
-        public static bool IsAttachedToWindow(Android.Views.View view) => view.IsAttachedToWindow;
     }
 }
 
@@ -120,7 +116,6 @@ namespace Android.Support.V4.Widget
         protected SwipeRefreshLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public bool Refreshing { get; set; }
-        public event EventHandler Refresh;
 
         public void SetOnRefreshListener(IOnRefreshListener listener) { this.listener = listener; }
 
@@ -129,7 +124,6 @@ namespace Android.Support.V4.Widget
         {
             Refreshing = true;
             listener?.OnRefresh();
-            Refresh?.Invoke(this, EventArgs.Empty);
         }
 
         public interface IOnRefreshListener
@@ -201,7 +195,6 @@ namespace Android.Support.V4.Widget
 
         public static void SetAutoSizeTextTypeWithDefaults(TextView textView, int autoSizeTextType) { }
         public static void SetAutoSizeTextTypeUniformWithConfiguration(TextView textView, int autoSizeMinTextSize, int autoSizeMaxTextSize, int autoSizeStepGranularity, int unit) { }
-        public static void SetTextAppearance(TextView textView, int resId) { }
     }
 }
 
@@ -222,7 +215,6 @@ namespace Android.Support.Constraints
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-
         }
     }
 }
@@ -244,7 +236,6 @@ namespace Android.Support.Design.Widget
             public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public Behavior Behavior { get; set; }
-            public int Gravity { get; set; }
         }
 
         public abstract class Behavior : Java.Lang.Object
@@ -259,19 +250,10 @@ namespace Android.Support.Design.Widget
         public AppBarLayout(Context context) : base(context) { }
         public AppBarLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public bool Expanded { get; private set; } = true;
-        public void SetExpanded(bool expanded) { Expanded = expanded; }
-        public void SetExpanded(bool expanded, bool animate) { Expanded = expanded; }
-
         public class ScrollingViewBehavior : CoordinatorLayout.Behavior
         {
             public ScrollingViewBehavior() { }
             public ScrollingViewBehavior(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        }
-
-        public class Behavior : CoordinatorLayout.Behavior
-        {
-            public Behavior() { }
         }
     }
 
@@ -279,7 +261,5 @@ namespace Android.Support.Design.Widget
     {
         public FloatingActionButton(Context context) : base(context) { }
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void Show() { Visibility = ViewStates.Visible; }
-        public void Hide() { Visibility = ViewStates.Gone; }
     }
 }
