@@ -14,7 +14,7 @@ namespace Shared
             SmartException smartException = new UserOrderRecoveryConfirmSmartException();            
             smartException.okText = okText;
 
-            SmartPopup.Instance.Confirm(smartException, action: (bool confirm) => {
+            SmartPopup.Instance.Confirm(smartException, completionHandler: (bool confirm) => {
                 if (confirm)
                 {
                     if (isRecovery)

@@ -80,11 +80,11 @@ namespace Shared
                 case ActionHandlerOutcome.UnapprovedInterventions: // Prompt user to navigate to Intervention Approval screen
                     var exception = new SmartException(code: 206, level: ExceptionLevel.Approve, args: null);
                     exception.okText = LanguageUtils.LocalizedString("goToIntervention");
-                    SmartPopup.Instance.Confirm(exception, action: approveAction);
+                    SmartPopup.Instance.Confirm(exception, completionHandler: approveAction);
                     break;
                 case ActionHandlerOutcome.Success: // successful override
                     var warning = new OrderValidatedSuccessSmartException();
-                    SmartPopup.Instance.Alert(warning, okAction: () => {
+                    SmartPopup.Instance.Alert(warning, onDismiss: () => {
                         reasonsModelInspector.Clear();
                         SmartResolver.GetInstance<IAdminNavigatior>().NavigateAsOperator();
                     });

@@ -62,7 +62,7 @@ namespace com.mivalin.android.core
 
             act.RunOnUiThread(() =>
             {
-                Android.App.AlertDialog dialog = com.mivalin.android.core.sdk.VersionCheck.GetBuilderOld(act);
+                Android.App.AlertDialog dialog = com.mivalin.android.core.sdk.VersionCheck.GetBuilder(act);
                 dialog.SetOnDismissListener(new DialogOnDismissListener(onDismiss));
                 dialog.SetCanceledOnTouchOutside(false);
                 okBtn.SetOnClickListener(new OnClickListener(() => dialog.Dismiss()));

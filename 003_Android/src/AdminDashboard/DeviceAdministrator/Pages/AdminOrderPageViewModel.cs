@@ -278,7 +278,7 @@ namespace Shared
                     SmartPopup.Instance.Alert(new OrderValidatedSuccessSmartException(), null, () =>
                     {
                         SmartResolver.GetInstance<IValidationOverrideReasonsListModelInspector>().Clear();
-                        ExecuteOrderlookupForOrderRefresh(GetSmartOrder(), () => { refresh(null); }, userNotInStoreCheck: false);
+                        ExecuteOrderlookupForOrderRefresh(GetSmartOrder(), () => { refresh(null); });
                     });
                     break;
             }

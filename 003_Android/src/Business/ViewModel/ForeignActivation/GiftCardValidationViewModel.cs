@@ -141,7 +141,7 @@ namespace Shared
             }
             else if (outcome == ActionHandlerOutcome.GiftCardActivationOffline)
             {
-                SmartPopup.Instance.Alert(new SmartException(701), callback: navigateBackToCart);
+                SmartPopup.Instance.Alert(new SmartException(701), onDismiss: navigateBackToCart);
             }
             else
             {

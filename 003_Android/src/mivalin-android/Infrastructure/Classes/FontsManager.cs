@@ -29,14 +29,14 @@ namespace com.mivalin.android.core.sdk
 
         private static FontsManager instance;
 
-        public void overrideFonts(List<View> views, bool bold)
+        public void overrideFonts(List<View> views, bool bold = false)
         {
             if (views == null || views.Count == 0) return;
             foreach (var view in views)
                 overrideFont(view, bold);
         }
 
-        public void overrideFont(View view, bool bold)
+        public void overrideFont(View view, bool bold = false)
         {
             if (view == null) return;
 
@@ -63,7 +63,7 @@ namespace com.mivalin.android.core.sdk
                 ((TextView) view as AutoCompleteTextView).Typeface = typeface;
         }
 
-        public Typeface getTypeFace(Context context, bool bold)
+        public Typeface getTypeFace(Context context, bool bold = false)
         {
             var provider = SmartResolver.GetInstance<IFontsProvider>();
             Typeface typeface;

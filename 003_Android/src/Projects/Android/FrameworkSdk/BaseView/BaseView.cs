@@ -131,7 +131,7 @@ namespace com.mivalin.android.core.sdk
       topNavBarView.InitilizeViews(this.Window.DecorView);
     }
 
-    protected void overrideFonts(bool bold, View view = null)
+    protected void overrideFonts(bool bold = false, View view = null)
     {
       view ??= (ViewGroup)((ViewGroup)FindViewById(Android.Resource.Id.Content)).GetChildAt(0);
       FontsManager.Instance.overrideFont(view, bold);

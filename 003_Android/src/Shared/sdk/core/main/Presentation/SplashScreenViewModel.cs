@@ -108,7 +108,7 @@ namespace Shared
             {
                 showingEula = true;
                 SmartPopup.Instance.ShowEula(true, UpdateEulaLanguageBtn,
-                    callback: (bool confirm) =>
+                    complection: (bool confirm) =>
                     {
                         if (confirm)
                         {
@@ -121,7 +121,7 @@ namespace Shared
                 SmartException popupException = new SmartException(403, ExceptionLevel.Approve);
 
                 SmartPopup.Instance.Confirm(popupException, null,
-                    callback: (bool confirm) =>
+                    completionHandler: (bool confirm) =>
                     {
                         TaskCompletionSource<bool> validateTaskConfirmation = new TaskCompletionSource<bool>();
                         validateTaskConfirmation.TrySetResult(confirm);
@@ -313,7 +313,7 @@ namespace Shared
             SmartException pausedException = new NetworkTryAgainSmartException();
             pausedException.okText = LanguageUtils.LocalizedString("tryAgain");
             SmartPopup.Instance.Confirm(pausedException, null,
-                callback: (bool confirm) => {
+                completionHandler: (bool confirm) => {
                     callback?.Invoke(confirm);
                 });
         }
