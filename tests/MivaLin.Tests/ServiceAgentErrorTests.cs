@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
+using com.mivalin.android.core;
 using com.mivalin.android.core.sdk.Tools;
 using MivaLin.ServiceAgent;
 using Shared;
@@ -29,7 +30,7 @@ namespace MivaLin.Tests
                 (method, args) => method.Name == nameof(IApplicationLifecycleManager.GetServerIp) ? serverUrl : null));
             SmartResolver.RegisterSingleton<ILanguageUtil>(Answering.Create<ILanguageUtil>(
                 (method, args) => method.Name == nameof(ILanguageUtil.LocalizedString) ? args[0] : null));
-            SmartResolver.RegisterSingleton<INetworkExceptionResolver>(Answering.Create<INetworkExceptionResolver>((method, args) => null));
+            SmartResolver.RegisterSingleton<INetworkExceptionResolver>(new AndroidNetworkExceptionResolver());
             SmartResolver.RegisterSingleton<IHttpMassegeHandlerProvider>(new AndroidHttpMassegeHandlerProvider());
 
             server.Prefixes.Add(serverUrl);
