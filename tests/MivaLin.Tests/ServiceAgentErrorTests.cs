@@ -29,7 +29,7 @@ namespace MivaLin.Tests
                 (method, args) => method.Name == nameof(IApplicationLifecycleManager.GetServerIp) ? serverUrl : null));
             SmartResolver.RegisterSingleton<ILanguageUtil>(Answering.Create<ILanguageUtil>(
                 (method, args) => method.Name == nameof(ILanguageUtil.LocalizedString) ? args[0] : null));
-            SmartResolver.RegisterSingleton<INetworkExceptionResolver>(Answering.Create<INetworkExceptionResolver>((method, args) => null));
+            SmartResolver.RegisterSingleton<INetworkExceptionResolver>(new com.mivalin.android.core.AndroidNetworkExceptionResolver());
             SmartResolver.RegisterSingleton<IHttpMassegeHandlerProvider>(new AndroidHttpMassegeHandlerProvider());
 
             server.Prefixes.Add(serverUrl);
