@@ -83,7 +83,7 @@ namespace Shared
         UniqueStore = GetStoreActivitySingleStore,
         MultipleStoreActivities = GetStoreActivityMultiStore,
         CartScanned = CartScannedSuccessfully,
-        OrderDoesNotExist = OrderNotExist,
+        OrderDoesNotExist = OrderLookupNoOrder,
         OrderFound = OrderLookupComplete
     }
 }

@@ -196,6 +196,8 @@ namespace Shared
 
         void SetAppConfiguration(SmartAppConfiguration appConfiguration);
 
+        void ClearAppConfiguration();
+
         void Reset();
     }
 

@@ -26,7 +26,7 @@ namespace Shared
 
         public void CleanConfigurations()
         {
-            SmartResolver.GetInstance<IApplicationLifecycleManager>()?.SetAppConfiguration(null);
+            SmartResolver.GetInstance<IApplicationLifecycleManager>()?.ClearAppConfiguration();
         }
     }
 }
