@@ -27,24 +27,24 @@ namespace Shared {
             this.smartAlertDialog = smartAlertDialog;
         }
 
-        public void Alert(SmartException exception, string messageParam = null, Action onDismiss = null, Action<Action> innerAction = null) {
+        public void Alert(SmartException exception, string messageParam = null, Action callback = null, Action<Action> innerAction = null) {
             didShow();
 
             smartAlertDialog.Alert(exception, messageParam, delegate () {
                 didDismiss();
-                if(onDismiss != null) {
-                    onDismiss();
+                if(callback != null) {
+                    callback();
                 }
             }, innerAction);
         }
 
-        public void Confirm(SmartException exception, string messageParam = null, Action<bool> completionHandler = null) {
+        public void Confirm(SmartException exception, string messageParam = null, Action<bool> callback = null) {
             didShow();
 
             Action<bool> completionHandler_ = delegate (bool confirm) {
                 didDismiss();
-                if(completionHandler != null) {
-                    completionHandler(confirm);
+                if(callback != null) {
+                    callback(confirm);
                 }
             };
 
@@ -129,10 +129,10 @@ namespace Shared {
             });
         }
 
-        public void ShowEula(bool needsToApprive, Action onToggleChanged, Action<bool> complection) {
+        public void ShowEula(bool needsToApprive, Action onToggleChanged, Action<bool> callback) {
             didShow();
             smartAlertDialog.ShowEula(needsToApprive, onToggleChanged, delegate(bool confirm){
-                complection(confirm);
+                callback(confirm);
                 didDismiss();
             });
         }

@@ -19,7 +19,7 @@ namespace MivaLin.ServiceAgent
 
     protected IApplicationLifecycleManager applicationLifecycleManager = SmartResolver.GetInstance<IApplicationLifecycleManager>();
 
-    protected async Task GeneralAsyncLoad(HttpClientParameters parameters, Action<TResponseBase> successCallback)
+    protected async Task GeneralAsyncLoad(HttpClientParameters parameters, Action<TResponseBase> callback)
     {
       SmartLogger.info("Service called", this.GetType());
       string url = parameters.url;
@@ -62,7 +62,7 @@ namespace MivaLin.ServiceAgent
           BaseViewModel.lastOperationOffline = false;
         }
 
-        await BaseProcessResponse(successCallback, httpResponseMessage);
+        await BaseProcessResponse(callback, httpResponseMessage);
 
         DateTime end = System.DateTime.Now;
         string endDate = end.Hour.ToString() + ":" + end.Minute.ToString() + "." + end.Second.ToString();
@@ -82,7 +82,7 @@ namespace MivaLin.ServiceAgent
 
         log(this.GetType(), "FINISH With Errors - " + endDate + " - " + url + " TOTAL: " + new TimeSpan(System.DateTime.Now.Ticks - start.Ticks).TotalMilliseconds.ToString() + "ms", SmartLogger.Type.Error);
 
-        BaseReportError(SE, url, obj, successCallback);
+        BaseReportError(SE, url, obj, callback);
       }
       finally
       {

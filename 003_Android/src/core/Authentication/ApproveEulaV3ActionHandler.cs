@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 namespace Shared
 {
     [System.Obsolete("Should call V4 since release 3.12")]
-    public class ApproveEulaV3ActionHandler : ActionHandlerBase
+    public class ApproveEulaV3ActionHandler : ActionHandlerBase, IActionHandlerBase
     {
         private string userId;
         public void initialize(string userId)

@@ -8,7 +8,7 @@ using Shared.MivaLin.Contracts.Responses;
 namespace MivaLin.ServiceAgent
 {
     [Obsolete("Should call V4 since release 3.12")]
-    public class ApproveEulaV3ServiceAgent : SmartResponseServiceAgentBase<AppUserResponse>
+    public class ApproveEulaV3ServiceAgent : SmartResponseServiceAgentBase<AppUserResponse>, IServiceAgentBase
     {
         private string              userId;
         private Action <AppUser>    completion;
