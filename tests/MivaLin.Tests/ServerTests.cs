@@ -7,12 +7,15 @@ using com.mivalin.android.core.sdk.Tools;
 using com.mivalin.devices.api;
 using Microsoft.AspNetCore.Builder;
 using MivaLin.ServiceAgent;
-using MvvmCross.IoC;
 using Shared;
 using Shared.MivaLin.Contracts;
 using Shared.MivaLin.Json;
 using Shared.MivaLin.Model;
 using Xunit;
+
+// The app's IoC container (SmartResolver) and its HTTP client (SmartHttpClient) are process-wide: tests that set
+// them up must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace MivaLin.Tests
 {
@@ -47,11 +50,11 @@ namespace MivaLin.Tests
             serverUrl = server.Urls.First();
 
             // the registrations the app makes at start (BaseSetup, CoreEarlySetup, SetupContract, SetupServiceAgent)
-            MvxIoCProvider.Initialize();
             SmartResolver.RegisterSingleton<IConfigurationFlag>(new TestServerFlag(serverUrl));
             SmartResolver.RegisterSingleton<IJsonSettings>(new SmartJsonSettings());
             SmartResolver.RegisterType<IAuthenticationManager>(() => new AndroidAuthenticationManager());
             SmartResolver.RegisterSingleton<IHttpMassegeHandlerProvider>(new AndroidHttpMassegeHandlerProvider());
+            SmartResolver.RegisterSingleton<ITransactionLifecycleManager>(new TransactionLifecycleManager());
             SmartResolver.RegisterSingleton<IUserLifecycleManager>(new UserLifecycleManager());
             SmartResolver.RegisterSingleton<IApplicationLifecycleManager>(new ApplicationLifecycleManager(new UnmutableAttributes()));
             new SetupContract().Register();
