@@ -21,27 +21,13 @@ namespace MivaLin.Tests
 {
     /// <summary>
     /// The app's own sign-in, scan-cart and scan-item service agents against the server replacement (stubs/Server),
-    /// started in this process on a free port; the app finds it through its server setting (IConfigurationFlag.ServerIp).
+    /// started in this process on a free port; the app finds it through its server setting (MIVALIN_SERVER, read by
+    /// ConfigurationFlag.ServerIp() into ApplicationAttributes.serverIp, from which CoreServiceUrlProvider builds the URLs).
     /// </summary>
     public class ServerTests : IAsyncLifetime
     {
         WebApplication server;
         string serverUrl;
-
-        /// <summary>The setting that points the app at the test's server.</summary>
-        class TestServerFlag : ConfigurationFlagBase
-        {
-            readonly string url;
-            public TestServerFlag(string url) { this.url = url; }
-            public override string ServerIp() => url;
-            public override string UAT_IP() => url;
-            public override string QA_IP() => url;
-            public override string Dev_Ip() => url;
-            public override Language[] LanguagesShort() => new Language[0];
-            public override Currency[] CultureInfoList() => new Currency[0];
-            public override string CountryCurrencyCode() => "EUR";
-            public override string getEulaUrl(string language) => url + "/eula_" + language + ".html";
-        }
 
         public async Task InitializeAsync()
         {
@@ -50,7 +36,8 @@ namespace MivaLin.Tests
             serverUrl = server.Urls.First();
 
             // the registrations the app makes at start (BaseSetup, CoreEarlySetup, SetupContract, SetupServiceAgent)
-            SmartResolver.RegisterSingleton<IConfigurationFlag>(new TestServerFlag(serverUrl));
+            Environment.SetEnvironmentVariable("MIVALIN_SERVER", serverUrl);
+            SmartResolver.RegisterSingleton<IConfigurationFlag>(new ConfigurationFlag());
             SmartResolver.RegisterSingleton<IJsonSettings>(new SmartJsonSettings());
             SmartResolver.RegisterType<IAuthenticationManager>(() => new AndroidAuthenticationManager());
             SmartResolver.RegisterSingleton<IHttpMassegeHandlerProvider>(new AndroidHttpMassegeHandlerProvider());
@@ -63,6 +50,7 @@ namespace MivaLin.Tests
 
         public async Task DisposeAsync()
         {
+            Environment.SetEnvironmentVariable("MIVALIN_SERVER", null);
             await server.StopAsync();
             await server.DisposeAsync();
         }
