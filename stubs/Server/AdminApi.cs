@@ -90,12 +90,12 @@ namespace MivaLin.Server
             // validated (its interventions approved by the same operator) and the device is told
             Map("POST", V4 + "/order/overrideValidation", Access.Operator, r =>
             {
-                var order = b.OrderOf(r.Long("orderId"));
-                var reason = r.Body["reason"];
-                if (reason != null && reason.Type != JTokenType.Null)
+                var q = r.As<OrderPushRequest>();
+                var order = b.OrderOf(q.orderId);
+                if (q.reason != null)
                 {
-                    var op = b.seed.operators.FirstOrDefault(o => o.id == (long?)r.Body["userType"]?["id"]) ?? r.Session.op;
-                    order.validationOverride = new ActionContract(ActionNameContract.ValidationOverride, (string)reason["value"], Contract(op));
+                    var op = b.seed.operators.FirstOrDefault(o => o.id == q.userType?.id) ?? r.Session.op;
+                    order.validationOverride = new ActionContract(ActionNameContract.ValidationOverride, q.reason.value, Contract(op));
                     foreach (var i in order.interventions.Where(i => !i.approved)) { i.approved = true; i.approverId = op.id.ToString(); }
                     OrderApi.Settle(order);
                     OrderApi.Publish(b, order, PubSubMessageType.OverrideValidation);
@@ -133,11 +133,10 @@ namespace MivaLin.Server
                 return new BaseResponse();
             });
             // linked barcodes of the order's items, for the re-scan (a linked item counts as its parent)
-            Map("POST", V4 + "/item/getlinkedbarcodes", Access.Operator, r => new JObject
+            Map("POST", V4 + "/item/getlinkedbarcodes", Access.Operator, r => new GetLinkedItemBarcodesResponse
             {
-                ["header"] = new JObject { ["status"] = (int)ResponseStatus.Ok },
-                ["barcodeMap"] = JObject.FromObject(b.OrderOf(r.Long("orderId")).lines.Select(l => l.scannedBarcode).Distinct()
-                    .ToDictionary(x => x, x => b.seed.items.Where(i => i.linked?.Contains(x) == true).SelectMany(i => i.linked.Append(i.barcode)).Where(y => y != x).Distinct().ToArray()))
+                barcodeMap = b.OrderOf(r.Long("orderId")).lines.Select(l => l.scannedBarcode).Distinct()
+                    .ToDictionary(x => x, x => b.seed.items.Where(i => i.linked?.Contains(x) == true).SelectMany(i => i.linked.Append(i.barcode)).Where(y => y != x).Distinct().ToArray())
             });
 
             // wave boxes: a box reads the weight the stand-in call set (else 0); it is offline for five seconds

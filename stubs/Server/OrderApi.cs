@@ -10,6 +10,8 @@ using Shared.MivaLin.Contracts;
 using Shared.MivaLin.Contracts.Model;
 using Shared.MivaLin.Model;
 using Shared.MivaLin.Contracts.Requests;
+using Shared.MivaLin.Contracts.Responses;
+using com.mivalin.devices.api;
 using static MivaLin.Server.Program;
 
 namespace MivaLin.Server
@@ -152,10 +154,10 @@ namespace MivaLin.Server
                 b.OrderOf(r.Long("orderId")).invoiceData = r.As<GenerateInvoiceRequest>();
                 return new BaseResponse();
             });
-            Map("POST", V4 + "/packages/own", Access.Device, r => new JObject
+            // the bags the shopper may pack with, as the app's own scanned items
+            Map("POST", V4 + "/packages/own", Access.Device, r => new PackageResponse
             {
-                ["header"] = new JObject { ["status"] = (int)ResponseStatus.Ok },
-                ["packages"] = JArray.FromObject(b.seed.bags.Select(x => new { id = x.id, itemId = "BAG-" + x.id, quantity = 1, weight = x.weight }))
+                packages = b.seed.bags.Select(x => new ScannedItem { id = x.id, itemId = "BAG-" + x.id, scannedBarcode = new SmartBarcode(x.barcode, BarcodeType.EAN13), quantity = 1, weight = x.weight }).ToList()
             });
         }
 

@@ -15,6 +15,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using Shared;
+using Shared.MivaLin.Json;
 
 namespace MivaLin.Server
 {
@@ -46,21 +47,13 @@ namespace MivaLin.Server
         public long QueryLong(string name) => long.TryParse(Query(name), out var v) ? v : throw new ApiError(200, 202, "order does not exist");
     }
 
-    /// <summary>The app's JSON: SmartJsonSettings (the "@c" subtype discriminator) when it is built into the app
-    /// assembly, else plain Newtonsoft settings; requests are read with non-public setters too, as the contracts
-    /// set most members in their constructors or through private setters.</summary>
+    /// <summary>The app's JSON: its SmartJsonSettings (the "@c" subtype discriminator); requests are read with
+    /// non-public setters too, as the contracts set most members in their constructors or through private setters.</summary>
     public static class Json
     {
-        public static readonly JsonSerializerSettings Settings = Load();
+        public static readonly JsonSerializerSettings Settings = new SmartJsonSettings().getSettings();
         public static readonly JsonSerializer Writer = JsonSerializer.Create(Settings);
-        public static readonly JsonSerializer Reader = JsonSerializer.Create(Readable(Load()));
-
-        static JsonSerializerSettings Load()
-        {
-            var type = typeof(BaseResponse).Assembly.GetType("Shared.MivaLin.Json.SmartJsonSettings");
-            var settings = type == null ? null : type.GetMethod("getSettings")?.Invoke(Activator.CreateInstance(type), null) as JsonSerializerSettings;
-            return settings ?? new JsonSerializerSettings();
-        }
+        public static readonly JsonSerializer Reader = JsonSerializer.Create(Readable(new SmartJsonSettings().getSettings()));
 
         static JsonSerializerSettings Readable(JsonSerializerSettings s) { s.ContractResolver = new PrivateSetterResolver(); return s; }
 

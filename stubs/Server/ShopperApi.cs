@@ -116,15 +116,12 @@ namespace MivaLin.Server
             return false;
         }
 
-        // AppUserResponse (v3 sign-in) is not built into the app yet (AppUserContract waits for its ShopperDataExtender):
-        // the same members written by hand
-        static JObject AppUser(Device device, SeedShopper shopper) => new JObject
+        static AppUserResponse AppUser(Device device, SeedShopper shopper) => new AppUserResponse
         {
-            ["header"] = new JObject { ["status"] = (int)ResponseStatus.Ok },
-            ["appUser"] = new JObject
+            appUser = new AppUserContract
             {
-                ["id"] = device.id, ["uuid"] = device.uuid, ["appVersion"] = device.appVersion, ["trustLevel"] = 0, ["token"] = device.token,
-                ["member"] = shopper == null ? null : new JObject { ["id"] = shopper.id, ["customer"] = shopper.customerId, ["approvedEula"] = shopper.approvedEula }
+                id = device.id, uuid = device.uuid, appVersion = device.appVersion, trustLevel = 0, token = device.token,
+                member = shopper == null ? null : new MemberContract { id = shopper.id, customer = shopper.customerId, approvedEula = shopper.approvedEula }
             }
         };
 
