@@ -94,9 +94,9 @@ namespace MivaLin.ServiceAgent
     }
 
 
-    protected Task GeneralAsyncLoad<T>(HttpClientParameters parameters, Action<T> successCallback) where T : TResponseBase
+    protected Task GeneralAsyncLoad<T>(HttpClientParameters parameters, Action<T> callback) where T : TResponseBase
     {
-      return GeneralAsyncLoad(parameters, response => successCallback?.Invoke((T)response));
+      return GeneralAsyncLoad(parameters, response => callback?.Invoke((T)response));
     }
 
     protected virtual async Task<bool> BaseProcessResponse(Action<TResponseBase> successCallback, HttpResponseMessage httpResponseMessage)

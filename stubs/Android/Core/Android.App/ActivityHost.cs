@@ -115,6 +115,7 @@ namespace Android.App
         /// <summary>Creates the Application of the given type (if none yet), attaches it and runs its OnCreate.</summary>
         public static Application StartApplication(System.Type applicationType)
         {
+            if (Looper.MainLooper.Thread == null) Looper.PrepareMainLooper();
             var app = Application.Current;
             if (app == null || app.GetType() != applicationType)
             {
@@ -270,6 +271,14 @@ namespace Android.App
         public static void Pump(TimeSpan duration)
         {
             Looper.MainLooper.Run(duration, false);
+            LayoutAll();
+        }
+
+        /// <summary>Pumps the UI thread until it has been quiet (nothing ran, nothing due) for <paramref name="quiet"/>, or at most
+        /// <paramref name="max"/>: lets await continuations and posts of background work (e.g. HTTP calls) come back.</summary>
+        public static void PumpUntilQuiet(TimeSpan quiet, TimeSpan max)
+        {
+            Looper.MainLooper.RunUntilQuiet(quiet, max);
             LayoutAll();
         }
 

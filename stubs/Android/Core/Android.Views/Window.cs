@@ -80,8 +80,13 @@ namespace Android.Views
         {
             Context = context;
             DecorView = new Android.Widget.FrameLayout(context);
-            DecorView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+            DecorView.LayoutParameters = new Android.Widget.FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+            ContentParent = new Android.Widget.FrameLayout(context) { Id = Android.Resource.Id.Content };
+            DecorView.AddView(ContentParent, new Android.Widget.FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
+
+        /// <summary>The android.R.id.content frame inside the decor view that holds the content view.</summary>
+        public Android.Widget.FrameLayout ContentParent { get; }
 
         public Context Context { get; }
         public Android.Widget.FrameLayout DecorView { get; }
@@ -104,15 +109,17 @@ namespace Android.Views
 
         public void SetContentView(View view)
         {
-            DecorView.RemoveAllViews();
-            if (view != null) DecorView.AddView(view);
+            ContentParent.RemoveAllViews();
+            if (view != null) ContentParent.AddView(view, view.LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         public void SetContentView(int layoutResId)
         {
-            DecorView.RemoveAllViews();
-            LayoutInflater.From(Context).Inflate(layoutResId, DecorView, true);
+            ContentParent.RemoveAllViews();
+            LayoutInflater.From(Context).Inflate(layoutResId, ContentParent, true);
         }
+
+        public void AddContentView(View view, ViewGroup.LayoutParams @params) => ContentParent.AddView(view, @params);
     }
 
     public interface IWindowManager
@@ -175,6 +182,40 @@ namespace Android.Views
     public interface IMenuItem
     {
         int ItemId { get; }
+    }
+
+    /// <summary>Two-finger scaling; the host's touches have one pointer, so it reports no scale.</summary>
+    public class ScaleGestureDetector : Java.Lang.Object
+    {
+        readonly IOnScaleGestureListener listener;
+
+        public ScaleGestureDetector(Context context, IOnScaleGestureListener listener) { this.listener = listener; }
+
+        public float ScaleFactor { get; private set; } = 1f;
+        public float FocusX { get; private set; }
+        public float FocusY { get; private set; }
+        public bool IsInProgress { get; private set; }
+
+        public bool OnTouchEvent(MotionEvent e)
+        {
+            FocusX = e.GetX();
+            FocusY = e.GetY();
+            return e.PointerCount > 1;
+        }
+
+        public interface IOnScaleGestureListener
+        {
+            bool OnScale(ScaleGestureDetector detector);
+            bool OnScaleBegin(ScaleGestureDetector detector);
+            void OnScaleEnd(ScaleGestureDetector detector);
+        }
+
+        public class SimpleOnScaleGestureListener : Java.Lang.Object, IOnScaleGestureListener
+        {
+            public virtual bool OnScale(ScaleGestureDetector detector) => false;
+            public virtual bool OnScaleBegin(ScaleGestureDetector detector) => true;
+            public virtual void OnScaleEnd(ScaleGestureDetector detector) { }
+        }
     }
 
     public class GestureDetector : Java.Lang.Object
