@@ -22,13 +22,24 @@ namespace Shared.MivaLin.Contracts.Converters
                 {
                     if (appConfigContract?.name != null)
                     {
-                        configuration[appConfigContract.name] = appConfigContract.value;
+                        configuration[appConfigContract.name] = Value(appConfigContract.value);
                     }
                 }
             }
 
             var mobileConfiguration = configuration.ToObject<MobileConfigurationResponse>();
             return new MobileConfigurationConverter().Convert(mobileConfiguration);
+        }
+
+        // a value holding a list or an object is its JSON text
+        private JToken Value(string value)
+        {
+            var text = value?.Trim();
+            if (text != null && (text.StartsWith("[") || text.StartsWith("{")))
+            {
+                return JToken.Parse(text);
+            }
+            return value;
         }
     }
 }

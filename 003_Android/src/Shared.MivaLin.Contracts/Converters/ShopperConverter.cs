@@ -8,7 +8,7 @@ namespace Shared.MivaLin.Contracts.Converters
 
         public ShopperConverter()
         {
-            shopperDataExtenderConverter = SmartResolver.GetInstance<IShopperDataExtenderConverter>() ?? new ShopperDataExtenderConverter();
+            shopperDataExtenderConverter = SmartResolver.GetInstance<IShopperDataExtenderConverter>();
         }
 
         public Shopper Convert(ShopperContract shopperContract)
