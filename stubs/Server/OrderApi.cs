@@ -78,12 +78,13 @@ namespace MivaLin.Server
             // the weights are worked out at the exit validation; this returns the order as it stands
             Map("POST", V4 + "/order/calculateweight", Access.Device, r => b.Reply(b.OrderOf(r.Long("orderId"))));
 
-            // lookup: the order asked for, else the device's open order
+            // lookup: the order asked for (202 when there is none), else the device's open order (an empty reply
+            // when it has none: the app reads a null order as "no order yet")
             Func<Req, object> lookup = r =>
             {
                 var id = r.Long("orderId");
                 var order = id != null ? b.OrderOf(id) : b.ActiveOrder(b.DeviceById(r.Long("deviceId") ?? 0) ?? r.Session.device);
-                return order == null ? throw new ApiError(200, 202, "order does not exist") : b.Reply(order);
+                return order == null && id != null ? throw new ApiError(200, 202, "order does not exist") : b.Reply(order);
             };
             Map("POST", V4 + "/order/lookup", Access.Device, lookup);
             Map("POST", "/services/order/lookup", Access.Device, lookup);
