@@ -138,6 +138,7 @@ namespace AndroidHost
                 }
                 Console.Write(Screen());
             }
+            System.Environment.Exit(0); // the phone is switched off: the app's background threads (pub/sub, timers) end with it
             return 0;
         }
     }

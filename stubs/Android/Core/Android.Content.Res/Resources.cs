@@ -106,6 +106,10 @@ namespace Android.Content.Res
             var raw = AppResources.GetValue(kind == "color" ? "color" : "drawable", name);
             if (raw != null && raw.StartsWith("#"))
                 return new Android.Graphics.Drawables.ColorDrawable(new Android.Graphics.Color(AppResources.ParseColor(raw))) { ResourceName = name };
+            // a <shape> drawable inflates to a GradientDrawable, as on Android; anything else is a blank bitmap
+            var file = global::System.IO.Path.Combine(AppResources.Directory, "drawable", name + ".xml");
+            if (global::System.IO.File.Exists(file) && global::System.Xml.Linq.XDocument.Load(file).Root?.Name.LocalName == "shape")
+                return new Android.Graphics.Drawables.GradientDrawable { ResourceName = name };
             return new Android.Graphics.Drawables.BitmapDrawable { ResourceName = name };
         }
 
