@@ -8,8 +8,6 @@ namespace Android.Graphics.Drawables
 {
     public enum ClipDrawableOrientation { Horizontal = 1, Vertical = 2 }
 
-    public enum ShapeType { Rectangle = 0, Oval = 1, Line = 2, Ring = 3 }
-
     public abstract class Drawable : Java.Lang.Object
     {
         protected Drawable() { }
@@ -18,11 +16,8 @@ namespace Android.Graphics.Drawables
         public virtual int IntrinsicWidth => -1;
         public virtual int IntrinsicHeight => -1;
         public virtual int Alpha { get; set; } = 255;
-        public int Level { get; private set; }
-        public bool IsVisible { get; private set; } = true;
         public int[] State { get; private set; } = new int[0];
         public ColorFilter ColorFilter { get; private set; }
-        public int? Tint { get; private set; }
         // Name of the drawable resource it was loaded from, if any.
         public string ResourceName { get; set; }
 
@@ -31,7 +26,6 @@ namespace Android.Graphics.Drawables
         public virtual void Draw(Canvas canvas) { }
         public void SetColorFilter(int color, PorterDuff.Mode mode) { ColorFilter = new PorterDuffColorFilter(new Color(color), mode); }
         public virtual void SetColorFilter(ColorFilter colorFilter) { ColorFilter = colorFilter; }
-        public void ClearColorFilter() { ColorFilter = null; }
         public virtual bool SetState(int[] stateSet) { State = stateSet ?? new int[0]; return true; }
         public virtual ConstantState GetConstantState() => new CopyState(this);
 
@@ -75,8 +69,6 @@ namespace Android.Graphics.Drawables
         public int StrokeWidth { get; private set; }
         public Color StrokeColor { get; private set; }
         public float CornerRadius { get; private set; }
-        public float[] CornerRadii { get; private set; }
-        public ShapeType Shape { get; private set; }
 
         public void SetColor(int argb) { FillColor = new Color(argb); }
         public void SetStroke(int width, int color) { StrokeWidth = width; StrokeColor = new Color(color); }
@@ -117,7 +109,6 @@ namespace Android.Graphics.Drawables
 
     public class ClipDrawable : DrawableWrapper
     {
-        // The level (0..10000) says how much of the wrapped drawable shows.
         public ClipDrawable(Drawable drawable, GravityFlags gravity, ClipDrawableOrientation orientation) : base(drawable)
         {
             Gravity = gravity; Orientation = orientation;
@@ -176,14 +167,12 @@ namespace Android.Graphics.Drawables.Shapes
 {
     public abstract class Shape : Java.Lang.Object
     {
-        public float Width { get; private set; }
-        public float Height { get; private set; }
         public abstract void Draw(Canvas canvas, Paint paint);
     }
 
     public class RectShape : Shape
     {
         public RectShape() { }
-        public override void Draw(Canvas canvas, Paint paint) => canvas?.DrawRect(0, 0, Width, Height, paint);
+        public override void Draw(Canvas canvas, Paint paint) { }
     }
 }

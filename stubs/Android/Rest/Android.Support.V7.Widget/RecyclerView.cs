@@ -287,7 +287,6 @@ namespace Android.Support.V7.Widget
             public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
             public virtual int GetItemViewType(int position) => 0;
             public virtual long GetItemId(int position) => NoId;
-            public bool HasStableIds { get; private set; }
 
             public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
@@ -308,7 +307,7 @@ namespace Android.Support.V7.Widget
             internal void Bind(ViewHolder holder, int position, IList<Java.Lang.Object> payloads)
             {
                 holder.Position = position;
-                if (HasStableIds) holder.ItemId = GetItemId(position);
+                holder.ItemId = GetItemId(position);
                 OnBindViewHolder(holder, position, payloads);
             }
 
@@ -343,7 +342,6 @@ namespace Android.Support.V7.Widget
             public int LayoutPosition => Position;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoId;
-            public bool IsRecyclable { get; private set; } = true;
             public override string ToString() => $"ViewHolder{{position={Position}, type={ItemViewType}}}";
         }
 
@@ -461,13 +459,6 @@ namespace Android.Support.V7.Widget
         public DividerItemDecoration(Context context, int orientation) { Orientation = orientation; }
 
         public int Orientation { get; private set; }
-        public Android.Graphics.Drawables.Drawable Drawable { get; private set; }
-
-        public override void GetItemOffsets(Rect outRect, View view, RecyclerView parent, RecyclerView.State state)
-        {
-            int size = Drawable == null ? 0 : Math.Max(0, Orientation == Vertical ? Drawable.IntrinsicHeight : Drawable.IntrinsicWidth);
-            if (Orientation == Vertical) outRect.Set(0, 0, 0, size); else outRect.Set(0, 0, size, 0);
-        }
     }
 
     public abstract class SnapHelper : RecyclerView.OnFlingListener
