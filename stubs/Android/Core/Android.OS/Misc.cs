@@ -93,6 +93,8 @@ namespace Android.OS
         public int Size() => locales.Length;
         public bool IsEmpty => locales.Length == 0;
         public static LocaleList Default => new LocaleList(Java.Util.Locale.Default);
+        public string ToLanguageTags() => string.Join(",", System.Array.ConvertAll(locales, l => l.ToLanguageTag()));
+        public override string ToString() => "[" + string.Join(",", System.Array.ConvertAll(locales, l => l.ToString())) + "]";
     }
 
     public abstract class AsyncTask : Java.Lang.Object
