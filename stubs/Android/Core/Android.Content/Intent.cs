@@ -98,6 +98,9 @@ namespace Android.Content
 
         public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) => CreateChooser(target, title?.ToString());
 
+        public int DescribeContents() => 0;
+        public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) => dest.WriteBundle(extras);
+
         public override string ToString() => "Intent { " + (Action ?? ComponentType?.FullName) + " }";
     }
 

@@ -3,7 +3,36 @@ using System.Collections.Generic;
 
 namespace Android.OS
 {
+    /// <summary>A value a Bundle or Intent can carry (kept as the object itself; parcelables may also write to a Parcel).</summary>
     public interface IParcelable { }
+
+    [System.Flags]
+    public enum ParcelableWriteFlags { None = 0, ReturnValue = 1 }
+
+    /// <summary>A parcel: values written one after the other and read back in the same order.</summary>
+    public sealed class Parcel : Java.Lang.Object
+    {
+        readonly List<object> values = new List<object>();
+        int position;
+
+        public static Parcel Obtain() => new Parcel();
+        public int DataSize() => values.Count;
+        public int DataPosition() => position;
+        public void SetDataPosition(int pos) { position = pos; }
+        public void Recycle() { values.Clear(); position = 0; }
+
+        T Read<T>()
+        {
+            if (position >= values.Count) return default(T);
+            var v = values[position++];
+            return v is T t ? t : default(T);
+        }
+
+        public void WriteByteArray(byte[] b) => values.Add(b == null ? null : (byte[])b.Clone());
+        public byte[] CreateByteArray() => Read<byte[]>();
+        public void WriteBundle(Bundle val) => values.Add(val == null ? null : new Bundle(val));
+        public Bundle ReadBundle() => Read<Bundle>();
+    }
 
     public class BaseBundle : Java.Lang.Object
     {
@@ -52,6 +81,9 @@ namespace Android.OS
 
     public class Bundle : BaseBundle, IParcelable
     {
+        public int DescribeContents() => 0;
+        public void WriteToParcel(Parcel dest, ParcelableWriteFlags flags) => dest.WriteBundle(this);
+
         public Bundle() { }
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other.Values) Values[kv.Key] = kv.Value; }
 
