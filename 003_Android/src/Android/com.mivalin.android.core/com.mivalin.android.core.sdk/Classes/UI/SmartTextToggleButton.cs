@@ -68,7 +68,7 @@ namespace com.mivalin.android.core.sdk
         void initToggle()
         {
             //Create radio buttons
-            Orientation = Orientation.Horizontal;
+            Orientation = Android.Widget.Orientation.Horizontal;
             buttonOn = createRadioButton();
             buttonOn.Id = Resource.Id.buttonOn;
             buttonOff = createRadioButton();
