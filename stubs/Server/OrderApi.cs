@@ -10,6 +10,8 @@ using Shared.MivaLin.Contracts;
 using Shared.MivaLin.Contracts.Model;
 using Shared.MivaLin.Model;
 using Shared.MivaLin.Contracts.Requests;
+using Shared.MivaLin.Contracts.Responses;
+using com.mivalin.devices.api;
 using static MivaLin.Server.Program;
 
 namespace MivaLin.Server
@@ -76,12 +78,13 @@ namespace MivaLin.Server
             // the weights are worked out at the exit validation; this returns the order as it stands
             Map("POST", V4 + "/order/calculateweight", Access.Device, r => b.Reply(b.OrderOf(r.Long("orderId"))));
 
-            // lookup: the order asked for, else the device's open order
+            // lookup: the order asked for (202 when there is none), else the device's open order (an empty reply
+            // when it has none: the app reads a null order as "no order yet")
             Func<Req, object> lookup = r =>
             {
                 var id = r.Long("orderId");
                 var order = id != null ? b.OrderOf(id) : b.ActiveOrder(b.DeviceById(r.Long("deviceId") ?? 0) ?? r.Session.device);
-                return order == null ? throw new ApiError(200, 202, "order does not exist") : b.Reply(order);
+                return order == null && id != null ? throw new ApiError(200, 202, "order does not exist") : b.Reply(order);
             };
             Map("POST", V4 + "/order/lookup", Access.Device, lookup);
             Map("POST", "/services/order/lookup", Access.Device, lookup);
@@ -152,10 +155,10 @@ namespace MivaLin.Server
                 b.OrderOf(r.Long("orderId")).invoiceData = r.As<GenerateInvoiceRequest>();
                 return new BaseResponse();
             });
-            Map("POST", V4 + "/packages/own", Access.Device, r => new JObject
+            // the bags the shopper may pack with, as the app's own scanned items
+            Map("POST", V4 + "/packages/own", Access.Device, r => new PackageResponse
             {
-                ["header"] = new JObject { ["status"] = (int)ResponseStatus.Ok },
-                ["packages"] = JArray.FromObject(b.seed.bags.Select(x => new { id = x.id, itemId = "BAG-" + x.id, quantity = 1, weight = x.weight }))
+                packages = b.seed.bags.Select(x => new ScannedItem { id = x.id, itemId = "BAG-" + x.id, scannedBarcode = new SmartBarcode(x.barcode, BarcodeType.EAN13), quantity = 1, weight = x.weight }).ToList()
             });
         }
 
