@@ -96,7 +96,7 @@ namespace Android.App
         public static System.Type ResolveClass(string name, System.Type baseType)
         {
             var candidates = new List<System.Type>();
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (var assembly in Android.Content.Res.AppResources.Assemblies())
             {
                 if (assembly.IsDynamic) continue;
                 System.Type[] types;
@@ -271,6 +271,14 @@ namespace Android.App
         public static void Pump(TimeSpan duration)
         {
             Looper.MainLooper.Run(duration, false);
+            LayoutAll();
+        }
+
+        /// <summary>Pumps the UI thread until it has been quiet (nothing ran, nothing due) for <paramref name="quiet"/>, or at most
+        /// <paramref name="max"/>: lets await continuations and posts of background work (e.g. HTTP calls) come back.</summary>
+        public static void PumpUntilQuiet(TimeSpan quiet, TimeSpan max)
+        {
+            Looper.MainLooper.RunUntilQuiet(quiet, max);
             LayoutAll();
         }
 

@@ -143,6 +143,8 @@ namespace Android.Views
             {
                 var ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
                 if (ctor != null) view = (View)ctor.Invoke(new object[] { Context, attrs });
+                else if ((ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet), typeof(int) })) != null)
+                    view = (View)ctor.Invoke(new object[] { Context, attrs, 0 });
                 else
                 {
                     ctor = type.GetConstructor(new[] { typeof(Context) }) ?? throw new InflateException("Binary XML file: Error inflating class " + tag + ": no (Context, IAttributeSet) constructor");
@@ -190,7 +192,7 @@ namespace Android.Views
 
         static Dictionary<string, Type> ViewTypes()
         {
-            var assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            var assemblies = Android.Content.Res.AppResources.Assemblies();
             if (allViewTypes != null && assemblies.Length == scannedAssemblies) return allViewTypes;
             var map = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
             foreach (var assembly in assemblies)
