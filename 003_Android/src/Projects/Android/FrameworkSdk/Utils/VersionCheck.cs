@@ -28,5 +28,10 @@ namespace com.mivalin.android.core.sdk
       }
       return builder.Create();
     }
+
+    public static AlertDialog GetBuilderOld(Activity activity)
+    {
+      return new AlertDialog.Builder(activity, AlertDialog.ThemeHoloLight).Create();
+    }
   }
 }
