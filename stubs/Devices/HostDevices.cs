@@ -1,5 +1,5 @@
 // Stands in for the physical side of the phone's devices: the barcode held in front of the scanner and the
-// load on the scale. The host program's `scan BARCODE [SYMBOLOGY]` and `weigh GRAMS` commands call in here;
+// load on the scale. The host program's `scan BARCODE` and `weigh GRAMS` commands call in here;
 // the device stand-ins (ScannerStandIn, BluetoothManagerStandIn, WifiDeviceManagerStandIn) take it from here.
 using System;
 using System.Threading;
