@@ -13,10 +13,15 @@ namespace MivaLin.Tests
     /// </summary>
     public static class PhoneRun
     {
-        public static async Task<string> Run(params string[] commands)
+        public static Task<string> Run(params string[] commands) => Run(null, commands);
+
+        /// <summary>The same, with <paramref name="before"/> called with the server URL before the phone starts
+        /// (e.g. for what another device or the cashier does on the server).</summary>
+        public static async Task<string> Run(Func<string, Task> before, params string[] commands)
         {
             var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
             await server.StartAsync();
+            if (before != null) await before(server.Urls.First());
             var data = Path.Combine(Path.GetTempPath(), "mivalin-test-" + Guid.NewGuid().ToString("N"));
             try
             {

@@ -60,6 +60,7 @@ namespace Android.Views
             if (attrs.Android("enabled") == "false") enabled = false;
             if (attrs.Android("clickable") is string c) Clickable = c == "true";
             if (attrs.Android("focusable") is string f) Focusable = f == "true";
+            if (this is ViewGroup group && attrs.Android("animateLayoutChanges") == "true") group.LayoutTransition = new Android.Animation.LayoutTransition();
             if (attrs.Android("tag") is string tag) Tag = new Java.Lang.String(Android.Content.Res.AppResources.Resolve(tag));
             if (attrs.Android("alpha") is string alpha && float.TryParse(alpha, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var a)) Alpha = a;
             if (attrs.Android("contentDescription") is string cd) ContentDescription = Android.Content.Res.AppResources.Resolve(cd);
