@@ -89,5 +89,30 @@ namespace MivaLin.Tests
             Assert.Contains("ApproveInterventionServiceAgent", output);
             Assert.Contains("#intervention_age_yesBT \"YES\" [disabled]", PhoneRun.LastScreen(output));
         }
+        [Fact]
+        public async Task RescanListsTheOrderItemsToScanAgain()
+        {
+            var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500",
+                "tap orderIdTextView#1", "wait 1500", "tap menuLayout", "tap titleTextView#1", "wait 1500", "screen"));
+
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("GetLinkedItemServiceAgent", output);
+            Assert.Contains("== AdminOrderView", screen);
+            Assert.Contains("#numberOfItemsScanned \"0/3\"", screen);
+            Assert.Contains("#tvItemName \"Milk 1 l\"", screen);
+            Assert.Contains("#tvItemName \"Red wine 0.75 l\"", screen);
+        }
+
+        [Fact]
+        public async Task SwapDeviceShowsTheOrderRecoveryBarcode()
+        {
+            var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500",
+                "tap orderIdTextView#1", "wait 1500", "tap menuLayout", "tap titleTextView#3", "wait 500", "screen"));
+
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("#dotsMenuListView [gone]", screen);
+            Assert.Contains("== dialog", screen);
+            Assert.Contains("#popupBarcodeIV", screen);
+        }
     }
 }
