@@ -100,7 +100,9 @@ namespace MivaLin.Server
                     OrderApi.Settle(order);
                     OrderApi.Publish(b, order, PubSubMessageType.OverrideValidation);
                 }
-                var response = b.Reply<OverrideValidationResponse>(order);
+                // a failed validation is overridden only with a reason: warning 215 hands the app the reasons to choose from
+                bool reasonNeeded = q.reason == null && order.validationOverride == null && order.validations.LastOrDefault()?.isSuccessfull == false;
+                var response = b.Reply<OverrideValidationResponse>(order, header: reasonNeeded ? Backend.Warning(215, "choose the reason of the override") : null);
                 response.reasons = b.seed.overrideReasons;
                 return response;
             });
