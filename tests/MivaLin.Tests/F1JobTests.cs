@@ -76,19 +76,51 @@ namespace MivaLin.Tests
             Assert.Contains("#totalPriceTextView \"¤ 12.30\"", screen);
         }
 
+        /// <summary>The screen printed after the first such command.</summary>
+        static string ScreenAfter(string output, string command)
+        {
+            var at = output.IndexOf("\n> " + command + "\n");
+            var end = output.IndexOf("\n> ", at + 1);
+            return output.Substring(at, (end < 0 ? output.Length : end) - at);
+        }
+
         [Fact]
-        public async Task OrderPageShowsTheAgeCheckAndTheAdminApprovesIt()
+        public async Task OrderPageShowsStatusProductsAndTheAgeCheckTheAdminApproves()
         {
             var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500",
-                "tap orderIdTextView#1", "wait 1500", "tap interventionButton", "screen", "tap intervention_age_yesBT", "wait 1500", "screen"));
+                "tap orderIdTextView#1", "wait 1500", "screen", "tap productsButton", "tap interventionButton", "tap intervention_age_yesBT", "wait 1500", "screen"));
 
             Assert.Contains("AdminOrderLookupServiceAgent", output);
-            var before = PhoneRun.LastScreen(output.Substring(0, output.LastIndexOf("> tap intervention_age_yesBT")) + "\n> quit");
-            Assert.Contains("== AdminOrderPageView", before);
-            Assert.Contains("#intervention_age_yesBT \"YES\"\n", before);
+            var status = ScreenAfter(output, "screen");
+            Assert.Contains("== AdminOrderPageView", status);
+            Assert.Contains("#adminTitleItemCountTV \"3 items\"", status);
+            Assert.Contains("#adminOrderTotalPriceTV \"¤ 12.30\"", status);
+            Assert.Contains("#adminOrderTV \"Pending approval\"", status);
+            var products = ScreenAfter(output, "tap productsButton");
+            Assert.Contains("#itemNameTextView \"Red wine 0.75 l\"", products);
+            Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
+            Assert.Contains("#itemPriceTextView \"¤ 2.40\"", products);
+            Assert.Contains("#intervention_age_yesBT \"YES\"\n", ScreenAfter(output, "tap interventionButton"));
             Assert.Contains("ApproveInterventionServiceAgent", output);
             Assert.Contains("#intervention_age_yesBT \"YES\" [disabled]", PhoneRun.LastScreen(output));
         }
+
+        [Fact]
+        public async Task FailedOrderIsPushedWithAnOverrideReason()
+        {
+            var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500",
+                "tap orderIdTextView#1", "wait 1500", "tap menuLayout", "tap titleTextView#2", "wait 1500",
+                "tap overrideReasonItemLayout#2", "tap overrideNextBtn", "wait 1000", "tap dialogOkButton", "wait 1500", "screen"));
+
+            var reasons = ScreenAfter(output, "tap titleTextView#2");
+            Assert.Contains("== ValidationOverrideReasonsView", reasons);
+            Assert.Contains("#OverrideReasonTextView \"Items recounted\"", reasons);
+            Assert.Contains("#OverrideReasonTextView \"Scale fault\"", reasons);
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("== AdminOrderPageView", screen);
+            Assert.Contains("#adminOrderTV \"Validated\"", screen);
+        }
+
         [Fact]
         public async Task RescanListsTheOrderItemsToScanAgain()
         {
