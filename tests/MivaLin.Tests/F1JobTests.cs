@@ -18,9 +18,15 @@ namespace MivaLin.Tests
 
         static string[] Then(params string[] commands) => AdminLogin.Concat(commands).ToArray();
 
+        const string Wine = "7290000000079", Milk = "7290000000017", Cola = "7290000000024";
+
         /// <summary>Another device's shopper: cart CART0002, a red wine (18+) and two milks (12.30), then a failed
         /// weight validation at exit box WAVE0001, which raises the age check.</summary>
-        static async Task ShopperOrder(string server)
+        static Task ShopperOrder(string server) => Order(server, "other-shopper", "CART0002", true, Wine, Milk, Milk);
+
+        /// <summary>An order of another device on the server: the cart, the items one by one, and, if asked, a weight
+        /// validation at exit box WAVE0001 that fails. Returns the order id.</summary>
+        static async Task<long> Order(string server, string device, string cart, bool failAtExit, params string[] barcodes)
         {
             using (var http = new HttpClient { BaseAddress = new System.Uri(server) })
             {
@@ -29,13 +35,16 @@ namespace MivaLin.Tests
                     var reply = await http.PostAsync(path, new StringContent(JObject.FromObject(body).ToString(), Encoding.UTF8, "application/json"));
                     return JObject.Parse(await reply.Content.ReadAsStringAsync());
                 }
-                var token = (string)(await post("/services/v4/customer/signin", new { uuid = "other-shopper", appVersion = "1.0", deviceType = "ANDROID" }))["device"]["token"];
+                var token = (string)(await post("/services/v4/customer/signin", new { uuid = device, appVersion = "1.0", deviceType = "ANDROID" }))["device"]["token"];
                 http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                var orderId = (long)(await post("/services/v4/order/scan/cart", new { barcode = "CART0002" }))["order"]["id"];
-                await post("/services/v4/order/scan/item", new { orderId, barcode = "7290000000079", quantity = 1 });
-                await post("/services/v4/order/scan/item", new { orderId, barcode = "7290000000017", quantity = 2 });
-                await http.PostAsync("/box/setweight?box=WAVE0001&kg=30", null);
-                await post("/services/v4/mobile/order/validate", new { orderId, scannedBarcode = "WAVE0001" });
+                var orderId = (long)(await post("/services/v4/order/scan/cart", new { barcode = cart }))["order"]["id"];
+                foreach (var barcode in barcodes) await post("/services/v4/order/scan/item", new { orderId, barcode, quantity = 1 });
+                if (failAtExit)
+                {
+                    await http.PostAsync("/box/setweight?box=WAVE0001&kg=30", null);
+                    await post("/services/v4/mobile/order/validate", new { orderId, scannedBarcode = "WAVE0001" });
+                }
+                return orderId;
             }
         }
 
@@ -53,15 +62,37 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task ChosenStoreShowsItsOrdersOnTheDashboard()
+        public async Task DashboardListsTheStoreOrdersFindsOneByIdAndFiltersByStatus()
         {
-            var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500", "screen"));
+            long failed = 0, open = 0;
+            var commands = Then("tap storeNameTextView#1", "wait 1500", "screen",
+                "tap searchImageView", "type searchTextEdit (the open order)", "tap cancelButton",
+                "tap filterImageContainer", "tap checkbox#2", "tap filterRelativeLayout", "wait 500", "screen");
+            var output = await PhoneRun.Run(async server =>
+            {
+                failed = await Order(server, "shopper-1", "CART0002", true, Wine, Milk, Milk);
+                open = await Order(server, "shopper-2", "BASK0001", false, Cola);
+                // the search command names the order id, known only now (the phone reads its commands after this)
+                commands[System.Array.IndexOf(commands, "type searchTextEdit (the open order)")] = "type searchTextEdit " + open;
+            }, commands);
 
-            var screen = PhoneRun.LastScreen(output);
-            Assert.Contains("== AdminOrderListView", screen);
-            Assert.Contains("#activeOrderTextView \"1 Active orders\"", screen);
-            Assert.Contains("#itemsTextView \"3 items\"", screen);
-            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", screen);
+            var all = ScreenAfter(output, "screen");
+            Assert.Contains("== AdminOrderListView", all);
+            Assert.Contains("#activeOrderTextView \"2 Active orders\"", all);
+            Assert.Contains("#orderIdTextView \"" + failed + "\"", all);
+            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", all);
+            Assert.Contains("#orderIdTextView \"" + open + "\"", all);
+            Assert.Contains("#totalPriceTextView \"¤ 2.05\"", all);
+            var found = ScreenAfter(output, "type searchTextEdit " + open);
+            Assert.Contains("#activeOrderTextView \"1 Filtered orders\"", found);
+            Assert.Contains("#orderIdTextView \"" + open + "\"", found);
+            Assert.DoesNotContain("#orderIdTextView \"" + failed + "\"", found);
+            // status filter 'pending approval': the order whose age check waits
+            Assert.Contains("#checkbox \"filterPendingApproval\" [checked]", ScreenAfter(output, "tap checkbox#2"));
+            var filtered = PhoneRun.LastScreen(output);
+            Assert.Contains("#activeOrderTextView \"1 Filtered orders\"", filtered);
+            Assert.Contains("#orderIdTextView \"" + failed + "\"", filtered);
+            Assert.DoesNotContain("#orderIdTextView \"" + open + "\"", filtered);
         }
 
         [Fact]
@@ -122,15 +153,17 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task RescanListsTheOrderItemsToScanAgain()
+        public async Task RescanCountsTheOrderItemsScannedAgain()
         {
             var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500",
-                "tap orderIdTextView#1", "wait 1500", "tap menuLayout", "tap titleTextView#1", "wait 1500", "screen"));
+                "tap orderIdTextView#1", "wait 1500", "tap menuLayout", "tap titleTextView#1", "wait 3500", "screen", "scan " + Milk, "wait 1000", "screen"));
 
-            var screen = PhoneRun.LastScreen(output);
             Assert.Contains("GetLinkedItemServiceAgent", output);
+            Assert.Contains("#numberOfItemsScanned \"0/3\"", ScreenAfter(output, "screen"));
+            Assert.Contains("OrderRescanServiceAgent", output);
+            var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminOrderView", screen);
-            Assert.Contains("#numberOfItemsScanned \"0/3\"", screen);
+            Assert.Contains("#numberOfItemsScanned \"1/3\"", screen);
             Assert.Contains("#tvItemName \"Milk 1 l\"", screen);
             Assert.Contains("#tvItemName \"Red wine 0.75 l\"", screen);
         }
