@@ -62,6 +62,27 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task WrongPasswordIsAskedAgainSupervisorAndSamplerGoToTheirScreens()
+        {
+            static string[] login(string password) => Enumerable.Repeat("tap bottomLinearLayout", 10)
+                .Concat(new[] { "tap adminLoginButton", "type passwordEditText " + password, "tap dialogOkButton", "wait 1500", "screen" }).ToArray();
+            var runs = new[] { await PhoneRun.Run(login("1111")), await PhoneRun.Run(ShopperOrder, login("2345")), await PhoneRun.Run(login("3456")) };
+
+            var wrong = PhoneRun.LastScreen(runs[0]);
+            Assert.Contains("== ScanCartActivity", wrong);
+            Assert.Contains("#passwordEditText", wrong);
+            Assert.Contains("#invalidPasswordTextView", wrong);
+            // the supervisor works in one store only: straight to its orders
+            var supervisor = PhoneRun.LastScreen(runs[1]);
+            Assert.Contains("== AdminOrderListView", supervisor);
+            Assert.Contains("\"hello Sam Supervisor\"", supervisor);
+            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", supervisor);
+            var sampler = PhoneRun.LastScreen(runs[2]);
+            Assert.Contains("== SamplingStoreSelectionView", sampler);
+            Assert.Contains("\"hello Sue Sampler\"", sampler);
+        }
+
+        [Fact]
         public async Task DashboardListsTheStoreOrdersFindsOneByIdAndFiltersByStatus()
         {
             long failed = 0, open = 0;
