@@ -61,6 +61,8 @@ namespace AndroidHost
         static void Swipe(string arg, string direction)
         {
             var view = Find(arg);
+            // a pull-down on a pull-to-refresh layout
+            if (view is Android.Support.V4.Widget.SwipeRefreshLayout pull && direction == "down") { pull.PerformRefresh(); return; }
             var child = view;
             while (child.Parent is View parent && !(parent is RecyclerView)) child = parent;
             var list = view as RecyclerView ?? child.Parent as RecyclerView ?? throw new InvalidOperationException(arg + " is not in a list");

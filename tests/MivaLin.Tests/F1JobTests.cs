@@ -158,6 +158,24 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task RefusedAgeCheckRemovesTheWineFromTheOrder()
+        {
+            var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500",
+                "tap orderIdTextView#1", "wait 1500", "tap interventionButton", "tap intervention_age_noBT",
+                "tap interventionTopButton", "wait 1000", "swipe pullToRefresh down", "wait 1000", "tap productsButton"));
+
+            var refused = ScreenAfter(output, "tap intervention_age_noBT");
+            Assert.Contains("#interventionTitle \"Red wine 0.75 l\"", refused);
+            Assert.Contains("#interventionTopButton \"Done\"\n", refused);
+            Assert.Contains("RemoveMultipleItemsServiceAgent", output);
+            Assert.Contains("#intervention_age_noBT \"NO\" [disabled]", ScreenAfter(output, "wait 1000"));
+            // pulled down, the page looks the order up again: only the milk is left
+            var products = PhoneRun.LastScreen(output);
+            Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
+            Assert.DoesNotContain("Red wine", products);
+        }
+
+        [Fact]
         public async Task FailedOrderIsPushedWithAnOverrideReason()
         {
             var output = await PhoneRun.Run(ShopperOrder, Then("tap storeNameTextView#1", "wait 1500",
