@@ -13,31 +13,40 @@ namespace MivaLin.Tests
     /// </summary>
     public static class PhoneRun
     {
-        public static async Task<string> Run(params string[] commands)
+        public static Task<string> Run(params string[] commands) => RunSessions(new string[0], commands);
+
+        /// <summary>As Run, with more server arguments (e.g. --data SEED), and the phone started once per session:
+        /// each session is the app started afresh on the same app data against the same server.</summary>
+        public static async Task<string> RunSessions(string[] serverArgs, params string[][] sessions)
         {
-            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(serverArgs).ToArray());
             await server.StartAsync();
             var data = Path.Combine(Path.GetTempPath(), "mivalin-test-" + Guid.NewGuid().ToString("N"));
+            var all = "";
             try
             {
-                var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
+                foreach (var commands in sessions)
                 {
-                    RedirectStandardInput = true,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true,
-                    WorkingDirectory = AppContext.BaseDirectory,
-                };
-                start.Environment["MIVALIN_SERVER"] = server.Urls.First();
-                start.Environment["ANDROID_APP_DATA"] = data;
-                using (var phone = Process.Start(start))
-                {
-                    var output = phone.StandardOutput.ReadToEndAsync();
-                    var errors = phone.StandardError.ReadToEndAsync();
-                    foreach (var command in commands) await phone.StandardInput.WriteLineAsync(command);
-                    await phone.StandardInput.WriteLineAsync("quit");
-                    if (!phone.WaitForExit(180000)) phone.Kill(true);
-                    return await output + await errors;
+                    var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
+                    {
+                        RedirectStandardInput = true,
+                        RedirectStandardOutput = true,
+                        RedirectStandardError = true,
+                        WorkingDirectory = AppContext.BaseDirectory,
+                    };
+                    start.Environment["MIVALIN_SERVER"] = server.Urls.First();
+                    start.Environment["ANDROID_APP_DATA"] = data;
+                    using (var phone = Process.Start(start))
+                    {
+                        var output = phone.StandardOutput.ReadToEndAsync();
+                        var errors = phone.StandardError.ReadToEndAsync();
+                        foreach (var command in commands) await phone.StandardInput.WriteLineAsync(command);
+                        await phone.StandardInput.WriteLineAsync("quit");
+                        if (!phone.WaitForExit(180000)) phone.Kill(true);
+                        all += await output + await errors;
+                    }
                 }
+                return all;
             }
             finally
             {

@@ -1,4 +1,4 @@
-// Stand-in for the Android platform: Java.Security key store (an in-process store of secret keys, as "AndroidKeyStore"),
+// Stand-in for the Android platform: Java.Security key store (a store of secret keys, as "AndroidKeyStore", kept in the app's data folder),
 // keys, SecureRandom and the security exceptions, over System.Security.Cryptography.
 using System;
 using System.Collections.Generic;
@@ -55,7 +55,7 @@ namespace Java.Security
 
     public class KeyStore : Java.Lang.Object
     {
-        // The keys of each key store type, for the life of the process.
+        // The keys of each key store type; kept as files under the app's data folder, so they outlive the process as on the phone.
         static readonly Dictionary<string, Dictionary<string, IEntry>> stores = new Dictionary<string, Dictionary<string, IEntry>>();
         readonly string type;
         bool loaded;
@@ -74,9 +74,24 @@ namespace Java.Security
         {
             lock (stores)
             {
-                if (!stores.TryGetValue(type, out var s)) stores[type] = s = new Dictionary<string, IEntry>();
+                if (!stores.TryGetValue(type, out var s))
+                {
+                    stores[type] = s = new Dictionary<string, IEntry>();
+                    var folder = Folder(type);
+                    if (System.IO.Directory.Exists(folder))
+                        foreach (var file in System.IO.Directory.GetFiles(folder))
+                            s[System.IO.Path.GetFileName(file)] = new SecretKeyEntry(new Javax.Crypto.Spec.SecretKeySpec(System.IO.File.ReadAllBytes(file), "AES"));
+                }
                 return s;
             }
+        }
+
+        static string Folder(string type) => System.IO.Path.Combine(Android.Content.Context.DataRoot, "keystore", type);
+
+        internal static void Save(string type, string alias, byte[] key)
+        {
+            System.IO.Directory.CreateDirectory(Folder(type));
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(Folder(type), alias), key);
         }
 
         Dictionary<string, IEntry> Entries
@@ -97,7 +112,7 @@ namespace Java.Security
             lock (s) return s.TryGetValue(alias, out var e) ? e : null;
         }
 
-        public void DeleteEntry(string alias) { var s = Entries; lock (s) s.Remove(alias); }
+        public void DeleteEntry(string alias) { var s = Entries; lock (s) { s.Remove(alias); System.IO.File.Delete(System.IO.Path.Combine(Folder(type), alias)); } }
         public int Size() { var s = Entries; lock (s) return s.Count; }
 
         public interface IEntry { }

@@ -145,7 +145,7 @@ namespace Javax.Crypto
             if (provider != null && alias != null)
             {
                 var store = KeyStore.Store(provider);
-                lock (store) store[alias] = new KeyStore.SecretKeyEntry(key);
+                lock (store) { store[alias] = new KeyStore.SecretKeyEntry(key); KeyStore.Save(provider, alias, key.GetEncoded()); }
             }
             return key;
         }

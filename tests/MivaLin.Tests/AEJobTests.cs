@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace MivaLin.Tests
+{
+    /// <summary>Group AE: the start (sign-in, EULA, update, settings) and the shopper's side menu.</summary>
+    public class AEJobTests
+    {
+        // a new device scans a cart: its shopper has not approved the EULA yet (410), so the app shows it
+        static readonly string[] FirstCart = { "wait 3500", "scan CART0001", "screen", "tap eulaCloseBtn" };
+
+        [Fact]
+        public async Task J2_NewShopperApprovesTheEulaAndGetsTheBasket()
+        {
+            var output = await PhoneRun.Run(FirstCart);
+
+            var eula = Screen(output, "> screen");
+            Assert.Contains("EULA needed", output);
+            Assert.Contains("#eulaTitle \"Terms of use\"", eula);
+            Assert.Contains("#eulaCloseBtn \"Approve\"", eula);
+            Assert.Contains("ApproveEulaServiceAgent", output);
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", basket);
+            Assert.DoesNotContain("#eulaTitle", basket);
+        }
+
+        [Fact]
+        public async Task J1_RestartedAppResumesTheDevicesActiveOrder()
+        {
+            var output = await PhoneRun.RunSessions(new string[0], FirstCart, new[] { "screen" });
+
+            var order = System.Text.RegularExpressions.Regex.Match(output, "ActiveOrder id- (\\d+)").Groups[1].Value;
+            var restart = output.Substring(output.LastIndexOf("Application Created", StringComparison.Ordinal));
+            Assert.Contains("OrderLookupServiceAgent", restart);
+            Assert.Contains("new order id is " + order, restart);
+            Assert.DoesNotContain("ScanCartActivity", restart);
+            Assert.Contains("== MainActivity", PhoneRun.LastScreen(output));
+            Assert.Contains("\"Transaction " + order + "\"", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
+        public async Task J3_OutOfDateAppIsAskedToUpdate()
+        {
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"minAppVersion\": \"1.0\"", "\"minAppVersion\": \"99.0\""));
+            try
+            {
+                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, new[] { "screen" });
+
+                var screen = PhoneRun.LastScreen(output);
+                Assert.Contains("app version out of date", output);
+                Assert.Contains("== SplashScreenView", screen);
+                Assert.Contains("\"Update needed\"", screen);
+                Assert.Contains("\"This version of the app is out of date. Please update it to go on.\"", screen);
+                Assert.DoesNotContain("MobileConfigurationServiceAgent", output);
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+        }
+
+        [Fact]
+        public async Task J34_ResetOrderReleasesItAndStartsOverAtScanCart()
+        {
+            var output = await PhoneRun.Run(FirstCart[0], FirstCart[1], FirstCart[3], "tap titleTextView#4", "screen", "tap dialogOkButton", "wait 2000");
+
+            var menu = Screen(output, "> tap titleTextView#4");
+            Assert.Contains("#titleTextView \"Reset order\"", Screen(output, "> tap eulaCloseBtn"));
+            Assert.Contains("\"Start a new order?\"", menu);
+            Assert.Contains("ReleaseOrderServiceAgent", output);
+            var restart = output.Substring(output.IndexOf("ReleaseOrderServiceAgent", StringComparison.Ordinal));
+            Assert.Contains("SignInServiceAgent", restart);
+            Assert.Contains("new order id is None", restart);
+            Assert.Contains("== ScanCartActivity", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
+        public async Task J36_TermsAndConditionsFromTheMenuOnlyNeedClosing()
+        {
+            var output = await PhoneRun.Run("tap titleTextView#4", "tap eulaCloseBtn");
+
+            var eula = Screen(output, "> tap titleTextView#4");
+            Assert.Contains("#titleTextView \"Terms & conditions\"", eula);
+            Assert.Contains("#eulaTitle \"Terms of use\"", eula);
+            Assert.Contains("#eulaCloseBtn \"Close\"", eula);
+            Assert.DoesNotContain("EulaServiceAgent", output);
+            var closed = PhoneRun.LastScreen(output);
+            Assert.Contains("== ScanCartActivity", closed);
+            Assert.DoesNotContain("#eulaTitle", closed);
+        }
+
+        /// <summary>The screen printed after the given command line.</summary>
+        static string Screen(string output, string command)
+        {
+            var at = output.IndexOf("\n" + command + "\n", StringComparison.Ordinal);
+            Assert.True(at >= 0, "no command " + command);
+            var next = output.IndexOf("\n> ", at + 1, StringComparison.Ordinal);
+            return next < 0 ? output.Substring(at) : output.Substring(at, next - at);
+        }
+    }
+}
