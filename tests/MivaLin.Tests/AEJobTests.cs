@@ -29,7 +29,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task J1_RestartedAppResumesTheDevicesActiveOrder()
         {
-            var output = await PhoneRun.RunSessions(new string[0], FirstCart, new[] { "screen" });
+            var output = await PhoneRun.RunSessions(null, null, null, FirstCart, new[] { "screen" });
 
             var order = System.Text.RegularExpressions.Regex.Match(output, "ActiveOrder id- (\\d+)").Groups[1].Value;
             var restart = output.Substring(output.LastIndexOf("Application Created", StringComparison.Ordinal));
@@ -47,7 +47,7 @@ namespace MivaLin.Tests
             File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"minAppVersion\": \"1.0\"", "\"minAppVersion\": \"99.0\""));
             try
             {
-                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, new[] { "screen" });
+                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, null, null, new[] { "screen" });
 
                 var screen = PhoneRun.LastScreen(output);
                 Assert.Contains("app version out of date", output);
@@ -90,6 +90,56 @@ namespace MivaLin.Tests
             var closed = PhoneRun.LastScreen(output);
             Assert.Contains("== ScanCartActivity", closed);
             Assert.DoesNotContain("#eulaTitle", closed);
+        }
+
+        [Fact]
+        public async Task J38_HandsFreeModeSwitchedInTheMenuHoldsOnTheNextScreen()
+        {
+            var output = await PhoneRun.Run("tap toggleButton", FirstCart[0], FirstCart[1], FirstCart[3]);
+
+            Assert.Contains("#titleTextView \"Hands-free mode\"", Screen(output, "> tap toggleButton"));
+            Assert.Contains("#toggleButton [checked]", Screen(output, "> tap toggleButton"));
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", basket);
+            Assert.Contains("#toggleButton [checked]", basket);
+        }
+
+        [Fact]
+        public async Task J39_ManagerApprovalCodeIsCheckedWithTheServer()
+        {
+            // an admin (PIN 1234) issues the manager-approval code his QR carries
+            Func<string, Task> admin = async url =>
+            {
+                using (var http = new System.Net.Http.HttpClient { BaseAddress = new Uri(url) })
+                {
+                    var login = await http.PostAsync("/security/login", new System.Net.Http.StringContent("{\"user\":\"admin\",\"password\":\"1234\"}", System.Text.Encoding.UTF8, "application/json"));
+                    var token = (string)Newtonsoft.Json.Linq.JObject.Parse(await login.Content.ReadAsStringAsync())["token"];
+                    http.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+                    (await http.PostAsync("/services/v4/managerapproval/approve", new System.Net.Http.StringContent("{}", System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
+                }
+            };
+            var output = await PhoneRun.RunSessions(null, null, admin, new[] { "wait 3500", "scan 11200001112" });
+
+            var scanned = output.Substring(output.IndexOf("> scan 11200001112", StringComparison.Ordinal));
+            Assert.Contains("ManagerApprovalCheckServiceAgent", scanned);
+            Assert.DoesNotContain("FINISH With Errors", scanned);
+            Assert.DoesNotContain("ScanCartServiceAgent", scanned);
+            Assert.DoesNotContain("== dialog", PhoneRun.LastScreen(output));
+            Assert.Contains("== ScanCartActivity", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
+        public async Task J40_PhoneOffTheStoreWifiIsOfferedToJoinIt()
+        {
+            var output = await PhoneRun.RunSessions(null, new[] { "ANDROID_NETWORK=mobile" }, null, new[] { FirstCart[0], FirstCart[1], FirstCart[3], "tap dialogCnacelButton" });
+
+            var offer = Screen(output, "> tap eulaCloseBtn");
+            Assert.Contains("== MainActivity", offer);
+            Assert.Contains("\"Store Wi-Fi available\"", offer);
+            Assert.Contains("\"Join the store Wi-Fi network MivaLin-Guest for a faster connection.\"", offer);
+            var after = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", after);
+            Assert.DoesNotContain("Store Wi-Fi available", after);
         }
 
         /// <summary>The screen printed after the given command line.</summary>

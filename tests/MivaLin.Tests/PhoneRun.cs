@@ -13,14 +13,16 @@ namespace MivaLin.Tests
     /// </summary>
     public static class PhoneRun
     {
-        public static Task<string> Run(params string[] commands) => RunSessions(new string[0], commands);
+        public static Task<string> Run(params string[] commands) => RunSessions(null, null, null, commands);
 
-        /// <summary>As Run, with more server arguments (e.g. --data SEED), and the phone started once per session:
-        /// each session is the app started afresh on the same app data against the same server.</summary>
-        public static async Task<string> RunSessions(string[] serverArgs, params string[][] sessions)
+        /// <summary>As Run, with more server arguments (e.g. --data SEED), phone environment settings ("NAME=value"),
+        /// a call that gets the server's URL before the phone starts, and the phone started once per session: each
+        /// session is the app started afresh on the same app data against the same server.</summary>
+        public static async Task<string> RunSessions(string[] serverArgs, string[] environment, Func<string, Task> atServer, params string[][] sessions)
         {
-            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(serverArgs).ToArray());
+            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(serverArgs ?? new string[0]).ToArray());
             await server.StartAsync();
+            if (atServer != null) await atServer(server.Urls.First());
             var data = Path.Combine(Path.GetTempPath(), "mivalin-test-" + Guid.NewGuid().ToString("N"));
             var all = "";
             try
@@ -36,6 +38,7 @@ namespace MivaLin.Tests
                     };
                     start.Environment["MIVALIN_SERVER"] = server.Urls.First();
                     start.Environment["ANDROID_APP_DATA"] = data;
+                    foreach (var setting in environment ?? new string[0]) start.Environment[setting.Split('=')[0]] = setting.Substring(setting.IndexOf('=') + 1);
                     using (var phone = Process.Start(start))
                     {
                         var output = phone.StandardOutput.ReadToEndAsync();

@@ -44,13 +44,14 @@ namespace Android.Net
         public bool IsConnected { get; }
     }
 
-    // The machine stands for a phone on Wi-Fi: connected whenever it has a network.
+    // The machine stands for a phone on Wi-Fi: connected whenever it has a network; ANDROID_NETWORK=mobile puts it on mobile data.
     public class ConnectivityManager : Java.Lang.Object
     {
         public ConnectivityManager() { }
 
         public NetworkInfo ActiveNetworkInfo =>
-            System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? new NetworkInfo(ConnectivityType.Wifi, true) : null;
+            System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable()
+                ? new NetworkInfo(Environment.GetEnvironmentVariable("ANDROID_NETWORK") == "mobile" ? ConnectivityType.Mobile : ConnectivityType.Wifi, true) : null;
 
     }
 }

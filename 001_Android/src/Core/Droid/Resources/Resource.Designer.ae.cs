@@ -2,7 +2,7 @@
 
 namespace com.mivalin.android.core
 {
-	// The ids aapt would give the strings of values/strings_ae.xml (shopper menu, EULA, new order, update).
+	// The ids aapt would give the strings of values/strings_ae.xml (shopper menu, EULA, new order, update, Wi-Fi).
 	public partial class Resource
 	{
 		public partial class String
@@ -73,6 +73,12 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0eae16
 			public static int Description_403 = 2131668502;
+			
+			// aapt resource value: 0x7f0eae17
+			public static int Title_702 = 2131668503;
+			
+			// aapt resource value: 0x7f0eae18
+			public static int Description_702 = 2131668504;
 		}
 	}
 }
