@@ -9,14 +9,14 @@ namespace MivaLin.Tests
     public class AEJobTests
     {
         // a new device scans a cart: its shopper has not approved the EULA yet (410), so the app shows it
-        static readonly string[] FirstCart = { "wait 3500", "scan CART0001", "screen", "tap eulaCloseBtn" };
+        static readonly string[] FirstCart = { "wait 3500", "scan CART0001", "wait 1000", "tap eulaCloseBtn", "wait 1500" };
 
         [Fact]
         public async Task J2_NewShopperApprovesTheEulaAndGetsTheBasket()
         {
             var output = await PhoneRun.Run(FirstCart);
 
-            var eula = Screen(output, "> screen");
+            var eula = Screen(output, "> wait 1000");
             Assert.Contains("EULA needed", output);
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Approve\"", eula);
@@ -29,7 +29,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task J1_RestartedAppResumesTheDevicesActiveOrder()
         {
-            var output = await PhoneRun.RunSessions(null, null, null, FirstCart, new[] { "screen" });
+            var output = await PhoneRun.RunSessions(null, null, null, FirstCart, new[] { "wait 2000" });
 
             var order = System.Text.RegularExpressions.Regex.Match(output, "ActiveOrder id- (\\d+)").Groups[1].Value;
             var restart = output.Substring(output.LastIndexOf("Application Created", StringComparison.Ordinal));
@@ -47,7 +47,7 @@ namespace MivaLin.Tests
             File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"minAppVersion\": \"1.0\"", "\"minAppVersion\": \"99.0\""));
             try
             {
-                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, null, null, new[] { "screen" });
+                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, null, null, new[] { "wait 2000" });
 
                 var screen = PhoneRun.LastScreen(output);
                 Assert.Contains("app version out of date", output);
@@ -63,12 +63,33 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task J4_ProxySetInTheHiddenSettingsCarriesTheNextSignIn()
+        {
+            // the settings are in the admin's menu: the hidden 'Admin login' shows after quick taps on the menu's bottom bar
+            var commands = new System.Collections.Generic.List<string> { "wait 2000" };
+            for (int i = 0; i < 10; i++) commands.Add("tap bottomLinearLayout");
+            commands.AddRange(new[] { "tap adminLoginButton", "type passwordEditText 1234", "tap dialogOkButton", "wait 1500", "tap storeNameTextView#1", "wait 1500",
+                "tap titleTextView#8", "type proxyEditText 127.0.0.1:9", "tap saveButton", "wait 1500" });
+            var output = await PhoneRun.Run(commands.ToArray());
+
+            var settings = Screen(output, "> tap titleTextView#8");
+            Assert.Contains("== SettingsActivity", settings);
+            Assert.Contains("#selectedItemTextView \"Production\"", settings);
+            Assert.Contains("#serverIpEditText \"http://127.0.0.1:", settings);
+            var signIn = output.Substring(output.IndexOf("> tap saveButton", StringComparison.Ordinal));
+            Assert.Contains("SignInServiceAgent", signIn);
+            Assert.Contains("Connection refused (127.0.0.1:9)", signIn);
+            Assert.Contains("== SplashScreenView", PhoneRun.LastScreen(output));
+            Assert.Contains("#dialogOkButton \"Try again\"", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
         public async Task J34_ResetOrderReleasesItAndStartsOverAtScanCart()
         {
-            var output = await PhoneRun.Run(FirstCart[0], FirstCart[1], FirstCart[3], "tap titleTextView#4", "screen", "tap dialogOkButton", "wait 2000");
+            var output = await PhoneRun.Run(Then(FirstCart, "tap titleTextView#4", "tap dialogOkButton", "wait 2000"));
 
             var menu = Screen(output, "> tap titleTextView#4");
-            Assert.Contains("#titleTextView \"Reset order\"", Screen(output, "> tap eulaCloseBtn"));
+            Assert.Contains("#titleTextView \"Reset order\"", Screen(output, "> wait 1500"));
             Assert.Contains("\"Start a new order?\"", menu);
             Assert.Contains("ReleaseOrderServiceAgent", output);
             var restart = output.Substring(output.IndexOf("ReleaseOrderServiceAgent", StringComparison.Ordinal));
@@ -80,7 +101,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task J36_TermsAndConditionsFromTheMenuOnlyNeedClosing()
         {
-            var output = await PhoneRun.Run("tap titleTextView#4", "tap eulaCloseBtn");
+            var output = await PhoneRun.Run("wait 2000", "tap titleTextView#4", "tap eulaCloseBtn");
 
             var eula = Screen(output, "> tap titleTextView#4");
             Assert.Contains("#titleTextView \"Terms & conditions\"", eula);
@@ -95,7 +116,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task J38_HandsFreeModeSwitchedInTheMenuHoldsOnTheNextScreen()
         {
-            var output = await PhoneRun.Run("tap toggleButton", FirstCart[0], FirstCart[1], FirstCart[3]);
+            var output = await PhoneRun.Run(Then(new[] { "wait 2000", "tap toggleButton" }, FirstCart));
 
             Assert.Contains("#titleTextView \"Hands-free mode\"", Screen(output, "> tap toggleButton"));
             Assert.Contains("#toggleButton [checked]", Screen(output, "> tap toggleButton"));
@@ -118,7 +139,7 @@ namespace MivaLin.Tests
                     (await http.PostAsync("/services/v4/managerapproval/approve", new System.Net.Http.StringContent("{}", System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
                 }
             };
-            var output = await PhoneRun.RunSessions(null, null, admin, new[] { "wait 3500", "scan 11200001112" });
+            var output = await PhoneRun.Run(admin, "wait 3500", "scan 11200001112", "wait 1000");
 
             var scanned = output.Substring(output.IndexOf("> scan 11200001112", StringComparison.Ordinal));
             Assert.Contains("ManagerApprovalCheckServiceAgent", scanned);
@@ -131,15 +152,23 @@ namespace MivaLin.Tests
         [Fact]
         public async Task J40_PhoneOffTheStoreWifiIsOfferedToJoinIt()
         {
-            var output = await PhoneRun.RunSessions(null, new[] { "ANDROID_NETWORK=mobile" }, null, new[] { FirstCart[0], FirstCart[1], FirstCart[3], "tap dialogCnacelButton" });
+            var output = await PhoneRun.RunSessions(null, new[] { "ANDROID_NETWORK=mobile" }, null, Then(FirstCart, "tap dialogCnacelButton"));
 
-            var offer = Screen(output, "> tap eulaCloseBtn");
+            var offer = Screen(output, "> wait 1500");
             Assert.Contains("== MainActivity", offer);
             Assert.Contains("\"Store Wi-Fi available\"", offer);
             Assert.Contains("\"Join the store Wi-Fi network MivaLin-Guest for a faster connection.\"", offer);
             var after = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", after);
             Assert.DoesNotContain("Store Wi-Fi available", after);
+        }
+
+        static string[] Then(string[] first, params string[] more)
+        {
+            var all = new string[first.Length + more.Length];
+            first.CopyTo(all, 0);
+            more.CopyTo(all, first.Length);
+            return all;
         }
 
         /// <summary>The screen printed after the given command line.</summary>

@@ -13,7 +13,11 @@ namespace MivaLin.Tests
     /// </summary>
     public static class PhoneRun
     {
-        public static Task<string> Run(params string[] commands) => RunSessions(null, null, null, commands);
+        public static Task<string> Run(params string[] commands) => Run(null, commands);
+
+        /// <summary>The same, with <paramref name="before"/> called with the server URL before the phone starts
+        /// (e.g. for what another device or the cashier does on the server).</summary>
+        public static Task<string> Run(Func<string, Task> before, params string[] commands) => RunSessions(null, null, before, commands);
 
         /// <summary>As Run, with more server arguments (e.g. --data SEED), phone environment settings ("NAME=value"),
         /// a call that gets the server's URL before the phone starts, and the phone started once per session: each
