@@ -15,6 +15,9 @@ namespace MivaLin.Server
     public static class SamplingApi
     {
         const string V4 = "/services/v4";
+        // the weights are kept in kg; the app reads an item's header in pounds (scan screen), the samples screen's
+        // average and deviation in grams, the samples in kg, and sends a new sample in grams
+        const double Pounds = 2.20462262, Grams = 1000;
 
         public static void Register(Backend b)
         {
@@ -24,7 +27,7 @@ namespace MivaLin.Server
                 var item = Item(b, r.As<ItemWeightSignatureRequest>());
                 return new ItemWeightSignatureResponse
                 {
-                    itemWeightSignatureTypes = new List<ItemWeightSignatureHeaderContract> { Header(b, item, new ItemWeightSignatureHeaderContract()) },
+                    itemWeightSignatureTypes = new List<ItemWeightSignatureHeaderContract> { Header(b, item, new ItemWeightSignatureHeaderContract(), Pounds) },
                     linkedItems = item.linked?.Select(x => b.Find(x).item).Where(x => x != null).Select(x => new LinkedItemContract { barcode = x.barcode, itemId = x.itemId, description = x.description, units = 1 }).ToList()
                 };
             });
@@ -36,15 +39,16 @@ namespace MivaLin.Server
                 var q = r.As<AddItemWeightSignatureRequest>();
                 var item = Item(b, q);
                 if (q.weight <= 0) throw new ApiError(200, 321, "no weight");
+                var kg = q.weight / Grams;
                 var list = List(b, item);
                 var valid = list.Where(s => !s.outlier).ToList();
                 bool outlier = false;
                 if (valid.Count >= 3)
                 {
                     double avg = valid.Average(s => s.weight), sd = Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg)));
-                    outlier = Math.Abs(q.weight - avg) > 3 * Math.Max(sd, 0.001);
+                    outlier = Math.Abs(kg - avg) > 3 * Math.Max(sd, 0.001);
                 }
-                list.Add(new SampleContract(b.NextId(), q.weight, q.samplerId ?? r.Session.op?.id, item.itemId, outlier, Backend.Now()));
+                list.Add(new SampleContract(b.NextId(), kg, q.samplerId ?? r.Session.op?.id, item.itemId, outlier, Backend.Now()));
                 return Samples(b, item);
             });
             Map("POST", V4 + "/sample/item/delete", Access.Device, r =>
@@ -62,7 +66,7 @@ namespace MivaLin.Server
                 {
                     itemWeightSignatureTypes = b.samples.Where(kv => kv.Value.Any(s => s.samplerId == samplerId))
                         .Select(kv => b.seed.items.FirstOrDefault(i => i.itemId == kv.Key)).Where(i => i != null)
-                        .Select(i => Header(b, i, new ItemWeightSignatureHeaderContract())).ToList()
+                        .Select(i => Header(b, i, new ItemWeightSignatureHeaderContract(), Pounds)).ToList()
                 };
             });
             Map("POST", V4 + "/cart/find", Access.Device, r => new CartServiceResponse { cart = b.CartContract(b.Cart(r.Str("barcode")) ?? throw new ApiError(200, 207, "cart not found")) });
@@ -82,18 +86,18 @@ namespace MivaLin.Server
 
         static List<SampleContract> List(Backend b, SeedItem item) => b.samples.TryGetValue(item.itemId, out var l) ? l : b.samples[item.itemId] = new List<SampleContract>();
 
-        static T Header<T>(Backend b, SeedItem item, T h) where T : ItemWeightSignatureHeaderContract
+        static T Header<T>(Backend b, SeedItem item, T h, double unit) where T : ItemWeightSignatureHeaderContract
         {
             var valid = List(b, item).Where(s => !s.outlier).ToList();
             double avg = valid.Count == 0 ? 0 : valid.Average(s => s.weight);
             h.id = item.itemId; h.barcode = item.barcode; h.description = item.description; h.validSamplesCount = valid.Count;
-            h.avgWeight = Math.Round(avg, 4); h.stdDev = valid.Count == 0 ? 0 : Math.Round(Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg))), 4);
+            h.avgWeight = Math.Round(avg * unit, 4); h.stdDev = valid.Count == 0 ? 0 : Math.Round(unit * Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg))), 4);
             return h;
         }
 
         static ItemWeightSignatureSamplesResponse Samples(Backend b, SeedItem item) => new ItemWeightSignatureSamplesResponse
         {
-            itemWeightSignatureSampleType = Header(b, item, new SampleItemWeightSignatureContract { samples = List(b, item).ToList() })
+            itemWeightSignatureSampleType = Header(b, item, new SampleItemWeightSignatureContract { samples = List(b, item).ToList() }, Grams)
         };
     }
 }

@@ -3,8 +3,8 @@ namespace Shared
     public enum DotsMenuComponent
     { 
         Rescan, Unlock, Override, RePostOrder, SwapDevice, EditOrder, EditList, ResetWeight,
-        EDIT_SAMPLES,
-        KSMresetScale,
+        EDIT_SAMPLES = EditList,
+        KSMresetScale = ResetWeight,
         ReportOrder,
         Reset
     }

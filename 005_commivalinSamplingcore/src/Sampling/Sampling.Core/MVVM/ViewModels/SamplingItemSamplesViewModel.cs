@@ -29,6 +29,7 @@ namespace com.mivalin.Sampling.core
 			base.OnViewCreate();
 			weightSignatureListModelInspector = SmartResolver.GetInstance<IWeightSignatureListModelInspector>();
 			selectedModelInspector = SmartResolver.GetInstance<ISelectedItemWeightSignatureModelInspector>();
+			menuComponnents = new List<DotsMenuComponent> { DotsMenuComponent.EDIT_SAMPLES };
 			formatter = new PostfixWeightStringFormatter(10, LanguageUtils.LocalizedString(Shared.UnitOfMeasureUtils.GetUomStringResourceKey(Shared.UnitOfMeasure.Kilogram)));
 		}
 
