@@ -13,7 +13,10 @@ namespace MivaLin.Tests
     /// </summary>
     public static class PhoneRun
     {
-        public static async Task<string> Run(params string[] commands)
+        public static Task<string> Run(params string[] commands) => RunWith(null, commands);
+
+        /// <summary>As Run, with extra environment settings ("NAME=value") for the phone, e.g. MIVALIN_SCALE=wifi.</summary>
+        public static async Task<string> RunWith(string[] settings, params string[] commands)
         {
             var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
             await server.StartAsync();
@@ -29,6 +32,8 @@ namespace MivaLin.Tests
                 };
                 start.Environment["MIVALIN_SERVER"] = server.Urls.First();
                 start.Environment["ANDROID_APP_DATA"] = data;
+                foreach (var setting in settings ?? new string[0])
+                    start.Environment[setting.Substring(0, setting.IndexOf('='))] = setting.Substring(setting.IndexOf('=') + 1);
                 using (var phone = Process.Start(start))
                 {
                     var output = phone.StandardOutput.ReadToEndAsync();

@@ -37,7 +37,8 @@ namespace Android.App
         /// <summary>Intents no activity of the app answers (browser, share, settings…), in the order they were started.</summary>
         public static IReadOnlyList<Intent> ExternalIntents { get { lock (gate) return externalIntents.ToList(); } }
 
-        public static IReadOnlyList<Dialog> Dialogs { get { lock (gate) return dialogs.ToList(); } }
+        /// <summary>The open dialogs the user sees: not those of an activity another one was started over.</summary>
+        public static IReadOnlyList<Dialog> Dialogs { get { lock (gate) return dialogs.Where(d => !(d.Context is Activity a) || a == Current).ToList(); } }
         public static IReadOnlyList<Android.Widget.PopupWindow> Popups { get { lock (gate) return popups.ToList(); } }
 
         /// <summary>Toasts shown so far (newest last); <see cref="Android.Widget.Toast.IsShowing"/> tells whether one is still on screen.</summary>
@@ -202,7 +203,7 @@ namespace Android.App
                 a.PerformDestroy();
                 Application.Notify(c => c.OnActivityDestroyed(a));
                 lock (gate) stack.Remove(a);
-                foreach (var d in Dialogs) if (d.Context == a) d.Dismiss();
+                foreach (var d in dialogs.ToList()) if (d.Context == a) d.Dismiss();
             }
         }
 
