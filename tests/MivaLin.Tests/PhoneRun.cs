@@ -19,6 +19,9 @@ namespace MivaLin.Tests
         /// (e.g. for what another device or the cashier does on the server).</summary>
         public static Task<string> Run(Func<string, Task> before, params string[] commands) => RunSessions(null, null, before, commands);
 
+        /// <summary>As Run, with environment settings ("NAME=value") for the phone, e.g. MIVALIN_SCALE=wifi.</summary>
+        public static Task<string> RunWith(string[] settings, params string[] commands) => RunSessions(null, settings, null, commands);
+
         /// <summary>As Run, with more server arguments (e.g. --data SEED), phone environment settings ("NAME=value"),
         /// a call that gets the server's URL before the phone starts, and the phone started once per session: each
         /// session is the app started afresh on the same app data against the same server.</summary>
