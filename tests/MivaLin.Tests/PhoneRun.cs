@@ -17,32 +17,46 @@ namespace MivaLin.Tests
 
         /// <summary>The same, with <paramref name="before"/> called with the server URL before the phone starts
         /// (e.g. for what another device or the cashier does on the server).</summary>
-        public static async Task<string> Run(Func<string, Task> before, params string[] commands)
+        public static Task<string> Run(Func<string, Task> before, params string[] commands) => RunSessions(null, null, before, commands);
+
+        /// <summary>As Run, with environment settings ("NAME=value") for the phone, e.g. MIVALIN_SCALE=wifi.</summary>
+        public static Task<string> RunWith(string[] settings, params string[] commands) => RunSessions(null, settings, null, commands);
+
+        /// <summary>As Run, with more server arguments (e.g. --data SEED), phone environment settings ("NAME=value"),
+        /// a call that gets the server's URL before the phone starts, and the phone started once per session: each
+        /// session is the app started afresh on the same app data against the same server.</summary>
+        public static async Task<string> RunSessions(string[] serverArgs, string[] environment, Func<string, Task> atServer, params string[][] sessions)
         {
-            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(serverArgs ?? new string[0]).ToArray());
             await server.StartAsync();
-            if (before != null) await before(server.Urls.First());
+            if (atServer != null) await atServer(server.Urls.First());
             var data = Path.Combine(Path.GetTempPath(), "mivalin-test-" + Guid.NewGuid().ToString("N"));
+            var all = "";
             try
             {
-                var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
+                foreach (var commands in sessions)
                 {
-                    RedirectStandardInput = true,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true,
-                    WorkingDirectory = AppContext.BaseDirectory,
-                };
-                start.Environment["MIVALIN_SERVER"] = server.Urls.First();
-                start.Environment["ANDROID_APP_DATA"] = data;
-                using (var phone = Process.Start(start))
-                {
-                    var output = phone.StandardOutput.ReadToEndAsync();
-                    var errors = phone.StandardError.ReadToEndAsync();
-                    foreach (var command in commands) await phone.StandardInput.WriteLineAsync(command);
-                    await phone.StandardInput.WriteLineAsync("quit");
-                    if (!phone.WaitForExit(180000)) phone.Kill(true);
-                    return await output + await errors;
+                    var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
+                    {
+                        RedirectStandardInput = true,
+                        RedirectStandardOutput = true,
+                        RedirectStandardError = true,
+                        WorkingDirectory = AppContext.BaseDirectory,
+                    };
+                    start.Environment["MIVALIN_SERVER"] = server.Urls.First();
+                    start.Environment["ANDROID_APP_DATA"] = data;
+                    foreach (var setting in environment ?? new string[0]) start.Environment[setting.Split('=')[0]] = setting.Substring(setting.IndexOf('=') + 1);
+                    using (var phone = Process.Start(start))
+                    {
+                        var output = phone.StandardOutput.ReadToEndAsync();
+                        var errors = phone.StandardError.ReadToEndAsync();
+                        foreach (var command in commands) await phone.StandardInput.WriteLineAsync(command);
+                        await phone.StandardInput.WriteLineAsync("quit");
+                        if (!phone.WaitForExit(180000)) phone.Kill(true);
+                        all += await output + await errors;
+                    }
                 }
+                return all;
             }
             finally
             {
