@@ -70,8 +70,9 @@ namespace MivaLin.Tests
 
             var wrong = PhoneRun.LastScreen(runs[0]);
             Assert.Contains("== ScanCartActivity", wrong);
+            Assert.Contains("== dialog", wrong);
             Assert.Contains("#passwordEditText", wrong);
-            Assert.Contains("#invalidPasswordTextView", wrong);
+            Assert.DoesNotContain("GetStoreActivetiesServiceAgent", runs[0]);
             // the supervisor works in one store only: straight to its orders
             var supervisor = PhoneRun.LastScreen(runs[1]);
             Assert.Contains("== AdminOrderListView", supervisor);
