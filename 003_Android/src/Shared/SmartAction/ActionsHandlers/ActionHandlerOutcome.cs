@@ -75,7 +75,7 @@ namespace Shared
         CartNotFoundError = 70,
         DeviceNotInUse = 71,
         AdminOrderLookupError = 72,
-        AdminOrderLookupOk = 73,
+        AdminOrderLookupOk = OrderLookupComplete,
         FAILED = Failed,
         FAILURE = Failed,
         Ok = Success,
