@@ -1,5 +1,11 @@
+using System;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace MivaLin.Tests
@@ -11,6 +17,28 @@ namespace MivaLin.Tests
         static string[] AdminLogin(string pin = "1234") =>
             Enumerable.Repeat("tap bottomLinearLayout", 10)
                 .Concat(new[] { "tap adminLoginButton", "type passwordEditText " + pin, "tap dialogOkButton", "wait 2500" }).ToArray();
+
+        /// <summary>Before the phone starts, another shopper's device scans a cart and two milks and checks out at a
+        /// wave box (validated); <paramref name="pushed"/>: the order went to the POS as well (pending payment).</summary>
+        static Func<string, Task> AnotherShoppersOrder(bool pushed) => async url =>
+        {
+            using (var http = new HttpClient { BaseAddress = new Uri(url) })
+            {
+                async Task<JObject> post(string path, object body)
+                {
+                    var response = await http.PostAsync("/services/v4/" + path, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"));
+                    return JObject.Parse(await response.Content.ReadAsStringAsync());
+                }
+                var token = (string)(await post("customer/signin", new { uuid = "another-shopper", appVersion = "2.3.0", deviceType = "Android" }))["device"]["token"];
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                var orderId = (long)(await post("order/scan/cart", new { barcode = "CART0002" }))["order"]["id"];
+                await post("order/scan/item", new { orderId, barcode = "7290000000017", quantity = 2 });
+                Assert.Equal("Validated", (string)(await post("mobile/order/validate", new { orderId, scannedBarcode = "WAVE0002", cartNumber = 1 }))["order"]["status"]);
+                if (pushed) await post("order/post", new { orderId });
+            }
+        };
+
+        static string[] OpenTheOrder() => Then(AdminLogin(), "tap storeNameTextView#1", "wait 1500", "tap orderIdTextView", "wait 2000");
 
         static string[] Then(string[] first, params string[] more) => first.Concat(more).ToArray();
 
@@ -101,6 +129,53 @@ namespace MivaLin.Tests
             Assert.Contains("#scanCartTextView", last);
             Assert.DoesNotContain("Ada Admin", last);
             Assert.DoesNotContain("#adminLogOutButton", last);
+        }
+    
+        /// <summary>J52: the admin edits a validated order in the basket screen (adds a wine), and finishing the edit
+        /// re-sends it to the POS: the order page shows the new total, pending payment.</summary>
+        [Fact]
+        public async Task EditedValidatedOrderIsResentToThePos()
+        {
+            var output = await PhoneRun.Run(AnotherShoppersOrder(pushed: false), Then(OpenTheOrder(),
+                "tap titleTextView#4", "wait 3500",       // dots menu: rescan, override, swapDevice, editOrder
+                "scan 7290000000079", "wait 1500",        // red wine 9.90
+                "screen",
+                "tap titleTextView#4", "wait 3000"));     // side menu: transaction, carts, items, exitEditMode
+
+            var editing = output.Substring(output.LastIndexOf("\n> screen"));
+            editing = editing.Substring(0, editing.IndexOf("\n> ", 3));
+            Assert.Contains("== MainActivity", editing);
+            Assert.Contains("\"Admin mode - order ", editing);
+            Assert.Contains("#titleCurrencyView \"¤ 12.30\"", editing);
+
+            Assert.Contains("PostOrderServiceAgent", output.Substring(output.LastIndexOf("\n> tap titleTextView#4")));
+            var page = PhoneRun.LastScreen(output);
+            Assert.Contains("== AdminOrderPageView", page);
+            Assert.Contains("#adminTitleItemCountTV \"3 items\"", page);
+            Assert.Contains("#adminOrderTotalPriceTV \"¤ 12.30\"", page);
+            Assert.Contains("#adminOrderTV \"Pending payment\"", page);
+        }
+
+        /// <summary>J53: an order already sent to the POS offers re-sending it (the cashier's dots menu): confirmed, it is
+        /// posted again and the page says so.</summary>
+        [Fact]
+        public async Task PushedOrderIsRepostedToThePosFromTheDotsMenu()
+        {
+            var output = await PhoneRun.Run(AnotherShoppersOrder(pushed: true), Then(OpenTheOrder(),
+                "screen",
+                "tap titleTextView#1",                    // dots menu: post, rescan, …
+                "tap dialogOkButton", "wait 2000"));
+
+            var page = output.Substring(output.LastIndexOf("\n> screen"));
+            page = page.Substring(0, page.IndexOf("\n> ", 3));
+            Assert.Contains("#adminOrderTV \"Pending payment\"", page);
+            Assert.Contains("#titleTextView \"Re-send to POS\"", page);
+            var confirm = output.Substring(output.LastIndexOf("\n> tap titleTextView#1"));
+            Assert.Contains("#titleTextView \"Re-send the order?\"", confirm.Substring(0, confirm.IndexOf("\n> ", 3)));
+
+            var last = PhoneRun.LastScreen(output);
+            Assert.Contains("PostOrderServiceAgent", output.Substring(output.LastIndexOf("\n> tap dialogOkButton")));
+            Assert.Contains("#titleTextView \"Order re-sent\"", last);
         }
     }
 }
