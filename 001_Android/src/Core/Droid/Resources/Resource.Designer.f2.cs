@@ -26,9 +26,6 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0ef206
 			public static int changePass = 2131685894;
 			
-			// aapt resource value: 0x7f0ef207
-			public static int hello = 2131685895;
-			
 			// aapt resource value: 0x7f0ef208
 			public static int exitEditMode = 2131685896;
 			
