@@ -121,7 +121,7 @@ namespace AndroidHost
 
         public static int Main(string[] args)
         {
-            Looper.UnhandledException += e => Console.WriteLine("!! " + e.GetType().Name + ": " + e.Message);
+            Looper.UnhandledException += e => Console.WriteLine("!! " + e.GetType().Name + ": " + e.Message + (System.Environment.GetEnvironmentVariable("HOST_STACK") != null ? "\n" + e.StackTrace : ""));
             Start(args.Length > 0 ? args[0] : null);
             Console.Write(Screen());
             string line;

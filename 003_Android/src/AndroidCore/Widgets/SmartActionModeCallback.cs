@@ -3,7 +3,7 @@ using Java.Lang;
 
 namespace com.mivalin.android.core.sdk
 {
-    public class SmartActionModeCallback : Object, ISmartActionModeCallback
+    public class SmartActionModeCallback : Object, ISmartActionModeCallback, ActionMode.ICallback
     {
         public virtual bool OnActionItemClicked(ActionMode mode, IMenuItem item)
         {

@@ -290,9 +290,11 @@ namespace Android.Widget
 
     public class ImageButton : ImageView
     {
-        public ImageButton(Context context) : base(context) { Clickable = true; }
-        public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
-        public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; }
+        // Without a background of its own it has the theme's button background (a state list), as on a phone.
+        public ImageButton(Context context) : base(context) { Clickable = true; DefaultBackground(); }
+        public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; DefaultBackground(); }
+        public ImageButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; DefaultBackground(); }
+        void DefaultBackground() { if (Background == null) Background = new Android.Graphics.Drawables.StateListDrawable(); }
         protected ImageButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
