@@ -70,11 +70,12 @@ namespace AndroidHost
 
         static int Index(string arg) => arg.Contains('#') ? int.Parse(arg.Substring(arg.IndexOf('#') + 1)) : 1;
 
-        /// <summary>The N-th (ID#N, from 1) shown view with that id name, on the topmost root that has one.</summary>
+        /// <summary>The N-th (ID#N, from 1) shown view with that id name, on the topmost root that has one;
+        /// a view without an id is named by its class, as the screen prints it.</summary>
         public static View Find(string arg)
         {
             var name = arg.Contains('#') ? arg.Substring(0, arg.IndexOf('#')) : arg;
-            var found = ActivityHost.Roots.Reverse().Select(root => All(root).Where(v => v.Id != 0 && v.IdName == name && v.IsShown).ToList())
+            var found = ActivityHost.Roots.Reverse().Select(root => All(root).Where(v => (v.Id != 0 ? v.IdName == name : v.GetType().Name == name) && v.IsShown).ToList())
                 .FirstOrDefault(list => list.Count > 0);
             var n = Index(arg);
             if (found == null || found.Count < n) throw new InvalidOperationException("no view " + arg + " on the screen");
