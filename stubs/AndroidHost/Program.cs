@@ -61,6 +61,8 @@ namespace AndroidHost
         static void Swipe(string arg, string direction)
         {
             var view = Find(arg);
+            // pulling a refresh layout down refreshes it
+            if (view is Android.Support.V4.Widget.SwipeRefreshLayout refresh && direction == "down") { refresh.PerformRefresh(); return; }
             var child = view;
             while (child.Parent is View parent && !(parent is RecyclerView)) child = parent;
             var list = view as RecyclerView ?? child.Parent as RecyclerView ?? throw new InvalidOperationException(arg + " is not in a list");
@@ -122,7 +124,7 @@ namespace AndroidHost
 
         public static int Main(string[] args)
         {
-            Looper.UnhandledException += e => Console.WriteLine("!! " + e.GetType().Name + ": " + e.Message + (System.Environment.GetEnvironmentVariable("HOST_STACK") != null ? "\n" + e.StackTrace : ""));
+            Looper.UnhandledException += e => Console.WriteLine("!! " + e.GetType().Name + ": " + e.Message);
             Start(args.Length > 0 ? args[0] : null);
             Console.Write(Screen());
             string line;

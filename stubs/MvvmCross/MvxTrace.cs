@@ -13,7 +13,7 @@ namespace MvvmCross
         public static void Warn(Exception exception, string message)
         {
             var inner = exception is System.Reflection.TargetInvocationException && exception.InnerException != null ? exception.InnerException : exception;
-            Console.Error.WriteLine("[mvx] " + message + ": " + inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace);
+            Console.Error.WriteLine("[mvx] " + message + ": " + inner.GetType().Name + ": " + inner.Message);
         }
     }
 }

@@ -61,6 +61,8 @@ namespace MivaLin.Server
         public readonly Dictionary<string, Device> devices = new Dictionary<string, Device>();
         public readonly Dictionary<long, Order> orders = new Dictionary<long, Order>();
         public readonly Dictionary<string, List<SampleContract>> samples = new Dictionary<string, List<SampleContract>>();
+        /// <summary>Until then the store's network is down: every request but the one that says so is cut off.</summary>
+        public DateTime networkDownUntil;
         public readonly HashSet<string> managerApprovals = new HashSet<string>();
         long nextId = 1000;
 

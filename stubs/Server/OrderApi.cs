@@ -126,6 +126,7 @@ namespace MivaLin.Server
             });
             // the cashier's stand-in: pays what was pushed (or the whole order)
             Map("POST", "/pos/pay", Access.Anyone, r => Pay(b, b.OrderOf(r.QueryLong("orderId"))));
+            Map("POST", "/net/down", Access.Anyone, r => { b.networkDownUntil = DateTime.UtcNow.AddSeconds(r.QueryLong("seconds")); return new JObject(); });
             Map("POST", V4 + "/payment/pay", Access.Device, r =>
             {
                 var order = b.OrderOf(r.Long("orderId"));

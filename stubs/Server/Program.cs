@@ -116,6 +116,7 @@ namespace MivaLin.Server
                 ctx.Response.StatusCode = 404;
                 return;
             }
+            if (DateTime.UtcNow < backend.networkDownUntil && key != "POST /net/down") { ctx.Abort(); return; }
             var req = new Req { Http = ctx };
             object reply;
             try

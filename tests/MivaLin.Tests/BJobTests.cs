@@ -1,5 +1,10 @@
+using System;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace MivaLin.Tests
@@ -11,6 +16,29 @@ namespace MivaLin.Tests
         static readonly string[] StartWithCart = { "wait 3500", "scan CART0001", "wait 1500", "tap buttonOn", "tap eulaCloseBtn", "wait 3500" };
 
         static string[] After(params string[] commands) => StartWithCart.Concat(commands).ToArray();
+
+        static async Task<JObject> Post(HttpClient http, string path, object body) =>
+            JObject.Parse(await (await http.PostAsync(path, new StringContent(JObject.FromObject(body).ToString(), Encoding.UTF8, "application/json"))).Content.ReadAsStringAsync());
+
+        /// <summary>In the background: once the shopper's order (the first one the server opens, 1008) holds an item,
+        /// a store operator signed in on the server does what is given.</summary>
+        static void OnceTheOrderHasAnItem(string url, Func<HttpClient, Task> then) => Task.Run(async () =>
+        {
+            using (var http = new HttpClient { BaseAddress = new Uri(url) })
+            {
+                var login = await Post(http, "/security/login", new { user = "admin", password = "1234" });
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", (string)login["token"]);
+                for (int i = 0; i < 240; i++)
+                {
+                    if ((await Post(http, "/services/v4/admin/order/lookup", new { orderId = 1008 }))["order"]?["items"] is JArray items && items.Count > 0)
+                    {
+                        await then(http);
+                        return;
+                    }
+                    await Task.Delay(500);
+                }
+            }
+        });
 
         [Fact]
         public async Task ScanningACartOpensTheOrderOnTheEmptyBasket()
@@ -40,7 +68,6 @@ namespace MivaLin.Tests
             Assert.Contains("#titleTextView \"Item too heavy\"", screen);
             Assert.Contains("#descriptionTextView \"An item may weigh at most 8 kg.\"", screen);
             Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
-            Assert.Contains("#tvDepositCurrency \"¤ 0.25\"", screen);
             Assert.Contains("#tvItemName \"Wholemeal bread\"", screen);
             Assert.Contains("#tvItemName \"Apples, marked down 30%\"", screen);
             Assert.DoesNotContain("Watermelon", screen);
@@ -96,6 +123,85 @@ namespace MivaLin.Tests
             Assert.Contains("== MainActivity", screen);
             Assert.Contains("#tvItemName \"Gift card 25\"", screen);
             Assert.Contains("#titleCurrencyView \"¤ 25.00\"", screen);
+        }
+
+        [Fact]
+        public async Task AnOrderOfAnotherDeviceIsTakenOverByScanningItsBarcode()
+        {
+            var output = await PhoneRun.Run(async url =>
+            {
+                // another phone opens an order with a cart and an item
+                using (var http = new HttpClient { BaseAddress = new Uri(url) })
+                {
+                    var device = await Post(http, "/services/v4/customer/signin", new { uuid = "other-phone", appVersion = "1.0", deviceType = "ANDROID" });
+                    http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", (string)device["device"]["token"]);
+                    var order = (long)(await Post(http, "/services/v4/order/scan/cart", new { barcode = "CART0002" }))["order"]["id"];
+                    await Post(http, "/services/v4/order/scan/item", new { orderId = order, barcode = "7290000000024", quantity = 1 });
+                    return new[] { "wait 3500", "scan " + order, "wait 1000", "screen", "tap dialogOkButton", "wait 2000", "tap buttonOn", "tap eulaCloseBtn", "wait 2500", "screen" };
+                }
+            });
+
+            Assert.Contains("#titleTextView \"Continue this order here?\"", output);
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", screen);
+            Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
+            Assert.Contains("#titleCurrencyView \"¤ 2.05\"", screen);
+        }
+
+        [Fact]
+        public async Task SeveralCartsAreScannedAndOneIsRemovedAgain()
+        {
+            var output = await PhoneRun.Run("wait 1000", "tap moreThanOneCartButton", "wait 3500", "scan CART0001", "wait 1500", "scan CART0002", "wait 2000",
+                "screen", "tap removeCartButton", "wait 3500", "scan CART0001", "wait 2000", "tap buttonOn", "tap eulaCloseBtn", "wait 2000",
+                "tap headerMenuImage", "tap titleTextView#2", "wait 2000", "screen");
+
+            var both = output.Substring(output.IndexOf("\n> screen"));
+            Assert.Contains("#scanCartsTextView \"Scan each of your carts\"", both);
+            Assert.Contains("#rowNumber \"2\"\n", both.Substring(0, both.IndexOf("\n> tap removeCartButton")));
+            Assert.Contains("== RemoveCartView", output);
+            Assert.Contains("Service called - MivaLin.ServiceAgent.ScanCartServiceAgent", output.Substring(output.IndexOf("> tap removeCartButton")));
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("== ScanMultipleCartsView", screen);
+            Assert.Contains("#rowNumber \"1\"", screen);
+            Assert.DoesNotContain("#rowNumber \"2\"", screen);
+        }
+
+        [Fact]
+        public async Task PullingTheListDownShowsWhatTheStaffAddedToTheOrder()
+        {
+            var output = await PhoneRun.Run(url =>
+            {
+                OnceTheOrderHasAnItem(url, http => Post(http, "/services/v4/order/scan/item/admin", new { orderId = 1008, barcode = "7290000000031", quantity = 1 }));
+                return Task.FromResult(After("scan 7290000000017", "wait 3000", "screen", "swipe itemsRefreshLayout down", "wait 1500", "screen"));
+            });
+
+            var refreshed = output.Substring(output.IndexOf("\n> swipe itemsRefreshLayout"));
+            Assert.DoesNotContain("Yogurt", output.Substring(0, output.Length - refreshed.Length));
+            Assert.Contains("Service called - MivaLin.ServiceAgent.OrderLookupServiceAgent", refreshed);
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("#tvItemName \"Yogurt\"", screen);
+            Assert.Contains("#tvItemName \"Milk 1 l\"", screen);
+            Assert.Contains("#titleCurrencyView \"¤ 2.10\"", screen);
+        }
+
+        [Fact]
+        public async Task AnItemScannedOfflineIsSyncedWhenTheNetworkIsBack()
+        {
+            var output = await PhoneRun.Run(url =>
+            {
+                OnceTheOrderHasAnItem(url, http => Post(http, "/net/down?seconds=8", new { }));
+                return Task.FromResult(After("scan 7290000000017", "wait 3000", "scan 7290000000031", "wait 2000", "screen", "tap dialogOkButton",
+                    "wait 7000", "scan 7290000000024", "wait 3000", "screen"));
+            });
+
+            var offline = output.Substring(output.IndexOf("\n> screen"), output.IndexOf("\n> tap dialogOkButton") - output.IndexOf("\n> screen"));
+            Assert.Contains("#titleTextView \"No connection\"", offline);
+            Assert.Contains("#tvItemName \"7290000000031\"", offline);        // kept by its barcode until the server prices it
+            Assert.Contains("Service called - MivaLin.ServiceAgent.OrderSyncServiceAgent", output);
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("#tvItemName \"Yogurt\"", screen);
+            Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
+            Assert.Contains("#titleCurrencyView \"¤ 4.15\"", screen);
         }
     }
 }

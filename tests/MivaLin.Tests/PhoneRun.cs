@@ -13,13 +13,18 @@ namespace MivaLin.Tests
     /// </summary>
     public static class PhoneRun
     {
-        public static async Task<string> Run(params string[] commands)
+        public static Task<string> Run(params string[] commands) => Run(url => Task.FromResult(commands));
+
+        /// <summary>As Run, with a first step that gets the server's URL (to prepare what another device or the
+        /// staff would have done) and gives the commands.</summary>
+        public static async Task<string> Run(Func<string, Task<string[]>> prepare)
         {
             var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
             await server.StartAsync();
             var data = Path.Combine(Path.GetTempPath(), "mivalin-test-" + Guid.NewGuid().ToString("N"));
             try
             {
+                var commands = await prepare(server.Urls.First());
                 var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
                 {
                     RedirectStandardInput = true,
