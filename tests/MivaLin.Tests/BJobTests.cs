@@ -22,23 +22,27 @@ namespace MivaLin.Tests
 
         /// <summary>In the background: once the shopper's order (the first one the server opens, 1008) holds an item,
         /// a store operator signed in on the server does what is given.</summary>
-        static void OnceTheOrderHasAnItem(string url, Func<HttpClient, Task> then) => Task.Run(async () =>
+        static Task OnceTheOrderHasAnItem(string url, Func<HttpClient, Task> then)
         {
-            using (var http = new HttpClient { BaseAddress = new Uri(url) })
+            Task.Run(async () =>
             {
-                var login = await Post(http, "/security/login", new { user = "admin", password = "1234" });
-                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", (string)login["token"]);
-                for (int i = 0; i < 240; i++)
+                using (var http = new HttpClient { BaseAddress = new Uri(url) })
                 {
-                    if ((await Post(http, "/services/v4/admin/order/lookup", new { orderId = 1008 }))["order"]?["items"] is JArray items && items.Count > 0)
+                    var login = await Post(http, "/security/login", new { user = "admin", password = "1234" });
+                    http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", (string)login["token"]);
+                    for (int i = 0; i < 240; i++)
                     {
-                        await then(http);
-                        return;
+                        if ((await Post(http, "/services/v4/admin/order/lookup", new { orderId = 1008 }))["order"]?["items"] is JArray items && items.Count > 0)
+                        {
+                            await then(http);
+                            return;
+                        }
+                        await Task.Delay(500);
                     }
-                    await Task.Delay(500);
                 }
-            }
-        });
+            });
+            return Task.CompletedTask;
+        }
 
         [Fact]
         public async Task ScanningACartOpensTheOrderOnTheEmptyBasket()
@@ -130,16 +134,15 @@ namespace MivaLin.Tests
         {
             var output = await PhoneRun.Run(async url =>
             {
-                // another phone opens an order with a cart and an item
+                // another phone opens an order (the first one the server opens, 1008) with a cart and an item
                 using (var http = new HttpClient { BaseAddress = new Uri(url) })
                 {
                     var device = await Post(http, "/services/v4/customer/signin", new { uuid = "other-phone", appVersion = "1.0", deviceType = "ANDROID" });
                     http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", (string)device["device"]["token"]);
-                    var order = (long)(await Post(http, "/services/v4/order/scan/cart", new { barcode = "CART0002" }))["order"]["id"];
-                    await Post(http, "/services/v4/order/scan/item", new { orderId = order, barcode = "7290000000024", quantity = 1 });
-                    return new[] { "wait 3500", "scan " + order, "wait 1000", "screen", "tap dialogOkButton", "wait 2000", "tap buttonOn", "tap eulaCloseBtn", "wait 2500", "screen" };
+                    Assert.Equal(1008L, (long)(await Post(http, "/services/v4/order/scan/cart", new { barcode = "CART0002" }))["order"]["id"]);
+                    await Post(http, "/services/v4/order/scan/item", new { orderId = 1008, barcode = "7290000000024", quantity = 1 });
                 }
-            });
+            }, "wait 3500", "scan 1008", "wait 1000", "screen", "tap dialogOkButton", "wait 2000", "tap buttonOn", "tap eulaCloseBtn", "wait 2500", "screen");
 
             Assert.Contains("#titleTextView \"Continue this order here?\"", output);
             var screen = PhoneRun.LastScreen(output);
@@ -169,11 +172,9 @@ namespace MivaLin.Tests
         [Fact]
         public async Task PullingTheListDownShowsWhatTheStaffAddedToTheOrder()
         {
-            var output = await PhoneRun.Run(url =>
-            {
-                OnceTheOrderHasAnItem(url, http => Post(http, "/services/v4/order/scan/item/admin", new { orderId = 1008, barcode = "7290000000031", quantity = 1 }));
-                return Task.FromResult(After("scan 7290000000017", "wait 3000", "screen", "swipe itemsRefreshLayout down", "wait 1500", "screen"));
-            });
+            var output = await PhoneRun.Run(
+                url => OnceTheOrderHasAnItem(url, http => Post(http, "/services/v4/order/scan/item/admin", new { orderId = 1008, barcode = "7290000000031", quantity = 1 })),
+                After("scan 7290000000017", "wait 3000", "screen", "swipe itemsRefreshLayout down", "wait 1500", "screen"));
 
             var refreshed = output.Substring(output.IndexOf("\n> swipe itemsRefreshLayout"));
             Assert.DoesNotContain("Yogurt", output.Substring(0, output.Length - refreshed.Length));
@@ -187,12 +188,9 @@ namespace MivaLin.Tests
         [Fact]
         public async Task AnItemScannedOfflineIsSyncedWhenTheNetworkIsBack()
         {
-            var output = await PhoneRun.Run(url =>
-            {
-                OnceTheOrderHasAnItem(url, http => Post(http, "/net/down?seconds=8", new { }));
-                return Task.FromResult(After("scan 7290000000017", "wait 3000", "scan 7290000000031", "wait 2000", "screen", "tap dialogOkButton",
-                    "wait 7000", "scan 7290000000024", "wait 3000", "screen"));
-            });
+            var output = await PhoneRun.Run(
+                url => OnceTheOrderHasAnItem(url, http => Post(http, "/net/down?seconds=8", new { })),
+                After("scan 7290000000017", "wait 3000", "scan 7290000000031", "wait 2000", "screen", "tap dialogOkButton", "wait 7000", "scan 7290000000024", "wait 3000", "screen"));
 
             var offline = output.Substring(output.IndexOf("\n> screen"), output.IndexOf("\n> tap dialogOkButton") - output.IndexOf("\n> screen"));
             Assert.Contains("#titleTextView \"No connection\"", offline);

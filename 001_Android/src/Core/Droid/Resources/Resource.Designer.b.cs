@@ -1,4 +1,4 @@
-// Resource ids of the strings in values/strings_b.xml, as aapt would add them to Resource.Designer.cs.
+// The ids aapt would give the strings of values/strings_b.xml (group B: carts, basket, offline scanning).
 namespace com.mivalin.android.core
 {
 	public partial class Resource
@@ -19,8 +19,6 @@ namespace com.mivalin.android.core
 			public static int Description_240 = 2131626758;
 			// aapt resource value: 0x7f0e0b07
 			public static int scan_multiple_view_code = 2131626759;
-			// aapt resource value: 0x7f0e0b08
-			public static int manageCarts = 2131626760;
 			// aapt resource value: 0x7f0e0b09
 			public static int Title_704 = 2131626761;
 			// aapt resource value: 0x7f0e0b0a

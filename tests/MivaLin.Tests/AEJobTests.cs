@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace MivaLin.Tests
+{
+    /// <summary>Group AE: the start (sign-in, EULA, update, settings) and the shopper's side menu.</summary>
+    public class AEJobTests
+    {
+        // a new device scans a cart: its shopper has not approved the EULA yet (410), so the app shows it
+        static readonly string[] FirstCart = { "wait 3500", "scan CART0001", "wait 1000", "tap eulaCloseBtn", "wait 1500" };
+
+        [Fact]
+        public async Task J2_NewShopperApprovesTheEulaAndGetsTheBasket()
+        {
+            var output = await PhoneRun.Run(FirstCart);
+
+            var eula = Screen(output, "> wait 1000");
+            Assert.Contains("EULA needed", output);
+            Assert.Contains("#eulaTitle \"Terms of use\"", eula);
+            Assert.Contains("#eulaCloseBtn \"Approve\"", eula);
+            Assert.Contains("ApproveEulaServiceAgent", output);
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", basket);
+            Assert.DoesNotContain("#eulaTitle", basket);
+        }
+
+        [Fact]
+        public async Task J1_RestartedAppResumesTheDevicesActiveOrder()
+        {
+            var output = await PhoneRun.RunSessions(null, null, null, FirstCart, new[] { "wait 2000" });
+
+            var order = System.Text.RegularExpressions.Regex.Match(output, "ActiveOrder id- (\\d+)").Groups[1].Value;
+            var restart = output.Substring(output.LastIndexOf("Application Created", StringComparison.Ordinal));
+            Assert.Contains("OrderLookupServiceAgent", restart);
+            Assert.Contains("new order id is " + order, restart);
+            Assert.DoesNotContain("ScanCartActivity", restart);
+            Assert.Contains("== MainActivity", PhoneRun.LastScreen(output));
+            Assert.Contains("\"Transaction " + order + "\"", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
+        public async Task J3_OutOfDateAppIsAskedToUpdate()
+        {
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"minAppVersion\": \"1.0\"", "\"minAppVersion\": \"99.0\""));
+            try
+            {
+                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, null, null, new[] { "wait 2000" });
+
+                var screen = PhoneRun.LastScreen(output);
+                Assert.Contains("app version out of date", output);
+                Assert.Contains("== SplashScreenView", screen);
+                Assert.Contains("\"Update needed\"", screen);
+                Assert.Contains("\"This version of the app is out of date. Please update it to go on.\"", screen);
+                Assert.DoesNotContain("MobileConfigurationServiceAgent", output);
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+        }
+
+        [Fact]
+        public async Task J4_ProxySetInTheHiddenSettingsCarriesTheNextSignIn()
+        {
+            // the settings are in the admin's menu: the hidden 'Admin login' shows after quick taps on the menu's bottom bar
+            var commands = new System.Collections.Generic.List<string> { "wait 2000" };
+            for (int i = 0; i < 10; i++) commands.Add("tap bottomLinearLayout");
+            commands.AddRange(new[] { "tap adminLoginButton", "type passwordEditText 1234", "tap dialogOkButton", "wait 1500", "tap storeNameTextView#1", "wait 1500",
+                "tap titleTextView#8", "type proxyEditText 127.0.0.1:9", "tap saveButton", "wait 1500" });
+            var output = await PhoneRun.Run(commands.ToArray());
+
+            var settings = Screen(output, "> tap titleTextView#8");
+            Assert.Contains("== SettingsActivity", settings);
+            Assert.Contains("#selectedItemTextView \"Production\"", settings);
+            Assert.Contains("#serverIpEditText \"http://127.0.0.1:", settings);
+            var signIn = output.Substring(output.IndexOf("> tap saveButton", StringComparison.Ordinal));
+            Assert.Contains("SignInServiceAgent", signIn);
+            Assert.Contains("Connection refused (127.0.0.1:9)", signIn);
+            Assert.Contains("== SplashScreenView", PhoneRun.LastScreen(output));
+            Assert.Contains("#dialogOkButton \"Try again\"", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
+        public async Task J34_ResetOrderReleasesItAndStartsOverAtScanCart()
+        {
+            var output = await PhoneRun.Run(Then(FirstCart, "tap titleTextView#4", "tap dialogOkButton", "wait 2000"));
+
+            var menu = Screen(output, "> tap titleTextView#4");
+            Assert.Contains("#titleTextView \"Reset order\"", Screen(output, "> wait 1500"));
+            Assert.Contains("\"Start a new order?\"", menu);
+            Assert.Contains("ReleaseOrderServiceAgent", output);
+            var restart = output.Substring(output.IndexOf("ReleaseOrderServiceAgent", StringComparison.Ordinal));
+            Assert.Contains("SignInServiceAgent", restart);
+            Assert.Contains("new order id is None", restart);
+            Assert.Contains("== ScanCartActivity", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
+        public async Task J36_TermsAndConditionsFromTheMenuOnlyNeedClosing()
+        {
+            var output = await PhoneRun.Run("wait 2000", "tap titleTextView#4", "tap eulaCloseBtn");
+
+            var eula = Screen(output, "> tap titleTextView#4");
+            Assert.Contains("#titleTextView \"Terms & conditions\"", eula);
+            Assert.Contains("#eulaTitle \"Terms of use\"", eula);
+            Assert.Contains("#eulaCloseBtn \"Close\"", eula);
+            Assert.DoesNotContain("EulaServiceAgent", output);
+            var closed = PhoneRun.LastScreen(output);
+            Assert.Contains("== ScanCartActivity", closed);
+            Assert.DoesNotContain("#eulaTitle", closed);
+        }
+
+        [Fact]
+        public async Task J38_HandsFreeModeSwitchedInTheMenuHoldsOnTheNextScreen()
+        {
+            var output = await PhoneRun.Run(Then(new[] { "wait 2000", "tap toggleButton" }, FirstCart));
+
+            Assert.Contains("#titleTextView \"Hands-free mode\"", Screen(output, "> tap toggleButton"));
+            Assert.Contains("#toggleButton [checked]", Screen(output, "> tap toggleButton"));
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", basket);
+            Assert.Contains("#toggleButton [checked]", basket);
+        }
+
+        [Fact]
+        public async Task J39_ManagerApprovalCodeIsCheckedWithTheServer()
+        {
+            // an admin (PIN 1234) issues the manager-approval code his QR carries
+            Func<string, Task> admin = async url =>
+            {
+                using (var http = new System.Net.Http.HttpClient { BaseAddress = new Uri(url) })
+                {
+                    var login = await http.PostAsync("/security/login", new System.Net.Http.StringContent("{\"user\":\"admin\",\"password\":\"1234\"}", System.Text.Encoding.UTF8, "application/json"));
+                    var token = (string)Newtonsoft.Json.Linq.JObject.Parse(await login.Content.ReadAsStringAsync())["token"];
+                    http.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+                    (await http.PostAsync("/services/v4/managerapproval/approve", new System.Net.Http.StringContent("{}", System.Text.Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
+                }
+            };
+            var output = await PhoneRun.Run(admin, "wait 3500", "scan 11200001112", "wait 1000");
+
+            var scanned = output.Substring(output.IndexOf("> scan 11200001112", StringComparison.Ordinal));
+            Assert.Contains("ManagerApprovalCheckServiceAgent", scanned);
+            Assert.DoesNotContain("FINISH With Errors", scanned);
+            Assert.DoesNotContain("ScanCartServiceAgent", scanned);
+            Assert.DoesNotContain("== dialog", PhoneRun.LastScreen(output));
+            Assert.Contains("== ScanCartActivity", PhoneRun.LastScreen(output));
+        }
+
+        [Fact]
+        public async Task J40_PhoneOffTheStoreWifiIsOfferedToJoinIt()
+        {
+            var output = await PhoneRun.RunSessions(null, new[] { "ANDROID_NETWORK=mobile" }, null, Then(FirstCart, "tap dialogCnacelButton"));
+
+            var offer = Screen(output, "> wait 1500");
+            Assert.Contains("== MainActivity", offer);
+            Assert.Contains("\"Store Wi-Fi available\"", offer);
+            Assert.Contains("\"Join the store Wi-Fi network MivaLin-Guest for a faster connection.\"", offer);
+            var after = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", after);
+            Assert.DoesNotContain("Store Wi-Fi available", after);
+        }
+
+        static string[] Then(string[] first, params string[] more)
+        {
+            var all = new string[first.Length + more.Length];
+            first.CopyTo(all, 0);
+            more.CopyTo(all, first.Length);
+            return all;
+        }
+
+        /// <summary>The screen printed after the given command line.</summary>
+        static string Screen(string output, string command)
+        {
+            var at = output.IndexOf("\n" + command + "\n", StringComparison.Ordinal);
+            Assert.True(at >= 0, "no command " + command);
+            var next = output.IndexOf("\n> ", at + 1, StringComparison.Ordinal);
+            return next < 0 ? output.Substring(at) : output.Substring(at, next - at);
+        }
+    }
+}
