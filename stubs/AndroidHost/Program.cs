@@ -61,8 +61,8 @@ namespace AndroidHost
         static void Swipe(string arg, string direction)
         {
             var view = Find(arg);
-            // a pull-down on a pull-to-refresh layout
-            if (view is Android.Support.V4.Widget.SwipeRefreshLayout pull && direction == "down") { pull.PerformRefresh(); return; }
+            // pulling a refresh layout down refreshes it
+            if (view is Android.Support.V4.Widget.SwipeRefreshLayout refresh && direction == "down") { refresh.PerformRefresh(); return; }
             var child = view;
             while (child.Parent is View parent && !(parent is RecyclerView)) child = parent;
             var list = view as RecyclerView ?? child.Parent as RecyclerView ?? throw new InvalidOperationException(arg + " is not in a list");
@@ -72,11 +72,12 @@ namespace AndroidHost
 
         static int Index(string arg) => arg.Contains('#') ? int.Parse(arg.Substring(arg.IndexOf('#') + 1)) : 1;
 
-        /// <summary>The N-th (ID#N, from 1) shown view with that id name, on the topmost root that has one.</summary>
+        /// <summary>The N-th (ID#N, from 1) shown view with that id name, on the topmost root that has one;
+        /// a view without an id is named by its class, as the screen prints it.</summary>
         public static View Find(string arg)
         {
             var name = arg.Contains('#') ? arg.Substring(0, arg.IndexOf('#')) : arg;
-            var found = ActivityHost.Roots.Reverse().Select(root => All(root).Where(v => v.Id != 0 && v.IdName == name && v.IsShown).ToList())
+            var found = ActivityHost.Roots.Reverse().Select(root => All(root).Where(v => (v.Id != 0 ? v.IdName == name : v.GetType().Name == name) && v.IsShown).ToList())
                 .FirstOrDefault(list => list.Count > 0);
             var n = Index(arg);
             if (found == null || found.Count < n) throw new InvalidOperationException("no view " + arg + " on the screen");
