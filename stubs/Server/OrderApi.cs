@@ -121,7 +121,8 @@ namespace MivaLin.Server
                 else split[order.id] = details.Select(x => (barcode: (string)x["barcode"],
                     qty: ((x["dataExtenderTypes"] as JArray)?.Select(d => (int?)d["splittedQuantity"]).FirstOrDefault(v => v > 0)) ?? (int)x["quantity"])).ToList();
                 order.status = OrderStatusContract.Pending; order.pushed = true;
-                Publish(b, order, PubSubMessageType.OrderPushed);
+                // the order's own device knows it pushed; another device (staff) pushing it tells the shopper's device
+                if (r.Session?.device?.id != order.deviceId) Publish(b, order, PubSubMessageType.OrderPushed);
                 return b.Reply(order);
             });
             // the cashier's stand-in: pays what was pushed (or the whole order)

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace MivaLin.Tests
@@ -13,7 +14,11 @@ namespace MivaLin.Tests
     /// </summary>
     public static class PhoneRun
     {
-        public static async Task<string> Run(params string[] commands)
+        public static Task<string> Run(params string[] commands) => Run(null, commands);
+
+        /// <summary>As above; a command "@" is not sent to the phone: when the phone has done the commands before it,
+        /// <paramref name="atMark"/> gets the server URL and what was printed so far (e.g. to play the cashier).</summary>
+        public static async Task<string> Run(Func<string, string, Task> atMark, params string[] commands)
         {
             var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
             await server.StartAsync();
@@ -31,12 +36,27 @@ namespace MivaLin.Tests
                 start.Environment["ANDROID_APP_DATA"] = data;
                 using (var phone = Process.Start(start))
                 {
-                    var output = phone.StandardOutput.ReadToEndAsync();
+                    var printed = new StringBuilder();
+                    var output = Task.Run(() => { string line; while ((line = phone.StandardOutput.ReadLine()) != null) lock (printed) printed.Append(line).Append('\n'); });
                     var errors = phone.StandardError.ReadToEndAsync();
-                    foreach (var command in commands) await phone.StandardInput.WriteLineAsync(command);
+                    int screens = 0;
+                    foreach (var command in commands)
+                    {
+                        if (command == "screen") screens++;
+                        if (command == "@")
+                        {
+                            await phone.StandardInput.WriteLineAsync("screen"); await phone.StandardInput.FlushAsync(); screens++;
+                            for (int i = 0; i < 1800 && !phone.HasExited && Count(printed, "\n> screen\n") < screens; i++) await Task.Delay(100);
+                            string sofar; lock (printed) sofar = printed.ToString();
+                            await atMark(server.Urls.First(), sofar);
+                            continue;
+                        }
+                        await phone.StandardInput.WriteLineAsync(command);
+                    }
                     await phone.StandardInput.WriteLineAsync("quit");
                     if (!phone.WaitForExit(180000)) phone.Kill(true);
-                    return await output + await errors;
+                    await output;
+                    return printed + await errors;
                 }
             }
             finally
@@ -45,6 +65,13 @@ namespace MivaLin.Tests
                 await server.DisposeAsync();
                 if (Directory.Exists(data)) Directory.Delete(data, true);
             }
+        }
+
+        static int Count(StringBuilder printed, string marker)
+        {
+            string text; lock (printed) text = printed.ToString();
+            int n = 0; for (int at = text.IndexOf(marker, StringComparison.Ordinal); at >= 0; at = text.IndexOf(marker, at + 1, StringComparison.Ordinal)) n++;
+            return n;
         }
 
         /// <summary>The screen printed after the last command (or at the start, when there was none).</summary>

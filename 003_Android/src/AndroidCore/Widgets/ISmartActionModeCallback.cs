@@ -1,6 +1,6 @@
 namespace com.mivalin.android.core.sdk
 {
-    public interface ISmartActionModeCallback
+    public interface ISmartActionModeCallback : Android.Views.ActionMode.ICallback
     {
     }
 }
