@@ -115,7 +115,7 @@ namespace MivaLin.Server
             {
                 var order = b.OrderOf(r.Long("orderId"));
                 if (order.status == OrderStatusContract.Paid) throw new ApiError(200, 204, "order already paid");
-                if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 235, "interventions waiting for approval");
+                if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 206, "interventions waiting for approval");
                 var details = r.Body["itemDetails"] as JArray;
                 if (details == null || details.Count == 0) split.Remove(order.id);   // no items named: the whole order
                 else split[order.id] = details.Select(x => (barcode: (string)x["barcode"],
@@ -337,6 +337,7 @@ namespace MivaLin.Server
             });
             RaiseInterventions(b, order);
             Settle(order);
+            if (order.interventions.Any(i => i.approvalRequired && !i.approved)) return b.Reply<OrderResponse>(order, header: Backend.Warning(206, "interventions waiting for approval"));
             return b.Reply(order);
         }
 

@@ -24,7 +24,9 @@ namespace MivaLin.Server
             Map("POST", V4 + "/customer/signin", Access.Anyone, r =>
             {
                 var device = SignIn(b, r.Str("uuid"), r.Str("appVersion"), r.Str("deviceType"));
-                return new DeviceResponse { device = new AndroidDeviceContract(device.id, device.uuid, device.token, device.appVersion, b.ActiveOrder(device)?.shopper?.customerId) };
+                return new DeviceResponse { device = new AndroidDeviceContract(device.id, device.uuid, device.token, device.appVersion,
+                    // the shopper of the phone: the one of its latest order, paid or not (e.g. for the order history)
+                    (b.ActiveOrder(device) ?? b.orders.Values.Where(o => o.deviceId == device.id).OrderBy(o => o.id).LastOrDefault())?.shopper?.customerId) };
             });
             Map("POST", "/services/v3/customer/signin", Access.Anyone, r =>
             {

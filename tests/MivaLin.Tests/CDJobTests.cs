@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace MivaLin.Tests
@@ -24,9 +27,17 @@ namespace MivaLin.Tests
 
         static string OrderId(string printed) => Regex.Matches(printed, "\"Transaction (\\d+)\"").Last().Groups[1].Value;
 
-        static async Task Post(string url)
+        static async Task<string> Post(string url, string json = null, string token = null)
         {
-            using (var http = new HttpClient()) (await http.PostAsync(url, null)).EnsureSuccessStatusCode();
+            using (var http = new HttpClient())
+            {
+                var request = new HttpRequestMessage(HttpMethod.Post, url);
+                if (json != null) request.Content = new StringContent(json, Encoding.UTF8, "application/json");
+                if (token != null) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                var response = await http.SendAsync(request);
+                response.EnsureSuccessStatusCode();
+                return await response.Content.ReadAsStringAsync();
+            }
         }
 
         // the screens printed by the "screen" commands (and "@" marks), in order
@@ -40,7 +51,8 @@ namespace MivaLin.Tests
         {
             var output = await PhoneRun.Run((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
                 Basket("7290000000017", "7290000000024").Concat(new[] { "tap checkoutButton", "wait 3500", "screen", "scan WAVE0001", "wait 3000", "screen",
-                    "@", "wait 3000", "screen", "type rateRatingBar 4", "type rateEditText Quick and easy", "tap rateFinishButton", "wait 3000" }).ToArray());
+                    "@", "wait 3000", "screen", "type rateRatingBar 4", "type rateEditText Quick and easy", "tap rateFinishButton", "wait 3000", "screen",
+                    "tap titleTextView#3", "wait 3000", "screen", "tap viewHistoricalTransactionBtn", "wait 3000", "screen" }).ToArray());
 
             var screens = Screens(output);
             Assert.Contains("== GoToCheckoutView", screens[0]);
@@ -50,7 +62,60 @@ namespace MivaLin.Tests
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));
             Assert.Contains("== RateYourExperienceView", screens[3]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.ShoppingExperienceServiceAgent", output);
-            Assert.Contains("== ScanCartActivity", PhoneRun.LastScreen(output));
+            Assert.Contains("== ScanCartActivity", screens[4]);
+
+            // J33, J32: the history lists the paid order; its invoice opens
+            Assert.Contains("== HistoricalTransactionsView", screens[5]);
+            Assert.Contains("#historicalTransactionAmount \"¤ 3.25\"", screens[5]);
+            Assert.Contains("== InvoiceView", screens[6]);
+            Assert.Contains("Service called - MivaLin.ServiceAgent.GetInvoiceImageServiceAgent", output);
+        }
+
+        // J22: the wave box weighs far more than the order holds: the validation fails and the shopper is sent to the
+        // attendant; back returns to the basket
+        [Fact]
+        public async Task FailedValidationSendsTheShopperToTheAttendant()
+        {
+            var output = await PhoneRun.Run((server, printed) => Post(server + "/box/setweight?box=WAVE0001&kg=40"),
+                Basket("7290000000017").Concat(new[] { "@", "tap checkoutButton", "wait 3500", "scan WAVE0001", "wait 3000", "screen", "back", "wait 2000", "screen" }).ToArray());
+
+            var screens = Screens(output);
+            Assert.Contains("== EwpsView", screens[1]);
+            Assert.Contains("== MainActivity", screens[2]);
+            Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[2]);
+        }
+
+        // J24, J30 (OverrideValidation): an age-restricted item waits for the attendant; the attendant overrides the
+        // validation, the push moves the phone on to the payment at the till
+        [Fact]
+        public async Task InterventionWaitsForTheAttendantsOverride()
+        {
+            var output = await PhoneRun.Run(async (server, printed) =>
+                {
+                    var login = JObject.Parse(await Post(server + "/security/login", "{\"user\":\"admin\",\"password\":\"1234\"}"));
+                    await Post(server + "/services/v4/order/overrideValidation", "{\"orderId\":" + OrderId(printed) + ",\"reason\":{\"id\":2,\"value\":\"Items recounted\"}}", (string)login["token"]);
+                },
+                AtTheExit("7290000000079").Concat(new[] { "screen", "@", "wait 3000", "screen" }).ToArray());
+
+            var screens = Screens(output);
+            Assert.Contains("== UnApprovedInterventionView", screens[0]);
+            Assert.Contains("== PosPaymentView", screens[2]);
+            Assert.Contains("#totalVatIncludedTextView \"¤ 9.90\"", screens[2]);
+        }
+
+        // J25: split bill: the cola goes to a second payment; the cashier takes the first, the rest is then paid at the till
+        [Fact]
+        public async Task SplitBillPaysInTwoParts()
+        {
+            var output = await PhoneRun.Run((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
+                Basket("7290000000017", "7290000000024").Concat(new[] { "tap checkoutButton", "wait 3500", "tap splitBillButton", "scan WAVE0001", "wait 3500", "screen",
+                    "tap secondOrderButton#2", "tap doneButton", "wait 3000", "@", "wait 3000", "screen" }).ToArray());
+
+            var screens = Screens(output);
+            Assert.Contains("== SplitBillView", screens[0]);
+            Assert.Contains("#itemDescriptionTextView \"Cola 1.5 l\"", screens[0]);
+            Assert.Contains("== PosPaymentView", screens[1]);
+            System.Console.WriteLine(output.Substring(output.IndexOf("> tap secondOrderButton")));
         }
     }
 }
