@@ -119,7 +119,8 @@ namespace MivaLin.Server
                 var details = r.Body["itemDetails"] as JArray;
                 if (details == null || details.Count == 0) split.Remove(order.id);   // no items named: the whole order
                 else split[order.id] = details.Select(x => (barcode: (string)x["barcode"],
-                    qty: ((x["dataExtenderTypes"] as JArray)?.Select(d => (int?)d["splittedQuantity"]).FirstOrDefault(v => v > 0)) ?? (int)x["quantity"])).ToList();
+                    // what the split bill moved to the second payment (splittedQuantity) waits for it
+                    qty: (int)x["quantity"] - (((x["dataExtenderTypes"] as JArray)?.Select(d => (int?)d["splittedQuantity"]).FirstOrDefault(v => v > 0)) ?? 0))).ToList();
                 order.status = OrderStatusContract.Pending; order.pushed = true;
                 // the order's own device knows it pushed; another device (staff) pushing it tells the shopper's device
                 if (r.Session?.device?.id != order.deviceId) Publish(b, order, PubSubMessageType.OrderPushed);

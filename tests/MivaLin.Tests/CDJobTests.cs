@@ -103,7 +103,8 @@ namespace MivaLin.Tests
             Assert.Contains("#totalVatIncludedTextView \"¤ 9.90\"", screens[2]);
         }
 
-        // J25: split bill: the cola goes to a second payment; the cashier takes the first, the rest is then paid at the till
+        // J25: split bill: the cola goes to the second payment; the cashier takes the first (the milk), then the rest
+        // is posted to the till
         [Fact]
         public async Task SplitBillPaysInTwoParts()
         {
@@ -115,7 +116,10 @@ namespace MivaLin.Tests
             Assert.Contains("== SplitBillView", screens[0]);
             Assert.Contains("#itemDescriptionTextView \"Cola 1.5 l\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
-            System.Console.WriteLine(output.Substring(output.IndexOf("> tap secondOrderButton")));
+            Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[1]);
+            Assert.Contains("== PosPaymentView", screens[2]);
+            Assert.Contains("#totalVatIncludedTextView \"¤ 2.05\"", screens[2]);
+            Assert.Equal(2, Regex.Matches(output, "Service called - .*PostOrderServiceAgent").Count);
         }
     }
 }

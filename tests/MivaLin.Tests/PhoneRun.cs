@@ -47,6 +47,7 @@ namespace MivaLin.Tests
                         {
                             await phone.StandardInput.WriteLineAsync("screen"); await phone.StandardInput.FlushAsync(); screens++;
                             for (int i = 0; i < 1800 && !phone.HasExited && Count(printed, "\n> screen\n") < screens; i++) await Task.Delay(100);
+                            for (int length = -1; length != printed.Length;) { lock (printed) length = printed.Length; await Task.Delay(500); } // the screen printed whole
                             string sofar; lock (printed) sofar = printed.ToString();
                             await atMark(server.Urls.First(), sofar);
                             continue;
