@@ -45,6 +45,7 @@ namespace AndroidHost
                 case "type":
                     var field = Find(arg);
                     if (field is EditText edit) ActivityHost.Type(edit, parts.Length > 2 ? parts[2] : "");
+                    else if (field is RatingBar bar) bar.Rate(float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture)); // the stars chosen
                     else ((TextView)field).Text = parts.Length > 2 ? parts[2] : "";
                     break;
                 case "scan": com.mivalin.devices.standin.HostDevices.Scan(arg); break;

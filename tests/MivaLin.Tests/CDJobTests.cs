@@ -44,6 +44,24 @@ namespace MivaLin.Tests
         static List<string> Screens(string output) =>
             Regex.Split(output, "\n> screen\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToList();
 
+        // J17: in store 2 the bag banner comes up at checkout; the shopper takes two reusable bags, which go on the order
+        [Fact]
+        public async Task BagBannerAtCheckoutAddsTheChosenBags()
+        {
+            var output = await PhoneRun.Run(new[] { "wait 3500", "scan CART0101", "tap buttonOn", "tap eulaCloseBtn", "wait 3500", "scan 7290000000017", "wait 1500",
+                "tap checkoutButton", "wait 2000", "screen", "tap confirmButton", "wait 3000", "tap knownItemRowPlusButton#2", "tap knownItemRowPlusButton#2", "screen",
+                "tap byobDoneButton", "wait 3000", "screen", "wait 500", "scan WAVE0101", "wait 3000", "screen" });
+
+            var screens = Screens(output);
+            Assert.Contains("#confirmButton", screens[0].Substring(screens[0].IndexOf("== dialog")));
+            Assert.Contains("== KnownItemsView", screens[1]);
+            Assert.Matches("#knownItemRowTextView \"Reusable bag\"\n.*\n.*#knownItemRowQuantityTextView \"2\"", screens[1]);
+            Assert.Contains("Service called - MivaLin.ServiceAgent.AddShoppingBagsServiceAgent", output);
+            Assert.Contains("== GoToCheckoutView", screens[2]);
+            Assert.Contains("== PosPaymentView", screens[3]);
+            Assert.Contains("#totalVatIncludedTextView \"¤ 4.20\"", screens[3]);
+        }
+
         // J20, J21, J27, J30 (OrderPaid), J31: to checkout, exit wave barcode, validation, posted to the till, the cashier
         // takes the money, the push moves the phone on to rating, the rating is sent and the phone is ready for the next shopper
         [Fact]
