@@ -67,7 +67,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task CheckoutPaidAtTheCashierThenRated()
         {
-            var output = await PhoneRun.Run((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
+            var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
                 Basket("7290000000017", "7290000000024").Concat(new[] { "tap checkoutButton", "wait 3500", "screen", "scan WAVE0001", "wait 3000", "screen",
                     "@", "wait 3000", "screen", "type rateRatingBar 4", "type rateEditText Quick and easy", "tap rateFinishButton", "wait 3000", "screen",
                     "tap titleTextView#3", "wait 3000", "screen", "tap viewHistoricalTransactionBtn", "wait 3000", "screen" }).ToArray());
@@ -94,7 +94,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task FailedValidationSendsTheShopperToTheAttendant()
         {
-            var output = await PhoneRun.Run((server, printed) => Post(server + "/box/setweight?box=WAVE0001&kg=40"),
+            var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/box/setweight?box=WAVE0001&kg=40"),
                 Basket("7290000000017").Concat(new[] { "@", "tap checkoutButton", "wait 3500", "scan WAVE0001", "wait 3000", "screen", "back", "wait 2000", "screen" }).ToArray());
 
             var screens = Screens(output);
@@ -108,7 +108,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task InterventionWaitsForTheAttendantsOverride()
         {
-            var output = await PhoneRun.Run(async (server, printed) =>
+            var output = await PhoneRun.RunMarked(async (server, printed) =>
                 {
                     var login = JObject.Parse(await Post(server + "/security/login", "{\"user\":\"admin\",\"password\":\"1234\"}"));
                     await Post(server + "/services/v4/order/overrideValidation", "{\"orderId\":" + OrderId(printed) + ",\"reason\":{\"id\":2,\"value\":\"Items recounted\"}}", (string)login["token"]);
@@ -126,7 +126,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task SplitBillPaysInTwoParts()
         {
-            var output = await PhoneRun.Run((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
+            var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
                 Basket("7290000000017", "7290000000024").Concat(new[] { "tap checkoutButton", "wait 3500", "tap splitBillButton", "scan WAVE0001", "wait 3500", "screen",
                     "tap secondOrderButton#2", "tap doneButton", "wait 3000", "@", "wait 3000", "screen" }).ToArray());
 

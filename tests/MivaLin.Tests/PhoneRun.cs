@@ -16,49 +16,71 @@ namespace MivaLin.Tests
     {
         public static Task<string> Run(params string[] commands) => Run(null, commands);
 
-        /// <summary>As above; a command "@" is not sent to the phone: when the phone has done the commands before it,
+        /// <summary>The same, with <paramref name="before"/> called with the server URL before the phone starts
+        /// (e.g. for what another device or the cashier does on the server).</summary>
+        public static Task<string> Run(Func<string, Task> before, params string[] commands) => RunSessions(null, null, before, commands);
+
+        /// <summary>As Run, with environment settings ("NAME=value") for the phone, e.g. MIVALIN_SCALE=wifi.</summary>
+        public static Task<string> RunWith(string[] settings, params string[] commands) => RunSessions(null, settings, null, commands);
+
+        /// <summary>As Run, with more server arguments (e.g. --data SEED), phone environment settings ("NAME=value"),
+        /// a call that gets the server's URL before the phone starts, and the phone started once per session: each
+        /// session is the app started afresh on the same app data against the same server.</summary>
+        public static Task<string> RunSessions(string[] serverArgs, string[] environment, Func<string, Task> atServer, params string[][] sessions) =>
+            RunSessions(serverArgs, environment, atServer, null, sessions);
+
+        /// <summary>As Run; a command "@" is not sent to the phone: when the phone has done the commands before it,
         /// <paramref name="atMark"/> gets the server URL and what was printed so far (e.g. to play the cashier).</summary>
-        public static async Task<string> Run(Func<string, string, Task> atMark, params string[] commands)
+        public static Task<string> RunMarked(Func<string, string, Task> atMark, params string[] commands) => RunSessions(null, null, null, atMark, commands);
+
+        static async Task<string> RunSessions(string[] serverArgs, string[] environment, Func<string, Task> atServer, Func<string, string, Task> atMark, params string[][] sessions)
         {
-            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(serverArgs ?? new string[0]).ToArray());
             await server.StartAsync();
+            if (atServer != null) await atServer(server.Urls.First());
             var data = Path.Combine(Path.GetTempPath(), "mivalin-test-" + Guid.NewGuid().ToString("N"));
+            var all = "";
             try
             {
-                var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
+                foreach (var commands in sessions)
                 {
-                    RedirectStandardInput = true,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true,
-                    WorkingDirectory = AppContext.BaseDirectory,
-                };
-                start.Environment["MIVALIN_SERVER"] = server.Urls.First();
-                start.Environment["ANDROID_APP_DATA"] = data;
-                using (var phone = Process.Start(start))
-                {
-                    var printed = new StringBuilder();
-                    var output = Task.Run(() => { string line; while ((line = phone.StandardOutput.ReadLine()) != null) lock (printed) printed.Append(line).Append('\n'); });
-                    var errors = phone.StandardError.ReadToEndAsync();
-                    int screens = 0;
-                    foreach (var command in commands)
+                    var start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "AndroidHost.dll") + "\"")
                     {
-                        if (command == "screen") screens++;
-                        if (command == "@")
+                        RedirectStandardInput = true,
+                        RedirectStandardOutput = true,
+                        RedirectStandardError = true,
+                        WorkingDirectory = AppContext.BaseDirectory,
+                    };
+                    start.Environment["MIVALIN_SERVER"] = server.Urls.First();
+                    start.Environment["ANDROID_APP_DATA"] = data;
+                    foreach (var setting in environment ?? new string[0]) start.Environment[setting.Split('=')[0]] = setting.Substring(setting.IndexOf('=') + 1);
+                    using (var phone = Process.Start(start))
+                    {
+                        var printed = new StringBuilder();
+                        var output = Task.Run(() => { string line; while ((line = phone.StandardOutput.ReadLine()) != null) lock (printed) printed.Append(line).Append('\n'); });
+                        var errors = phone.StandardError.ReadToEndAsync();
+                        int screens = 0;
+                        foreach (var command in commands)
                         {
-                            await phone.StandardInput.WriteLineAsync("screen"); await phone.StandardInput.FlushAsync(); screens++;
-                            for (int i = 0; i < 1800 && !phone.HasExited && Count(printed, "\n> screen\n") < screens; i++) await Task.Delay(100);
-                            for (int length = -1; length != printed.Length;) { lock (printed) length = printed.Length; await Task.Delay(500); } // the screen printed whole
-                            string sofar; lock (printed) sofar = printed.ToString();
-                            await atMark(server.Urls.First(), sofar);
-                            continue;
+                            if (command == "screen") screens++;
+                            if (command == "@" && atMark != null)
+                            {
+                                await phone.StandardInput.WriteLineAsync("screen"); await phone.StandardInput.FlushAsync(); screens++;
+                                for (int i = 0; i < 1800 && !phone.HasExited && Count(printed, "\n> screen\n") < screens; i++) await Task.Delay(100);
+                                for (int length = -1; length != printed.Length;) { lock (printed) length = printed.Length; await Task.Delay(500); } // the screen printed whole
+                                string sofar; lock (printed) sofar = printed.ToString();
+                                await atMark(server.Urls.First(), all + sofar);
+                                continue;
+                            }
+                            await phone.StandardInput.WriteLineAsync(command);
                         }
-                        await phone.StandardInput.WriteLineAsync(command);
+                        await phone.StandardInput.WriteLineAsync("quit");
+                        if (!phone.WaitForExit(180000)) phone.Kill(true);
+                        await output;
+                        all += printed + await errors;
                     }
-                    await phone.StandardInput.WriteLineAsync("quit");
-                    if (!phone.WaitForExit(180000)) phone.Kill(true);
-                    await output;
-                    return printed + await errors;
                 }
+                return all;
             }
             finally
             {
