@@ -329,10 +329,18 @@ namespace MivaLin.Server
             if (!Backend.IsOpen(order) || order.status == OrderStatusContract.Pending) throw new ApiError(200, 204, "order already pushed");
             var box = b.Box(q.scannedBarcode) ?? throw new ApiError(200, 311, "not a wave box");
             double expected = b.ExpectedWeight(order) + b.CartsTare(order), measured = box.weight ?? expected;
-            bool passed = Math.Abs(measured - expected) <= b.seed.config.weightTolerance;
+            double tolerance = b.seed.config.weightTolerance;
+            bool passed = Math.Abs(measured - expected) <= tolerance;
+            // a failed weighing guesses the item that explains the difference: one scanned but not in the cart, or one not scanned
+            var guesses = passed ? null : measured < expected
+                ? order.lines.Where(l => l.bundleId == null && l.item.unitWeight > 0 && Math.Abs(expected - measured - l.item.unitWeight) <= tolerance)
+                    .Select(l => new GuessedItemContract { itemId = l.item.itemId, scannedBarcode = l.scannedBarcode, description = l.item.description, existingQuantity = l.quantity, action = GuessedItemActionContract.Remove }).ToList()
+                : b.seed.items.Where(i => i.unitWeight > 0 && Math.Abs(measured - expected - i.unitWeight) <= tolerance)
+                    .Select(i => new GuessedItemContract { itemId = i.itemId, scannedBarcode = i.barcode, description = i.description, existingQuantity = order.lines.Where(l => l.scannedBarcode == i.barcode).Sum(l => l.quantity), action = GuessedItemActionContract.Add }).ToList();
             order.validations.Add(new ValidationDetailsContract
             {
                 probability = passed ? 0.99 : 0.05, isSuccessfull = passed, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
+                possibleMissingItems = guesses,
                 validationData = new List<ValidationDataContract> { new ValidationDataContract { weight = measured } },
                 validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(measured, expected, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED } }
             });

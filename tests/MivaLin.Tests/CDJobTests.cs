@@ -103,6 +103,24 @@ namespace MivaLin.Tests
             Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[2]);
         }
 
+        // J23: the cart weighs a cola less than the order: the cola is guessed as scanned but not taken; removing it
+        // takes it off the order
+        [Fact]
+        public async Task FailedValidationGuessesTheItemAndRemovesIt()
+        {
+            var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/box/setweight?box=WAVE0001&kg=13.53"),
+                Basket("7290000000017", "7290000000024").Concat(new[] { "@", "tap checkoutButton", "wait 3500", "scan WAVE0001", "wait 3000", "screen",
+                    "tap addRemoveButton", "wait 3000", "screen" }).ToArray());
+
+            var screens = Screens(output);
+            Assert.Contains("== EwpsAndGuessView", screens[1]);
+            Assert.Contains("#tvItemName \"Cola 1.5 l\"", screens[1]);
+            Assert.Contains("#itemQuantity \"Already scanned: 1\"", screens[1]);
+            Assert.Contains("Service called - MivaLin.ServiceAgent.RemoveMultipleItemsServiceAgent", output);
+            Assert.DoesNotContain("Cola 1.5 l", screens[2]);
+            Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[2]);
+        }
+
         // J24, J30 (OverrideValidation): an age-restricted item waits for the attendant; the attendant overrides the
         // validation, the push moves the phone on to the payment at the till
         [Fact]
