@@ -57,7 +57,8 @@ namespace MivaLin.Tests
                     using (var phone = Process.Start(start))
                     {
                         var printed = new StringBuilder();
-                        var output = Task.Run(() => { string line; while ((line = phone.StandardOutput.ReadLine()) != null) lock (printed) printed.Append(line).Append('\n'); });
+                        var output = Task.Factory.StartNew(() => { string line; while ((line = phone.StandardOutput.ReadLine()) != null) lock (printed) printed.Append(line).Append('\n'); },
+                            TaskCreationOptions.LongRunning); // its own thread: the in-process server keeps the pool's
                         var errors = phone.StandardError.ReadToEndAsync();
                         int screens = 0;
                         foreach (var command in commands)
