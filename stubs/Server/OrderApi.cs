@@ -115,13 +115,15 @@ namespace MivaLin.Server
             {
                 var order = b.OrderOf(r.Long("orderId"));
                 if (order.status == OrderStatusContract.Paid) throw new ApiError(200, 204, "order already paid");
-                if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 235, "interventions waiting for approval");
+                if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 206, "interventions waiting for approval");
                 var details = r.Body["itemDetails"] as JArray;
                 if (details == null || details.Count == 0) split.Remove(order.id);   // no items named: the whole order
                 else split[order.id] = details.Select(x => (barcode: (string)x["barcode"],
-                    qty: ((x["dataExtenderTypes"] as JArray)?.Select(d => (int?)d["splittedQuantity"]).FirstOrDefault(v => v > 0)) ?? (int)x["quantity"])).ToList();
+                    // what the split bill moved to the second payment (splittedQuantity) waits for it
+                    qty: (int)x["quantity"] - (((x["dataExtenderTypes"] as JArray)?.Select(d => (int?)d["splittedQuantity"]).FirstOrDefault(v => v > 0)) ?? 0))).ToList();
                 order.status = OrderStatusContract.Pending; order.pushed = true;
-                Publish(b, order, PubSubMessageType.OrderPushed);
+                // the order's own device knows it pushed; another device (staff) pushing it tells the shopper's device
+                if (r.Session?.device?.id != order.deviceId) Publish(b, order, PubSubMessageType.OrderPushed);
                 return b.Reply(order);
             });
             // the cashier's stand-in: pays what was pushed (or the whole order)
@@ -328,15 +330,24 @@ namespace MivaLin.Server
             if (!Backend.IsOpen(order) || order.status == OrderStatusContract.Pending) throw new ApiError(200, 204, "order already pushed");
             var box = b.Box(q.scannedBarcode) ?? throw new ApiError(200, 311, "not a wave box");
             double expected = b.ExpectedWeight(order) + b.CartsTare(order), measured = box.weight ?? expected;
-            bool passed = Math.Abs(measured - expected) <= b.seed.config.weightTolerance;
+            double tolerance = b.seed.config.weightTolerance;
+            bool passed = Math.Abs(measured - expected) <= tolerance;
+            // a failed weighing guesses the item that explains the difference: one scanned but not in the cart, or one not scanned
+            var guesses = passed ? null : measured < expected
+                ? order.lines.Where(l => l.bundleId == null && l.item.unitWeight > 0 && Math.Abs(expected - measured - l.item.unitWeight) <= tolerance)
+                    .Select(l => new GuessedItemContract { itemId = l.item.itemId, scannedBarcode = l.scannedBarcode, description = l.item.description, existingQuantity = l.quantity, action = GuessedItemActionContract.Remove }).ToList()
+                : b.seed.items.Where(i => i.unitWeight > 0 && Math.Abs(measured - expected - i.unitWeight) <= tolerance)
+                    .Select(i => new GuessedItemContract { itemId = i.itemId, scannedBarcode = i.barcode, description = i.description, existingQuantity = order.lines.Where(l => l.scannedBarcode == i.barcode).Sum(l => l.quantity), action = GuessedItemActionContract.Add }).ToList();
             order.validations.Add(new ValidationDetailsContract
             {
                 probability = passed ? 0.99 : 0.05, isSuccessfull = passed, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
+                possibleMissingItems = guesses,
                 validationData = new List<ValidationDataContract> { new ValidationDataContract { weight = measured } },
                 validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(measured, expected, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED } }
             });
             RaiseInterventions(b, order);
             Settle(order);
+            if (order.interventions.Any(i => i.approvalRequired && !i.approved)) return b.Reply<OrderResponse>(order, header: Backend.Warning(206, "interventions waiting for approval"));
             return b.Reply(order);
         }
 
