@@ -2891,6 +2891,174 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e0094
 			public static int yes = 2131624084;
 			
+			// aapt resource value: 0x7f0eae01
+			public static int manageCarts = 2131668481;
+			
+			// aapt resource value: 0x7f0eae02
+			public static int manageBaskets = 2131668482;
+			
+			// aapt resource value: 0x7f0eae03
+			public static int scanCart = 2131668483;
+			
+			// aapt resource value: 0x7f0eae04
+			public static int scanBasket = 2131668484;
+			
+			// aapt resource value: 0x7f0eae05
+			public static int resetOrder = 2131668485;
+			
+			// aapt resource value: 0x7f0eae06
+			public static int startNewOrderText = 2131668486;
+			
+			// aapt resource value: 0x7f0eae07
+			public static int myOrders = 2131668487;
+			
+			// aapt resource value: 0x7f0eae08
+			public static int feedback = 2131668488;
+			
+			// aapt resource value: 0x7f0eae09
+			public static int termsAndConditions = 2131668489;
+			
+			// aapt resource value: 0x7f0eae0a
+			public static int switchToOffline = 2131668490;
+			
+			// aapt resource value: 0x7f0eae0b
+			public static int switchToOnline = 2131668491;
+			
+			// aapt resource value: 0x7f0eae0c
+			public static int retailerDeepLink = 2131668492;
+			
+			// aapt resource value: 0x7f0eae0d
+			public static int menuHandsFreeMode = 2131668493;
+			
+			// aapt resource value: 0x7f0eae0e
+			public static int language = 2131668494;
+			
+			// aapt resource value: 0x7f0eae0f
+			public static int currency = 2131668495;
+			
+			// aapt resource value: 0x7f0eae10
+			public static int baseLangEula = 2131668496;
+			
+			// aapt resource value: 0x7f0eae11
+			public static int baseLangApprove = 2131668497;
+			
+			// aapt resource value: 0x7f0eae12
+			public static int baseLangClose = 2131668498;
+			
+			// aapt resource value: 0x7f0eae13
+			public static int Title_230 = 2131668499;
+			
+			// aapt resource value: 0x7f0eae14
+			public static int Description_230 = 2131668500;
+			
+			// aapt resource value: 0x7f0eae15
+			public static int Title_403 = 2131668501;
+			
+			// aapt resource value: 0x7f0eae16
+			public static int Description_403 = 2131668502;
+			
+			// aapt resource value: 0x7f0eae17
+			public static int Title_702 = 2131668503;
+			
+			// aapt resource value: 0x7f0eae18
+			public static int Description_702 = 2131668504;
+			
+			// aapt resource value: 0x7f0e0b01
+			public static int Title_120 = 2131626753;
+			
+			// aapt resource value: 0x7f0e0b02
+			public static int Description_120 = 2131626754;
+			
+			// aapt resource value: 0x7f0e0b03
+			public static int giftCardInstructionsTitle = 2131626755;
+			
+			// aapt resource value: 0x7f0e0b04
+			public static int totalItems = 2131626756;
+			
+			// aapt resource value: 0x7f0e0b05
+			public static int Title_240 = 2131626757;
+			
+			// aapt resource value: 0x7f0e0b06
+			public static int Description_240 = 2131626758;
+			
+			// aapt resource value: 0x7f0e0b07
+			public static int scan_multiple_view_code = 2131626759;
+			
+			// aapt resource value: 0x7f0e0b09
+			public static int Title_704 = 2131626761;
+			
+			// aapt resource value: 0x7f0e0b0a
+			public static int Description_704 = 2131626762;
+			
+			// aapt resource value: 0x7f0ecd01
+			public static int ewpsAndGuessText1 = 2131676417;
+			
+			// aapt resource value: 0x7f0ecd02
+			public static int ewpsAndGuessText2 = 2131676418;
+			
+			// aapt resource value: 0x7f0ecd03
+			public static int guessedItemAlreadyScanned = 2131676419;
+			
+			// aapt resource value: 0x7f0ef201
+			public static int orders = 2131685889;
+			
+			// aapt resource value: 0x7f0ef202
+			public static int waves = 2131685890;
+			
+			// aapt resource value: 0x7f0ef203
+			public static int adminStoreSelection = 2131685891;
+			
+			// aapt resource value: 0x7f0ef204
+			public static int managerApproval = 2131685892;
+			
+			// aapt resource value: 0x7f0ef205
+			public static int changeServer = 2131685893;
+			
+			// aapt resource value: 0x7f0ef206
+			public static int changePass = 2131685894;
+			
+			// aapt resource value: 0x7f0ef208
+			public static int exitEditMode = 2131685896;
+			
+			// aapt resource value: 0x7f0ef209
+			public static int post = 2131685897;
+			
+			// aapt resource value: 0x7f0ef20a
+			public static int rescan = 2131685898;
+			
+			// aapt resource value: 0x7f0ef20c
+			public static int swapDevice = 2131685900;
+			
+			// aapt resource value: 0x7f0ef20d
+			public static int editOrder = 2131685901;
+			
+			// aapt resource value: 0x7f0ef20e
+			public static int Title_245 = 2131685902;
+			
+			// aapt resource value: 0x7f0ef20f
+			public static int Description_245 = 2131685903;
+			
+			// aapt resource value: 0x7f0ef210
+			public static int Title_246 = 2131685904;
+			
+			// aapt resource value: 0x7f0ef211
+			public static int Description_246 = 2131685905;
+			
+			// aapt resource value: 0x7f0ef212
+			public static int wrongPass = 2131685906;
+			
+			// aapt resource value: 0x7f0ef213
+			public static int passMismatch = 2131685907;
+			
+			// aapt resource value: 0x7f0ef214
+			public static int newPassInvalid = 2131685908;
+			
+			// aapt resource value: 0x7f0e6701
+			public static int dotsMenuEditList = 2131650305;
+			
+			// aapt resource value: 0x7f0e6702
+			public static int samplingChosenItemManualAddButton = 2131650306;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

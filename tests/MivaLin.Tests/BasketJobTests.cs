@@ -9,8 +9,8 @@ using Xunit;
 
 namespace MivaLin.Tests
 {
-    /// <summary>Group B: the shopper's carts, scanning and basket, each job driven from the program's own start.</summary>
-    public class BJobTests
+    /// <summary>The shopper's carts, scanning and basket, each job driven from the program's own start.</summary>
+    public class BasketJobTests
     {
         // A new device scans a trolley, approves the EULA the server asks for, and reaches the basket.
         static readonly string[] StartWithCart = { "wait 3500", "scan CART0001", "wait 1500", "tap buttonOn", "tap eulaCloseBtn", "wait 3500" };

@@ -7,7 +7,7 @@ namespace MivaLin.Tests
 {
     /// <summary>Sampling (jobs J62–J65): the sampler signs in from the menu, picks the store, chooses how to weigh
     /// (by hand, Bluetooth scale, Wi-Fi scale), scans an item, sees its samples and the recent ones, adds and deletes samples.</summary>
-    public class GJobTests
+    public class SamplingJobTests
     {
         // The menu's admin login is revealed by quick taps at its bottom; the sampler's PIN opens sampling.
         static readonly string[] SignInAsSampler = Enumerable.Repeat("tap bottomLinearLayout", 10)

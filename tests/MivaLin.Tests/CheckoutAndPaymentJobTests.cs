@@ -10,8 +10,8 @@ using Xunit;
 
 namespace MivaLin.Tests
 {
-    /// <summary>Jobs of group CD (bags, checkout and payment), each run from the program's start through the host.</summary>
-    public class CDJobTests
+    /// <summary>Bags, checkout and payment, each run from the program's start through the host.</summary>
+    public class CheckoutAndPaymentJobTests
     {
         // a new device: scan a cart (approving the EULA it asks for), then scan the given items
         static IEnumerable<string> Basket(params string[] barcodes)

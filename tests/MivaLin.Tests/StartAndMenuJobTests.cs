@@ -5,8 +5,8 @@ using Xunit;
 
 namespace MivaLin.Tests
 {
-    /// <summary>Group AE: the start (sign-in, EULA, update, settings) and the shopper's side menu.</summary>
-    public class AEJobTests
+    /// <summary>The start (sign-in, EULA, update, settings) and the shopper's side menu.</summary>
+    public class StartAndMenuJobTests
     {
         // a new device scans a cart: its shopper has not approved the EULA yet (410), so the app shows it
         static readonly string[] FirstCart = { "wait 3500", "scan CART0001", "wait 1000", "tap eulaCloseBtn", "wait 1500" };
