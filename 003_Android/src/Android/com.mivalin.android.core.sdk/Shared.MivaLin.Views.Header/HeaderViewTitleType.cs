@@ -7,9 +7,9 @@ namespace Shared.MivaLin.Views.Header
         ExternalCurrency,
         Image,
         None,
-        Multi,
         TEXT = Text,
         Regular = Text,
-        HeaderLabel = Text
+        HeaderLabel = Text,
+        Multi = Text
     }
 }
