@@ -6,7 +6,7 @@ namespace Shared
         EDIT_SAMPLES = EditList,
         KSMresetScale = ResetWeight,
         ReportOrder,
-        Reset
+        Reset = ResetWeight
     }
 
 }
