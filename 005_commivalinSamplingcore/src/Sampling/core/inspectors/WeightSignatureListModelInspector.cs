@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.mivalin.devices.api;
 using Shared;
+using Shared.MivaLin.Views.Converters;
 
 namespace com.mivalin.Sampling.core
 {
@@ -88,10 +89,10 @@ namespace com.mivalin.Sampling.core
 		{
 			ISelectedItemWeightSignatureModelInspector itemSamplesModelInspector = SmartResolver.GetInstance<ISelectedItemWeightSignatureModelInspector>();
 			
-			if(scannedItemWeightSignature != null)
+			if(scannedItemWeightSignature != null && scannedItemWeightSignature.id == itemSamplesModelInspector.itemId)
 			{
-				scannedItemWeightSignature.stdDev = itemSamplesModelInspector.STD;
-				scannedItemWeightSignature.avgWeight = itemSamplesModelInspector.AverageWeight;
+				scannedItemWeightSignature.stdDev = pounds(itemSamplesModelInspector.STD);
+				scannedItemWeightSignature.avgWeight = pounds(itemSamplesModelInspector.AverageWeight);
 				scannedItemWeightSignature.validSamplesCount = itemSamplesModelInspector.NumberOfSamples;
 				
 				scannedItemWeightSignature = scannedItemWeightSignature; 
@@ -101,8 +102,8 @@ namespace com.mivalin.Sampling.core
 
 			if (itemWeightSignatureFromHistoricalList != null)
 			{
-				itemWeightSignatureFromHistoricalList.stdDev = itemSamplesModelInspector.STD;
-				itemWeightSignatureFromHistoricalList.avgWeight = itemSamplesModelInspector.AverageWeight;
+				itemWeightSignatureFromHistoricalList.stdDev = pounds(itemSamplesModelInspector.STD);
+				itemWeightSignatureFromHistoricalList.avgWeight = pounds(itemSamplesModelInspector.AverageWeight);
 				itemWeightSignatureFromHistoricalList.validSamplesCount = itemSamplesModelInspector.NumberOfSamples;
 
 				removeScannedItemFromHistoricalSignatures(itemWeightSignatureFromHistoricalList);
@@ -111,6 +112,12 @@ namespace com.mivalin.Sampling.core
 			{
 				addScannedItemToHistoricalSignatures();
 			}
+		}
+
+		// the samples screen's average and deviation are in grams, the scan screen's headers in pounds
+		private static double pounds(double grams)
+		{
+			return new WeightConverter().ConvertToLb(grams, UnitOfMeasure.Gr);
 		}
 
 		private void addScannedItemToHistoricalSignatures()
@@ -128,8 +135,8 @@ namespace com.mivalin.Sampling.core
 				newItemWeightSignature.id = itemSamplesModelInspector.itemId;
 				newItemWeightSignature.barcode = itemSamplesModelInspector.itemBarcode;
 				newItemWeightSignature.description = itemSamplesModelInspector.ItemDescription;
-				newItemWeightSignature.stdDev = itemSamplesModelInspector.STD;
-				newItemWeightSignature.avgWeight = itemSamplesModelInspector.AverageWeight;
+				newItemWeightSignature.stdDev = pounds(itemSamplesModelInspector.STD);
+				newItemWeightSignature.avgWeight = pounds(itemSamplesModelInspector.AverageWeight);
 				newItemWeightSignature.validSamplesCount = itemSamplesModelInspector.NumberOfSamples;
 				
 				_weightSignatures.Insert(0, newItemWeightSignature);
