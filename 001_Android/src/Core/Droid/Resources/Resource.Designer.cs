@@ -2018,6 +2018,24 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0801b3
 			public static int wellDoneTextView = 2131231155;
 			
+			// aapt resource value: 0x7f085000
+			public static int boxWeightLayout = 2131251200;
+			
+			// aapt resource value: 0x7f085001
+			public static int boxWeightTitleTextView = 2131251201;
+			
+			// aapt resource value: 0x7f085002
+			public static int getWeightBtn = 2131251202;
+			
+			// aapt resource value: 0x7f085003
+			public static int resetScaleBtn = 2131251203;
+			
+			// aapt resource value: 0x7f085004
+			public static int boxImageTitleTextView = 2131251204;
+			
+			// aapt resource value: 0x7f085005
+			public static int image = 2131251205;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -3058,6 +3076,27 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0e6702
 			public static int samplingChosenItemManualAddButton = 2131650306;
+			
+			// aapt resource value: 0x7f0e5000
+			public static int samplingCartScanWeightTitle = 2131644416;
+			
+			// aapt resource value: 0x7f0e5001
+			public static int cartTypeId = 2131644417;
+			
+			// aapt resource value: 0x7f0e5002
+			public static int operatorBoxWeightTitle = 2131644418;
+			
+			// aapt resource value: 0x7f0e5003
+			public static int operatorBoxResetScale = 2131644419;
+			
+			// aapt resource value: 0x7f0e5004
+			public static int operatorBoxLiveImage = 2131644420;
+			
+			// aapt resource value: 0x7f0e5005
+			public static int Title_324 = 2131644421;
+			
+			// aapt resource value: 0x7f0e5006
+			public static int Description_324 = 2131644422;
 			
 			static String()
 			{

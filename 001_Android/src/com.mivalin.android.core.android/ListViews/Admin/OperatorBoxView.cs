@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Views.Animations;
 using Android.Widget;
 using com.mivalin.android.core.sdk;
+using MvvmCross.Binding.BindingContext;
 using Shared;
 using System;
 
@@ -17,6 +18,34 @@ namespace com.mivalin.android.core.admin
         private SmartImageView image;
 		private Shared.MivaLin.Observer<Action> finishActivityActionObserver;
         private TextView weightTextView;
+
+        public double LiveWeight
+        {
+            get { return ViewModel.waveModelInspector.LiveWeight; }
+            set { weightTextView.Text = string.Format(UnitOfMeasureUtils.GetFormattableWeightWithUomString(UnitOfMeasure.Kg), UnitOfMeasureUtils.GetDisplayableWeight(value, UnitOfMeasure.Kg)); }
+        }
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            setNavBar();
+            overrideFonts(false);
+
+            weightTextView = FindViewById<TextView>(Resource.Id.weightTextView);
+            getWeightBtn = FindViewById<ImageView>(Resource.Id.getWeightBtn);
+            resetScaleBtn = FindViewById<SmartScalableTextView>(Resource.Id.resetScaleBtn);
+            image = FindViewById<SmartImageView>(Resource.Id.image);
+            safeClickImposer.Impose(getWeightBtn, GetLiveWeight);
+            safeClickImposer.Impose(resetScaleBtn, ResetScale);
+            finishActivityActionObserver = ViewModel.finishAction?.RegisterObserver(new Shared.MivaLin.Observer<Action>(null, finishView));
+        }
+
+        protected override void LoadView()
+        {
+            base.LoadView();
+            this.CreateBinding(this).For(v => v.LiveWeight).To<OperatorBoxViewModel>(vm => vm.waveModelInspector.LiveWeight).Apply();
+            this.CreateBinding(image).For(v => v.RawImage).To<OperatorBoxViewModel>(vm => vm.waveModelInspector.LiveImage).Apply();
+        }
 
         protected override void OnDestroy()
         {

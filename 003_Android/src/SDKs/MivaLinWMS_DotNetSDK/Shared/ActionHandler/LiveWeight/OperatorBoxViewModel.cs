@@ -6,7 +6,7 @@ namespace Shared
     public class OperatorBoxViewModel : AdminMenuViewModel
     {
         public IOperatorBoxModelInspector waveModelInspector { get; private set; }
-        public ObservableAction finishAction;
+        public ObservableAction finishAction = new ObservableAction();
 
         public override void OnViewCreate()
         {
