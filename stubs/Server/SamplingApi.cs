@@ -16,7 +16,8 @@ namespace MivaLin.Server
     {
         const string V4 = "/services/v4";
         // the weights are kept in kg; the app reads an item's header in pounds (scan screen), the samples screen's
-        // average and deviation in grams, the samples in kg, and sends a new sample in grams
+        // average and deviation in grams, the samples in kg, and sends a new sample in grams; a cart's tare and
+        // a box's weight it reads and saves in grams
         const double Pounds = 2.20462262, Grams = 1000;
 
         public static void Register(Backend b)
@@ -69,14 +70,19 @@ namespace MivaLin.Server
                         .Select(i => Header(b, i, new ItemWeightSignatureHeaderContract(), Pounds)).ToList()
                 };
             });
-            Map("POST", V4 + "/cart/find", Access.Device, r => new CartServiceResponse { cart = b.CartContract(b.Cart(r.Str("barcode")) ?? throw new ApiError(200, 207, "cart not found")) });
-            Map("POST", V4 + "/box/getweight/bybarcode", Access.Device, r => (b.Box(r.Str("barcode")) ?? throw new ApiError(200, 101, "no such box")).weight ?? 0);
+            Map("POST", V4 + "/cart/find", Access.Device, r =>
+            {
+                var cart = b.CartContract(b.Cart(r.Str("barcode")) ?? throw new ApiError(200, 207, "cart not found"));
+                cart.weight *= Grams;
+                return new CartServiceResponse { cart = cart };
+            });
+            Map("POST", V4 + "/box/getweight/bybarcode", Access.Device, r => ((b.Box(r.Str("barcode")) ?? throw new ApiError(200, 101, "no such box")).weight ?? 0) * Grams);
             // the carts weighed empty: their tare is kept (a new barcode makes a new cart); the ids come back
             Map("POST", V4 + "/maintenance/carts/save", Access.Device, r => (r.Body as JArray ?? new JArray()).Select(x =>
             {
                 var cart = b.seed.carts.FirstOrDefault(c => c.id == ((long?)x["id"] ?? -1)) ?? b.Cart((string)x["barcode"]);
                 if (cart == null) b.seed.carts.Add(cart = new SeedCart { id = b.NextId(), barcode = (string)x["barcode"], storeId = (long?)x["store"]?["id"] ?? b.seed.stores[0].id, type = CartTypeContract.TROLLEY });
-                cart.weight = (double?)x["weight"] ?? cart.weight;
+                cart.weight = (double?)x["weight"] / Grams ?? cart.weight;
                 return (long?)cart.id;
             }).ToList());
         }

@@ -200,8 +200,8 @@ namespace com.mivalin.android.Sampling
                 itemWeightSignatureView.samplesTextView.Prefix = "samplingItemScanSamplesTitle";
 
                 itemWeightSignatureView.weightTextView.Prefix = "samplingCartScanWeightTitle";
-                itemWeightSignatureView.weightTextView.Postfix = UnitOfMeasureUtils.GetUomStringResourceKey(UnitOfMeasure.Pound);
-                itemWeightSignatureView.weightTextView.Key = UnitOfMeasureUtils.GetDisplayableWeight(cart.weight, UnitOfMeasure.Pound);
+                itemWeightSignatureView.weightTextView.Postfix = UnitOfMeasureUtils.GetUomStringResourceKey();
+                itemWeightSignatureView.weightTextView.Key = UnitOfMeasureUtils.GetDisplayableWeight(cart.weight);
 
                 itemWeightSignatureView.barcodeTextView.Visibility = ViewStates.Visible;
 
@@ -239,7 +239,7 @@ namespace com.mivalin.android.Sampling
                 }
 
 
-                string drawableName = string.Format("ic_{0}", cartTypesConfiguration.getScanInstructionResourceCartType(cart.type));
+                string drawableName = string.Format("ic_{0}", cartTypesConfiguration.getScanInstructionResourceCartType(cart.type)[0]);
                 int resID = Resources.GetIdentifier(drawableName, "drawable", PackageName);
                 itemWeightSignatureView.itemImageView.SetImageResource(resID);
 

@@ -34,15 +34,17 @@ namespace com.mivalin.Sampling.core
 		{
 			scannerManager.Pause();
 
-			DataPatternType dataPatternType = SmartResolver.GetInstance<IBarcodeDataPattern>().GetDataPattern(barcode);
-			if (dataPatternType == DataPatternType.CART)
+			executeDataPatternActionHandler(barcode, (scannedBarcode, dataPatternType) =>
 			{
-				executeGetCartActionHandler(barcode);
-			}
-			else
-			{
-				executeGetWeightSignaturesActionHandler(barcode, entryMethod);
-			}
+				if (dataPatternType == DataPatternType.CART)
+				{
+					executeGetCartActionHandler(barcode);
+				}
+				else
+				{
+					executeGetWeightSignaturesActionHandler(barcode, entryMethod);
+				}
+			});
 		}
 
 		public void sampleChosen(int position)
