@@ -43,29 +43,40 @@ namespace MivaLin.Tests
 
         static string[] Then(string[] first, params string[] more) => first.Concat(more).ToArray();
 
-        /// <summary>J56, J57: the store's wave boxes, then one box, whose live weight and live camera image are read.</summary>
+        /// <summary>J56, J57: the store's wave boxes, then one box, whose live weight (set on the box) and live camera
+        /// image are read; resetting its scale reads the weight again.</summary>
         [Fact]
         public async Task WavesListTheStoresBoxesAndOneBoxReadsItsLiveWeightAndImage()
         {
-            var output = await PhoneRun.Run(Then(AdminLogin(),
+            var output = await PhoneRun.Run(async url =>
+            {
+                using (var http = new HttpClient()) await http.PostAsync(url + "/box/setweight?box=WAVE0001&kg=14.8", null);
+            }, Then(AdminLogin(),
                 "tap storeNameTextView#1", "wait 1500",   // MivaLin Central
                 "tap titleTextView#3", "wait 1500",       // side menu: hello, orders, waves
                 "screen",
-                "tap relativeLayout2#1", "wait 2500"));
+                "tap relativeLayout2#1", "wait 2500", "screen",
+                "tap resetScaleBtn", "wait 2000"));
 
-            var list = output.Substring(output.LastIndexOf("\n> screen"));
+            var list = output.Substring(output.IndexOf("\n> screen"));
             list = list.Substring(0, list.IndexOf("\n> ", 3));
             Assert.Contains("== OperatorBoxesListView", list);
             Assert.Contains("#waveTitleTV \"Exit 1\"", list);
             Assert.Contains("#waveTitleTV \"Exit 2\"", list);
             Assert.DoesNotContain("#numberTV \"3\"", list);   // the other store's box
 
-            var box = PhoneRun.LastScreen(output);
+            var opened = output.Substring(output.LastIndexOf("\n> tap relativeLayout2#1"));
+            var box = opened.Substring(opened.IndexOf("\n> screen"));
+            box = box.Substring(0, box.IndexOf("\n> ", 3));
             Assert.Contains("== OperatorBoxView", box);
             Assert.DoesNotContain("== dialog", box);
-            var opened = output.Substring(output.LastIndexOf("\n> tap relativeLayout2#1"));
+            Assert.Contains("#weightTextView \"14.800 kg\"", box);
+            Assert.Contains("#resetScaleBtn \"Reset scale\"", box);
             Assert.Contains("GetLiveWeightServiceAgent", opened);
             Assert.Contains("GetLiveImageServiceAgent", opened);   // read only after the weight was
+            var reset = PhoneRun.LastScreen(output);
+            Assert.Contains("#titleTextView \"Box reset\"", reset);
+            Assert.Contains("#weightTextView \"0.000 kg\"", reset);   // read again: the reset cleared it
             Assert.DoesNotContain("!!", output);
         }
 

@@ -5,8 +5,9 @@ using Xunit;
 
 namespace MivaLin.Tests
 {
-    /// <summary>Sampling (jobs J62–J65): the sampler signs in from the menu, picks the store, chooses how to weigh
-    /// (by hand, Bluetooth scale, Wi-Fi scale), scans an item, sees its samples and the recent ones, adds and deletes samples.</summary>
+    /// <summary>Sampling (jobs J62–J66): the sampler signs in from the menu, picks the store, chooses how to weigh
+    /// (by hand, Bluetooth scale, Wi-Fi scale), scans an item, sees its samples and the recent ones, adds and deletes samples,
+    /// weighs a scanned cart on a wave box.</summary>
     public class SamplingJobTests
     {
         // The menu's admin login is revealed by quick taps at its bottom; the sampler's PIN opens sampling.
@@ -66,11 +67,38 @@ namespace MivaLin.Tests
             Assert.DoesNotContain("#reacentSamples [invisible]", recent);
             Assert.Contains("#samplingItemsRecyclerView", recent);
             Assert.Equal(2, recent.Split("#samplesTextView \"Samples: 4\"").Length - 1);
+            Assert.Equal(2, recent.Split("#weightTextView \"Avg. weight: 1.035 kg\"").Length - 1);   // the scanned item and its recent row
             var deleted = PhoneRun.LastScreen(output);
             Assert.Contains("== SamplingItemSamplesView", deleted);
             Assert.Contains("#samplesTextView \"3\"", deleted);
             Assert.Contains("#weightTextView \"Average (kg): 1.030\"", deleted);
             Assert.DoesNotContain("1.050 kg", deleted);
+        }
+
+        /// <summary>J64, J66: a cart scanned in sampling shows its tare; it opens the wave screen, where the box it is
+        /// weighed on (by its barcode) reads the new weight, saved at the server as the cart's (scanned again).</summary>
+        [Fact]
+        public async Task SamplerWeighsAScannedCartOnAWaveBoxAndSavesItsWeight()
+        {
+            var output = await PhoneRun.Run(async url =>
+            {
+                using (var http = new System.Net.Http.HttpClient()) await http.PostAsync(url + "/box/setweight?box=WAVE0001&kg=14.8", null);
+            }, new[] { SignInAsSampler, new[] { "tap storeNameTextView#1", "wait 1000", "tap mainSamplingOptionRelativeLayout#1", "wait 3500",
+                "scan CART0001", "wait 2000", "screen", "tap scannedItemView", "wait 2000", "scan WAVE0001", "wait 2000", "screen",
+                "tap doneButton", "wait 2000", "scan CART0001", "wait 2000" } }.SelectMany(p => p).ToArray());
+
+            var cart = Screen(output, 1);
+            Assert.Contains("== SamplingScanItemView", cart);
+            Assert.Contains("#weightTextView \"Weight: 12.500 kg\"", cart);
+            var wave = Screen(output, 2);
+            Assert.Contains("== SamplingScanWaveCartView", wave);
+            Assert.Contains("#currentWeightValueTextView \"12.500\"", wave);
+            Assert.Contains("#newWeightValueTextView \"14.800\"", wave);
+            var saved = PhoneRun.LastScreen(output);
+            Assert.Contains("== SamplingScanItemView", saved);
+            Assert.Contains("#weightTextView \"Weight: 14.800 kg\"", saved);
+            Assert.Contains("GetCartServiceAgent", output.Substring(output.LastIndexOf("\n> scan CART0001")));
+            Assert.DoesNotContain("!!", output);
         }
 
         [Fact]
