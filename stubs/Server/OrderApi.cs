@@ -382,10 +382,10 @@ namespace MivaLin.Server
                 order.interventions.Add(i);
             }
             var aged = order.lines.Where(l => l.item.ageRestriction > 0).ToList();
-            if (aged.Count > 0) raise(new AgeRestrictionApprovalInterventionResultContract { age = aged.Max(l => l.item.ageRestriction) }, "AgeRestrictionApproval", "check the shopper's age", aged);
+            if (aged.Count > 0) raise(new AgeRestrictionApprovalInterventionResultContract { age = aged.Max(l => l.item.ageRestriction) }, "AgeRestrictionApproval", "ageRestrictionApproval", aged);
             var tagged = order.lines.Where(l => l.item.tagged).ToList();
-            if (tagged.Count > 0) raise(new SecurityTagRemovalInterventionResultContract(), "SecurityTagRemoval", "remove the security tags", tagged);
-            if (order.shopper?.tracked == true) raise(new TrackedShopperInterventionResultContract(), "TrackedShopper", "tracked shopper", null);
+            if (tagged.Count > 0) raise(new SecurityTagRemovalInterventionResultContract(), "SecurityTagRemoval", "securityTagRemoval", tagged);
+            if (order.shopper?.tracked == true) raise(new TrackedShopperInterventionResultContract(), "TrackedShopper", "trackedShopper", null);
         }
 
         /// <summary>An order is validated once its last validation passed (or was overridden) and no intervention waits.</summary>

@@ -55,8 +55,9 @@ namespace Shared
             code = header.code;
             level = header.level;
             setMessageCode(code);
-            message = header.message ?? message;
-            description = header.description ?? description;
+            // The app's own texts of the code; the server's words only where the app has none.
+            if (message == "Title_" + code) message = header.message ?? message;
+            if (description == "Description_" + code) description = header.description ?? description;
             okKey = "ok";
             cancelText = LanguageUtils.LocalizedString("cancel");
         }

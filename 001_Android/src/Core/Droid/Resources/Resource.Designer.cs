@@ -3059,6 +3059,969 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e6702
 			public static int samplingChosenItemManualAddButton = 2131650306;
 			
+			// aapt resource value: 0x7f0e1000
+			public static int Title_101 = 2131628032;
+			
+			// aapt resource value: 0x7f0e1001
+			public static int Description_101 = 2131628033;
+			
+			// aapt resource value: 0x7f0e1002
+			public static int Title_102 = 2131628034;
+			
+			// aapt resource value: 0x7f0e1003
+			public static int Description_102 = 2131628035;
+			
+			// aapt resource value: 0x7f0e1004
+			public static int Title_121 = 2131628036;
+			
+			// aapt resource value: 0x7f0e1005
+			public static int Description_121 = 2131628037;
+			
+			// aapt resource value: 0x7f0e1006
+			public static int Title_122 = 2131628038;
+			
+			// aapt resource value: 0x7f0e1007
+			public static int Description_122 = 2131628039;
+			
+			// aapt resource value: 0x7f0e1008
+			public static int Title_124 = 2131628040;
+			
+			// aapt resource value: 0x7f0e1009
+			public static int Description_124 = 2131628041;
+			
+			// aapt resource value: 0x7f0e100a
+			public static int Title_125 = 2131628042;
+			
+			// aapt resource value: 0x7f0e100b
+			public static int Description_125 = 2131628043;
+			
+			// aapt resource value: 0x7f0e100c
+			public static int Title_126 = 2131628044;
+			
+			// aapt resource value: 0x7f0e100d
+			public static int Description_126 = 2131628045;
+			
+			// aapt resource value: 0x7f0e100e
+			public static int Title_202 = 2131628046;
+			
+			// aapt resource value: 0x7f0e100f
+			public static int Description_202 = 2131628047;
+			
+			// aapt resource value: 0x7f0e1010
+			public static int Title_203 = 2131628048;
+			
+			// aapt resource value: 0x7f0e1011
+			public static int Description_203 = 2131628049;
+			
+			// aapt resource value: 0x7f0e1012
+			public static int Title_204 = 2131628050;
+			
+			// aapt resource value: 0x7f0e1013
+			public static int Description_204 = 2131628051;
+			
+			// aapt resource value: 0x7f0e1014
+			public static int Title_206 = 2131628052;
+			
+			// aapt resource value: 0x7f0e1015
+			public static int Description_206 = 2131628053;
+			
+			// aapt resource value: 0x7f0e1016
+			public static int Title_207 = 2131628054;
+			
+			// aapt resource value: 0x7f0e1017
+			public static int Description_207 = 2131628055;
+			
+			// aapt resource value: 0x7f0e1018
+			public static int Title_208 = 2131628056;
+			
+			// aapt resource value: 0x7f0e1019
+			public static int Description_208 = 2131628057;
+			
+			// aapt resource value: 0x7f0e101a
+			public static int Title_209 = 2131628058;
+			
+			// aapt resource value: 0x7f0e101b
+			public static int Description_209 = 2131628059;
+			
+			// aapt resource value: 0x7f0e101c
+			public static int Title_210 = 2131628060;
+			
+			// aapt resource value: 0x7f0e101d
+			public static int Description_210 = 2131628061;
+			
+			// aapt resource value: 0x7f0e101e
+			public static int Title_212 = 2131628062;
+			
+			// aapt resource value: 0x7f0e101f
+			public static int Description_212 = 2131628063;
+			
+			// aapt resource value: 0x7f0e1020
+			public static int Title_213 = 2131628064;
+			
+			// aapt resource value: 0x7f0e1021
+			public static int Description_213 = 2131628065;
+			
+			// aapt resource value: 0x7f0e1022
+			public static int Title_214 = 2131628066;
+			
+			// aapt resource value: 0x7f0e1023
+			public static int Description_214 = 2131628067;
+			
+			// aapt resource value: 0x7f0e1024
+			public static int Title_215 = 2131628068;
+			
+			// aapt resource value: 0x7f0e1025
+			public static int Description_215 = 2131628069;
+			
+			// aapt resource value: 0x7f0e1026
+			public static int Title_217 = 2131628070;
+			
+			// aapt resource value: 0x7f0e1027
+			public static int Description_217 = 2131628071;
+			
+			// aapt resource value: 0x7f0e1028
+			public static int Title_218 = 2131628072;
+			
+			// aapt resource value: 0x7f0e1029
+			public static int Description_218 = 2131628073;
+			
+			// aapt resource value: 0x7f0e102a
+			public static int Title_222 = 2131628074;
+			
+			// aapt resource value: 0x7f0e102b
+			public static int Description_222 = 2131628075;
+			
+			// aapt resource value: 0x7f0e102c
+			public static int Title_226 = 2131628076;
+			
+			// aapt resource value: 0x7f0e102d
+			public static int Description_226 = 2131628077;
+			
+			// aapt resource value: 0x7f0e102e
+			public static int Title_231 = 2131628078;
+			
+			// aapt resource value: 0x7f0e102f
+			public static int Description_231 = 2131628079;
+			
+			// aapt resource value: 0x7f0e1030
+			public static int Title_232 = 2131628080;
+			
+			// aapt resource value: 0x7f0e1031
+			public static int Description_232 = 2131628081;
+			
+			// aapt resource value: 0x7f0e1032
+			public static int Title_233 = 2131628082;
+			
+			// aapt resource value: 0x7f0e1033
+			public static int Description_233 = 2131628083;
+			
+			// aapt resource value: 0x7f0e1034
+			public static int Title_234 = 2131628084;
+			
+			// aapt resource value: 0x7f0e1035
+			public static int Description_234 = 2131628085;
+			
+			// aapt resource value: 0x7f0e1036
+			public static int Title_235 = 2131628086;
+			
+			// aapt resource value: 0x7f0e1037
+			public static int Description_235 = 2131628087;
+			
+			// aapt resource value: 0x7f0e1038
+			public static int Title_236 = 2131628088;
+			
+			// aapt resource value: 0x7f0e1039
+			public static int Description_236 = 2131628089;
+			
+			// aapt resource value: 0x7f0e103a
+			public static int Title_237 = 2131628090;
+			
+			// aapt resource value: 0x7f0e103b
+			public static int Description_237 = 2131628091;
+			
+			// aapt resource value: 0x7f0e103c
+			public static int Title_238 = 2131628092;
+			
+			// aapt resource value: 0x7f0e103d
+			public static int Description_238 = 2131628093;
+			
+			// aapt resource value: 0x7f0e103e
+			public static int Title_239 = 2131628094;
+			
+			// aapt resource value: 0x7f0e103f
+			public static int Description_239 = 2131628095;
+			
+			// aapt resource value: 0x7f0e1040
+			public static int Title_241 = 2131628096;
+			
+			// aapt resource value: 0x7f0e1041
+			public static int Description_241 = 2131628097;
+			
+			// aapt resource value: 0x7f0e1042
+			public static int Title_242 = 2131628098;
+			
+			// aapt resource value: 0x7f0e1043
+			public static int Description_242 = 2131628099;
+			
+			// aapt resource value: 0x7f0e1044
+			public static int Title_243 = 2131628100;
+			
+			// aapt resource value: 0x7f0e1045
+			public static int Description_243 = 2131628101;
+			
+			// aapt resource value: 0x7f0e1046
+			public static int Title_244 = 2131628102;
+			
+			// aapt resource value: 0x7f0e1047
+			public static int Description_244 = 2131628103;
+			
+			// aapt resource value: 0x7f0e1048
+			public static int Title_247 = 2131628104;
+			
+			// aapt resource value: 0x7f0e1049
+			public static int Description_247 = 2131628105;
+			
+			// aapt resource value: 0x7f0e104a
+			public static int Title_248 = 2131628106;
+			
+			// aapt resource value: 0x7f0e104b
+			public static int Description_248 = 2131628107;
+			
+			// aapt resource value: 0x7f0e104c
+			public static int Title_249 = 2131628108;
+			
+			// aapt resource value: 0x7f0e104d
+			public static int Description_249 = 2131628109;
+			
+			// aapt resource value: 0x7f0e104e
+			public static int Title_250 = 2131628110;
+			
+			// aapt resource value: 0x7f0e104f
+			public static int Description_250 = 2131628111;
+			
+			// aapt resource value: 0x7f0e1050
+			public static int Title_251 = 2131628112;
+			
+			// aapt resource value: 0x7f0e1051
+			public static int Description_251 = 2131628113;
+			
+			// aapt resource value: 0x7f0e1052
+			public static int Title_252 = 2131628114;
+			
+			// aapt resource value: 0x7f0e1053
+			public static int Description_252 = 2131628115;
+			
+			// aapt resource value: 0x7f0e1054
+			public static int Title_253 = 2131628116;
+			
+			// aapt resource value: 0x7f0e1055
+			public static int Description_253 = 2131628117;
+			
+			// aapt resource value: 0x7f0e1056
+			public static int Title_254 = 2131628118;
+			
+			// aapt resource value: 0x7f0e1057
+			public static int Description_254 = 2131628119;
+			
+			// aapt resource value: 0x7f0e1058
+			public static int Title_255 = 2131628120;
+			
+			// aapt resource value: 0x7f0e1059
+			public static int Description_255 = 2131628121;
+			
+			// aapt resource value: 0x7f0e105a
+			public static int Title_256 = 2131628122;
+			
+			// aapt resource value: 0x7f0e105b
+			public static int Description_256 = 2131628123;
+			
+			// aapt resource value: 0x7f0e105c
+			public static int Title_304 = 2131628124;
+			
+			// aapt resource value: 0x7f0e105d
+			public static int Description_304 = 2131628125;
+			
+			// aapt resource value: 0x7f0e105e
+			public static int Title_309 = 2131628126;
+			
+			// aapt resource value: 0x7f0e105f
+			public static int Description_309 = 2131628127;
+			
+			// aapt resource value: 0x7f0e1060
+			public static int Title_310 = 2131628128;
+			
+			// aapt resource value: 0x7f0e1061
+			public static int Description_310 = 2131628129;
+			
+			// aapt resource value: 0x7f0e1062
+			public static int Title_311 = 2131628130;
+			
+			// aapt resource value: 0x7f0e1063
+			public static int Description_311 = 2131628131;
+			
+			// aapt resource value: 0x7f0e1064
+			public static int Title_314 = 2131628132;
+			
+			// aapt resource value: 0x7f0e1065
+			public static int Description_314 = 2131628133;
+			
+			// aapt resource value: 0x7f0e1066
+			public static int Title_317 = 2131628134;
+			
+			// aapt resource value: 0x7f0e1067
+			public static int Description_317 = 2131628135;
+			
+			// aapt resource value: 0x7f0e1068
+			public static int Title_320 = 2131628136;
+			
+			// aapt resource value: 0x7f0e1069
+			public static int Description_320 = 2131628137;
+			
+			// aapt resource value: 0x7f0e106a
+			public static int Title_321 = 2131628138;
+			
+			// aapt resource value: 0x7f0e106b
+			public static int Description_321 = 2131628139;
+			
+			// aapt resource value: 0x7f0e106c
+			public static int Title_322 = 2131628140;
+			
+			// aapt resource value: 0x7f0e106d
+			public static int Description_322 = 2131628141;
+			
+			// aapt resource value: 0x7f0e106e
+			public static int Title_323 = 2131628142;
+			
+			// aapt resource value: 0x7f0e106f
+			public static int Description_323 = 2131628143;
+			
+			// aapt resource value: 0x7f0e1070
+			public static int Title_324 = 2131628144;
+			
+			// aapt resource value: 0x7f0e1071
+			public static int Description_324 = 2131628145;
+			
+			// aapt resource value: 0x7f0e1072
+			public static int Title_325 = 2131628146;
+			
+			// aapt resource value: 0x7f0e1073
+			public static int Description_325 = 2131628147;
+			
+			// aapt resource value: 0x7f0e1074
+			public static int Title_401 = 2131628148;
+			
+			// aapt resource value: 0x7f0e1075
+			public static int Description_401 = 2131628149;
+			
+			// aapt resource value: 0x7f0e1076
+			public static int Title_404 = 2131628150;
+			
+			// aapt resource value: 0x7f0e1077
+			public static int Description_404 = 2131628151;
+			
+			// aapt resource value: 0x7f0e1078
+			public static int Title_406 = 2131628152;
+			
+			// aapt resource value: 0x7f0e1079
+			public static int Description_406 = 2131628153;
+			
+			// aapt resource value: 0x7f0e107a
+			public static int Title_407 = 2131628154;
+			
+			// aapt resource value: 0x7f0e107b
+			public static int Description_407 = 2131628155;
+			
+			// aapt resource value: 0x7f0e107c
+			public static int Title_408 = 2131628156;
+			
+			// aapt resource value: 0x7f0e107d
+			public static int Description_408 = 2131628157;
+			
+			// aapt resource value: 0x7f0e107e
+			public static int Title_410 = 2131628158;
+			
+			// aapt resource value: 0x7f0e107f
+			public static int Description_410 = 2131628159;
+			
+			// aapt resource value: 0x7f0e1080
+			public static int Title_414 = 2131628160;
+			
+			// aapt resource value: 0x7f0e1081
+			public static int Description_414 = 2131628161;
+			
+			// aapt resource value: 0x7f0e1082
+			public static int Title_415 = 2131628162;
+			
+			// aapt resource value: 0x7f0e1083
+			public static int Description_415 = 2131628163;
+			
+			// aapt resource value: 0x7f0e1084
+			public static int Title_416 = 2131628164;
+			
+			// aapt resource value: 0x7f0e1085
+			public static int Description_416 = 2131628165;
+			
+			// aapt resource value: 0x7f0e1086
+			public static int Title_417 = 2131628166;
+			
+			// aapt resource value: 0x7f0e1087
+			public static int Description_417 = 2131628167;
+			
+			// aapt resource value: 0x7f0e1088
+			public static int Title_420 = 2131628168;
+			
+			// aapt resource value: 0x7f0e1089
+			public static int Description_420 = 2131628169;
+			
+			// aapt resource value: 0x7f0e108a
+			public static int Title_501 = 2131628170;
+			
+			// aapt resource value: 0x7f0e108b
+			public static int Description_501 = 2131628171;
+			
+			// aapt resource value: 0x7f0e108c
+			public static int Title_502 = 2131628172;
+			
+			// aapt resource value: 0x7f0e108d
+			public static int Description_502 = 2131628173;
+			
+			// aapt resource value: 0x7f0e108e
+			public static int Title_503 = 2131628174;
+			
+			// aapt resource value: 0x7f0e108f
+			public static int Description_503 = 2131628175;
+			
+			// aapt resource value: 0x7f0e1090
+			public static int Title_504 = 2131628176;
+			
+			// aapt resource value: 0x7f0e1091
+			public static int Description_504 = 2131628177;
+			
+			// aapt resource value: 0x7f0e1092
+			public static int Title_505 = 2131628178;
+			
+			// aapt resource value: 0x7f0e1093
+			public static int Description_505 = 2131628179;
+			
+			// aapt resource value: 0x7f0e1094
+			public static int Title_506 = 2131628180;
+			
+			// aapt resource value: 0x7f0e1095
+			public static int Description_506 = 2131628181;
+			
+			// aapt resource value: 0x7f0e1096
+			public static int Title_507 = 2131628182;
+			
+			// aapt resource value: 0x7f0e1097
+			public static int Description_507 = 2131628183;
+			
+			// aapt resource value: 0x7f0e1098
+			public static int Title_508 = 2131628184;
+			
+			// aapt resource value: 0x7f0e1099
+			public static int Description_508 = 2131628185;
+			
+			// aapt resource value: 0x7f0e109a
+			public static int Title_701 = 2131628186;
+			
+			// aapt resource value: 0x7f0e109b
+			public static int Description_701 = 2131628187;
+			
+			// aapt resource value: 0x7f0e109c
+			public static int Title_703 = 2131628188;
+			
+			// aapt resource value: 0x7f0e109d
+			public static int Description_703 = 2131628189;
+			
+			// aapt resource value: 0x7f0e109e
+			public static int Title_705 = 2131628190;
+			
+			// aapt resource value: 0x7f0e109f
+			public static int Description_705 = 2131628191;
+			
+			// aapt resource value: 0x7f0e10a0
+			public static int Title_715 = 2131628192;
+			
+			// aapt resource value: 0x7f0e10a1
+			public static int Description_715 = 2131628193;
+			
+			// aapt resource value: 0x7f0e10a2
+			public static int Title_901 = 2131628194;
+			
+			// aapt resource value: 0x7f0e10a3
+			public static int Description_901 = 2131628195;
+			
+			// aapt resource value: 0x7f0e10a4
+			public static int Title_902 = 2131628196;
+			
+			// aapt resource value: 0x7f0e10a5
+			public static int Description_902 = 2131628197;
+			
+			// aapt resource value: 0x7f0e10a6
+			public static int Title_903 = 2131628198;
+			
+			// aapt resource value: 0x7f0e10a7
+			public static int Description_903 = 2131628199;
+			
+			// aapt resource value: 0x7f0e10a8
+			public static int Title_904 = 2131628200;
+			
+			// aapt resource value: 0x7f0e10a9
+			public static int Description_904 = 2131628201;
+			
+			// aapt resource value: 0x7f0e10aa
+			public static int Title_905 = 2131628202;
+			
+			// aapt resource value: 0x7f0e10ab
+			public static int Description_905 = 2131628203;
+			
+			// aapt resource value: 0x7f0e10ac
+			public static int Title_906 = 2131628204;
+			
+			// aapt resource value: 0x7f0e10ad
+			public static int Description_906 = 2131628205;
+			
+			// aapt resource value: 0x7f0e10ae
+			public static int Title_908 = 2131628206;
+			
+			// aapt resource value: 0x7f0e10af
+			public static int Description_908 = 2131628207;
+			
+			// aapt resource value: 0x7f0e10b0
+			public static int Title_40001 = 2131628208;
+			
+			// aapt resource value: 0x7f0e10b1
+			public static int Description_40001 = 2131628209;
+			
+			// aapt resource value: 0x7f0e10b2
+			public static int Title_70001 = 2131628210;
+			
+			// aapt resource value: 0x7f0e10b3
+			public static int Description_70001 = 2131628211;
+			
+			// aapt resource value: 0x7f0e10b4
+			public static int Title_80000 = 2131628212;
+			
+			// aapt resource value: 0x7f0e10b5
+			public static int Description_80000 = 2131628213;
+			
+			// aapt resource value: 0x7f0e10b6
+			public static int Title_80001 = 2131628214;
+			
+			// aapt resource value: 0x7f0e10b7
+			public static int Description_80001 = 2131628215;
+			
+			// aapt resource value: 0x7f0e10b8
+			public static int Title_80002 = 2131628216;
+			
+			// aapt resource value: 0x7f0e10b9
+			public static int Description_80002 = 2131628217;
+			
+			// aapt resource value: 0x7f0e10ba
+			public static int Title_80003 = 2131628218;
+			
+			// aapt resource value: 0x7f0e10bb
+			public static int Description_80003 = 2131628219;
+			
+			// aapt resource value: 0x7f0e10bc
+			public static int Title_80006 = 2131628220;
+			
+			// aapt resource value: 0x7f0e10bd
+			public static int Description_80006 = 2131628221;
+			
+			// aapt resource value: 0x7f0e10be
+			public static int Title_80401 = 2131628222;
+			
+			// aapt resource value: 0x7f0e10bf
+			public static int Description_80401 = 2131628223;
+			
+			// aapt resource value: 0x7f0e10c0
+			public static int Title_80403 = 2131628224;
+			
+			// aapt resource value: 0x7f0e10c1
+			public static int Description_80403 = 2131628225;
+			
+			// aapt resource value: 0x7f0e10c2
+			public static int Title_80404 = 2131628226;
+			
+			// aapt resource value: 0x7f0e10c3
+			public static int Description_80404 = 2131628227;
+			
+			// aapt resource value: 0x7f0e10c4
+			public static int Title_80406 = 2131628228;
+			
+			// aapt resource value: 0x7f0e10c5
+			public static int Description_80406 = 2131628229;
+			
+			// aapt resource value: 0x7f0e10c6
+			public static int Title_80500 = 2131628230;
+			
+			// aapt resource value: 0x7f0e10c7
+			public static int Description_80500 = 2131628231;
+			
+			// aapt resource value: 0x7f0e10c8
+			public static int Title_90401 = 2131628232;
+			
+			// aapt resource value: 0x7f0e10c9
+			public static int Description_90401 = 2131628233;
+			
+			// aapt resource value: 0x7f0e10ca
+			public static int Title_90402 = 2131628234;
+			
+			// aapt resource value: 0x7f0e10cb
+			public static int Description_90402 = 2131628235;
+			
+			// aapt resource value: 0x7f0e10cc
+			public static int Title_99401 = 2131628236;
+			
+			// aapt resource value: 0x7f0e10cd
+			public static int Description_99401 = 2131628237;
+			
+			// aapt resource value: 0x7f0e10ce
+			public static int Title_99903 = 2131628238;
+			
+			// aapt resource value: 0x7f0e10cf
+			public static int Description_99903 = 2131628239;
+			
+			// aapt resource value: 0x7f0e10d0
+			public static int ok = 2131628240;
+			
+			// aapt resource value: 0x7f0e10d1
+			public static int confirm = 2131628241;
+			
+			// aapt resource value: 0x7f0e10d2
+			public static int closeApp = 2131628242;
+			
+			// aapt resource value: 0x7f0e10d3
+			public static int remove = 2131628243;
+			
+			// aapt resource value: 0x7f0e10d4
+			public static int hello = 2131628244;
+			
+			// aapt resource value: 0x7f0e10d5
+			public static int editOwnedBags = 2131628245;
+			
+			// aapt resource value: 0x7f0e10d6
+			public static int cameraScanner = 2131628246;
+			
+			// aapt resource value: 0x7f0e10d7
+			public static int laserScanner = 2131628247;
+			
+			// aapt resource value: 0x7f0e10d8
+			public static int unlock = 2131628248;
+			
+			// aapt resource value: 0x7f0e10d9
+			public static int reliable = 2131628249;
+			
+			// aapt resource value: 0x7f0e10da
+			public static int notReliable = 2131628250;
+			
+			// aapt resource value: 0x7f0e10db
+			public static int filterAll = 2131628251;
+			
+			// aapt resource value: 0x7f0e10dc
+			public static int filterPendingApproval = 2131628252;
+			
+			// aapt resource value: 0x7f0e10dd
+			public static int filterFailedValidation = 2131628253;
+			
+			// aapt resource value: 0x7f0e10de
+			public static int filterInProgress = 2131628254;
+			
+			// aapt resource value: 0x7f0e10df
+			public static int filterValidated = 2131628255;
+			
+			// aapt resource value: 0x7f0e10e0
+			public static int filterLocked = 2131628256;
+			
+			// aapt resource value: 0x7f0e10e1
+			public static int filterPendingPayment = 2131628257;
+			
+			// aapt resource value: 0x7f0e10e2
+			public static int filterPaid = 2131628258;
+			
+			// aapt resource value: 0x7f0e10e3
+			public static int filterCancelled = 2131628259;
+			
+			// aapt resource value: 0x7f0e10e4
+			public static int paymentOptionCreditCard = 2131628260;
+			
+			// aapt resource value: 0x7f0e10e5
+			public static int paymentOptionCashier = 2131628261;
+			
+			// aapt resource value: 0x7f0e10e6
+			public static int paymentOptionAlipay = 2131628262;
+			
+			// aapt resource value: 0x7f0e10e7
+			public static int paymentOptionWeChat = 2131628263;
+			
+			// aapt resource value: 0x7f0e10e8
+			public static int paymentOptionICBC = 2131628264;
+			
+			// aapt resource value: 0x7f0e10e9
+			public static int paymentOptionDigitalWallet = 2131628265;
+			
+			// aapt resource value: 0x7f0e10ea
+			public static int paymentOptionOTH = 2131628266;
+			
+			// aapt resource value: 0x7f0e10eb
+			public static int paymentOptionPaymentTower = 2131628267;
+			
+			// aapt resource value: 0x7f0e10ec
+			public static int paymentOptionEtisalat = 2131628268;
+			
+			// aapt resource value: 0x7f0e10ed
+			public static int ewpsAndGuessMissingCategory = 2131628269;
+			
+			// aapt resource value: 0x7f0e10ee
+			public static int giftCardProcessingTitle = 2131628270;
+			
+			// aapt resource value: 0x7f0e10ef
+			public static int giftCardTitle = 2131628271;
+			
+			// aapt resource value: 0x7f0e10f0
+			public static int samplingCartScanWeightTitle = 2131628272;
+			
+			// aapt resource value: 0x7f0e10f1
+			public static int samplingItemScanUnknownProduct = 2131628273;
+			
+			// aapt resource value: 0x7f0e10f2
+			public static int scaleErrorOverWeight = 2131628274;
+			
+			// aapt resource value: 0x7f0e10f3
+			public static int scaleErrorUnreachable = 2131628275;
+			
+			// aapt resource value: 0x7f0e10f4
+			public static int transactionValidationOverweight = 2131628276;
+			
+			// aapt resource value: 0x7f0e10f5
+			public static int transactionValidationUnderweight = 2131628277;
+			
+			// aapt resource value: 0x7f0e10f6
+			public static int scanMultipleCartEditModeTitle = 2131628278;
+			
+			// aapt resource value: 0x7f0e10f7
+			public static int scan_cart_view_code = 2131628279;
+			
+			// aapt resource value: 0x7f0e10f8
+			public static int admin_scan_cart_view_code = 2131628280;
+			
+			// aapt resource value: 0x7f0e10f9
+			public static int more_than_one_code = 2131628281;
+			
+			// aapt resource value: 0x7f0e10fa
+			public static int scan_multiple_view_remove_code = 2131628282;
+			
+			// aapt resource value: 0x7f0e10fb
+			public static int remove_cart_view_code = 2131628283;
+			
+			// aapt resource value: 0x7f0e10fc
+			public static int scan_items_view_code = 2131628284;
+			
+			// aapt resource value: 0x7f0e10fd
+			public static int verify_cart_view_code = 2131628285;
+			
+			// aapt resource value: 0x7f0e10fe
+			public static int markdownItemDescription = 2131628286;
+			
+			// aapt resource value: 0x7f0e10ff
+			public static int ageRestrictionApproval_Title = 2131628287;
+			
+			// aapt resource value: 0x7f0e1100
+			public static int ageRestrictionApproval_Text = 2131628288;
+			
+			// aapt resource value: 0x7f0e1101
+			public static int securityTagRemoval_Title = 2131628289;
+			
+			// aapt resource value: 0x7f0e1102
+			public static int securityTagRemoval_Text = 2131628290;
+			
+			// aapt resource value: 0x7f0e1103
+			public static int securityTagRemoval_Title2 = 2131628291;
+			
+			// aapt resource value: 0x7f0e1104
+			public static int securityTagRemoval_Text2 = 2131628292;
+			
+			// aapt resource value: 0x7f0e1105
+			public static int trackedShopper_Title = 2131628293;
+			
+			// aapt resource value: 0x7f0e1106
+			public static int trackedShopper_Text = 2131628294;
+			
+			// aapt resource value: 0x7f0e1107
+			public static int trackedShopper_Title2 = 2131628295;
+			
+			// aapt resource value: 0x7f0e1108
+			public static int trackedShopper_Text2 = 2131628296;
+			
+			// aapt resource value: 0x7f0e1109
+			public static int clearSearch = 2131628297;
+			
+			// aapt resource value: 0x7f0e110a
+			public static int customerTrustLevelTitle = 2131628298;
+			
+			// aapt resource value: 0x7f0e110b
+			public static int currentPrice = 2131628299;
+			
+			// aapt resource value: 0x7f0e110c
+			public static int newPrice = 2131628300;
+			
+			// aapt resource value: 0x7f0e110d
+			public static int priceOverrideTitle = 2131628301;
+			
+			// aapt resource value: 0x7f0e110e
+			public static int byobDialogTitle = 2131628302;
+			
+			// aapt resource value: 0x7f0e110f
+			public static int chooseIpConnect = 2131628303;
+			
+			// aapt resource value: 0x7f0e1110
+			public static int invalidIp = 2131628304;
+			
+			// aapt resource value: 0x7f0e1111
+			public static int saveIp = 2131628305;
+			
+			// aapt resource value: 0x7f0e1112
+			public static int ipHint = 2131628306;
+			
+			// aapt resource value: 0x7f0e1113
+			public static int itemErrorsTitle = 2131628307;
+			
+			// aapt resource value: 0x7f0e1114
+			public static int sortScanningOrder = 2131628308;
+			
+			// aapt resource value: 0x7f0e1115
+			public static int sortAlphabetically = 2131628309;
+			
+			// aapt resource value: 0x7f0e1116
+			public static int sortReliability = 2131628310;
+			
+			// aapt resource value: 0x7f0e1117
+			public static int sortTotalPrice = 2131628311;
+			
+			// aapt resource value: 0x7f0e1118
+			public static int updatingTotals = 2131628312;
+			
+			// aapt resource value: 0x7f0e1119
+			public static int totalVatIncluded = 2131628313;
+			
+			// aapt resource value: 0x7f0e111a
+			public static int totalVatExcluded = 2131628314;
+			
+			// aapt resource value: 0x7f0e111b
+			public static int totalDiscount = 2131628315;
+			
+			// aapt resource value: 0x7f0e111c
+			public static int change = 2131628316;
+			
+			// aapt resource value: 0x7f0e111d
+			public static int price = 2131628317;
+			
+			// aapt resource value: 0x7f0e111e
+			public static int department = 2131628318;
+			
+			// aapt resource value: 0x7f0e111f
+			public static int recommendedItemsTitle = 2131628319;
+			
+			// aapt resource value: 0x7f0e1120
+			public static int next = 2131628320;
+			
+			// aapt resource value: 0x7f0e1121
+			public static int orderTabStatus = 2131628321;
+			
+			// aapt resource value: 0x7f0e1122
+			public static int orderTabProducts = 2131628322;
+			
+			// aapt resource value: 0x7f0e1123
+			public static int orderTabInterventions = 2131628323;
+			
+			// aapt resource value: 0x7f0e1124
+			public static int ewpsAndGuessTitle = 2131628324;
+			
+			// aapt resource value: 0x7f0e1125
+			public static int splitBillEnabled = 2131628325;
+			
+			// aapt resource value: 0x7f0e1126
+			public static int share = 2131628326;
+			
+			// aapt resource value: 0x7f0e1127
+			public static int taxInvoice = 2131628327;
+			
+			// aapt resource value: 0x7f0e1128
+			public static int regularInvoice = 2131628328;
+			
+			// aapt resource value: 0x7f0e1129
+			public static int byobBannerTitle = 2131628329;
+			
+			// aapt resource value: 0x7f0e112a
+			public static int byobBannerSubTitle = 2131628330;
+			
+			// aapt resource value: 0x7f0e112b
+			public static int managerApprovalDescription = 2131628331;
+			
+			// aapt resource value: 0x7f0e112c
+			public static int wellDone = 2131628332;
+			
+			// aapt resource value: 0x7f0e112d
+			public static int rateTitle = 2131628333;
+			
+			// aapt resource value: 0x7f0e112e
+			public static int rateCardTitle = 2131628334;
+			
+			// aapt resource value: 0x7f0e112f
+			public static int rateCommentHint = 2131628335;
+			
+			// aapt resource value: 0x7f0e1130
+			public static int finish = 2131628336;
+			
+			// aapt resource value: 0x7f0e1131
+			public static int viewInvoice = 2131628337;
+			
+			// aapt resource value: 0x7f0e1132
+			public static int delete = 2131628338;
+			
+			// aapt resource value: 0x7f0e1133
+			public static int samplingScanInstruction = 2131628339;
+			
+			// aapt resource value: 0x7f0e1134
+			public static int samplingRecentSamples = 2131628340;
+			
+			// aapt resource value: 0x7f0e1135
+			public static int samplingCartTypeCart = 2131628341;
+			
+			// aapt resource value: 0x7f0e1136
+			public static int samplingCartTypeBasket = 2131628342;
+			
+			// aapt resource value: 0x7f0e1137
+			public static int scanApprovalCode = 2131628343;
+			
+			// aapt resource value: 0x7f0e1138
+			public static int save = 2131628344;
+			
+			// aapt resource value: 0x7f0e1139
+			public static int serverAddressHint = 2131628345;
+			
+			// aapt resource value: 0x7f0e113a
+			public static int proxyHint = 2131628346;
+			
+			// aapt resource value: 0x7f0e113b
+			public static int feedbackSent = 2131628347;
+			
+			// aapt resource value: 0x7f0e113c
+			public static int unapprovedInterventionTitle = 2131628348;
+			
+			// aapt resource value: 0x7f0e113d
+			public static int unapprovedInterventionCardTitle = 2131628349;
+			
+			// aapt resource value: 0x7f0e113e
+			public static int unapprovedInterventionCardDescription = 2131628350;
+			
+			// aapt resource value: 0x7f0e113f
+			public static int unapprovedInterventionContinue = 2131628351;
+			
+			// aapt resource value: 0x7f0e1140
+			public static int verify_multiple_view_code = 2131628352;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
