@@ -317,6 +317,7 @@ namespace MivaLin.Tests
             Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
             Assert.Contains("#itemPriceTextView \"¤ 2.40\"", products);
             Assert.Contains("#intervention_age_yesBT \"YES\"\n", ScreenAfter(output, "tap interventionButton"));
+            Assert.Contains("#interventionTopTitle \"Check the shopper is at least 18\"", ScreenAfter(output, "tap interventionButton"));
             Assert.Contains("ApproveInterventionServiceAgent", output);
             Assert.Contains("#intervention_age_yesBT \"YES\" [disabled]", PhoneRun.LastScreen(output));
         }
