@@ -221,7 +221,7 @@ namespace MivaLin.Tests
             Assert.Contains("== AdminStoreSelectionView", screen);
             Assert.Contains("#storeNameTextView \"MivaLin Central\"", screen);
             Assert.Contains("#storeNameTextView \"MivaLin North\"", screen);
-            Assert.Contains("\"hello Ada Admin\"", screen);
+            Assert.Contains("\"Hello Ada Admin\"", screen);
         }
 
         [Fact]
@@ -239,11 +239,11 @@ namespace MivaLin.Tests
             // the supervisor works in one store only: straight to its orders
             var supervisor = PhoneRun.LastScreen(runs[1]);
             Assert.Contains("== AdminOrderListView", supervisor);
-            Assert.Contains("\"hello Sam Supervisor\"", supervisor);
+            Assert.Contains("\"Hello Sam Supervisor\"", supervisor);
             Assert.Contains("#totalPriceTextView \"¤ 12.30\"", supervisor);
             var sampler = PhoneRun.LastScreen(runs[2]);
             Assert.Contains("== SamplingStoreSelectionView", sampler);
-            Assert.Contains("\"hello Sue Sampler\"", sampler);
+            Assert.Contains("\"Hello Sue Sampler\"", sampler);
         }
 
         [Fact]
@@ -273,7 +273,7 @@ namespace MivaLin.Tests
             Assert.Contains("#orderIdTextView \"" + open + "\"", found);
             Assert.DoesNotContain("#orderIdTextView \"" + failed + "\"", found);
             // status filter 'pending approval': the order whose age check waits
-            Assert.Contains("#checkbox \"filterPendingApproval\" [checked]", ScreenAfter(output, "tap checkbox#2"));
+            Assert.Contains("#checkbox \"Pending approval\" [checked]", ScreenAfter(output, "tap checkbox#2"));
             var filtered = PhoneRun.LastScreen(output);
             Assert.Contains("#activeOrderTextView \"1 Filtered orders\"", filtered);
             Assert.Contains("#orderIdTextView \"" + failed + "\"", filtered);

@@ -55,7 +55,7 @@ namespace MivaLin.Tests
             Assert.Contains("#itemDecriptionTextView \"Milk 1 l\"", scanned);
             Assert.Contains("#samplesTextView \"Samples: 3\"", scanned);
             Assert.Contains("#weightTextView \"Avg. weight: 1.030 kg\"", scanned);
-            Assert.Contains("#reacentSamples [invisible]", scanned);
+            Assert.Contains("#reacentSamples \"Recent samples\" [invisible]", scanned);
             var added = Screen(output, 2);
             Assert.Contains("== SamplingItemSamplesView", added);
             Assert.Contains("#samplesTextView \"4\"", added);

@@ -17,7 +17,7 @@ namespace MivaLin.Tests
             var output = await PhoneRun.Run(FirstCart);
 
             var eula = Screen(output, "> wait 1000");
-            Assert.Contains("EULA needed", output);
+            Assert.Contains("SmartException message - Terms of use", output);      // the server asked for the EULA (410)
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Approve\"", eula);
             Assert.Contains("ApproveEulaServiceAgent", output);
@@ -50,7 +50,7 @@ namespace MivaLin.Tests
                 var output = await PhoneRun.RunSessions(new[] { "--data", seed }, null, null, new[] { "wait 2000" });
 
                 var screen = PhoneRun.LastScreen(output);
-                Assert.Contains("app version out of date", output);
+                Assert.Contains("SmartException message - Update needed", output);   // the server answered 403
                 Assert.Contains("== SplashScreenView", screen);
                 Assert.Contains("\"Update needed\"", screen);
                 Assert.Contains("\"This version of the app is out of date. Please update it to go on.\"", screen);

@@ -4022,6 +4022,18 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e1140
 			public static int verify_multiple_view_code = 2131628352;
 			
+			// aapt resource value: 0x7f0e1141
+			public static int ageRestrictionApproval_Title2 = 2131628353;
+			
+			// aapt resource value: 0x7f0e1142
+			public static int ageRestrictionApproval_Text2 = 2131628354;
+			
+			// aapt resource value: 0x7f0e1143
+			public static int quantityMinus = 2131628355;
+			
+			// aapt resource value: 0x7f0e1144
+			public static int quantityPlus = 2131628356;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
