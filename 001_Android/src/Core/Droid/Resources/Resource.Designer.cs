@@ -3433,12 +3433,6 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e106f
 			public static int Description_323 = 2131628143;
 			
-			// aapt resource value: 0x7f0e1070
-			public static int Title_324 = 2131628144;
-			
-			// aapt resource value: 0x7f0e1071
-			public static int Description_324 = 2131628145;
-			
 			// aapt resource value: 0x7f0e1072
 			public static int Title_325 = 2131628146;
 			
@@ -3816,9 +3810,6 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0e10ef
 			public static int giftCardTitle = 2131628271;
-			
-			// aapt resource value: 0x7f0e10f0
-			public static int samplingCartScanWeightTitle = 2131628272;
 			
 			// aapt resource value: 0x7f0e10f1
 			public static int samplingItemScanUnknownProduct = 2131628273;
