@@ -36,11 +36,15 @@ namespace AndroidHost
             {
                 case "quit": return false;
                 case "screen": break;
+                case "tap" when arg.StartsWith("\""): TapDrawn(line.Trim().Substring(4).Trim().Trim('"')); break;
                 case "tap": if (!ActivityHost.Tap(Find(arg))) Find(arg).PerformClick(); break;
                 case "longtap": ActivityHost.LongTap(Find(arg)); break;
-                case "touch":
-                    ActivityHost.Touch(Find(arg), MotionEventActions.Down);
-                    ActivityHost.Touch(Find(arg), MotionEventActions.Up);
+                case "touch": // touch ID N: N touches in a row, without waiting in between
+                    for (int i = parts.Length > 2 ? int.Parse(parts[2]) : 1; i > 0; i--)
+                    {
+                        ActivityHost.Touch(Find(arg), MotionEventActions.Down);
+                        ActivityHost.Touch(Find(arg), MotionEventActions.Up);
+                    }
                     break;
                 case "type":
                     var field = Find(arg);
@@ -59,9 +63,20 @@ namespace AndroidHost
             return true;
         }
 
+        /// <summary>A tap on what the app drew under a swiped list row (shown as drawn "TEXT"), at the middle of it.</summary>
+        static void TapDrawn(string text)
+        {
+            var list = ActivityHost.Roots.Reverse().SelectMany(All).OfType<RecyclerView>().FirstOrDefault(l => l.IsShown && l.Underlay.Any(d => d.Text == text))
+                ?? throw new InvalidOperationException("nothing drawn \"" + text + "\" on the screen");
+            var rect = list.Underlay.Last(d => d.Text == text).Rect;
+            ActivityHost.TapAt(list, rect.CenterX(), rect.CenterY());
+        }
+
         static void Swipe(string arg, string direction)
         {
-            var view = Find(arg);
+            // LIST#N is row N of the list named LIST; else the N-th view with that id
+            var named = Find(arg.Contains('#') ? arg.Substring(0, arg.IndexOf('#')) : arg);
+            var view = named is RecyclerView ? named : Find(arg);
             // pulling a refresh layout down refreshes it
             if (view is Android.Support.V4.Widget.SwipeRefreshLayout refresh && direction == "down") { refresh.PerformRefresh(); return; }
             var child = view;
@@ -116,11 +131,18 @@ namespace AndroidHost
             if (view.Id != 0) line.Append(" #").Append(view.IdName ?? view.Id.ToString());
             if (view is TextView tv && !string.IsNullOrEmpty(tv.Text)) line.Append(" \"").Append(tv.Text.Replace("\n", "\\n")).Append('"');
             if (view.Visibility != ViewStates.Visible) line.Append(" [").Append(view.Visibility.ToString().ToLowerInvariant()).Append(']');
+            else if (view.Alpha == 0) line.Append(" [invisible]"); // fully transparent
             if (view is CompoundButton cb && cb.Checked) line.Append(" [checked]");
             if (!view.Enabled) line.Append(" [disabled]");
             text.AppendLine(line.ToString());
             if (view is ViewGroup group && view.Visibility != ViewStates.Gone)
-                for (int i = 0; i < group.ChildCount; i++) Print(group.GetChildAt(i), depth + 1, text);
+                for (int i = 0; i < group.ChildCount; i++)
+                {
+                    Print(group.GetChildAt(i), depth + 1, text);
+                    // what was drawn under a swiped row (its buttons), after the row
+                    if (view is RecyclerView list && list.SwipedHolder?.ItemView == group.GetChildAt(i))
+                        foreach (var d in list.Underlay) text.Append(' ', depth * 2 + 2).Append("drawn \"").Append(d.Text).AppendLine("\"");
+                }
         }
 
         public static int Main(string[] args)

@@ -203,7 +203,9 @@ namespace Android.App
                 a.PerformDestroy();
                 Application.Notify(c => c.OnActivityDestroyed(a));
                 lock (gate) stack.Remove(a);
-                foreach (var d in dialogs.ToList()) if (d.Context == a) d.Dismiss();
+                // its dialogs' windows go with it, as Android removes a destroyed activity's (leaked) windows: not dismissed,
+                // so their dismiss callbacks don't run
+                foreach (var d in dialogs.ToList()) if (d.Context == a) { Remove(d); d.Window.DecorView.DispatchDetachedFromWindow(); }
             }
         }
 
@@ -392,6 +394,20 @@ namespace Android.App
             for (int i = 1; i <= 4; i++) target.DispatchTouchEvent(Event(view, MotionEventActions.Move, dx * i / 4, dy * i / 4));
             target.DispatchTouchEvent(Event(view, MotionEventActions.Up, dx, dy));
             return true;
+        }
+
+        /// <summary>A tap at a point of the view (x, y in the view's own pixels, e.g. on what the app drew there): a touch down
+        /// and up, both to the view, as it gets a touch on its own area (the raw point is on the screen).</summary>
+        public static void TapAt(View view, float x, float y)
+        {
+            var loc = new int[2];
+            view.GetLocationInWindow(loc);
+            foreach (var action in new[] { MotionEventActions.Down, MotionEventActions.Up })
+            {
+                var e = MotionEvent.Obtain(action, loc[0] + x, loc[1] + y);
+                e.SetLocation(x, y);
+                view.DispatchTouchEvent(e);
+            }
         }
 
         /// <summary>Sends one touch event to a view (and up its parents until one takes it).</summary>

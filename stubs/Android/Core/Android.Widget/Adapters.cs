@@ -535,8 +535,27 @@ namespace Android.Widget
         protected virtual void PerformFiltering(ICharSequence text, int keyCode) => Filter?.InvokeFilter(text);
         protected void PerformFiltering(string text, int keyCode) => PerformFiltering(text == null ? null : new Java.Lang.String(text), keyCode);
 
-        public void ShowDropDown() { IsPopupShowing = adapter != null && adapter.Count > 0; }
-        public void DismissDropDown() { IsPopupShowing = false; }
+        // The drop-down is a popup under the field listing the adapter's rows; tapping a row picks that suggestion.
+        PopupWindow dropDown;
+
+        public void ShowDropDown()
+        {
+            IsPopupShowing = adapter != null && adapter.Count > 0;
+            if (!IsPopupShowing) { dropDown?.Dismiss(); return; }
+            if (dropDown == null)
+            {
+                var list = new ListView(Context);
+                list.ItemClick += (s, e) => PickSuggestion(e.Position);
+                dropDown = new PopupWindow(list, ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+            }
+            var rows = (ListView)dropDown.ContentView;
+            if (rows.Adapter != adapter) rows.Adapter = adapter;
+            dropDown.ShowAsDropDown(this);
+        }
+
+        public void DismissDropDown() { IsPopupShowing = false; dropDown?.Dismiss(); }
+
+        protected override void OnDetachedFromWindow() { DismissDropDown(); base.OnDetachedFromWindow(); }
 
         /// <summary>The suggestions in the drop-down (the adapter's items as text).</summary>
         public IList<string> Suggestions()

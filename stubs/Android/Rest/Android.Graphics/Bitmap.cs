@@ -1,6 +1,7 @@
 // Stand-in for the Android platform: Android.Graphics Bitmap (width, height and ARGB pixels), BitmapFactory and Canvas.
 using System;
 using System.IO;
+using System.Linq;
 
 namespace Android.Graphics
 {
@@ -141,8 +142,11 @@ namespace Android.Graphics
         // Filled rectangles and bitmaps are painted into the bitmap; other shapes are not rasterised.
         public void DrawColor(Color color) => Bitmap?.FillRect(0, 0, Width, Height, color.ToArgb());
         public void DrawColor(Color color, PorterDuff.Mode mode) => DrawColor(color);
-        public void DrawRect(float left, float top, float right, float bottom, Paint paint) =>
+        public void DrawRect(float left, float top, float right, float bottom, Paint paint)
+        {
+            if (Bitmap == null) drawn.Add(new Drawn { Rect = new RectF(left, top, right, bottom) });
             Bitmap?.FillRect((int)left, (int)top, (int)System.Math.Ceiling(right), (int)System.Math.Ceiling(bottom), paint.Color.ToArgb());
+        }
         public void DrawRect(Rect r, Paint paint) => DrawRect(r.Left, r.Top, r.Right, r.Bottom, paint);
         public void DrawRect(RectF r, Paint paint) => DrawRect(r.Left, r.Top, r.Right, r.Bottom, paint);
 
@@ -161,8 +165,24 @@ namespace Android.Graphics
         public void DrawBitmap(Bitmap bitmap, Matrix matrix, Paint paint) => DrawBitmap(bitmap, 0, 0, paint);
         public void DrawCircle(float cx, float cy, float radius, Paint paint) { }
         public void DrawPath(Path path, Paint paint) { }
-        public void DrawText(string text, float x, float y, Paint paint) { }
-        public void DrawText(string text, int start, int end, float x, float y, Paint paint) { }
+        public void DrawText(string text, float x, float y, Paint paint)
+        {
+            // on the screen's canvas, a text goes with the last rectangle drawn across its start
+            var under = drawn.LastOrDefault(d => x >= d.Rect.Left && x < d.Rect.Right);
+            if (Bitmap == null && under != null) under.Text = (under.Text + " " + text).Trim();
+        }
+        public void DrawText(string text, int start, int end, float x, float y, Paint paint) => DrawText(text.Substring(start, end - start), x, y, paint);
+
+        // A canvas without a bitmap stands for the screen: it keeps the filled rectangles drawn on it, each with the
+        // texts drawn inside it, so the host can show (and tap) what the app drew, e.g. the buttons under a swiped row.
+        readonly System.Collections.Generic.List<Drawn> drawn = new System.Collections.Generic.List<Drawn>();
+        public System.Collections.Generic.IReadOnlyList<Drawn> DrawnRects => drawn;
+
+        public sealed class Drawn
+        {
+            public RectF Rect { get; internal set; }
+            public string Text { get; internal set; } = "";
+        }
 
         int saveCount = 1;
         public int Save() => saveCount++;

@@ -51,7 +51,7 @@ namespace Android.Support.V7.Widget.Helper
         public virtual void OnChildViewDetachedFromWindow(View view) { }
 
         // A full swipe of the row in the direction (Left/Right/Up/Down), if the callback allows it:
-        // selection, drawing at the swiped-out offset, OnSwiped, back to idle.
+        // selection, drawing at the swiped-out offset, OnSwiped, back to idle. What the callback drew under the row stays shown.
         internal bool PerformSwipe(RecyclerView.ViewHolder holder, int direction)
         {
             if (callback == null || recyclerView == null || !callback.IsItemViewSwipeEnabled) return false;
@@ -69,6 +69,7 @@ namespace Android.Support.V7.Widget.Helper
             callback.OnChildDraw(canvas, recyclerView, holder, dX, dY, ActionStateSwipe, true);
             callback.OnChildDrawOver(canvas, recyclerView, holder, dX, dY, ActionStateSwipe, true);
             callback.OnSwiped(holder, direction);
+            recyclerView.KeepUnderlay(holder, canvas);
             callback.OnSelectedChanged(null, ActionStateIdle);
             callback.ClearView(recyclerView, holder);
             return true;

@@ -161,6 +161,51 @@ namespace Android.Support.V7.Widget
             return done;
         }
 
+        // Stand-in: what an ItemTouchHelper callback drew under the row swiped last (e.g. its delete button), in this list's
+        // pixels; shown until that row is bound again (as the row slides back over it).
+        public ViewHolder SwipedHolder { get; private set; }
+        public IReadOnlyList<Canvas.Drawn> Underlay { get; private set; } = new List<Canvas.Drawn>();
+
+        internal void KeepUnderlay(ViewHolder holder, Canvas canvas)
+        {
+            SwipedHolder = canvas.DrawnRects.Count > 0 ? holder : null;
+            Underlay = canvas.DrawnRects.ToList();
+        }
+
+        void DropUnderlay(int positionStart, int itemCount)
+        {
+            if (SwipedHolder != null && (itemCount < 0 || SwipedHolder.Position >= positionStart && SwipedHolder.Position < positionStart + itemCount))
+                KeepUnderlay(null, new Canvas());
+        }
+
+        // Rows are laid out one under the other (a row of wrap_content height 120 px high); a horizontal list's rows fill it.
+        const int RowHeight = 120;
+
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            if (layoutManager is LinearLayoutManager l && l.Orientation == Horizontal) { base.OnMeasure(widthMeasureSpec, heightMeasureSpec); return; }
+            int width = MeasureSpec.GetSize(widthMeasureSpec);
+            SetMeasuredDimension(width, MeasureSpec.GetSize(heightMeasureSpec));
+            foreach (var child in Children.ToList())
+            {
+                var lp = child.LayoutParameters ?? GenerateDefaultLayoutParams();
+                child.Measure(MeasureSpec.MakeMeasureSpec(width - PaddingLeft - PaddingRight, MeasureSpecMode.Exactly),
+                    MeasureSpec.MakeMeasureSpec(lp.Height >= 0 ? lp.Height : RowHeight, MeasureSpecMode.Exactly));
+            }
+        }
+
+        protected override void OnLayout(bool changed, int l, int t, int r, int b)
+        {
+            if (layoutManager is LinearLayoutManager m && m.Orientation == Horizontal) { base.OnLayout(changed, l, t, r, b); return; }
+            int y = PaddingTop;
+            foreach (var child in Children.ToList())
+                if (child.Visibility != ViewStates.Gone)
+                {
+                    child.Layout(PaddingLeft, y, PaddingLeft + child.MeasuredWidth, y + child.MeasuredHeight);
+                    y += child.MeasuredHeight;
+                }
+        }
+
         internal State NewState() => new State { ItemCount = adapter?.ItemCount ?? 0 };
 
         // Layout happens on the UI thread, as on Android: a change notified from another thread is handled there.
@@ -190,6 +235,7 @@ namespace Android.Support.V7.Widget
 
         void Relayout()
         {
+            DropUnderlay(0, -1);
             int count = adapter?.ItemCount ?? 0;
             var old = holders;
             var fresh = new List<ViewHolder>(count);
@@ -237,6 +283,7 @@ namespace Android.Support.V7.Widget
             if (laying) { pending = true; return; }
             int count = adapter?.ItemCount ?? 0;
             if (count != holders.Count) { DataSetChanged(); return; }
+            DropUnderlay(positionStart, itemCount);
             for (int i = positionStart; i < positionStart + itemCount && i < count; i++)
             {
                 if (i < 0) continue;
