@@ -167,9 +167,10 @@ namespace Android.Graphics
         public void DrawPath(Path path, Paint paint) { }
         public void DrawText(string text, float x, float y, Paint paint)
         {
-            // on the screen's canvas, a text goes with the last rectangle drawn across its start
-            var under = drawn.LastOrDefault(d => x >= d.Rect.Left && x < d.Rect.Right);
-            if (Bitmap == null && under != null) under.Text = (under.Text + " " + text).Trim();
+            // on the screen's canvas, a text goes with the last rectangle drawn across its middle
+            float middle = paint.TextAlign == Paint.Align.Center ? x : x + (paint.TextAlign == Paint.Align.Right ? -1 : 1) * paint.MeasureText(text) / 2;
+            var under = drawn.LastOrDefault(d => middle >= d.Rect.Left && middle < d.Rect.Right);
+            if (under != null) under.Text = (under.Text + " " + text).Trim();
         }
         public void DrawText(string text, int start, int end, float x, float y, Paint paint) => DrawText(text.Substring(start, end - start), x, y, paint);
 
