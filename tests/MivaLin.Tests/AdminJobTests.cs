@@ -157,6 +157,41 @@ namespace MivaLin.Tests
             Assert.Contains("#adminOrderTV \"Pending payment\"", page);
         }
 
+        /// <summary>J55: editing an order of a store that allows price overrides, the admin swipes a row, taps the drawn
+        /// 'Override price' button, types the new price, and the order's total follows.</summary>
+        [Fact]
+        public async Task PriceOverriddenInEditModeChangesTheOrdersTotal()
+        {
+            var output = await PhoneRun.Run(AnotherShoppersOrder(pushed: false), Then(OpenTheOrder(),
+                "tap menuLayout", "tap titleTextView#4", "wait 3500",   // dots menu: editOrder
+                "scan 7290000000079", "wait 1500",        // red wine 9.90
+                "swipe lvItemsList#1 left", "tap \"Override price\"", "type newPriceValueEditText 5.00", "tap confirmButton", "wait 1500"));
+
+            Assert.Contains("drawn \"Override price\"", ScreenAfter(output, "swipe lvItemsList#1 left"));
+            Assert.Contains("#currentPriceValueTextView \"¤ 9.90\"", ScreenAfter(output, "tap \"Override price\""));
+            Assert.Contains("PriceOverrideServiceAgent", output);
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("#itemPrice \"¤ 5.00\"", basket);
+            Assert.Contains("#titleCurrencyView \"¤ 7.40\"", basket);   // 2 milks 2.40 + the wine at 5.00
+        }
+
+        /// <summary>J11: an admin editing an order sells a department item: picks the department among the suggestions
+        /// for what was typed, types its price, and it is added to the order.</summary>
+        [Fact]
+        public async Task DepartmentItemSoldInEditModeIsAddedAtTheTypedPrice()
+        {
+            var output = await PhoneRun.Run(AnotherShoppersOrder(pushed: false), Then(OpenTheOrder(),
+                "tap menuLayout", "tap titleTextView#4", "wait 3500",   // dots menu: editOrder
+                "tap ManualBarcodeButton", "wait 1500", "tap departmentLayout", "type autocompleteTextView ak",
+                "tap TextView#1", "type priceEditText 3.50", "tap manualButtonApproveBT", "wait 1500"));
+
+            Assert.Contains("== popup\n  ListView\n    TextView \"01 - Bakery\"", ScreenAfter(output, "type autocompleteTextView ak"));
+            Assert.Contains("#departmentTextView \"01 - Bakery\"", ScreenAfter(output, "tap TextView#1"));
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("#tvItemName \"Department sale\"", basket);
+            Assert.Contains("#titleCurrencyView \"¤ 5.90\"", basket);   // 2 milks 2.40 + 3.50
+        }
+
         /// <summary>J53: an order already sent to the POS offers re-sending it (the cashier's dots menu): confirmed, it is
         /// posted again and the page says so.</summary>
         [Fact]

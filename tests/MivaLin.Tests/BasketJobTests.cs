@@ -79,15 +79,23 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task PlusAndMinusOnARowChangeItsQuantity()
+        public async Task PlusAndMinusOnARowChangeItsQuantityAndASwipedRowIsRemoved()
         {
             var output = await PhoneRun.Run(After(
                 "scan 7290000000017", "wait 1500", "tap addButton", "wait 1500", "tap addButton", "wait 1500",
-                "tap removeButton", "wait 1500", "screen"));
+                "tap removeButton", "wait 1500", "screen",
+                "scan 7290000000024", "wait 1500", "swipe lvItemsList#1 left", "tap \"Remove\"", "wait 1500"));  // the cola, swiped away
 
-            var screen = PhoneRun.LastScreen(output);
+            var screen = PhoneRun.LastScreen(output.Substring(0, output.IndexOf("\n> scan 7290000000024")));
             Assert.Contains("#quantitySelector \"2\"", screen);
             Assert.Contains("#titleCurrencyView \"¤ 2.40\"", screen);
+            var swiped = output.Substring(output.IndexOf("\n> swipe lvItemsList#1 left"));
+            Assert.Contains("#titleCurrencyView \"¤ 4.45\"", swiped);
+            Assert.Contains("drawn \"Remove\"", swiped.Substring(0, swiped.IndexOf("\n> tap")));
+            var removed = PhoneRun.LastScreen(output);
+            Assert.DoesNotContain("Cola", removed);
+            Assert.Contains("#tvItemName \"Milk 1 l\"", removed);
+            Assert.Contains("#titleCurrencyView \"¤ 2.40\"", removed);
         }
 
         [Fact]

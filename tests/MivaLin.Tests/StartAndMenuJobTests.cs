@@ -65,14 +65,13 @@ namespace MivaLin.Tests
         [Fact]
         public async Task J4_ProxySetInTheHiddenSettingsCarriesTheNextSignIn()
         {
-            // the settings are in the admin's menu: the hidden 'Admin login' shows after quick taps on the menu's bottom bar
-            var commands = new System.Collections.Generic.List<string> { "wait 2000" };
-            for (int i = 0; i < 10; i++) commands.Add("tap bottomLinearLayout");
-            commands.AddRange(new[] { "tap adminLoginButton", "type passwordEditText 1234", "tap dialogOkButton", "wait 1500", "tap storeNameTextView#1", "wait 1500",
-                "tap titleTextView#8", "type proxyEditText 127.0.0.1:9", "tap saveButton", "wait 1500" });
-            var output = await PhoneRun.Run(commands.ToArray());
+            // the store's network is down at the start: the splash stays, and 9 quick touches on its image open the hidden settings
+            var output = await PhoneRun.Run(async url => { using (var http = new System.Net.Http.HttpClient()) await http.PostAsync(url + "/net/down?seconds=30", null); },
+                "wait 1000", "tap dialogCnacelButton", "touch splashImageView 9",
+                "type proxyEditText 127.0.0.1:9", "tap saveButton", "wait 1500");
 
-            var settings = Screen(output, "> tap titleTextView#8");
+            Assert.Contains("== SplashScreenView", Screen(output, "> tap dialogCnacelButton"));
+            var settings = Screen(output, "> touch splashImageView 9");
             Assert.Contains("== SettingsActivity", settings);
             Assert.Contains("#selectedItemTextView \"Production\"", settings);
             Assert.Contains("#serverIpEditText \"http://127.0.0.1:", settings);
