@@ -1,5 +1,5 @@
 // Stand-in for the Android Support library: Android.Support.V7.Widget.RecyclerView. It creates and binds a view holder for
-// every item of its adapter and keeps the item views as its children, so every row can be seen and tapped.
+// every item of its adapter and keeps the item views as its children, each at its own place, so every row can be seen and tapped.
 using System;
 using System.Collections.Generic;
 using System.Linq;
