@@ -129,8 +129,8 @@ namespace MivaLin.Server
 
         static MobileConfigurationResponse MobileConfiguration(Backend b) => new MobileConfigurationResponse
         {
-            supportedLanguages = new List<LanguageContract> { new LanguageContract { code = "en", name = "English", localName = "English" } },
-            supportedCurrencies = new List<CurrencyContract> { new CurrencyContract("EUR", "€", "Euro") },
+            supportedLanguages = new List<LanguageContract> { new LanguageContract { code = "en", name = "English", localName = "English" }, new LanguageContract { code = "es", name = "Spanish", localName = "Español" } },
+            supportedCurrencies = new List<CurrencyContract> { new CurrencyContract("en-IE", "€", "Euro"), new CurrencyContract("en-US", "$", "US Dollar") },
             maxCartNum = b.seed.config.maxCartNum, supportedCartTypes = new List<CartTypeContract> { CartTypeContract.TROLLEY, CartTypeContract.BASKET },
             weightUOM = UnitOfMeasureContract.Kg, validationTimeout = 15000, shouldLogRequestResponse = false, autoPostAfterInterventions = false,
             showCustomerTrustLevel = true, showRatePopup = true, shouldUpdateHhdVersion = false, allowSplitBill = b.seed.config.allowSplitBill,

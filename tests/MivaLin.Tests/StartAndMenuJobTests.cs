@@ -99,6 +99,23 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task J35_SecondLanguageAndCurrencyChosenInTheMenuShowOnTheBasket()
+        {
+            // the dropdowns' options open over the screen: the second of each is Español, then $ - US Dollar
+            var output = await PhoneRun.Run(Then(FirstCart, "tap selectedItemTextView#1", "tap TextView#2", "wait 1000",
+                "tap selectedItemTextView#2", "tap TextView#2", "wait 1000", "scan 7290000000017", "wait 1000"));
+
+            Assert.Contains("#titleTextView \"Currency\"", Screen(output, "> wait 1500"));
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", basket);
+            Assert.Contains("#selectedItemTextView \"Español\"", basket);
+            Assert.Contains("#titleTextView \"Artículos\"", basket);
+            Assert.Contains("#titleTextView \"Moneda\"", basket);
+            Assert.Contains("#itemPrice \"$1.20\"", basket);
+            Assert.Contains("#titleCurrencyView \"$1.20\"", basket);
+        }
+
+        [Fact]
         public async Task J36_TermsAndConditionsFromTheMenuOnlyNeedClosing()
         {
             var output = await PhoneRun.Run("wait 2000", "tap titleTextView#4", "tap eulaCloseBtn");

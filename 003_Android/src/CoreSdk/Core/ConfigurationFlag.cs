@@ -23,11 +23,11 @@ public class ConfigurationFlag : ConfigurationFlagBase {
     }
 
     public override Language[] LanguagesShort () {
-        return new Language[] { new Language("en", "English", "English") };
+        return new Language[] { new Language("en", "English", "English"), new Language("es", "Spanish", "Español") };
     }
 
     public override Currency[] CultureInfoList() {
-        return new Currency[] { new Currency("en-US", "$", "US Dollar") };
+        return new Currency[] { new Currency("en-US", "$", "US Dollar"), new Currency("en-IE", "€", "Euro") };
     }
 
     public override string CountryCurrencyCode() {

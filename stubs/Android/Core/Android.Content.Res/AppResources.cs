@@ -14,7 +14,7 @@ namespace Android.Content.Res
     {
         static Type resourceClass;
         static string directory;
-        static Dictionary<string, Dictionary<string, string>> values;
+        static Dictionary<string, Dictionary<string, Dictionary<string, string>>> values;
         static readonly Dictionary<string, int> syntheticIds = new Dictionary<string, int>();
         static readonly Dictionary<int, string> syntheticNames = new Dictionary<int, string>();
         static int nextSyntheticId = 0x7e000001;
@@ -241,13 +241,15 @@ namespace Android.Content.Res
             return File.Exists(path) ? path : null;
         }
 
-        static Dictionary<string, Dictionary<string, string>> Values
+        /// <summary>The entries of one values folder ("values", "values-es"), by kind and name.</summary>
+        static Dictionary<string, Dictionary<string, string>> Values(string folderName)
         {
-            get
+            lock (gate)
             {
-                if (values != null) return values;
+                if (values == null) values = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
+                if (values.TryGetValue(folderName, out var loaded)) return loaded;
                 var all = new Dictionary<string, Dictionary<string, string>>();
-                var folder = Path.Combine(Directory, "values");
+                var folder = Path.Combine(Directory, folderName);
                 if (System.IO.Directory.Exists(folder))
                 {
                     foreach (var file in System.IO.Directory.GetFiles(folder, "*.xml"))
@@ -264,17 +266,23 @@ namespace Android.Content.Res
                         }
                     }
                 }
-                values = all;
-                return values;
+                values[folderName] = all;
+                return all;
             }
         }
 
-        /// <summary>The raw value of a values/*.xml entry ("string", "color", "dimen", …), references followed.</summary>
-        public static string GetValue(string kind, string name)
+        /// <summary>The raw value of a values/*.xml entry ("string", "color", "dimen", …), references followed; as on Android, an
+        /// entry of the locale's language folder (values-es) is taken over values/, which holds the rest. Without a locale, the
+        /// app's configuration's (Resources.System, which every context shares here).</summary>
+        public static string GetValue(string kind, string name, Java.Util.Locale locale = null)
         {
+            var language = (locale ?? Resources.System.Configuration.Locale)?.Language;
             for (int depth = 0; depth < 10 && name != null; depth++)
             {
-                if (!Values.TryGetValue(kind, out var map) || !map.TryGetValue(name, out var raw)) return null;
+                string raw = null;
+                foreach (var folder in string.IsNullOrEmpty(language) ? new[] { "values" } : new[] { "values-" + language, "values" })
+                    if (Values(folder).TryGetValue(kind, out var map) && map.TryGetValue(name, out raw)) break;
+                if (raw == null) return null;
                 if (raw.StartsWith("@") && raw.Contains("/"))
                 {
                     var slash = raw.IndexOf('/');

@@ -47,7 +47,7 @@ namespace Android.Content.Res
         public string GetString(int id)
         {
             var name = AppResources.GetName("string", id);
-            return (name == null ? null : AppResources.GetValue("string", name)) ?? throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
+            return (name == null ? null : AppResources.GetValue("string", name, Configuration.Locale)) ?? throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
         }
 
         public string GetString(int id, params Java.Lang.Object[] formatArgs)
