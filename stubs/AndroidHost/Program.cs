@@ -50,6 +50,7 @@ namespace AndroidHost
                     break;
                 case "scan": com.mivalin.devices.standin.HostDevices.Scan(arg); break;
                 case "weigh": com.mivalin.devices.standin.HostDevices.Weigh(int.Parse(arg)); break;
+                case "battery": com.mivalin.devices.standin.HostDevices.Battery(int.Parse(arg), parts.Length > 2 && parts[2] == "charging"); break;
                 case "swipe": Swipe(arg, parts.Length > 2 ? parts[2] : "left"); break;
                 case "back": ActivityHost.PressBack(); break;
                 case "wait": ActivityHost.Pump(TimeSpan.FromMilliseconds(int.Parse(arg))); break;

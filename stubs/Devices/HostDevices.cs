@@ -1,5 +1,5 @@
 // Stands in for the physical side of the phone's devices: the barcode held in front of the scanner and the
-// load on the scale. The host program's `scan BARCODE` and `weigh GRAMS` commands call in here;
+// load on the scale, and the battery's state. The host program's `scan BARCODE`, `weigh GRAMS` and `battery LEVEL` commands call in here;
 // the device stand-ins (ScannerStandIn, BluetoothManagerStandIn, WifiDeviceManagerStandIn) take it from here.
 using System;
 using System.Threading;
@@ -40,6 +40,17 @@ namespace com.mivalin.devices.standin
         {
             Volatile.Write(ref grams, newGrams);
             WeightChanged?.Invoke(newGrams);
+        }
+
+        // The battery reports its state: Android delivers it as the sticky ACTION_BATTERY_CHANGED broadcast (level of a
+        // scale of 100, status, plugged), to the receivers registered now and to those that register later.
+        public static void Battery(int level, bool charging)
+        {
+            var intent = new Android.Content.Intent(Android.Content.Intent.ActionBatteryChanged)
+                .PutExtra("level", level).PutExtra("scale", 100)
+                .PutExtra("status", (int)(charging ? BatteryStatus.Charging : BatteryStatus.Discharging))
+                .PutExtra("plugged", charging ? (int)BatteryPlugged.Ac : 0);
+            Android.Content.BroadcastReceiver.SendSticky(Android.App.Application.Context, intent);
         }
 
         // What a device reports that a phone would show on its own (e.g. a reboot it was asked for).

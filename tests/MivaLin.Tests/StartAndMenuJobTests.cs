@@ -180,6 +180,15 @@ namespace MivaLin.Tests
             Assert.DoesNotContain("Store Wi-Fi available", after);
         }
 
+        [Fact]
+        public async Task J42_LowBatteryAsksForARebootUnlessCharging()
+        {
+            var output = await PhoneRun.Run("wait 2000", "battery 5 charging", "battery 5");
+
+            Assert.DoesNotContain("[device] reboot", Screen(output, "> battery 5 charging"));
+            Assert.Contains("[device] reboot requested", Screen(output, "> battery 5"));
+        }
+
         static string[] Then(string[] first, params string[] more)
         {
             var all = new string[first.Length + more.Length];

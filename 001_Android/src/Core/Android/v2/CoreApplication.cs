@@ -28,6 +28,8 @@ namespace com.mivalin.android.core
 
             CreateEarlySetup().Initialize();
             CreateEarlySetup().InitializeEssentials();
+
+            new ChargerListener().Register();
         }
     }
 }
