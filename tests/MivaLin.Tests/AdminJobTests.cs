@@ -74,7 +74,7 @@ namespace MivaLin.Tests
         public async Task ManagerApprovalShowsItsQrCodeUntilClosed()
         {
             var output = await PhoneRun.Run(Then(AdminLogin(),
-                "tap titleTextView#4", "wait 1500",   // side menu: hello, language, Sampling, managerApproval
+                "tap titleTextView#5", "wait 1500",   // side menu: hello, language, currency, Sampling, managerApproval
                 "screen",
                 "tap closeButton"));
 
@@ -93,7 +93,7 @@ namespace MivaLin.Tests
         public async Task ChangedPasswordIsTheNewAdminLogin()
         {
             var output = await PhoneRun.Run(Then(AdminLogin(),
-                "tap titleTextView#6",                    // side menu: …, changePass
+                "tap titleTextView#7",                    // side menu: …, changePass
                 "type changePasswordExistingET 1234",
                 "type changePasswordNewPassET 4321",
                 "type changePasswordRepeatET 432",
@@ -290,6 +290,20 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminOrderListView", screen);
             Assert.Contains("#totalPriceTextView \"¤ 12.30\"", screen);
+        }
+
+        /// <summary>J60: the admin switches the scanner in the side menu: the next scan screen reads with the laser, without the camera's preview.</summary>
+        [Fact]
+        public async Task SwitchScannerRowTurnsTheNextScanScreenToTheLaser()
+        {
+            var output = await PhoneRun.Run(Then(AdminLogin(),
+                "tap titleTextView#8", "wait 1500",       // side menu: hello, language, currency, sampling, managerApproval, changeServer, changePass, switchScanner
+                "tap storeNameTextView#1", "wait 1500", "tap scanCartImageView", "wait 3500"));
+
+            Assert.Contains("#titleTextView \"Switch scanner\"", ScreenAfter(output, "tap titleTextView#8"));
+            var scan = PhoneRun.LastScreen(output);
+            Assert.Contains("== AdminScanCartView", scan);
+            Assert.Contains("#scanAreaLinearLayout [gone]", scan);
         }
 
         /// <summary>The screen printed after the first such command.</summary>

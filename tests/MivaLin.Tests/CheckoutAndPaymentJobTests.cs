@@ -70,7 +70,7 @@ namespace MivaLin.Tests
             var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
                 Basket("7290000000017", "7290000000024").Concat(new[] { "tap checkoutButton", "wait 3500", "screen", "scan WAVE0001", "wait 3000", "screen",
                     "@", "wait 3000", "screen", "type rateRatingBar 4", "type rateEditText Quick and easy", "tap rateFinishButton", "wait 3000", "screen",
-                    "tap titleTextView#3", "wait 3000", "screen", "tap viewHistoricalTransactionBtn", "wait 3000", "screen" }).ToArray());
+                    "tap titleTextView#4", "wait 3000", "screen", "tap viewHistoricalTransactionBtn", "wait 3000", "screen" }).ToArray());
 
             var screens = Screens(output);
             Assert.Contains("== GoToCheckoutView", screens[0]);

@@ -69,10 +69,10 @@ namespace MivaLin.Tests
             var commands = new System.Collections.Generic.List<string> { "wait 2000" };
             for (int i = 0; i < 10; i++) commands.Add("tap bottomLinearLayout");
             commands.AddRange(new[] { "tap adminLoginButton", "type passwordEditText 1234", "tap dialogOkButton", "wait 1500", "tap storeNameTextView#1", "wait 1500",
-                "tap titleTextView#8", "type proxyEditText 127.0.0.1:9", "tap saveButton", "wait 1500" });
+                "tap titleTextView#9", "type proxyEditText 127.0.0.1:9", "tap saveButton", "wait 1500" });
             var output = await PhoneRun.Run(commands.ToArray());
 
-            var settings = Screen(output, "> tap titleTextView#8");
+            var settings = Screen(output, "> tap titleTextView#9");
             Assert.Contains("== SettingsActivity", settings);
             Assert.Contains("#selectedItemTextView \"Production\"", settings);
             Assert.Contains("#serverIpEditText \"http://127.0.0.1:", settings);
@@ -118,9 +118,9 @@ namespace MivaLin.Tests
         [Fact]
         public async Task J36_TermsAndConditionsFromTheMenuOnlyNeedClosing()
         {
-            var output = await PhoneRun.Run("wait 2000", "tap titleTextView#4", "tap eulaCloseBtn");
+            var output = await PhoneRun.Run("wait 2000", "tap titleTextView#5", "tap eulaCloseBtn");
 
-            var eula = Screen(output, "> tap titleTextView#4");
+            var eula = Screen(output, "> tap titleTextView#5");
             Assert.Contains("#titleTextView \"Terms & conditions\"", eula);
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Close\"", eula);

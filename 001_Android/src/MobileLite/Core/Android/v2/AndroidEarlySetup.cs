@@ -10,6 +10,11 @@ namespace com.mivalin.android.core
             return new AppCoreEarlySetup();
         }
 
+        protected override UnmutableAttributes createUnmutableAttributes()
+        {
+            return new UnmutableAttributes(showSwitchScannerMenuComponent: true);
+        }
+
         protected override ISamplingEarlySetup CreateSamplingEarlySetup()
         {
             if (ConfigurationFlag.UsesWifiScale())
