@@ -22,6 +22,7 @@ namespace MivaLin.Server
     {
         public string minAppVersion, eulaVersion, pubSubHost, pubSubUser, pubSubPassword; public int pubSubPort, maxCartNum;
         public double weightTolerance; public bool allowSplitBill;
+        public int maxLogSize = 500000; public bool sendLogsToStorageEnabled = true; public bool shouldUpdateHhdVersion; public string apkInstallationPath;
     }
     public class SeedCart { public long id, storeId; public string barcode; public CartTypeContract type; public double weight; }
     public class SeedItem

@@ -133,9 +133,9 @@ namespace MivaLin.Server
             supportedCurrencies = new List<CurrencyContract> { new CurrencyContract("en-IE", "€", "Euro"), new CurrencyContract("en-US", "$", "US Dollar") },
             maxCartNum = b.seed.config.maxCartNum, supportedCartTypes = new List<CartTypeContract> { CartTypeContract.TROLLEY, CartTypeContract.BASKET },
             weightUOM = UnitOfMeasureContract.Kg, validationTimeout = 15000, shouldLogRequestResponse = false, autoPostAfterInterventions = false,
-            showCustomerTrustLevel = true, showRatePopup = true, shouldUpdateHhdVersion = false, allowSplitBill = b.seed.config.allowSplitBill,
-            weightWarningItems = 0, useOwnPackages = true, shouldRemoveCheckDigit = false, heartbeatEnabled = false, sendLogsToStorageEnabled = false,
-            postTicketTimeout = 15, defaultHandHeldScannerMode = HandHeldScannerModeContract.Trigger, maxLogSize = 500000,
+            showCustomerTrustLevel = true, showRatePopup = true, shouldUpdateHhdVersion = b.seed.config.shouldUpdateHhdVersion, allowSplitBill = b.seed.config.allowSplitBill,
+            weightWarningItems = 0, useOwnPackages = true, shouldRemoveCheckDigit = false, heartbeatEnabled = false, sendLogsToStorageEnabled = b.seed.config.sendLogsToStorageEnabled,
+            postTicketTimeout = 15, defaultHandHeldScannerMode = HandHeldScannerModeContract.Trigger, maxLogSize = b.seed.config.maxLogSize, apkInstallationPath = b.seed.config.apkInstallationPath,
             pubSubConnectionData = new PubSubConfigurationDataContract
             {
                 pubsubUrl = b.seed.config.pubSubHost, pubsubPort = b.seed.config.pubSubPort, pubsubUsername = b.seed.config.pubSubUser, pubsubPassword = b.seed.config.pubSubPassword

@@ -33,6 +33,9 @@ namespace MivaLin.Tests
         /// <paramref name="atMark"/> gets the server URL and what was printed so far (e.g. to play the cashier).</summary>
         public static Task<string> RunMarked(Func<string, string, Task> atMark, params string[] commands) => RunSessions(null, null, null, atMark, commands);
 
+        /// <summary>As RunMarked, with more server arguments (e.g. --data SEED).</summary>
+        public static Task<string> RunMarked(string[] serverArgs, Func<string, string, Task> atMark, params string[] commands) => RunSessions(serverArgs, null, null, atMark, commands);
+
         static async Task<string> RunSessions(string[] serverArgs, string[] environment, Func<string, Task> atServer, Func<string, string, Task> atMark, params string[][] sessions)
         {
             var server = MivaLin.Server.Program.Build(new[] { "--urls", "http://127.0.0.1:0" }.Concat(serverArgs ?? new string[0]).ToArray());

@@ -181,6 +181,33 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task J41_LogsPastTheConfiguredSizeReachTheStorage()
+        {
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"maxCartNum\": 3,", "\"maxCartNum\": 3, \"maxLogSize\": 3000,"));
+            Newtonsoft.Json.Linq.JToken stored = null;
+            try
+            {
+                // at the end, what the storage (the server replacement by default) holds in the retailer's logs bucket
+                var output = await PhoneRun.RunMarked(new[] { "--data", seed }, async (server, printed) =>
+                {
+                    using (var http = new System.Net.Http.HttpClient())
+                        stored = Newtonsoft.Json.Linq.JObject.Parse(await http.GetStringAsync(server + "/storage/v1/b/mivalin-hhd-logs/o"))["items"];
+                }, Then(FirstCart, "@"));
+
+                Assert.Contains("GetGoogleCloudTokenServiceAgent", output);
+                Assert.Contains("UploadFileServiceAgent", output);
+                Assert.NotEmpty(stored);
+                Assert.Matches("^logs/\\d{4}/\\d\\d/\\d\\d/.* - \\d+\\.txt$", (string)stored[0]["name"]);
+                Assert.True(int.Parse((string)stored[0]["size"]) >= 3000);
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+        }
+
+        [Fact]
         public async Task J42_LowBatteryAsksForARebootUnlessCharging()
         {
             var output = await PhoneRun.Run("wait 2000", "battery 5 charging", "battery 5");

@@ -1,7 +1,7 @@
 using System;
 
 namespace Shared {
-public class ConfigurationFlag : ConfigurationFlagBase {
+public class ConfigurationFlag : ConfigurationFlagBase, Shared.MivaLin.Interfaces.IBucketProvider {
 
     // The server comes from the setting MIVALIN_SERVER; by default the server replacement on this machine.
     public const string DefaultServer = "http://127.0.0.1:5080";
@@ -36,6 +36,15 @@ public class ConfigurationFlag : ConfigurationFlagBase {
 
     public override string getEulaUrl(string language) {
         return ServerIp() + "/eula_" + language + ".html";
+    }
+
+    // The logs' storage bucket, and the storage server (MIVALIN_STORAGE; by default the server replacement, which keeps them).
+    public string provideForLogs() {
+        return "mivalin-hhd-logs";
+    }
+
+    public static string StorageServer() {
+        return setting("MIVALIN_STORAGE") ?? setting("MIVALIN_SERVER") ?? DefaultServer;
     }
 
     // The sampling variant's scale: MIVALIN_SCALE=wifi for the RBC Wi-Fi scale, else the Bluetooth scale.

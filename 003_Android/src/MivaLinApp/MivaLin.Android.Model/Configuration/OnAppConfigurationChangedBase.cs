@@ -6,6 +6,7 @@ namespace Shared
         {
             SmartResolver.GetInstance<ICartTypesConfiguration>().SupportedCartTypes = null;
             SmartResolver.GetInstance<IApplicationLifecycleManager>().SetAppConfiguration(appConfiguration);
+            SmartResolver.GetInstance<UploadFileExecuter>().setIsSupported(appConfiguration.hhdConfiguration.sendLogsToStorageEnabled);
             handleConfiguraion(appConfiguration);
         }
 

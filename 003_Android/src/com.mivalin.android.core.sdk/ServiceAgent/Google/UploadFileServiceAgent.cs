@@ -43,7 +43,7 @@ namespace MivaLin.ServiceAgent.Google
       filePath = filePath.EndsWith('/') ? filePath : filePath + "/";
       string fullPath = filePath + fileName;
       
-      return "https://storage.googleapis.com/upload/storage/v1/b/" + bucketName + "/o?uploadType="+uloadTypeParam+"&name=" +  fullPath;
+      return ConfigurationFlag.StorageServer() + "/upload/storage/v1/b/" + bucketName + "/o?uploadType="+uloadTypeParam+"&name=" +  fullPath;
        
     }
 

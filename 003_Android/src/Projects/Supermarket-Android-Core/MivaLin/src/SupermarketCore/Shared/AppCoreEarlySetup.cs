@@ -9,6 +9,7 @@ namespace Shared {
             SmartResolver.RegisterSingleton<ILinkedItemModelInspector>(new LinkedItemModelInspector());
             SmartResolver.RegisterSingleton<IErrorModelInspector>(new ErrorModelInspector());
             SmartResolver.RegisterSingleton<ICustomerCardDataModelInspector>(new CustomerCardDataModelInspector());
+            SmartResolver.RegisterSingleton<Shared.MivaLin.Interfaces.IBucketProvider>(new ConfigurationFlag());
             base.RegisterEssential();
         }
 
