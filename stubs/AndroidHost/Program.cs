@@ -51,6 +51,7 @@ namespace AndroidHost
                 case "scan": com.mivalin.devices.standin.HostDevices.Scan(arg); break;
                 case "weigh": com.mivalin.devices.standin.HostDevices.Weigh(int.Parse(arg)); break;
                 case "battery": com.mivalin.devices.standin.HostDevices.Battery(int.Parse(arg), parts.Length > 2 && parts[2] == "charging"); break;
+                case "jobs": foreach (var job in Android.App.Job.JobScheduler.RunAll()) Console.WriteLine("[jobs] started " + job); break;
                 case "swipe": Swipe(arg, parts.Length > 2 ? parts[2] : "left"); break;
                 case "back": ActivityHost.PressBack(); break;
                 case "wait": ActivityHost.Pump(TimeSpan.FromMilliseconds(int.Parse(arg))); break;

@@ -63,6 +63,32 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task J3_NightlyUpdateJobAsksTheInstallerForTheConfiguredApk()
+        {
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"maxCartNum\": 3,",
+                "\"maxCartNum\": 3, \"shouldUpdateHhdVersion\": true, \"apkInstallationPath\": \"http://127.0.0.1/apk/mivalin-2.4.0.apk\","));
+            // the phone's time zone puts it in the job's hour (2:30 to 3:31): at 3:mm in the first half of an hour, else at 2:mm
+            var utc = DateTime.UtcNow;
+            var offset = ((utc.Minute < 30 ? 3 : 2) - utc.Hour + 48) % 24;
+            if (offset > 14) offset -= 24;
+            var zone = "TZ=Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset);
+            try
+            {
+                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, new[] { zone }, null, new[] { "wait 2000", "jobs", "wait 1500" });
+
+                var job = output.Substring(output.IndexOf("\n> jobs\n", StringComparison.Ordinal));
+                Assert.Contains("[jobs] started com.mivalin.android.core.AppUpdateJobService", job);
+                Assert.Contains("MobileConfigurationServiceAgent", job);
+                Assert.Contains("[device] install requested: http://127.0.0.1/apk/mivalin-2.4.0.apk", job);
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+        }
+
+        [Fact]
         public async Task J4_ProxySetInTheHiddenSettingsCarriesTheNextSignIn()
         {
             // the settings are in the admin's menu: the hidden 'Admin login' shows after quick taps on the menu's bottom bar

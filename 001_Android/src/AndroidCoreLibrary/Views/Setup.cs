@@ -60,6 +60,7 @@ namespace com.mivalin.android.core
             SmartResolver.RegisterSingleton<IWifiDeviceManager>(new WifiDeviceManagerStandIn());
             SmartResolver.RegisterSingleton<IScannerChooser>(new ScannerChooserStandIn());
             SmartResolver.RegisterSingleton<IScannerModeManager>(new ScannerModeManagerStandIn());
+            SmartResolver.RegisterType<ICheckForUpdatesExecuter>(() => new CheckForUpdatesExecuterStandIn());
         }
 
         private void registerServices()

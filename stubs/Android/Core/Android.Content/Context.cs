@@ -36,6 +36,7 @@ namespace Android.Content
             [ActivityService] = c => new Android.App.ActivityManager(),
             [WindowService] = c => Android.Views.WindowManager.Instance,
             [ConnectivityService] = c => Create("Android.Net.ConnectivityManager"),
+            [JobSchedulerService] = c => Android.App.Job.JobScheduler.Instance,
         };
 
         static Java.Lang.Object Create(string typeName)

@@ -107,6 +107,9 @@ namespace Android.Content
     public class ComponentName : Java.Lang.Object
     {
         public ComponentName(string package, string className) { PackageName = package; ClassName = className; }
+        public ComponentName(Context context, Java.Lang.Class cls) : this(context?.PackageName, cls.Name) { Type = cls.Type; }
+        /// <summary>The component's .NET class, when it was named by its class.</summary>
+        public System.Type Type { get; }
         public string PackageName { get; }
         public string ClassName { get; }
         public string ShortClassName => ClassName;

@@ -76,6 +76,15 @@ namespace Java.Lang
 
     public sealed class Void : Object { }
 
+    /// <summary>A class as Xamarin hands it to Java (Class.FromType), e.g. for a ComponentName.</summary>
+    public sealed class Class : Object
+    {
+        Class(Type type) { Type = type; }
+        public Type Type { get; }
+        public string Name => Type.FullName;
+        public static Class FromType(Type type) => new Class(type);
+    }
+
     public class Throwable : System.Exception
     {
         public Throwable() { }

@@ -1,5 +1,5 @@
 // Stand-in for the Android platform: small namespaces the code names (annotations, provider settings, hardware, media,
-// job service), as plain C#.
+// job service and scheduler), as plain C#.
 using System;
 using Android.App;
 
@@ -65,6 +65,63 @@ namespace Android.App.Job
         public event Action<JobParameters, bool> Finished;
 
         public void JobFinished(JobParameters @params, bool wantsReschedule) => Finished?.Invoke(@params, wantsReschedule);
+    }
+
+    public enum NetworkType { None = 0, Any = 1, Unmetered = 2, NotRoaming = 3, Cellular = 4 }
+
+    // A job to schedule: its id, its JobService, how often it runs.
+    public class JobInfo : Java.Lang.Object
+    {
+        public int Id { get; private set; }
+        public Android.Content.ComponentName Service { get; private set; }
+        public long IntervalMillis { get; private set; }
+        public bool IsPeriodic => IntervalMillis > 0;
+        public NetworkType NetworkType { get; private set; }
+
+        public class Builder : Java.Lang.Object
+        {
+            readonly JobInfo job = new JobInfo();
+            public Builder(int jobId, Android.Content.ComponentName jobService) { job.Id = jobId; job.Service = jobService; }
+            public Builder SetPeriodic(long intervalMillis) { job.IntervalMillis = intervalMillis; return this; }
+            public Builder SetRequiredNetworkType(NetworkType networkType) { job.NetworkType = networkType; return this; }
+            public JobInfo Build() => job;
+        }
+    }
+
+    // The system's job scheduler (Context.JobSchedulerService): keeps the scheduled jobs, one per id. Android starts
+    // them when their time comes; here the phone does when the host asks (RunAll): each job's JobService is created
+    // on the application's context and its OnStartJob called on the main thread.
+    public class JobScheduler : Java.Lang.Object
+    {
+        public const int ResultFailure = 0, ResultSuccess = 1;
+        public static JobScheduler Instance { get; } = new JobScheduler();
+
+        readonly System.Collections.Generic.Dictionary<int, JobInfo> jobs = new System.Collections.Generic.Dictionary<int, JobInfo>();
+
+        public int Schedule(JobInfo job)
+        {
+            lock (jobs) jobs[job.Id] = job;
+            return ResultSuccess;
+        }
+
+        public void Cancel(int jobId) { lock (jobs) jobs.Remove(jobId); }
+        public void CancelAll() { lock (jobs) jobs.Clear(); }
+        public System.Collections.Generic.IList<JobInfo> AllPendingJobs { get { lock (jobs) return new System.Collections.Generic.List<JobInfo>(jobs.Values); } }
+
+        /// <summary>Starts every scheduled job now, as when its period comes round; returns the services started.</summary>
+        public static System.Collections.Generic.IList<string> RunAll()
+        {
+            var started = new System.Collections.Generic.List<string>();
+            foreach (var job in Instance.AllPendingJobs)
+            {
+                if (!(job.Service?.Type != null && Activator.CreateInstance(job.Service.Type) is JobService service)) continue;
+                service.Attach(Application.Context);
+                service.OnCreate();
+                service.OnStartJob(new JobParameters(job.Id));
+                started.Add(job.Service.ClassName);
+            }
+            return started;
+        }
     }
 }
 

@@ -1,3 +1,5 @@
+using Android.App.Job;
+using Android.Content;
 using Android.Runtime;
 using MvvmCross.Platforms.Android.Core;
 using MvvmCross.Platforms.Android.Views;
@@ -19,6 +21,8 @@ namespace com.mivalin.android.core
         {
         }
 
+        const int AppUpdateJobId = 1;
+
         protected abstract AndroidBaseEarlySetup CreateEarlySetup();
 
         public override void OnCreate()
@@ -30,6 +34,18 @@ namespace com.mivalin.android.core
             CreateEarlySetup().InitializeEssentials();
 
             new ChargerListener().Register();
+            scheduleAppUpdateJob();
+        }
+
+        // The nightly self-update: the system runs AppUpdateJobService every hour, so that one run falls in the
+        // hour (2:30 to 3:31) in which the job looks for an update.
+        private void scheduleAppUpdateJob()
+        {
+            var jobInfo = new JobInfo.Builder(AppUpdateJobId, new ComponentName(this, Java.Lang.Class.FromType(typeof(AppUpdateJobService))))
+                .SetPeriodic(60 * 60 * 1000)
+                .SetRequiredNetworkType(NetworkType.Any)
+                .Build();
+            ((JobScheduler)GetSystemService(JobSchedulerService)).Schedule(jobInfo);
         }
     }
 }
