@@ -85,7 +85,7 @@ namespace MivaLin.Tests
         public async Task ManagerApprovalShowsItsQrCodeUntilClosed()
         {
             var output = await PhoneRun.Run(Then(AdminLogin(),
-                "tap titleTextView#4", "wait 1500",   // side menu: hello, language, Sampling, managerApproval
+                "tap titleTextView#5", "wait 1500",   // side menu: hello, language, currency, Sampling, managerApproval
                 "screen",
                 "tap closeButton"));
 
@@ -104,7 +104,7 @@ namespace MivaLin.Tests
         public async Task ChangedPasswordIsTheNewAdminLogin()
         {
             var output = await PhoneRun.Run(Then(AdminLogin(),
-                "tap titleTextView#6",                    // side menu: …, changePass
+                "tap titleTextView#7",                    // side menu: …, changePass
                 "type changePasswordExistingET 1234",
                 "type changePasswordNewPassET 4321",
                 "type changePasswordRepeatET 432",
@@ -158,13 +158,13 @@ namespace MivaLin.Tests
             editing = editing.Substring(0, editing.IndexOf("\n> ", 3));
             Assert.Contains("== MainActivity", editing);
             Assert.Contains("\"Admin mode - order ", editing);
-            Assert.Contains("#titleCurrencyView \"¤ 12.30\"", editing);
+            Assert.Contains("#titleCurrencyView \"€12.30\"", editing);
 
             Assert.Contains("PostOrderServiceAgent", output.Substring(output.LastIndexOf("\n> tap titleTextView#4")));
             var page = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminOrderPageView", page);
             Assert.Contains("#adminTitleItemCountTV \"3 items\"", page);
-            Assert.Contains("#adminOrderTotalPriceTV \"¤ 12.30\"", page);
+            Assert.Contains("#adminOrderTotalPriceTV \"€12.30\"", page);
             Assert.Contains("#adminOrderTV \"Pending payment\"", page);
         }
 
@@ -179,11 +179,11 @@ namespace MivaLin.Tests
                 "swipe lvItemsList#1 left", "tap \"Override price\"", "type newPriceValueEditText 5.00", "tap confirmButton", "wait 1500"));
 
             Assert.Contains("drawn \"Override price\"", ScreenAfter(output, "swipe lvItemsList#1 left"));
-            Assert.Contains("#currentPriceValueTextView \"¤ 9.90\"", ScreenAfter(output, "tap \"Override price\""));
+            Assert.Contains("#currentPriceValueTextView \"€9.90\"", ScreenAfter(output, "tap \"Override price\""));
             Assert.Contains("PriceOverrideServiceAgent", output);
             var basket = PhoneRun.LastScreen(output);
-            Assert.Contains("#itemPrice \"¤ 5.00\"", basket);
-            Assert.Contains("#titleCurrencyView \"¤ 7.40\"", basket);   // 2 milks 2.40 + the wine at 5.00
+            Assert.Contains("#itemPrice \"€5.00\"", basket);
+            Assert.Contains("#titleCurrencyView \"€7.40\"", basket);   // 2 milks 2.40 + the wine at 5.00
         }
 
         /// <summary>J11: an admin editing an order sells a department item: picks the department among the suggestions
@@ -200,7 +200,7 @@ namespace MivaLin.Tests
             Assert.Contains("#departmentTextView \"01 - Bakery\"", ScreenAfter(output, "tap TextView#1"));
             var basket = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Department sale\"", basket);
-            Assert.Contains("#titleCurrencyView \"¤ 5.90\"", basket);   // 2 milks 2.40 + 3.50
+            Assert.Contains("#titleCurrencyView \"€5.90\"", basket);   // 2 milks 2.40 + 3.50
         }
 
         /// <summary>J53: an order already sent to the POS offers re-sending it (the cashier's dots menu): confirmed, it is
@@ -286,7 +286,7 @@ namespace MivaLin.Tests
             var supervisor = PhoneRun.LastScreen(runs[1]);
             Assert.Contains("== AdminOrderListView", supervisor);
             Assert.Contains("\"Hello Sam Supervisor\"", supervisor);
-            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", supervisor);
+            Assert.Contains("#totalPriceTextView \"€12.30\"", supervisor);
             var sampler = PhoneRun.LastScreen(runs[2]);
             Assert.Contains("== SamplingStoreSelectionView", sampler);
             Assert.Contains("\"Hello Sue Sampler\"", sampler);
@@ -311,9 +311,9 @@ namespace MivaLin.Tests
             Assert.Contains("== AdminOrderListView", all);
             Assert.Contains("#activeOrderTextView \"2 Active orders\"", all);
             Assert.Contains("#orderIdTextView \"" + failed + "\"", all);
-            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", all);
+            Assert.Contains("#totalPriceTextView \"€12.30\"", all);
             Assert.Contains("#orderIdTextView \"" + open + "\"", all);
-            Assert.Contains("#totalPriceTextView \"¤ 2.05\"", all);
+            Assert.Contains("#totalPriceTextView \"€2.05\"", all);
             var found = ScreenAfter(output, "type searchTextEdit " + open);
             Assert.Contains("#activeOrderTextView \"1 Filtered orders\"", found);
             Assert.Contains("#orderIdTextView \"" + open + "\"", found);
@@ -335,7 +335,21 @@ namespace MivaLin.Tests
             Assert.Contains("== AdminScanCartView", output);
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminOrderListView", screen);
-            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", screen);
+            Assert.Contains("#totalPriceTextView \"€12.30\"", screen);
+        }
+
+        /// <summary>J60: the admin switches the scanner in the side menu: the next scan screen reads with the laser, without the camera's preview.</summary>
+        [Fact]
+        public async Task SwitchScannerRowTurnsTheNextScanScreenToTheLaser()
+        {
+            var output = await PhoneRun.Run(Then(AdminLogin(),
+                "tap titleTextView#8", "wait 1500",       // side menu: hello, language, currency, sampling, managerApproval, changeServer, changePass, switchScanner
+                "tap storeNameTextView#1", "wait 1500", "tap scanCartImageView", "wait 3500"));
+
+            Assert.Contains("#titleTextView \"Switch scanner\"", ScreenAfter(output, "tap titleTextView#8"));
+            var scan = PhoneRun.LastScreen(output);
+            Assert.Contains("== AdminScanCartView", scan);
+            Assert.Contains("#scanAreaLinearLayout [gone]", scan);
         }
 
         /// <summary>The screen printed after the first such command.</summary>
@@ -356,12 +370,12 @@ namespace MivaLin.Tests
             var status = ScreenAfter(output, "screen");
             Assert.Contains("== AdminOrderPageView", status);
             Assert.Contains("#adminTitleItemCountTV \"3 items\"", status);
-            Assert.Contains("#adminOrderTotalPriceTV \"¤ 12.30\"", status);
+            Assert.Contains("#adminOrderTotalPriceTV \"€12.30\"", status);
             Assert.Contains("#adminOrderTV \"Pending approval\"", status);
             var products = ScreenAfter(output, "tap productsButton");
             Assert.Contains("#itemNameTextView \"Red wine 0.75 l\"", products);
             Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
-            Assert.Contains("#itemPriceTextView \"¤ 2.40\"", products);
+            Assert.Contains("#itemPriceTextView \"€2.40\"", products);
             Assert.Contains("#intervention_age_yesBT \"YES\"\n", ScreenAfter(output, "tap interventionButton"));
             Assert.Contains("#interventionTopTitle \"Check the shopper is at least 18\"", ScreenAfter(output, "tap interventionButton"));
             Assert.Contains("ApproveInterventionServiceAgent", output);

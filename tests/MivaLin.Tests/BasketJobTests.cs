@@ -52,7 +52,7 @@ namespace MivaLin.Tests
             Assert.Contains("Service called - MivaLin.ServiceAgent.ApproveEulaServiceAgent", output);
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 0.00\"", screen);
+            Assert.Contains("#titleCurrencyView \"€0.00\"", screen);
             Assert.Contains("#titleTextView \"Transaction ", screen);
         }
 
@@ -76,7 +76,7 @@ namespace MivaLin.Tests
             Assert.Contains("#tvItemName \"Wholemeal bread\"", screen);
             Assert.Contains("#tvItemName \"Apples, marked down 30%\"", screen);
             Assert.DoesNotContain("Watermelon", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 7.06\"", screen);             // 1.80 + 0.25 + 2.40 + 2.61
+            Assert.Contains("#titleCurrencyView \"€7.06\"", screen);             // 1.80 + 0.25 + 2.40 + 2.61
         }
 
         [Fact]
@@ -89,14 +89,14 @@ namespace MivaLin.Tests
 
             var screen = PhoneRun.LastScreen(output.Substring(0, output.IndexOf("\n> scan 7290000000024")));
             Assert.Contains("#quantitySelector \"2\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 2.40\"", screen);
+            Assert.Contains("#titleCurrencyView \"€2.40\"", screen);
             var swiped = output.Substring(output.IndexOf("\n> swipe lvItemsList#1 left"));
-            Assert.Contains("#titleCurrencyView \"¤ 4.45\"", swiped);
+            Assert.Contains("#titleCurrencyView \"€4.45\"", swiped);
             Assert.Contains("drawn \"Remove\"", swiped.Substring(0, swiped.IndexOf("\n> tap")));
             var removed = PhoneRun.LastScreen(output);
             Assert.DoesNotContain("Cola", removed);
             Assert.Contains("#tvItemName \"Milk 1 l\"", removed);
-            Assert.Contains("#titleCurrencyView \"¤ 2.40\"", removed);
+            Assert.Contains("#titleCurrencyView \"€2.40\"", removed);
         }
 
         [Fact]
@@ -108,7 +108,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Yogurt\"", screen);
             Assert.Contains("#tvPromo \"3 for 2.00\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 0.90\"", screen);
+            Assert.Contains("#titleCurrencyView \"€0.90\"", screen);
         }
 
         [Fact]
@@ -122,7 +122,7 @@ namespace MivaLin.Tests
             Assert.Contains("#itemDescription \"Bundle - Breakfast bundle\"", popup);
             Assert.Contains("#tvItemName \"Milk 1 l\"", popup);
             Assert.Contains("#tvItemName \"White bread\"", popup);
-            Assert.Contains("#itemTotalPrice \"¤ 3.00\"", popup);
+            Assert.Contains("#itemTotalPrice \"€3.00\"", popup);
         }
 
         [Fact]
@@ -135,7 +135,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
             Assert.Contains("#tvItemName \"Gift card 25\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 25.00\"", screen);
+            Assert.Contains("#titleCurrencyView \"€25.00\"", screen);
         }
 
         [Fact]
@@ -157,7 +157,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
             Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 2.05\"", screen);
+            Assert.Contains("#titleCurrencyView \"€2.05\"", screen);
         }
 
         [Fact]
@@ -191,7 +191,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Yogurt\"", screen);
             Assert.Contains("#tvItemName \"Milk 1 l\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 2.10\"", screen);
+            Assert.Contains("#titleCurrencyView \"€2.10\"", screen);
         }
 
         [Fact]
@@ -208,7 +208,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Yogurt\"", screen);
             Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 4.15\"", screen);
+            Assert.Contains("#titleCurrencyView \"€4.15\"", screen);
         }
     }
 }

@@ -63,6 +63,32 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task J3_NightlyUpdateJobAsksTheInstallerForTheConfiguredApk()
+        {
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"maxCartNum\": 3,",
+                "\"maxCartNum\": 3, \"shouldUpdateHhdVersion\": true, \"apkInstallationPath\": \"http://127.0.0.1/apk/mivalin-2.4.0.apk\","));
+            // the phone's time zone puts it in the job's hour (2:30 to 3:31): at 3:mm in the first half of an hour, else at 2:mm
+            var utc = DateTime.UtcNow;
+            var offset = ((utc.Minute < 30 ? 3 : 2) - utc.Hour + 48) % 24;
+            if (offset > 14) offset -= 24;
+            var zone = "TZ=Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset);
+            try
+            {
+                var output = await PhoneRun.RunSessions(new[] { "--data", seed }, new[] { zone }, null, new[] { "wait 2000", "jobs", "wait 1500" });
+
+                var job = output.Substring(output.IndexOf("\n> jobs\n", StringComparison.Ordinal));
+                Assert.Contains("[jobs] started com.mivalin.android.core.AppUpdateJobService", job);
+                Assert.Contains("MobileConfigurationServiceAgent", job);
+                Assert.Contains("[device] install requested: http://127.0.0.1/apk/mivalin-2.4.0.apk", job);
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+        }
+
+        [Fact]
         public async Task J4_ProxySetInTheHiddenSettingsCarriesTheNextSignIn()
         {
             // the store's network is down at the start: the splash stays, and 9 quick touches on its image open the hidden settings
@@ -98,11 +124,28 @@ namespace MivaLin.Tests
         }
 
         [Fact]
+        public async Task J35_SecondLanguageAndCurrencyChosenInTheMenuShowOnTheBasket()
+        {
+            // the dropdowns' options open over the screen: the second of each is Español, then $ - US Dollar
+            var output = await PhoneRun.Run(Then(FirstCart, "tap selectedItemTextView#1", "tap TextView#2", "wait 1000",
+                "tap selectedItemTextView#2", "tap TextView#2", "wait 1000", "scan 7290000000017", "wait 1000"));
+
+            Assert.Contains("#titleTextView \"Currency\"", Screen(output, "> wait 1500"));
+            var basket = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", basket);
+            Assert.Contains("#selectedItemTextView \"Español\"", basket);
+            Assert.Contains("#titleTextView \"Artículos\"", basket);
+            Assert.Contains("#titleTextView \"Moneda\"", basket);
+            Assert.Contains("#itemPrice \"$1.20\"", basket);
+            Assert.Contains("#titleCurrencyView \"$1.20\"", basket);
+        }
+
+        [Fact]
         public async Task J36_TermsAndConditionsFromTheMenuOnlyNeedClosing()
         {
-            var output = await PhoneRun.Run("wait 2000", "tap titleTextView#4", "tap eulaCloseBtn");
+            var output = await PhoneRun.Run("wait 2000", "tap titleTextView#5", "tap eulaCloseBtn");
 
-            var eula = Screen(output, "> tap titleTextView#4");
+            var eula = Screen(output, "> tap titleTextView#5");
             Assert.Contains("#titleTextView \"Terms & conditions\"", eula);
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Close\"", eula);
@@ -160,6 +203,42 @@ namespace MivaLin.Tests
             var after = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", after);
             Assert.DoesNotContain("Store Wi-Fi available", after);
+        }
+
+        [Fact]
+        public async Task J41_LogsPastTheConfiguredSizeReachTheStorage()
+        {
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"maxCartNum\": 3,", "\"maxCartNum\": 3, \"maxLogSize\": 3000,"));
+            Newtonsoft.Json.Linq.JToken stored = null;
+            try
+            {
+                // at the end, what the storage (the server replacement by default) holds in the retailer's logs bucket
+                var output = await PhoneRun.RunMarked(new[] { "--data", seed }, async (server, printed) =>
+                {
+                    using (var http = new System.Net.Http.HttpClient())
+                        stored = Newtonsoft.Json.Linq.JObject.Parse(await http.GetStringAsync(server + "/storage/v1/b/mivalin-hhd-logs/o"))["items"];
+                }, Then(FirstCart, "@"));
+
+                Assert.Contains("GetGoogleCloudTokenServiceAgent", output);
+                Assert.Contains("UploadFileServiceAgent", output);
+                Assert.NotEmpty(stored);
+                Assert.Matches("^logs/\\d{4}/\\d\\d/\\d\\d/.* - \\d+\\.txt$", (string)stored[0]["name"]);
+                Assert.True(int.Parse((string)stored[0]["size"]) >= 3000);
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+        }
+
+        [Fact]
+        public async Task J42_LowBatteryAsksForARebootUnlessCharging()
+        {
+            var output = await PhoneRun.Run("wait 2000", "battery 5 charging", "battery 5");
+
+            Assert.DoesNotContain("[device] reboot", Screen(output, "> battery 5 charging"));
+            Assert.Contains("[device] reboot requested", Screen(output, "> battery 5"));
         }
 
         static string[] Then(string[] first, params string[] more)
