@@ -291,7 +291,8 @@ namespace MivaLin.Server
         }
 
         /// <summary>Items scanned offline: the order takes the device's list as it stands; barcodes the catalogue
-        /// does not know come back as item errors.</summary>
+        /// does not know come back as item errors, and so do linked items, markdown items without their weight and
+        /// gift cards scanned offline (as the linked, markdown and online item errors the app resolves).</summary>
         static object Sync(Backend b, Req r)
         {
             var device = b.DeviceById(r.Long("deviceId") ?? 0) ?? r.Session.device;
@@ -302,12 +303,34 @@ namespace MivaLin.Server
             var items = r.Body["scannedItems"] as JArray;
             if (items != null)
             {
+                var before = order.lines.Where(l => l.bundleId == null).Select(l => l.scannedBarcode).ToList();
                 order.lines.RemoveAll(l => l.bundleId == null);
                 foreach (var x in items)
                 {
                     string barcode = (string)x["scannedBarcode"];
                     var (item, embedded) = b.Find(barcode);
-                    if (item == null) { errors.Add(new ItemErrorContract(barcode, null, "item not found", "item not found", null, 101, null)); continue; }
+                    if (item == null) { errors.Add(new ItemErrorContract(barcode, null, "item not found", null, null, 101, null)); continue; }
+                    // an item scanned offline (the order did not hold it before) that needs the shopper online comes back as the error the app resolves:
+                    // the loaf to choose, the weight of a markdown item, the activation code of a gift card
+                    if (!before.Contains(barcode))
+                    {
+                        if (item.linked?.Count > 0)
+                        {
+                            errors.Add(new LinkedItemErrorContract(barcode, null, "choose the item", item.description, null, 118, item.itemId,
+                                item.linked.Select(l => b.Find(l).item).Where(l => l != null).Select(l => new LinkedItemContract { barcode = l.barcode, itemId = l.itemId, description = l.description, units = 1 }).ToList()));
+                            continue;
+                        }
+                        if (item.markdownPercent > 0 && embedded == null && ((double?)x["weight"] ?? 0) <= 0)
+                        {
+                            errors.Add(new MarkdownItemErrorContract(barcode, null, "enter the weight of the item", item.description, null, 124, item.itemId));
+                            continue;
+                        }
+                        if (item.giftCard)
+                        {
+                            errors.Add(new OnlineItemErrorContract(barcode, null, "gift card needs its activation code", item.description, null, 121, barcode, null, item.itemId));
+                            continue;
+                        }
+                    }
                     int quantity = Math.Max(1, (int?)x["quantity"] ?? 1);
                     double weight = embedded ?? (double?)x["weight"] ?? item.unitWeight * quantity;
                     order.lines.Add(new Line { id = b.NextId(), item = item, scannedBarcode = barcode, quantity = quantity, weight = weight, entryMethod = x["entryMethod"]?.ToObject<BarcodeEntryMethodContract>() });

@@ -2018,6 +2018,9 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0801b3
 			public static int wellDoneTextView = 2131231155;
 			
+			// aapt resource value: 0x7f082000
+			public static int itemErrorsRecyclerView = 2131238912;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -2414,6 +2417,9 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0b007f
 			public static int view_pos_payment = 2131427455;
+			
+			// aapt resource value: 0x7f0b2000
+			public static int view_online_item_errors = 2131435520;
 			
 			static Layout()
 			{
@@ -3058,6 +3064,12 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0e6702
 			public static int samplingChosenItemManualAddButton = 2131650306;
+			
+			// aapt resource value: 0x7f0e2000
+			public static int Title_101 = 2131632128;
+			
+			// aapt resource value: 0x7f0e2001
+			public static int remove = 2131632129;
 			
 			static String()
 			{

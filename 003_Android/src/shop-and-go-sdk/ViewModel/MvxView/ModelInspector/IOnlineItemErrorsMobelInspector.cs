@@ -9,6 +9,8 @@ namespace Shared
 
         ItemErrorContainer container { get; }
 
+        bool needsToRefresh { get; }
+
         void refresh();
 
         bool shouldMoveForeward { get; set; }
