@@ -201,5 +201,29 @@ namespace MivaLin.Tests
             Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
             Assert.Contains("#titleCurrencyView \"¤ 4.15\"", screen);
         }
+
+        [Fact]
+        public async Task ItemErrorsOfAnOfflineSyncAreListedAndAChosenLinkedItemIsAdded()
+        {
+            var output = await PhoneRun.Run(
+                url => OnceTheOrderHasAnItem(url, http => Post(http, "/net/down?seconds=8", new { })),
+                After("scan 7290000000017", "wait 3000", "scan 7290000000109", "wait 2000", "tap dialogOkButton", "scan 7290000000999", "wait 7000",
+                    "scan 7290000000024", "wait 3000", "screen", "tap actionButton", "wait 1000", "tap itemRowConstraintLayout#2", "wait 2500", "screen",
+                    "tap doneButton", "wait 2500", "screen"));
+
+            var errors = output.Substring(output.IndexOf("\n> screen"), output.IndexOf("\n> tap actionButton") - output.IndexOf("\n> screen"));
+            Assert.Contains("== OnlineItemErrorsView", errors);
+            Assert.Contains("#titleTextView \"Linked item not available offline\"", errors);
+            Assert.Contains("#titleTextView \"Bread (choose the loaf)\"", errors);
+            Assert.Contains("#errorTextView \"Item not found\"", errors);          // the barcode the catalogue does not know
+            Assert.Contains("#detailsTextView \"7290000000999\"", errors);
+            Assert.Contains("#doneButton \"Done\"", errors);
+            var handled = output.Substring(output.IndexOf("\n> tap itemRowConstraintLayout#2"), output.IndexOf("\n> tap doneButton") - output.IndexOf("\n> tap itemRowConstraintLayout#2"));
+            Assert.DoesNotContain("Bread (choose the loaf)", handled);
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", screen);
+            Assert.Contains("#tvItemName \"Wholemeal bread\"", screen);
+            Assert.Contains("#titleCurrencyView \"¤ 5.65\"", screen);             // 1.20 + 2.05 + 2.40
+        }
     }
 }

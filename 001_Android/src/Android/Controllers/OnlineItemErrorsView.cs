@@ -41,6 +41,13 @@ namespace com.mivalin.android.core
             this.safeClickImposer.Impose(doneButton, ViewModel.doneButtonClicked);
         }
 
+        protected override void OnResume()
+        {
+            base.OnResume();
+            // an item handled on another screen (a gift card activated) is dropped from the list on the way back
+            ViewModel.onlineModelInspector.refresh();
+        }
+
         protected override void OnPause()
         {
             base.OnPause();
