@@ -366,7 +366,8 @@ namespace MivaLin.Server
                 probability = passed ? 0.99 : 0.05, isSuccessfull = passed, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
                 possibleMissingItems = guesses,
                 validationData = new List<ValidationDataContract> { new ValidationDataContract { weight = measured } },
-                validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(measured, expected, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED } }
+                validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(measured, expected, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
+                    validationReason = passed ? ValidationReasonContract.Okay : measured > expected ? ValidationReasonContract.ValidationOverWeight : ValidationReasonContract.ValidationUnderWeight } }
             });
             RaiseInterventions(b, order);
             Settle(order);

@@ -90,17 +90,25 @@ namespace MivaLin.Tests
         }
 
         // J22: the wave box weighs far more than the order holds: the validation fails and the shopper is sent to the
-        // attendant; back returns to the basket
+        // attendant with the reason; "try again" validates anew at the wave box; back returns to the basket
         [Fact]
         public async Task FailedValidationSendsTheShopperToTheAttendant()
         {
             var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/box/setweight?box=WAVE0001&kg=40"),
-                Basket("7290000000017").Concat(new[] { "@", "tap checkoutButton", "wait 3500", "scan WAVE0001", "wait 3000", "screen", "back", "wait 2000", "screen" }).ToArray());
+                Basket("7290000000017").Concat(new[] { "@", "tap checkoutButton", "wait 3500", "scan WAVE0001", "wait 3000", "screen",
+                    "tap tryAgainButton", "wait 3000", "scan WAVE0001", "wait 3000", "screen", "back", "wait 2000", "screen" }).ToArray());
 
             var screens = Screens(output);
             Assert.Contains("== EwpsView", screens[1]);
-            Assert.Contains("== MainActivity", screens[2]);
-            Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[2]);
+            Assert.Contains("#reasonTitleTextView \"Over weight\"", screens[1]);
+            Assert.Contains("#reasonDescriptionTextView \"The cart weighs more than expected.\"", screens[1]);
+            Assert.Contains("#tryAgainButton \"Try again\"", screens[1]);
+            Assert.Contains("#backToOrderButton \"Back to order\"", screens[1]);
+            Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[1]);
+            Assert.Contains("== EwpsView", screens[2]);
+            Assert.Equal(2, Regex.Matches(output, "Service called - .*OrderValidateServiceAgent").Count);
+            Assert.Contains("== MainActivity", screens[3]);
+            Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[3]);
         }
 
         // J23: the cart weighs a cola less than the order: the cola is guessed as scanned but not taken; removing it

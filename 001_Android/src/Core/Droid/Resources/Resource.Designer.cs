@@ -2021,6 +2021,18 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f082000
 			public static int itemErrorsRecyclerView = 2131238912;
 			
+			// aapt resource value: 0x7f082001
+			public static int reasonTitleTextView = 2131238913;
+			
+			// aapt resource value: 0x7f082002
+			public static int reasonDescriptionTextView = 2131238914;
+			
+			// aapt resource value: 0x7f082003
+			public static int reasonImageView = 2131238915;
+			
+			// aapt resource value: 0x7f082004
+			public static int backToOrderButton = 2131238916;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -3070,6 +3082,9 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0e2001
 			public static int remove = 2131632129;
+			
+			// aapt resource value: 0x7f0e2002
+			public static int backToOrder = 2131632130;
 			
 			static String()
 			{

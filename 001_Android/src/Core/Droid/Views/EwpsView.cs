@@ -25,6 +25,24 @@ namespace com.mivalin.android.core
         private Button backToOrderButton;
         private Button tryAgainButton;
 
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            overrideFonts(false);
+
+            this.titleTextView = FindViewById<SmartScalableTextView > ( Resource.Id.titleTextView );
+            this.reasonTitleTextView = FindViewById<SmartScalableTextView > ( Resource.Id.reasonTitleTextView );
+            this.reasonDescriptionTextView = FindViewById<SmartScalableTextView > ( Resource.Id.reasonDescriptionTextView );
+            this.reasonImageView = FindViewById<ImageView > ( Resource.Id.reasonImageView );
+            this.backToOrderButton = FindViewById<Button > ( Resource.Id.backToOrderButton );
+            this.tryAgainButton = FindViewById<Button > ( Resource.Id.tryAgainButton );
+            overrideFonts(true, titleTextView);
+
+            setHeader ();
+            EwpsValidationReason validationReason = ViewModel.getEwpsReason ();
+            setValidationReason ( validationReason );
+            setButtons ( validationReason );
+        }
 
         private void setHeader ()
         {

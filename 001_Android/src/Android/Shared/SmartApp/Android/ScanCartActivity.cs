@@ -26,6 +26,7 @@ namespace com.mivalin.android.core
         {
             base.OnCreate(bundle);
             setNavBar();
+            backBtnLayout = FindViewById<RelativeLayout>(Resource.Id.backLayout);
 
             ImageView scanInstructionImage = FindViewById<ImageView>(Resource.Id.scanInstructionImage);
             string instructionDrawableName = ViewModel.getInstructionDrawableName();

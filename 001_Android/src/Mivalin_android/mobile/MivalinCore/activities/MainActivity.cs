@@ -95,7 +95,6 @@ namespace com.mivalin.android.core
        
             overrideFonts(false, null);
             setHeader();
-            this.CreateBinding().For(v => v.ShouldReloadHeaderComponents).To((MainViewModel vm) => vm.HasBags).Apply();
 
             _itemsListView = base.FindViewById<RecyclerView>(Resource.Id.lvItemsList);
             if (_itemsListView is BindableGroupRecyclerView)
@@ -556,6 +555,8 @@ namespace com.mivalin.android.core
             this.CreateBinding(totalsHeader).For(header => header.TotalVatIncludedPrice).To((MainViewModel vm) => vm.Price).Apply();
             this.CreateBinding(totalsHeader).For(header => header.TotalVatExcludedPrice).To((MainViewModel vm) => vm.TotalGrossPrice).Apply();
             this.CreateBinding(totalsHeader).For(header => header.TotalDiscount).To((MainViewModel vm) => vm.TotalReductionPrice).Apply();
+            // the header builds its components once attached to the window (after OnResume): only then can it reload them
+            this.CreateBinding().For(v => v.ShouldReloadHeaderComponents).To((MainViewModel vm) => vm.HasBags).Apply();
         }
 
         private void bindTotalItems(TextView textView)
