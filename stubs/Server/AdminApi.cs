@@ -60,10 +60,11 @@ namespace MivaLin.Server
             Map("POST", V4 + "/store/activity/user", Access.Operator, activities);
             Map("POST", "/services/v2/store/activity/user", Access.Operator, activities);
             // the order list: one order by id, else the store's orders (with the cart barcode, those holding that cart), newest first
-            Map("POST", V4 + "/order/header", Access.Operator, r =>
+            // staff see every order; a shopper's device (the till screen asking whether its order was paid) only its own
+            Map("POST", V4 + "/order/header", Access.Device, r =>
             {
                 long? orderId = r.Long("orderId"), storeId = r.Long("storeId"); var cart = b.Cart(r.Str("cartBarcode"));
-                var list = b.orders.Values.Where(o => orderId != null ? o.id == orderId
+                var list = b.orders.Values.Where(o => r.Session.op != null || o.deviceId == r.Session.device?.id).Where(o => orderId != null ? o.id == orderId
                     : (storeId == null || o.storeId == storeId) && (r.Str("cartBarcode") == null || cart != null && o.cartIds.Contains(cart.id)));
                 return new OrderHeaderResponse { orders = list.OrderByDescending(o => o.id).Select(b.HeaderContract).ToList() };
             });

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -63,7 +65,8 @@ namespace MivaLin.Tests
         }
 
         // J20, J21, J27, J30 (OrderPaid), J31: to checkout, exit wave barcode, validation, posted to the till, the cashier
-        // takes the money, the push moves the phone on to rating, the rating is sent and the phone is ready for the next shopper
+        // takes the money, the push moves the phone on to rating, the rating is sent and the phone is ready for the next shopper;
+        // without the push (a store whose pub/sub port is closed) pulling the till screen down learns that the order was paid
         [Fact]
         public async Task CheckoutPaidAtTheCashierThenRated()
         {
@@ -75,6 +78,7 @@ namespace MivaLin.Tests
             var screens = Screens(output);
             Assert.Contains("== GoToCheckoutView", screens[0]);
             Assert.Contains("#splitBillButton \"SPLIT BILL\"", screens[0]);
+            Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
             Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[1]);
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));
@@ -87,6 +91,30 @@ namespace MivaLin.Tests
             Assert.Contains("#historicalTransactionAmount \"¤ 3.25\"", screens[5]);
             Assert.Contains("== InvoiceView", screens[6]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.GetInvoiceImageServiceAgent", output);
+
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"pubSubPort\": 5672", "\"pubSubPort\": 1"));
+            try
+            {
+                // the cashier takes the money for the shopper's order (the first one the server opens) once it is at the till
+                output = await PhoneRun.RunSessions(new[] { "--data", seed }, null, server =>
+                {
+                    Task.Run(async () =>
+                    {
+                        for (int i = 0; i < 240 && !(await Post(server + "/pos/pay?orderId=1008")).Contains("\"Paid\""); i++) await Task.Delay(500);
+                    });
+                    return Task.CompletedTask;
+                }, AtTheExit("7290000000017").Concat(new[] { "screen", "swipe refreshLayout down", "wait 3000", "screen" }).ToArray());
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+
+            screens = Screens(output);
+            Assert.Contains("== PosPaymentView", screens[0]);
+            Assert.Contains("Service called - MivaLin.ServiceAgent.OrderListServiceAgent", output);
+            Assert.Contains("== RateYourExperienceView", screens[1]);
         }
 
         // J22: the wave box weighs far more than the order holds: the validation fails and the shopper is sent to the

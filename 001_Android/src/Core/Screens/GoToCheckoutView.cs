@@ -28,6 +28,7 @@ namespace com.mivalin.android.core
             base.OnCreate(bundle);
 
             setNavBar();
+            bindTotals();
             overrideFonts(true, FindViewById(Resource.Id.contentLayout));
             overrideFonts(false, FindViewById(Resource.Id.navBarLayout));
 

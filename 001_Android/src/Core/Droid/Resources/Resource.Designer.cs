@@ -3086,6 +3086,12 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e2002
 			public static int backToOrder = 2131632130;
 			
+			// aapt resource value: 0x7f0e2003
+			public static int Title_242 = 2131632131;
+			
+			// aapt resource value: 0x7f0e2004
+			public static int Description_242 = 2131632132;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

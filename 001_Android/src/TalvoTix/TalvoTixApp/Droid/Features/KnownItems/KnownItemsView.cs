@@ -40,6 +40,7 @@ namespace com.mivalin.android.core
             base.OnCreate(bundle);
 
             setNavBar();
+            bindTotals();
             setBanner();
 
             setButtons();
