@@ -90,6 +90,7 @@ namespace MivaLin.Tests
             Assert.Contains("== HistoricalTransactionsView", screens[5]);
             Assert.Contains("#historicalTransactionAmount \"¤ 3.25\"", screens[5]);
             Assert.Contains("== InvoiceView", screens[6]);
+            Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[6]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.GetInvoiceImageServiceAgent", output);
 
             var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
@@ -187,6 +188,7 @@ namespace MivaLin.Tests
             var screens = Screens(output);
             Assert.Contains("== SplitBillView", screens[0]);
             Assert.Contains("#itemDescriptionTextView \"Cola 1.5 l\"", screens[0]);
+            Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
             Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[1]);
             Assert.Contains("== PosPaymentView", screens[2]);

@@ -25,6 +25,7 @@ namespace com.mivalin.android.core {
             this.SetContentView(Resource.Layout.view_split_bill);
 
             setNavBar();
+            topNavBarView.TotalVatIncludedPrice = ViewModel.GetSmartOrder().totalPrice;
             base.overrideFonts();
 
             var doneButton = FindViewById<SmartButton>(Resource.Id.doneButton);

@@ -42,6 +42,13 @@ namespace com.mivalin.android.core
             base.OnCreate(bundle);
             this.SetContentView(Resource.Layout.view_invoice);
             setNavBar();
+            // the total of the order whose invoice this is: the one just paid, else the one chosen in the history
+            var order = SmartResolver.GetInstance<IInvoiceNavigator>().orderFinished ? ViewModel.GetSmartOrder()
+                : SmartResolver.GetInstance<IHistoricalOrdersModelInspector>().HistoricalOrders?.Find(o => o.id == ViewModel.historicalOrdersModelInspector.OrderId);
+            if (order != null)
+            {
+                topNavBarView.TotalVatIncludedPrice = order.totalPrice;
+            }
             
             this.overrideFonts(false);
             FontsManager.Instance.overrideFont(FindViewById<SmartScalableTextView>(Resource.Id.shareTextView));

@@ -38,6 +38,12 @@ namespace com.mivalin.android.core
             setNavBar();
             overrideFonts(false);
 
+            var totalsIncludingVATView = topNavBarView?.getTotalVatIncludedTextView();
+            if (totalsIncludingVATView != null)
+            {
+                this.CreateBinding(totalsIncludingVATView).For(tv => tv.Currency).To<PaymentOptionsViewModel>(vm => vm.Price).Apply();
+            }
+
             var list = new List<View>
             {
                 FindViewById(Resource.Id.wellDoneTextView),
