@@ -50,6 +50,7 @@ namespace MivaLin.Tests
             var output = await PhoneRun.Run(After("screen"));
 
             Assert.Contains("Service called - MivaLin.ServiceAgent.ApproveEulaServiceAgent", output);
+            Assert.DoesNotContain("failed: NullReferenceException", output);      // the header's bindings wait for the header
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
             Assert.Contains("#titleCurrencyView \"¤ 0.00\"", screen);

@@ -9,13 +9,14 @@ namespace MivaLin.Tests
         [Fact]
         public async Task NewDeviceSignsInAndIsAskedToScanACart()
         {
-            var output = await PhoneRun.Run("screen");
+            var output = await PhoneRun.Run("back", "screen");
 
             Assert.Contains("Application Created", output);
             Assert.Contains("SplashScreenViewModel - ViewModelLifecycle - OnViewCreate", output);
             Assert.Contains("Sign in ended", output);
             Assert.Contains("== ScanCartActivity", PhoneRun.LastScreen(output));
             Assert.Contains("#scanCartTextView", PhoneRun.LastScreen(output));
+            Assert.Contains("== toast \"Press back again to exit\"", output);   // the back key on the first screen
         }
     }
 }
