@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -63,7 +65,8 @@ namespace MivaLin.Tests
         }
 
         // J20, J21, J27, J30 (OrderPaid), J31: to checkout, exit wave barcode, validation, posted to the till, the cashier
-        // takes the money, the push moves the phone on to rating, the rating is sent and the phone is ready for the next shopper
+        // takes the money, the push moves the phone on to rating, the rating is sent and the phone is ready for the next shopper;
+        // without the push (a store whose pub/sub port is closed) pulling the till screen down learns that the order was paid
         [Fact]
         public async Task CheckoutPaidAtTheCashierThenRated()
         {
@@ -75,6 +78,7 @@ namespace MivaLin.Tests
             var screens = Screens(output);
             Assert.Contains("== GoToCheckoutView", screens[0]);
             Assert.Contains("#splitBillButton \"SPLIT BILL\"", screens[0]);
+            Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));
@@ -86,21 +90,54 @@ namespace MivaLin.Tests
             Assert.Contains("== HistoricalTransactionsView", screens[5]);
             Assert.Contains("#historicalTransactionAmount \"€3.25\"", screens[5]);
             Assert.Contains("== InvoiceView", screens[6]);
+            Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[6]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.GetInvoiceImageServiceAgent", output);
+
+            var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"pubSubPort\": 5672", "\"pubSubPort\": 1"));
+            try
+            {
+                // the cashier takes the money for the shopper's order (the first one the server opens) once it is at the till
+                output = await PhoneRun.RunSessions(new[] { "--data", seed }, null, server =>
+                {
+                    Task.Run(async () =>
+                    {
+                        for (int i = 0; i < 240 && !(await Post(server + "/pos/pay?orderId=1008")).Contains("\"Paid\""); i++) await Task.Delay(500);
+                    });
+                    return Task.CompletedTask;
+                }, AtTheExit("7290000000017").Concat(new[] { "screen", "swipe refreshLayout down", "wait 3000", "screen" }).ToArray());
+            }
+            finally
+            {
+                File.Delete(seed);
+            }
+
+            screens = Screens(output);
+            Assert.Contains("== PosPaymentView", screens[0]);
+            Assert.Contains("Service called - MivaLin.ServiceAgent.OrderListServiceAgent", output);
+            Assert.Contains("== RateYourExperienceView", screens[1]);
         }
 
         // J22: the wave box weighs far more than the order holds: the validation fails and the shopper is sent to the
-        // attendant; back returns to the basket
+        // attendant with the reason; "try again" validates anew at the wave box; back returns to the basket
         [Fact]
         public async Task FailedValidationSendsTheShopperToTheAttendant()
         {
             var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/box/setweight?box=WAVE0001&kg=40"),
-                Basket("7290000000017").Concat(new[] { "@", "tap checkoutButton", "wait 3500", "scan WAVE0001", "wait 3000", "screen", "back", "wait 2000", "screen" }).ToArray());
+                Basket("7290000000017").Concat(new[] { "@", "tap checkoutButton", "wait 3500", "scan WAVE0001", "wait 3000", "screen",
+                    "tap tryAgainButton", "wait 3000", "scan WAVE0001", "wait 3000", "screen", "back", "wait 2000", "screen" }).ToArray());
 
             var screens = Screens(output);
             Assert.Contains("== EwpsView", screens[1]);
-            Assert.Contains("== MainActivity", screens[2]);
-            Assert.Contains("#titleCurrencyView \"€1.20\"", screens[2]);
+            Assert.Contains("#reasonTitleTextView \"Over weight\"", screens[1]);
+            Assert.Contains("#reasonDescriptionTextView \"The cart weighs more than expected.\"", screens[1]);
+            Assert.Contains("#tryAgainButton \"Try again\"", screens[1]);
+            Assert.Contains("#backToOrderButton \"Back to order\"", screens[1]);
+            Assert.Contains("#titleCurrencyView \"€1.20\"", screens[1]);
+            Assert.Contains("== EwpsView", screens[2]);
+            Assert.Equal(2, Regex.Matches(output, "Service called - .*OrderValidateServiceAgent").Count);
+            Assert.Contains("== MainActivity", screens[3]);
+            Assert.Contains("#titleCurrencyView \"€1.20\"", screens[3]);
         }
 
         // J23: the cart weighs a cola less than the order: the cola is guessed as scanned but not taken; removing it
@@ -151,6 +188,7 @@ namespace MivaLin.Tests
             var screens = Screens(output);
             Assert.Contains("== SplitBillView", screens[0]);
             Assert.Contains("#itemDescriptionTextView \"Cola 1.5 l\"", screens[0]);
+            Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
             Assert.Contains("== PosPaymentView", screens[2]);

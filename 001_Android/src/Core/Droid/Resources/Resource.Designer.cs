@@ -2035,6 +2035,20 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f085005
 			public static int image = 2131251205;
+			// aapt resource value: 0x7f082000
+			public static int itemErrorsRecyclerView = 2131238912;
+			
+			// aapt resource value: 0x7f082001
+			public static int reasonTitleTextView = 2131238913;
+			
+			// aapt resource value: 0x7f082002
+			public static int reasonDescriptionTextView = 2131238914;
+			
+			// aapt resource value: 0x7f082003
+			public static int reasonImageView = 2131238915;
+			
+			// aapt resource value: 0x7f082004
+			public static int backToOrderButton = 2131238916;
 			
 			static Id()
 			{
@@ -2432,6 +2446,9 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0b007f
 			public static int view_pos_payment = 2131427455;
+			
+			// aapt resource value: 0x7f0b2000
+			public static int view_online_item_errors = 2131435520;
 			
 			static Layout()
 			{
@@ -4062,6 +4079,8 @@ namespace com.mivalin.android.core
 			
 			// aapt resource value: 0x7f0e1144
 			public static int quantityPlus = 2131628356;
+			// aapt resource value: 0x7f0e2002
+			public static int backToOrder = 2131632130;
 			
 			static String()
 			{
