@@ -52,6 +52,7 @@ namespace MivaLin.Server
         public List<BundleContract> bundles = new List<BundleContract>(); public List<AbstractInterventionResultContract> interventions = new List<AbstractInterventionResultContract>();
         public List<ValidationDetailsContract> validations = new List<ValidationDetailsContract>(); public ActionContract validationOverride;
         public long? checkoutTime, operatorId, paidFrom; public SmartOrderRateDto rate; public bool pushed, rescanned; public GenerateInvoiceRequest invoiceData;
+        public string box;   // the wave box of the last validation
     }
 
     public partial class Backend
@@ -70,6 +71,7 @@ namespace MivaLin.Server
         {
             seed = JsonConvert.DeserializeObject<Seed>(File.ReadAllText(dataFile));
             this.push = push;
+            if (seed.config.pubSubPort > 0) push.Port = seed.config.pubSubPort;   // the port the app is told to consume from
             foreach (var s in seed.weightSignatures ?? new List<SeedSignature>())
                 samples[s.itemId] = s.samples.Select(w => new SampleContract(NextId(), w, null, s.itemId, false, Now())).ToList();
         }

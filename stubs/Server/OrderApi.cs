@@ -11,6 +11,7 @@ using Shared.MivaLin.Contracts.Model;
 using Shared.MivaLin.Model;
 using Shared.MivaLin.Contracts.Requests;
 using Shared.MivaLin.Contracts.Responses;
+using Shared.MivaLin.Tools.Barcoder;
 using com.mivalin.devices.api;
 using static MivaLin.Server.Program;
 
@@ -89,7 +90,7 @@ namespace MivaLin.Server
             Map("POST", V4 + "/order/lookup", Access.Device, lookup);
             Map("POST", "/services/order/lookup", Access.Device, lookup);
             // take over an order on this device: the order barcode carries the order id
-            Map("POST", V4 + "/order/scan", Access.Device, r => TakeOver(b, Digits(r.Str("barcode")), r.Long("deviceId"), r.Session));
+            Map("POST", V4 + "/order/scan", Access.Device, r => TakeOver(b, Digits(OrderIdIn(r.Str("barcode"))), r.Long("deviceId"), r.Session));
             Map("POST", "/services/v2/order/recovery", Access.Device, r => TakeOver(b, r.Long("orderId"), r.Long("deviceId"), r.Session));
             Map("POST", V4 + "/order/sync", Access.Device, r => Sync(b, r));
 
@@ -124,7 +125,8 @@ namespace MivaLin.Server
                 order.status = OrderStatusContract.Pending; order.pushed = true;
                 // the order's own device knows it pushed; another device (staff) pushing it tells the shopper's device
                 if (r.Session?.device?.id != order.deviceId) Publish(b, order, PubSubMessageType.OrderPushed);
-                return b.Reply(order);
+                // the answer is what this payment covers (the till shows its total)
+                return b.Reply(split.TryGetValue(order.id, out var part) ? Covered(order, part) : order);
             });
             // the cashier's stand-in: pays what was pushed (or the whole order)
             Map("POST", "/pos/pay", Access.Anyone, r => Pay(b, b.OrderOf(r.QueryLong("orderId"))));
@@ -165,7 +167,31 @@ namespace MivaLin.Server
             });
         }
 
+        /// <summary>The order as one payment of a split bill sees it: only the lines (and units) it pays.</summary>
+        static Order Covered(Order order, List<(string barcode, int qty)> part)
+        {
+            var covered = new Order { id = order.id, deviceId = order.deviceId, storeId = order.storeId, status = order.status, shopper = order.shopper, cartIds = order.cartIds,
+                validations = order.validations, interventions = order.interventions, validationOverride = order.validationOverride, pushed = order.pushed };
+            foreach (var (barcode, qty) in part)
+            {
+                int left = qty;
+                foreach (var line in order.lines.Where(l => l.scannedBarcode == barcode && l.bundleId == null))
+                {
+                    int take = Math.Min(left, line.quantity); if (take <= 0) break;
+                    covered.lines.Add(new Line { id = line.id, item = line.item, scannedBarcode = barcode, barcodeType = line.barcodeType, quantity = take, weight = line.weight * take / line.quantity,
+                        priceOverride = line.priceOverride, entryMethod = line.entryMethod, actions = line.actions, activationCode = line.activationCode });
+                    left -= take;
+                }
+            }
+            return covered;
+        }
+
         static readonly Dictionary<long, List<(string barcode, int qty)>> split = new Dictionary<long, List<(string, int)>>();
+
+        /// <summary>The order id an order barcode carries: the app's recovery barcode (OrderRecoveryBarcoder: "707",
+        /// the id in ten digits, "707"), else the barcode itself (a bare id).</summary>
+        public static string OrderIdIn(string barcode) =>
+            barcode != null && new OrderRecoveryBarcoder().isValidBarcode(barcode) ? barcode.Substring(3, 10) : barcode;
 
         static long? Digits(string s) => long.TryParse(new string((s ?? "").Where(char.IsDigit).ToArray()), out var v) ? v : (long?)null;
 
@@ -204,7 +230,9 @@ namespace MivaLin.Server
                 case ScanCartAction.Remove: order.cartIds.Remove(cart.id); break;
                 case ScanCartAction.Add:
                     if (order.cartIds.Contains(cart.id)) throw new ApiError(200, 208, "cart already scanned");
-                    if (order.cartIds.Count >= b.seed.config.maxCartNum) throw new ApiError(200, 210, "at most {maxCartNumber} carts");
+                    if (order.cartIds.Count >= b.seed.config.maxCartNum) throw new ApiError(200, 210, "too many carts", "at most {maxCartNumber} carts");
+                    // a cart of another store is not one of this order's store
+                    if (cart.storeId != order.storeId) throw new ApiError(200, 207, "cart not found", "this cart belongs to another store");
                     order.cartIds.Add(cart.id); break;
                 default:
                     if (order.cartIds.Count == 1 && order.cartIds[0] == cart.id) throw new ApiError(200, 208, "cart already scanned");
@@ -328,7 +356,9 @@ namespace MivaLin.Server
             var order = b.OrderOf(q.orderId);
             if (order.lines.Count == 0) throw new ApiError(200, 232, "no items in the order to validate");
             if (!Backend.IsOpen(order) || order.status == OrderStatusContract.Pending) throw new ApiError(200, 204, "order already pushed");
-            var box = b.Box(q.scannedBarcode) ?? throw new ApiError(200, 311, "not a wave box");
+            // a re-validation (after the staff edited the order) weighs again on the order's last box
+            var box = b.Box(q.reValidate && string.IsNullOrEmpty(q.scannedBarcode) ? order.box : q.scannedBarcode) ?? throw new ApiError(200, 311, "not a wave box");
+            order.box = box.barcode;
             double expected = b.ExpectedWeight(order) + b.CartsTare(order), measured = box.weight ?? expected;
             double tolerance = b.seed.config.weightTolerance;
             bool passed = Math.Abs(measured - expected) <= tolerance;
@@ -342,7 +372,8 @@ namespace MivaLin.Server
             {
                 probability = passed ? 0.99 : 0.05, isSuccessfull = passed, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
                 possibleMissingItems = guesses,
-                validationData = new List<ValidationDataContract> { new ValidationDataContract { weight = measured } },
+                // the scale answered (no scale error): the app reads the weighing from the Gaussian result
+                validationData = new List<ValidationDataContract> { new ValidationDataContract(measured, new ScaleResponseContract()) },
                 validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(measured, expected, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED } }
             });
             RaiseInterventions(b, order);

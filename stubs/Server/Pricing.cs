@@ -46,13 +46,26 @@ namespace MivaLin.Server
                                   : l.bundleId != null ? new BundledScannedItemContract { bundleId = l.bundleId } : new ScannedItemContract();
             double unit = UnitPrice(l), gross = Gross(l), deposit = Deposit(l);
             c.id = l.id; c.itemId = l.item.itemId; c.scannedBarcode = l.scannedBarcode; c.barcodeType = l.barcodeType;
-            c.quantity = l.quantity; c.weight = l.weight; c.type = l.item.type; c.tagged = l.item.tagged; c.ageRestrictionValue = l.item.ageRestriction;
+            // only an item sold by weight carries its weight (the app reads a weight as "sold by weight")
+            c.quantity = l.quantity; c.weight = l.item.type == ScannedItemTypeContract.WEIGHTED ? l.weight : 0; c.type = l.item.type; c.tagged = l.item.tagged; c.ageRestrictionValue = l.item.ageRestriction;
             c.depositItem = l.item.deposit; c.hasDeposit = l.item.deposit != null; c.entryMethod = l.entryMethod; c.actions = l.actions;
             c.promotions = l.item.promotion == null ? null : new List<PromotionContract> { l.item.promotion };
             c.salePrice = new SalePriceContract(unit, gross, R(gross + deposit), l.priceOverride != null, gross, deposit, 0, 0, l.item.price);
             c.description = new ItemDescriptionContract(l.item.description, l.item.description);
             c.identifiers = new List<ItemIdentifierContract> { new ItemIdentifierContract(null, l.item.barcode) };
+            c.weightSignature = WeightSignature(l.item);
             return c;
+        }
+
+        /// <summary>The item's weight signature (item info): its samples (the seed's weightSignatures and those taken
+        /// since), their count, average and standard deviation in kg; none for an item never sampled.</summary>
+        WeightSignatureDataExtenderContract WeightSignature(SeedItem item)
+        {
+            if (!samples.TryGetValue(item.itemId ?? "", out var all)) return null;
+            var valid = all.Where(s => !s.outlier).ToList();
+            double avg = valid.Count == 0 ? 0 : valid.Average(s => s.weight);
+            double sd = valid.Count == 0 ? 0 : Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg)));
+            return new WeightSignatureDataExtenderContract(valid.Count.ToString(), all.ToList(), Math.Round(avg, 4), Math.Round(sd, 4), ReliabilityContract.NONE);
         }
 
         public ShopperContract ShopperContract(SeedShopper s) => s == null ? null :

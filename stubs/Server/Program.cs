@@ -25,8 +25,9 @@ namespace MivaLin.Server
     /// <summary>An error the app reacts to: HTTP status plus the header code SmartException(BaseResponse) reads.</summary>
     public class ApiError : Exception
     {
-        public int Http, Code;
-        public ApiError(int http, int code, string message) : base(message) { Http = http; Code = code; }
+        public int Http, Code; public string Description;
+        /// <summary><paramref name="description"/>: the text under the title, when it differs from the message (the title).</summary>
+        public ApiError(int http, int code, string message, string description = null) : base(message) { Http = http; Code = code; Description = description ?? message; }
     }
 
     /// <summary>A reply that is not JSON (invoice, images, scale reset).</summary>
@@ -104,6 +105,7 @@ namespace MivaLin.Server
             AdminApi.Register(backend);
             SamplingApi.Register(backend);
             app.Run(ctx => Dispatch(ctx, backend, log));
+            app.Lifetime.ApplicationStopping.Register(backend.push.Dispose);   // the RabbitMQ connection closes with the server
             return app;
         }
 
@@ -133,7 +135,7 @@ namespace MivaLin.Server
             catch (ApiError e)
             {
                 ctx.Response.StatusCode = e.Http;
-                await WriteJson(ctx, Error(e.Code, e.Message));
+                await WriteJson(ctx, Error(e.Code, e.Message, e.Description));
                 return;
             }
             catch (Exception e) when (e is JsonException || e is FormatException || e is InvalidCastException || e is ArgumentException)
@@ -153,8 +155,8 @@ namespace MivaLin.Server
         }
 
         /// <summary>The error body: a BaseResponse whose header carries status Error, the code and a message.</summary>
-        public static BaseResponse Error(int code, string message) =>
-            new BaseResponse { header = new ResponseHeader { status = ResponseStatus.Error, code = code, level = ExceptionLevel.Error, message = message, description = message } };
+        public static BaseResponse Error(int code, string message, string description = null) =>
+            new BaseResponse { header = new ResponseHeader { status = ResponseStatus.Error, code = code, level = ExceptionLevel.Error, message = message, description = description ?? message } };
 
         static Task WriteJson(HttpContext ctx, object value)
         {

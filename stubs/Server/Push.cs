@@ -9,10 +9,11 @@ using Shared;
 
 namespace MivaLin.Server
 {
-    public class Push
+    public class Push : IDisposable
     {
         public static string Host = Environment.GetEnvironmentVariable("MIVALIN_RABBIT_HOST") ?? "127.0.0.1";
-        public static int Port = 5672;
+        /// <summary>The RabbitMQ port: the one the seed gives the app (config.pubSubPort).</summary>
+        public int Port = 5672;
         readonly ILogger log;
         IConnection connection;
 
@@ -31,15 +32,29 @@ namespace MivaLin.Server
             };
             try
             {
-                if (connection == null || !connection.IsOpen)
-                    connection = new ConnectionFactory { HostName = Host, Port = Port, UserName = "guest", Password = "guest", VirtualHost = "/" }.CreateConnection();
-                using (var channel = connection.CreateModel())
-                    channel.BasicPublish("", deviceUuid, null, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(message)));
+                lock (this)
+                {
+                    if (connection == null || !connection.IsOpen)
+                        connection = new ConnectionFactory { HostName = Host, Port = Port, UserName = "guest", Password = "guest", VirtualHost = "/" }.CreateConnection();
+                    using (var channel = connection.CreateModel())
+                        channel.BasicPublish("", deviceUuid, null, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(message)));
+                }
                 log?.LogInformation("push {0} of order {1} to {2}", type, orderId, deviceUuid);
             }
             catch (Exception e)
             {
                 log?.LogWarning("push {0} of order {1} to {2} not sent: {3}", type, orderId, deviceUuid, e.Message);
+            }
+        }
+
+        /// <summary>Closes the RabbitMQ connection (when the server stops: its open connection would keep the process alive).</summary>
+        public void Dispose()
+        {
+            lock (this)
+            {
+                try { connection?.Close(); connection?.Dispose(); }
+                catch (Exception e) { log?.LogWarning("push connection not closed: {0}", e.Message); }
+                connection = null;
             }
         }
     }

@@ -71,14 +71,14 @@ namespace MivaLin.Server
                 return AppUser(device, shopper);
             });
 
-            // a barcode is a cart, a wave box, an order (its id, as the order barcode carries it), a manager
+            // a barcode is a cart, a wave box, an order (its id or the app's recovery barcode of it), a manager
             // approval code or else an item
             Map("POST", V4 + "/datapattern/recgonize", Access.Device, r =>
             {
                 var code = r.Str("barcode") ?? "";
                 var type = b.Cart(code) != null ? DataPatternContract.Cart : b.Box(code) != null && b.seed.boxes.Any(x => x.barcode == code) ? DataPatternContract.Wave
                          : b.managerApprovals.Contains(code) ? DataPatternContract.Manager_Approval
-                         : long.TryParse(code, out var id) && b.orders.ContainsKey(id) ? DataPatternContract.Order : DataPatternContract.Item;
+                         : long.TryParse(OrderApi.OrderIdIn(code), out var id) && b.orders.ContainsKey(id) ? DataPatternContract.Order : DataPatternContract.Item;
                 return new DataPatternResponse { dataPatternType = type };
             });
             Map("POST", V4 + "/department/search", Access.Device, r => new DepartmentSearchResponse { departments = b.seed.departments.Where(d => d.saleable).ToList() });
@@ -130,7 +130,8 @@ namespace MivaLin.Server
         static MobileConfigurationResponse MobileConfiguration(Backend b) => new MobileConfigurationResponse
         {
             supportedLanguages = new List<LanguageContract> { new LanguageContract { code = "en", name = "English", localName = "English" } },
-            supportedCurrencies = new List<CurrencyContract> { new CurrencyContract("EUR", "€", "Euro") },
+            // the app reads a currency's code as the culture its prices are written in (CultureUtils.GetCultureInfo)
+            supportedCurrencies = new List<CurrencyContract> { new CurrencyContract("en-IE", "€", "Euro") },
             maxCartNum = b.seed.config.maxCartNum, supportedCartTypes = new List<CartTypeContract> { CartTypeContract.TROLLEY, CartTypeContract.BASKET },
             weightUOM = UnitOfMeasureContract.Kg, validationTimeout = 15000, shouldLogRequestResponse = false, autoPostAfterInterventions = false,
             showCustomerTrustLevel = true, showRatePopup = true, shouldUpdateHhdVersion = false, allowSplitBill = b.seed.config.allowSplitBill,
