@@ -115,6 +115,7 @@ namespace AndroidHost
             var line = new StringBuilder(new string(' ', depth * 2)).Append(view.GetType().Name);
             if (view.Id != 0) line.Append(" #").Append(view.IdName ?? view.Id.ToString());
             if (view is TextView tv && !string.IsNullOrEmpty(tv.Text)) line.Append(" \"").Append(tv.Text.Replace("\n", "\\n")).Append('"');
+            if (view is Android.Webkit.WebView web && web.Url != null) line.Append(" <").Append(web.Title ?? web.Url).Append('>');
             if (view.Visibility != ViewStates.Visible) line.Append(" [").Append(view.Visibility.ToString().ToLowerInvariant()).Append(']');
             if (view is CompoundButton cb && cb.Checked) line.Append(" [checked]");
             if (!view.Enabled) line.Append(" [disabled]");

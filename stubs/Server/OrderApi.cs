@@ -355,7 +355,11 @@ namespace MivaLin.Server
             var q = r.As<OrderValidateRequest>();
             var order = b.OrderOf(q.orderId);
             if (order.lines.Count == 0) throw new ApiError(200, 232, "no items in the order to validate");
-            if (!Backend.IsOpen(order) || order.status == OrderStatusContract.Pending) throw new ApiError(200, 204, "order already pushed");
+            if (!Backend.IsOpen(order)) throw new ApiError(200, 204, "order already pushed");
+            // an order already pushed (back from the till to the verify screen) is answered as it stands: the app reads a
+            // pending order as validated (OrderValidateActionHandler.GenerateOutCome) and goes back to the till; a 204
+            // warning would not reach its OrderAlreadyPushed case (OrderValidateServiceAgent passes on only 206/212/213/214)
+            if (order.status == OrderStatusContract.Pending) return b.Reply(order);
             // a re-validation (after the staff edited the order) weighs again on the order's last box
             var box = b.Box(q.reValidate && string.IsNullOrEmpty(q.scannedBarcode) ? order.box : q.scannedBarcode) ?? throw new ApiError(200, 311, "not a wave box");
             order.box = box.barcode;

@@ -71,6 +71,12 @@ namespace MivaLin.Server
                 return AppUser(device, shopper);
             });
 
+            // the EULA / terms page of each language the configuration offers (ConfigurationFlag.getEulaUrl)
+            foreach (var language in MobileConfiguration(b).supportedLanguages)
+                Map("GET", "/eula_" + language.code + ".html", Access.Anyone, r => new RawReply(System.Text.Encoding.UTF8.GetBytes(
+                    "<html><head><title>MivaLin terms of use (" + language.name + ")</title></head><body><h1>MivaLin terms of use</h1>"
+                    + "<p>Version " + b.seed.config.eulaVersion + ". Scan every item you take; the exit checks the cart's weight.</p></body></html>"), "text/html; charset=utf-8"));
+
             // a barcode is a cart, a wave box, an order (its id or the app's recovery barcode of it), a manager
             // approval code or else an item
             Map("POST", V4 + "/datapattern/recgonize", Access.Device, r =>

@@ -147,13 +147,13 @@ namespace MivaLin.Tests
             editing = editing.Substring(0, editing.IndexOf("\n> ", 3));
             Assert.Contains("== MainActivity", editing);
             Assert.Contains("\"Admin mode - order ", editing);
-            Assert.Contains("#titleCurrencyView \"¤ 12.30\"", editing);
+            Assert.Contains("#titleCurrencyView \"€12.30\"", editing);
 
             Assert.Contains("PostOrderServiceAgent", output.Substring(output.LastIndexOf("\n> tap titleTextView#4")));
             var page = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminOrderPageView", page);
             Assert.Contains("#adminTitleItemCountTV \"3 items\"", page);
-            Assert.Contains("#adminOrderTotalPriceTV \"¤ 12.30\"", page);
+            Assert.Contains("#adminOrderTotalPriceTV \"€12.30\"", page);
             Assert.Contains("#adminOrderTV \"Pending payment\"", page);
         }
 
@@ -240,7 +240,7 @@ namespace MivaLin.Tests
             var supervisor = PhoneRun.LastScreen(runs[1]);
             Assert.Contains("== AdminOrderListView", supervisor);
             Assert.Contains("\"hello Sam Supervisor\"", supervisor);
-            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", supervisor);
+            Assert.Contains("#totalPriceTextView \"€12.30\"", supervisor);
             var sampler = PhoneRun.LastScreen(runs[2]);
             Assert.Contains("== SamplingStoreSelectionView", sampler);
             Assert.Contains("\"hello Sue Sampler\"", sampler);
@@ -265,9 +265,9 @@ namespace MivaLin.Tests
             Assert.Contains("== AdminOrderListView", all);
             Assert.Contains("#activeOrderTextView \"2 Active orders\"", all);
             Assert.Contains("#orderIdTextView \"" + failed + "\"", all);
-            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", all);
+            Assert.Contains("#totalPriceTextView \"€12.30\"", all);
             Assert.Contains("#orderIdTextView \"" + open + "\"", all);
-            Assert.Contains("#totalPriceTextView \"¤ 2.05\"", all);
+            Assert.Contains("#totalPriceTextView \"€2.05\"", all);
             var found = ScreenAfter(output, "type searchTextEdit " + open);
             Assert.Contains("#activeOrderTextView \"1 Filtered orders\"", found);
             Assert.Contains("#orderIdTextView \"" + open + "\"", found);
@@ -289,7 +289,7 @@ namespace MivaLin.Tests
             Assert.Contains("== AdminScanCartView", output);
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminOrderListView", screen);
-            Assert.Contains("#totalPriceTextView \"¤ 12.30\"", screen);
+            Assert.Contains("#totalPriceTextView \"€12.30\"", screen);
         }
 
         /// <summary>The screen printed after the first such command.</summary>
@@ -310,12 +310,12 @@ namespace MivaLin.Tests
             var status = ScreenAfter(output, "screen");
             Assert.Contains("== AdminOrderPageView", status);
             Assert.Contains("#adminTitleItemCountTV \"3 items\"", status);
-            Assert.Contains("#adminOrderTotalPriceTV \"¤ 12.30\"", status);
+            Assert.Contains("#adminOrderTotalPriceTV \"€12.30\"", status);
             Assert.Contains("#adminOrderTV \"Pending approval\"", status);
             var products = ScreenAfter(output, "tap productsButton");
             Assert.Contains("#itemNameTextView \"Red wine 0.75 l\"", products);
             Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
-            Assert.Contains("#itemPriceTextView \"¤ 2.40\"", products);
+            Assert.Contains("#itemPriceTextView \"€2.40\"", products);
             Assert.Contains("#intervention_age_yesBT \"YES\"\n", ScreenAfter(output, "tap interventionButton"));
             Assert.Contains("ApproveInterventionServiceAgent", output);
             Assert.Contains("#intervention_age_yesBT \"YES\" [disabled]", PhoneRun.LastScreen(output));

@@ -52,7 +52,7 @@ namespace MivaLin.Tests
             Assert.Contains("Service called - MivaLin.ServiceAgent.ApproveEulaServiceAgent", output);
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 0.00\"", screen);
+            Assert.Contains("#titleCurrencyView \"€0.00\"", screen);
             Assert.Contains("#titleTextView \"Transaction ", screen);
         }
 
@@ -75,7 +75,7 @@ namespace MivaLin.Tests
             Assert.Contains("#tvItemName \"Wholemeal bread\"", screen);
             Assert.Contains("#tvItemName \"Apples, marked down 30%\"", screen);
             Assert.DoesNotContain("Watermelon", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 7.06\"", screen);             // 1.80 + 0.25 + 2.40 + 2.61
+            Assert.Contains("#titleCurrencyView \"€7.06\"", screen);             // 1.80 + 0.25 + 2.40 + 2.61
         }
 
         [Fact]
@@ -87,7 +87,7 @@ namespace MivaLin.Tests
 
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#quantitySelector \"2\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 2.40\"", screen);
+            Assert.Contains("#titleCurrencyView \"€2.40\"", screen);
         }
 
         [Fact]
@@ -99,7 +99,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Yogurt\"", screen);
             Assert.Contains("#tvPromo \"3 for 2.00\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 0.90\"", screen);
+            Assert.Contains("#titleCurrencyView \"€0.90\"", screen);
         }
 
         [Fact]
@@ -113,7 +113,7 @@ namespace MivaLin.Tests
             Assert.Contains("#itemDescription \"Bundle - Breakfast bundle\"", popup);
             Assert.Contains("#tvItemName \"Milk 1 l\"", popup);
             Assert.Contains("#tvItemName \"White bread\"", popup);
-            Assert.Contains("#itemTotalPrice \"¤ 3.00\"", popup);
+            Assert.Contains("#itemTotalPrice \"€3.00\"", popup);
         }
 
         [Fact]
@@ -126,7 +126,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
             Assert.Contains("#tvItemName \"Gift card 25\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 25.00\"", screen);
+            Assert.Contains("#titleCurrencyView \"€25.00\"", screen);
         }
 
         [Fact]
@@ -148,7 +148,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
             Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 2.05\"", screen);
+            Assert.Contains("#titleCurrencyView \"€2.05\"", screen);
         }
 
         [Fact]
@@ -182,7 +182,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Yogurt\"", screen);
             Assert.Contains("#tvItemName \"Milk 1 l\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 2.10\"", screen);
+            Assert.Contains("#titleCurrencyView \"€2.10\"", screen);
         }
 
         [Fact]
@@ -199,7 +199,7 @@ namespace MivaLin.Tests
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Yogurt\"", screen);
             Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
-            Assert.Contains("#titleCurrencyView \"¤ 4.15\"", screen);
+            Assert.Contains("#titleCurrencyView \"€4.15\"", screen);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace MivaLin.Tests
             Assert.Contains("Service called - MivaLin.ServiceAgent.AddShoppingBagsServiceAgent", output);
             Assert.Contains("== GoToCheckoutView", screens[2]);
             Assert.Contains("== PosPaymentView", screens[3]);
-            Assert.Contains("#totalVatIncludedTextView \"¤ 4.20\"", screens[3]);
+            Assert.Contains("#totalVatIncludedTextView \"€4.20\"", screens[3]);
         }
 
         // J20, J21, J27, J30 (OrderPaid), J31: to checkout, exit wave barcode, validation, posted to the till, the cashier
@@ -76,7 +76,7 @@ namespace MivaLin.Tests
             Assert.Contains("== GoToCheckoutView", screens[0]);
             Assert.Contains("#splitBillButton \"SPLIT BILL\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
-            Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[1]);
+            Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));
             Assert.Contains("== RateYourExperienceView", screens[3]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.ShoppingExperienceServiceAgent", output);
@@ -84,7 +84,7 @@ namespace MivaLin.Tests
 
             // J33, J32: the history lists the paid order; its invoice opens
             Assert.Contains("== HistoricalTransactionsView", screens[5]);
-            Assert.Contains("#historicalTransactionAmount \"¤ 3.25\"", screens[5]);
+            Assert.Contains("#historicalTransactionAmount \"€3.25\"", screens[5]);
             Assert.Contains("== InvoiceView", screens[6]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.GetInvoiceImageServiceAgent", output);
         }
@@ -100,7 +100,7 @@ namespace MivaLin.Tests
             var screens = Screens(output);
             Assert.Contains("== EwpsView", screens[1]);
             Assert.Contains("== MainActivity", screens[2]);
-            Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[2]);
+            Assert.Contains("#titleCurrencyView \"€1.20\"", screens[2]);
         }
 
         // J23: the cart weighs a cola less than the order: the cola is guessed as scanned but not taken; removing it
@@ -118,7 +118,7 @@ namespace MivaLin.Tests
             Assert.Contains("#itemQuantity \"Already scanned: 1\"", screens[1]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.RemoveMultipleItemsServiceAgent", output);
             Assert.DoesNotContain("Cola 1.5 l", screens[2]);
-            Assert.Contains("#titleCurrencyView \"¤ 1.20\"", screens[2]);
+            Assert.Contains("#titleCurrencyView \"€1.20\"", screens[2]);
         }
 
         // J24, J30 (OverrideValidation): an age-restricted item waits for the attendant; the attendant overrides the
@@ -136,7 +136,7 @@ namespace MivaLin.Tests
             var screens = Screens(output);
             Assert.Contains("== UnApprovedInterventionView", screens[0]);
             Assert.Contains("== PosPaymentView", screens[2]);
-            Assert.Contains("#totalVatIncludedTextView \"¤ 9.90\"", screens[2]);
+            Assert.Contains("#totalVatIncludedTextView \"€9.90\"", screens[2]);
         }
 
         // J25: split bill: the cola goes to the second payment; the cashier takes the first (the milk), then the rest
@@ -152,9 +152,9 @@ namespace MivaLin.Tests
             Assert.Contains("== SplitBillView", screens[0]);
             Assert.Contains("#itemDescriptionTextView \"Cola 1.5 l\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
-            Assert.Contains("#totalVatIncludedTextView \"¤ 3.25\"", screens[1]);
+            Assert.Contains("#totalVatIncludedTextView \"€1.20\"", screens[1]);   // the first part: the milk
             Assert.Contains("== PosPaymentView", screens[2]);
-            Assert.Contains("#totalVatIncludedTextView \"¤ 2.05\"", screens[2]);
+            Assert.Contains("#totalVatIncludedTextView \"€2.05\"", screens[2]);
             Assert.Equal(2, Regex.Matches(output, "Service called - .*PostOrderServiceAgent").Count);
         }
     }

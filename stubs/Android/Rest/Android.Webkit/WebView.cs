@@ -1,6 +1,6 @@
 // Stand-in for the Android platform: Android.Webkit. A WebView keeps the URL it shows and its history and tells its client
-// of each page load (started, finished) on the UI thread; a link the user follows is offered to the client first. Pages are
-// not rendered.
+// of each page load (started, finished) on the UI thread; a link the user follows is offered to the client first. An http(s)
+// page is fetched for its title (Title); pages are not rendered.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -64,6 +64,8 @@ namespace Android.Webkit
 
         public WebSettings Settings { get; } = new WebSettings();
         public string Url => index >= 0 ? history[index] : null;
+        // The <title> of the http(s) page loaded last (null for other pages, or when it could not be fetched).
+        public string Title { get; private set; }
         // HTML handed over with LoadData/LoadDataWithBaseURL.
         public string Data { get; private set; }
 
@@ -91,6 +93,24 @@ namespace Android.Webkit
         }
 
         void Load(string url)
+        {
+            Title = null;
+            if (url.StartsWith("http://") || url.StartsWith("https://"))
+                try
+                {
+                    // fetched before the client hears the page finished, as a page is shown once loaded
+                    using (var http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(3) })
+                    {
+                        var page = System.Threading.Tasks.Task.Run(() => http.GetStringAsync(url)).Result;
+                        var title = System.Text.RegularExpressions.Regex.Match(page, "<title>(.*?)</title>", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                        if (title.Success) Title = title.Groups[1].Value.Trim();
+                    }
+                }
+                catch (Exception) { }   // not reachable: the page stays without title
+            Loaded(url);
+        }
+
+        void Loaded(string url)
         {
             Looper.MainLooper.Post(() =>
             {
