@@ -376,9 +376,10 @@ namespace MivaLin.Server
             {
                 probability = passed ? 0.99 : 0.05, isSuccessfull = passed, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
                 possibleMissingItems = guesses,
-                // the scale answered (no scale error): the app reads the weighing from the Gaussian result
+                // the scale answered (no scale error): the app reads the weighing from the Gaussian result, the weight
+                // gap as realWeight (what the box weighed) less grossWeight (what the order should weigh)
                 validationData = new List<ValidationDataContract> { new ValidationDataContract(measured, new ScaleResponseContract()) },
-                validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(measured, expected, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED } }
+                validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(expected, measured, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED } }
             });
             RaiseInterventions(b, order);
             Settle(order);

@@ -3059,6 +3059,12 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e6702
 			public static int samplingChosenItemManualAddButton = 2131650306;
 			
+			// aapt resource value: 0x7f0e3000
+			public static int transactionValidationOverweight = 2131636224;
+			
+			// aapt resource value: 0x7f0e3001
+			public static int transactionValidationUnderweight = 2131636225;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
