@@ -304,7 +304,8 @@ namespace MivaLin.Tests
         public async Task OrderPageShowsStatusProductsAndTheAgeCheckTheAdminApproves()
         {
             var output = await PhoneRun.Run(ShopperOrder, AsAdmin("tap storeNameTextView#1", "wait 1500",
-                "tap orderIdTextView#1", "wait 1500", "screen", "tap productsButton", "tap interventionButton", "tap intervention_age_yesBT", "wait 1500", "screen"));
+                "tap orderIdTextView#1", "wait 1500", "screen", "tap productsButton", "tap itemNameTextView#2", "tap closeButton",
+                "tap interventionButton", "tap intervention_age_yesBT", "wait 1500", "screen"));
 
             Assert.Contains("AdminOrderLookupServiceAgent", output);
             var status = ScreenAfter(output, "screen");
@@ -316,6 +317,8 @@ namespace MivaLin.Tests
             Assert.Contains("#itemNameTextView \"Red wine 0.75 l\"", products);
             Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
             Assert.Contains("#itemPriceTextView \"€2.40\"", products);
+            // J12: the milk's item info: its weight samples (1.03, 1.04, 1.02 kg)
+            Assert.Matches("#avgWeightTextView \"1.030\"(.|\n)*#samplesNumberTextView \"3\"(.|\n)*#stdTextView \"0.008\"", ScreenAfter(output, "tap itemNameTextView#2"));
             Assert.Contains("#intervention_age_yesBT \"YES\"\n", ScreenAfter(output, "tap interventionButton"));
             Assert.Contains("ApproveInterventionServiceAgent", output);
             Assert.Contains("#intervention_age_yesBT \"YES\" [disabled]", PhoneRun.LastScreen(output));
@@ -369,6 +372,7 @@ namespace MivaLin.Tests
             Assert.Contains("#numberOfItemsScanned \"1/3\"", screen);
             Assert.Contains("#tvItemName \"Milk 1 l\"", screen);
             Assert.Contains("#tvItemName \"Red wine 0.75 l\"", screen);
+            Assert.Contains("#tvQuantity \"1/2\"", screen);   // milk is sold by the unit: units, not a weight
         }
 
         [Fact]
@@ -381,6 +385,48 @@ namespace MivaLin.Tests
             Assert.Contains("#dotsMenuListView [gone]", screen);
             Assert.Contains("== dialog", screen);
             Assert.Contains("#popupBarcodeIV", screen);
+        }
+
+        /// <summary>J51: another phone scans the order's recovery barcode (as the app's OrderRecoveryBarcoder makes it)
+        /// and takes the order over.</summary>
+        [Fact]
+        public async Task RecoveryBarcodeTakesTheOrderOverOnAnotherPhone()
+        {
+            var commands = new[] { "wait 3500", "scan (the recovery barcode)", "wait 2000", "tap dialogOkButton", "wait 3000", "tap buttonOn", "tap eulaCloseBtn", "wait 3000" };
+            long orderId = 0;
+            var output = await PhoneRun.Run(async server =>
+            {
+                orderId = await Order(server, "other-shopper", "CART0002", false, Milk);
+                commands[1] = "scan " + new Shared.MivaLin.Tools.Barcoder.OrderRecoveryBarcoder().generate(orderId);
+            }, commands);
+
+            var screen = PhoneRun.LastScreen(output);
+            Assert.Contains("== MainActivity", screen);
+            Assert.Contains("#titleTextView \"Transaction " + orderId + "\"", screen);
+            Assert.Contains("#titleCurrencyView \"€1.20\"", screen);
+        }
+
+        /// <summary>J52, J47: an order whose validation failed shows the failure and the weight gap; the box now weighs a cola more: the
+        /// admin adds the cola in edit mode, and leaving edit mode validates it again on its box.</summary>
+        [Fact]
+        public async Task EditedFailedOrderIsValidatedAgainOnItsBox()
+        {
+            var output = await PhoneRun.Run(async server =>
+            {
+                await Order(server, "other-shopper", "CART0002", true, Milk);
+                using (var http = new HttpClient()) await http.PostAsync(server + "/box/setweight?box=WAVE0001&kg=15.13", null);   // cart 12.5 + milk 1.03 + cola 1.6
+            }, Then(OpenTheOrder(), "screen",
+                "tap menuLayout", "tap titleTextView#4", "wait 3500",   // dots menu: rescan, override, swapDevice, editOrder
+                "scan " + Cola, "wait 1500",
+                "tap titleTextView#4", "wait 3000"));                 // side menu: transaction, carts, items, exitEditMode
+
+            var failed = ScreenAfter(output, "screen");
+            Assert.Contains("#adminOrderTV \"1 Validation failed\"", failed);
+            Assert.Contains("#adminOrderBottomTV \"16.470 kg over the expected weight\"", failed);   // the box weighed 30 kg
+            var page = PhoneRun.LastScreen(output);
+            Assert.Contains("OrderValidateServiceAgent", output.Substring(output.LastIndexOf("\n> tap titleTextView#4")));
+            Assert.Contains("== AdminOrderPageView", page);
+            Assert.Contains("#adminOrderTV \"Validated\"", page);
         }
     }
 }

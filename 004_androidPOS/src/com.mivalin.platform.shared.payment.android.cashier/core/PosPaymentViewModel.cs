@@ -47,6 +47,8 @@ namespace com.mivalin.payment.cashier.core
         protected override void setFinishedWithBags()
         {
             PostFinished = true;
+            // the till shows what the post covers (a split bill's first payment: its part only)
+            Price = GetSmartOrder().totalPrice.ToString();
         }
     }
 }
