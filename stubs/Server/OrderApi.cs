@@ -125,8 +125,15 @@ namespace MivaLin.Server
                 order.status = OrderStatusContract.Pending; order.pushed = true;
                 // the order's own device knows it pushed; another device (staff) pushing it tells the shopper's device
                 if (r.Session?.device?.id != order.deviceId) Publish(b, order, PubSubMessageType.OrderPushed);
-                // the answer is what this payment covers (the till shows its total)
-                return b.Reply(split.TryGetValue(order.id, out var part) ? Covered(order, part) : order);
+                // the answer's totals are what this payment covers (the till shows them); its items stay the order's,
+                // which the app posts again for the second payment of a split bill
+                var reply = b.Reply(order);
+                if (split.TryGetValue(order.id, out var part) && Partial(order, part))
+                {
+                    var t = b.Totals(Covered(order, part));
+                    reply.order.totalPrice = t.total; reply.order.totalGrossPrice = t.gross; reply.order.totalDiscount = t.discount; reply.order.totalItems = t.count;
+                }
+                return reply;
             });
             // the cashier's stand-in: pays what was pushed (or the whole order)
             Map("POST", "/pos/pay", Access.Anyone, r => Pay(b, b.OrderOf(r.QueryLong("orderId"))));
@@ -167,11 +174,14 @@ namespace MivaLin.Server
             });
         }
 
-        /// <summary>The order as one payment of a split bill sees it: only the lines (and units) it pays.</summary>
+        /// <summary>A split bill's part leaves some of the order's units to the second payment.</summary>
+        static bool Partial(Order order, List<(string barcode, int qty)> part) => order.lines.Where(l => l.bundleId == null).GroupBy(l => l.scannedBarcode)
+            .Any(g => g.Sum(l => l.quantity) > part.Where(p => p.barcode == g.Key).Sum(p => p.qty));
+
+        /// <summary>The lines (and units) a split bill's first payment pays, as an order of their own (for its totals).</summary>
         static Order Covered(Order order, List<(string barcode, int qty)> part)
         {
-            var covered = new Order { id = order.id, deviceId = order.deviceId, storeId = order.storeId, status = order.status, shopper = order.shopper, cartIds = order.cartIds,
-                validations = order.validations, interventions = order.interventions, validationOverride = order.validationOverride, pushed = order.pushed };
+            var covered = new Order { id = order.id, storeId = order.storeId };
             foreach (var (barcode, qty) in part)
             {
                 int left = qty;
@@ -438,8 +448,7 @@ namespace MivaLin.Server
             if (order.status != OrderStatusContract.Pending && order.status != OrderStatusContract.Validated) throw new ApiError(200, 235, "order not pushed to the POS");
             var part = split.TryGetValue(order.id, out var s) ? s : null;
             split.Remove(order.id);
-            bool partial = part != null && order.lines.Where(l => l.bundleId == null).GroupBy(l => l.scannedBarcode)
-                .Any(g => g.Sum(l => l.quantity) > part.Where(p => p.barcode == g.Key).Sum(p => p.qty));
+            bool partial = part != null && Partial(order, part);
             var device = b.DeviceById(order.deviceId);
             if (!partial)
             {
