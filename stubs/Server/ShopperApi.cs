@@ -71,14 +71,20 @@ namespace MivaLin.Server
                 return AppUser(device, shopper);
             });
 
-            // a barcode is a cart, a wave box, an order (its id, as the order barcode carries it), a manager
+            // the EULA / terms page of each language the configuration offers (ConfigurationFlag.getEulaUrl)
+            foreach (var language in MobileConfiguration(b).supportedLanguages)
+                Map("GET", "/eula_" + language.code + ".html", Access.Anyone, r => new RawReply(System.Text.Encoding.UTF8.GetBytes(
+                    "<html><head><title>MivaLin terms of use (" + language.name + ")</title></head><body><h1>MivaLin terms of use</h1>"
+                    + "<p>Version " + b.seed.config.eulaVersion + ". Scan every item you take; the exit checks the cart's weight.</p></body></html>"), "text/html; charset=utf-8"));
+
+            // a barcode is a cart, a wave box, an order (its id or the app's recovery barcode of it), a manager
             // approval code or else an item
             Map("POST", V4 + "/datapattern/recgonize", Access.Device, r =>
             {
                 var code = r.Str("barcode") ?? "";
                 var type = b.Cart(code) != null ? DataPatternContract.Cart : b.Box(code) != null && b.seed.boxes.Any(x => x.barcode == code) ? DataPatternContract.Wave
                          : b.managerApprovals.Contains(code) ? DataPatternContract.Manager_Approval
-                         : long.TryParse(code, out var id) && b.orders.ContainsKey(id) ? DataPatternContract.Order : DataPatternContract.Item;
+                         : long.TryParse(OrderApi.OrderIdIn(code), out var id) && b.orders.ContainsKey(id) ? DataPatternContract.Order : DataPatternContract.Item;
                 return new DataPatternResponse { dataPatternType = type };
             });
             Map("POST", V4 + "/department/search", Access.Device, r => new DepartmentSearchResponse { departments = b.seed.departments.Where(d => d.saleable).ToList() });
@@ -130,6 +136,7 @@ namespace MivaLin.Server
         static MobileConfigurationResponse MobileConfiguration(Backend b) => new MobileConfigurationResponse
         {
             supportedLanguages = new List<LanguageContract> { new LanguageContract { code = "en", name = "English", localName = "English" }, new LanguageContract { code = "es", name = "Spanish", localName = "Español" } },
+            // the app reads a currency's code as the culture its prices are written in (CultureUtils.GetCultureInfo)
             supportedCurrencies = new List<CurrencyContract> { new CurrencyContract("en-IE", "€", "Euro"), new CurrencyContract("en-US", "$", "US Dollar") },
             maxCartNum = b.seed.config.maxCartNum, supportedCartTypes = new List<CartTypeContract> { CartTypeContract.TROLLEY, CartTypeContract.BASKET },
             weightUOM = UnitOfMeasureContract.Kg, validationTimeout = 15000, shouldLogRequestResponse = false, autoPostAfterInterventions = false,

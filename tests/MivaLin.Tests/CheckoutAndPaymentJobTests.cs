@@ -190,7 +190,7 @@ namespace MivaLin.Tests
             Assert.Contains("#itemDescriptionTextView \"Cola 1.5 l\"", screens[0]);
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
-            Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
+            Assert.Contains("#totalVatIncludedTextView \"€1.20\"", screens[1]);   // the first part: the milk
             Assert.Contains("== PosPaymentView", screens[2]);
             Assert.Contains("#totalVatIncludedTextView \"€2.05\"", screens[2]);
             Assert.Equal(2, Regex.Matches(output, "Service called - .*PostOrderServiceAgent").Count);

@@ -4081,6 +4081,11 @@ namespace com.mivalin.android.core
 			public static int quantityPlus = 2131628356;
 			// aapt resource value: 0x7f0e2002
 			public static int backToOrder = 2131632130;
+			// aapt resource value: 0x7f0e3000
+			public static int transactionValidationOverweight = 2131636224;
+			
+			// aapt resource value: 0x7f0e3001
+			public static int transactionValidationUnderweight = 2131636225;
 			
 			static String()
 			{
