@@ -3837,12 +3837,6 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e10f3
 			public static int scaleErrorUnreachable = 2131628275;
 			
-			// aapt resource value: 0x7f0e10f4
-			public static int transactionValidationOverweight = 2131628276;
-			
-			// aapt resource value: 0x7f0e10f5
-			public static int transactionValidationUnderweight = 2131628277;
-			
 			// aapt resource value: 0x7f0e10f6
 			public static int scanMultipleCartEditModeTitle = 2131628278;
 			
