@@ -432,14 +432,23 @@ namespace Android.Widget
         internal override void OnCheckedChangedInternal(bool value) { if (value && Parent is RadioGroup g) g.ChildChecked(this); }
     }
 
+    /// <summary>As Android's: shows its android:textOn / android:textOff (the framework's "ON" / "OFF" when the layout
+    /// names none) for its checked state.</summary>
     public class ToggleButton : CompoundButton
     {
-        public ToggleButton(Context context) : base(context) { }
-        public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ToggleButton(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public ToggleButton(Context context) : base(context) { SyncText(); }
+        public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            TextOn = AppResources.Resolve(attrs.Android("textOn")) ?? TextOn;
+            TextOff = AppResources.Resolve(attrs.Android("textOff")) ?? TextOff;
+            SyncText();
+        }
+        public ToggleButton(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs) { }
         protected ToggleButton(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
+        public string TextOn { get; set; } = "ON";
+        public string TextOff { get; set; } = "OFF";
+        void SyncText() => Text = Checked ? TextOn : TextOff;
+        internal override void OnCheckedChangedInternal(bool value) => SyncText();
     }
 
     public class Switch : CompoundButton

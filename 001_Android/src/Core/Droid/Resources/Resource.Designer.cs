@@ -4081,6 +4081,42 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0e3001
 			public static int transactionValidationUnderweight = 2131636225;
 			
+			// aapt resource value: 0x7f0e8000
+			public static int @override = 2131656704;
+			
+			// aapt resource value: 0x7f0e8001
+			public static int itemInfoAverageWeight = 2131656705;
+			
+			// aapt resource value: 0x7f0e8002
+			public static int itemInfoStd = 2131656706;
+			
+			// aapt resource value: 0x7f0e8003
+			public static int adminProductsStarter = 2131656707;
+			
+			// aapt resource value: 0x7f0e8004
+			public static int adminProductsInfo = 2131656708;
+			
+			// aapt resource value: 0x7f0e8005
+			public static int itemErrorAction = 2131656709;
+			
+			// aapt resource value: 0x7f0e8006
+			public static int toggleOn = 2131656710;
+			
+			// aapt resource value: 0x7f0e8007
+			public static int toggleOff = 2131656711;
+			
+			// aapt resource value: 0x7f0e8008
+			public static int waveBoxOnline = 2131656712;
+			
+			// aapt resource value: 0x7f0e8009
+			public static int waveBoxOffline = 2131656713;
+			
+			// aapt resource value: 0x7f0e800a
+			public static int samplingSelectSample = 2131656714;
+			
+			// aapt resource value: 0x7f0e800b
+			public static int rateHeaderTitle = 2131656715;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

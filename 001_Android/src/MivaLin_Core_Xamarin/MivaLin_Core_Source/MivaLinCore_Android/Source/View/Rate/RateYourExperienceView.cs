@@ -135,6 +135,7 @@ namespace com.mivalin.android.core
 
         public void onTotalsHeaderAttached(IHeaderView totalsHeader)
         {
+            totalsHeader.TitleKey = "rateHeaderTitle";
             this.CreateBinding(totalsHeader)
             .For(t => t.TotalVatIncludedPrice)
             .To<RateYourExperienceViewModel>(vm => vm.Price)
