@@ -217,6 +217,7 @@ namespace MivaLin.Tests
             page = page.Substring(0, page.IndexOf("\n> ", 3));
             Assert.Contains("#adminOrderTV \"Pending payment\"", page);
             Assert.Contains("#titleTextView \"Re-send to POS\"", page);
+            Assert.Contains("#titleTextView \"Override\"", page);
             var confirm = output.Substring(output.LastIndexOf("\n> tap titleTextView#1"));
             Assert.Contains("#titleTextView \"Re-send the order?\"", confirm.Substring(0, confirm.IndexOf("\n> ", 3)));
 

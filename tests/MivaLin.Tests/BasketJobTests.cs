@@ -228,6 +228,7 @@ namespace MivaLin.Tests
             Assert.Contains("#errorTextView \"Item not found\"", errors);          // the barcode the catalogue does not know
             Assert.Contains("#detailsTextView \"7290000000999\"", errors);
             Assert.Contains("#doneButton \"Done\"", errors);
+            Assert.Matches("#actionButton\n *TextView \"Resolve\"", errors);   // the linked item's row offers its action
             var handled = output.Substring(output.IndexOf("\n> tap itemRowConstraintLayout#2"), output.IndexOf("\n> tap doneButton") - output.IndexOf("\n> tap itemRowConstraintLayout#2"));
             Assert.DoesNotContain("Bread (choose the loaf)", handled);
             var screen = PhoneRun.LastScreen(output);

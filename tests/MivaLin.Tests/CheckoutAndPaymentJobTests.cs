@@ -83,6 +83,7 @@ namespace MivaLin.Tests
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));
             Assert.Contains("== RateYourExperienceView", screens[3]);
+            Assert.Contains("#titleTextView \"Rate your visit\"", screens[3]);
             Assert.Contains("Service called - MivaLin.ServiceAgent.ShoppingExperienceServiceAgent", output);
             Assert.Contains("== ScanCartActivity", screens[4]);
 

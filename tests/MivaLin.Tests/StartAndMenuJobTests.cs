@@ -161,10 +161,10 @@ namespace MivaLin.Tests
             var output = await PhoneRun.Run(Then(new[] { "wait 2000", "tap toggleButton" }, FirstCart));
 
             Assert.Contains("#titleTextView \"Hands-free mode\"", Screen(output, "> tap toggleButton"));
-            Assert.Contains("#toggleButton [checked]", Screen(output, "> tap toggleButton"));
+            Assert.Contains("#toggleButton \"On\" [checked]", Screen(output, "> tap toggleButton"));
             var basket = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", basket);
-            Assert.Contains("#toggleButton [checked]", basket);
+            Assert.Contains("#toggleButton \"On\" [checked]", basket);
         }
 
         [Fact]
