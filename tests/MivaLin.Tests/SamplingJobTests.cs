@@ -59,7 +59,7 @@ namespace MivaLin.Tests
             Assert.Contains("#reacentSamples \"Recent samples\" [invisible]", scanned);
             var added = Screen(output, 2);
             Assert.Contains("== SamplingItemSamplesView", added);
-            Assert.Contains("#samplesTextView \"4\"", added);
+            Assert.Contains("#samplesTextView \"Samples: 4\"", added);
             Assert.Contains("#weightTextView \"Average (kg): 1.035\"", added);
             Assert.Contains("#sampleTextView \"1.050 kg\"", added);
             var recent = Screen(output, 3);
@@ -70,7 +70,7 @@ namespace MivaLin.Tests
             Assert.Equal(2, recent.Split("#weightTextView \"Avg. weight: 1.035 kg\"").Length - 1);   // the scanned item and its recent row
             var deleted = PhoneRun.LastScreen(output);
             Assert.Contains("== SamplingItemSamplesView", deleted);
-            Assert.Contains("#samplesTextView \"3\"", deleted);
+            Assert.Contains("#samplesTextView \"Samples: 3\"", deleted);
             Assert.Contains("#weightTextView \"Average (kg): 1.030\"", deleted);
             Assert.DoesNotContain("1.050 kg", deleted);
         }
@@ -121,7 +121,7 @@ namespace MivaLin.Tests
             Assert.Contains("#weightTextView \"1.035 kg\"", weighed);
             Assert.Contains("#addSampleButton \"Add sample\"", weighed);
             var added = PhoneRun.LastScreen(output);
-            Assert.Contains("#samplesTextView \"4\"", added);
+            Assert.Contains("#samplesTextView \"Samples: 4\"", added);
             Assert.Contains("#sampleTextView \"1.035 kg\"", added);
         }
 
@@ -140,7 +140,7 @@ namespace MivaLin.Tests
             Assert.Contains("== SamplingScanItemView", Screen(output, 2));
             Assert.Contains("#weightTextView \"1.035 kg\"", Screen(output, 3));
             var added = PhoneRun.LastScreen(output);
-            Assert.Contains("#samplesTextView \"4\"", added);
+            Assert.Contains("#samplesTextView \"Samples: 4\"", added);
             Assert.Contains("#sampleTextView \"1.035 kg\"", added);
         }
     }
