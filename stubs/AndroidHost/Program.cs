@@ -40,10 +40,11 @@ namespace AndroidHost
                 case "tap": if (!ActivityHost.Tap(Find(arg))) Find(arg).PerformClick(); break;
                 case "longtap": ActivityHost.LongTap(Find(arg)); break;
                 case "touch": // touch ID N: N touches in a row, without waiting in between
+                    var touched = Find(arg);
                     for (int i = parts.Length > 2 ? int.Parse(parts[2]) : 1; i > 0; i--)
                     {
-                        ActivityHost.Touch(Find(arg), MotionEventActions.Down);
-                        ActivityHost.Touch(Find(arg), MotionEventActions.Up);
+                        ActivityHost.Touch(touched, MotionEventActions.Down);
+                        ActivityHost.Touch(touched, MotionEventActions.Up);
                     }
                     break;
                 case "type":

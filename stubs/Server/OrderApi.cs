@@ -412,7 +412,7 @@ namespace MivaLin.Server
                 // the scale answered (no scale error): the app reads the weighing from the Gaussian result, the weight
                 // gap as realWeight (what the box weighed) less grossWeight (what the order should weigh)
                 validationData = new List<ValidationDataContract> { new ValidationDataContract(measured, new ScaleResponseContract()) },
-                validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(expected, measured, b.seed.config.weightTolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
+                validatorResults = new List<ValidatorResultContract> { new GaussianValidatorResultContract(expected, measured, tolerance) { score = passed ? 1 : 0, probability = passed ? 0.99 : 0.05, status = passed ? ValidationStatusContract.PASSED : ValidationStatusContract.FAILED,
                     validationReason = passed ? ValidationReasonContract.Okay : measured > expected ? ValidationReasonContract.ValidationOverWeight : ValidationReasonContract.ValidationUnderWeight } }
             });
             RaiseInterventions(b, order);

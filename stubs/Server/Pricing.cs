@@ -62,10 +62,17 @@ namespace MivaLin.Server
         WeightSignatureDataExtenderContract WeightSignature(SeedItem item)
         {
             if (!samples.TryGetValue(item.itemId ?? "", out var all)) return null;
-            var valid = all.Where(s => !s.outlier).ToList();
-            double avg = valid.Count == 0 ? 0 : valid.Average(s => s.weight);
-            double sd = valid.Count == 0 ? 0 : Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg)));
-            return new WeightSignatureDataExtenderContract(valid.Count.ToString(), all.ToList(), Math.Round(avg, 4), Math.Round(sd, 4), ReliabilityContract.NONE);
+            var (count, avg, sd) = Stats(all);
+            return new WeightSignatureDataExtenderContract(count.ToString(), all.ToList(), Math.Round(avg, 4), Math.Round(sd, 4), ReliabilityContract.NONE);
+        }
+
+        /// <summary>The count, mean and standard deviation (kg) of the samples that are not outliers; zeros for none.</summary>
+        public static (int count, double avg, double sd) Stats(IEnumerable<SampleContract> samples)
+        {
+            var valid = samples.Where(s => !s.outlier).ToList();
+            if (valid.Count == 0) return (0, 0, 0);
+            double avg = valid.Average(s => s.weight);
+            return (valid.Count, avg, Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg))));
         }
 
         public ShopperContract ShopperContract(SeedShopper s) => s == null ? null :

@@ -42,13 +42,8 @@ namespace MivaLin.Server
                 if (q.weight <= 0) throw new ApiError(200, 321, "no weight");
                 var kg = q.weight / Grams;
                 var list = List(b, item);
-                var valid = list.Where(s => !s.outlier).ToList();
-                bool outlier = false;
-                if (valid.Count >= 3)
-                {
-                    double avg = valid.Average(s => s.weight), sd = Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg)));
-                    outlier = Math.Abs(kg - avg) > 3 * Math.Max(sd, 0.001);
-                }
+                var (count, avg, sd) = Backend.Stats(list);
+                bool outlier = count >= 3 && Math.Abs(kg - avg) > 3 * Math.Max(sd, 0.001);
                 list.Add(new SampleContract(b.NextId(), kg, q.samplerId ?? r.Session.op?.id, item.itemId, outlier, Backend.Now()));
                 return Samples(b, item);
             });
@@ -94,10 +89,9 @@ namespace MivaLin.Server
 
         static T Header<T>(Backend b, SeedItem item, T h, double unit) where T : ItemWeightSignatureHeaderContract
         {
-            var valid = List(b, item).Where(s => !s.outlier).ToList();
-            double avg = valid.Count == 0 ? 0 : valid.Average(s => s.weight);
-            h.id = item.itemId; h.barcode = item.barcode; h.description = item.description; h.validSamplesCount = valid.Count;
-            h.avgWeight = Math.Round(avg * unit, 4); h.stdDev = valid.Count == 0 ? 0 : Math.Round(unit * Math.Sqrt(valid.Average(s => (s.weight - avg) * (s.weight - avg))), 4);
+            var (count, avg, sd) = Backend.Stats(List(b, item));
+            h.id = item.itemId; h.barcode = item.barcode; h.description = item.description; h.validSamplesCount = count;
+            h.avgWeight = Math.Round(avg * unit, 4); h.stdDev = Math.Round(unit * sd, 4);
             return h;
         }
 

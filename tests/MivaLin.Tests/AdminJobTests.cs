@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Threading.Tasks;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -23,21 +22,27 @@ namespace MivaLin.Tests
         /// wave box (validated); <paramref name="pushed"/>: the order went to the POS as well (pending payment).</summary>
         static Func<string, Task> AnotherShoppersOrder(bool pushed) => async url =>
         {
-            using (var http = new HttpClient { BaseAddress = new Uri(url) })
+            var (http, orderId) = await CartScannedBy(url, "another-shopper", "CART0002");
+            using (http)
             {
-                async Task<JObject> post(string path, object body)
-                {
-                    var response = await http.PostAsync("/services/v4/" + path, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"));
-                    return JObject.Parse(await response.Content.ReadAsStringAsync());
-                }
-                var token = (string)(await post("customer/signin", new { uuid = "another-shopper", appVersion = "2.3.0", deviceType = "Android" }))["device"]["token"];
-                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                var orderId = (long)(await post("order/scan/cart", new { barcode = "CART0002" }))["order"]["id"];
-                await post("order/scan/item", new { orderId, barcode = "7290000000017", quantity = 2 });
-                Assert.Equal("Validated", (string)(await post("mobile/order/validate", new { orderId, scannedBarcode = "WAVE0002", cartNumber = 1 }))["order"]["status"]);
-                if (pushed) await post("order/post", new { orderId });
+                await Post(http, "/services/v4/order/scan/item", new { orderId, barcode = "7290000000017", quantity = 2 });
+                Assert.Equal("Validated", (string)(await Post(http, "/services/v4/mobile/order/validate", new { orderId, scannedBarcode = "WAVE0002", cartNumber = 1 }))["order"]["status"]);
+                if (pushed) await Post(http, "/services/v4/order/post", new { orderId });
             }
         };
+
+        /// <summary>Another device on the server, signed in, has scanned the cart: its client (holding the device's
+        /// token) and the order's id.</summary>
+        static async Task<(HttpClient http, long orderId)> CartScannedBy(string server, string device, string cart)
+        {
+            var http = new HttpClient { BaseAddress = new Uri(server) };
+            var token = (string)(await Post(http, "/services/v4/customer/signin", new { uuid = device, appVersion = "2.3.0", deviceType = "Android" }))["device"]["token"];
+            http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+            return (http, (long)(await Post(http, "/services/v4/order/scan/cart", new { barcode = cart }))["order"]["id"]);
+        }
+
+        static async Task<JObject> Post(HttpClient http, string path, object body) =>
+            JObject.Parse(await (await http.PostAsync(path, new StringContent(JObject.FromObject(body).ToString(), Encoding.UTF8, "application/json"))).Content.ReadAsStringAsync());
 
         static string[] OpenTheOrder() => Then(AdminLogin(), "tap storeNameTextView#1", "wait 1500", "tap orderIdTextView", "wait 2000");
 
@@ -238,21 +243,14 @@ namespace MivaLin.Tests
         /// validation at exit box WAVE0001 that fails. Returns the order id.</summary>
         static async Task<long> Order(string server, string device, string cart, bool failAtExit, params string[] barcodes)
         {
-            using (var http = new HttpClient { BaseAddress = new System.Uri(server) })
+            var (http, orderId) = await CartScannedBy(server, device, cart);
+            using (http)
             {
-                async Task<JObject> post(string path, object body)
-                {
-                    var reply = await http.PostAsync(path, new StringContent(JObject.FromObject(body).ToString(), Encoding.UTF8, "application/json"));
-                    return JObject.Parse(await reply.Content.ReadAsStringAsync());
-                }
-                var token = (string)(await post("/services/v4/customer/signin", new { uuid = device, appVersion = "1.0", deviceType = "ANDROID" }))["device"]["token"];
-                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                var orderId = (long)(await post("/services/v4/order/scan/cart", new { barcode = cart }))["order"]["id"];
-                foreach (var barcode in barcodes) await post("/services/v4/order/scan/item", new { orderId, barcode, quantity = 1 });
+                foreach (var barcode in barcodes) await Post(http, "/services/v4/order/scan/item", new { orderId, barcode, quantity = 1 });
                 if (failAtExit)
                 {
                     await http.PostAsync("/box/setweight?box=WAVE0001&kg=30", null);
-                    await post("/services/v4/mobile/order/validate", new { orderId, scannedBarcode = "WAVE0001" });
+                    await Post(http, "/services/v4/mobile/order/validate", new { orderId, scannedBarcode = "WAVE0001" });
                 }
                 return orderId;
             }
