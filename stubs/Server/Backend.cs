@@ -123,6 +123,9 @@ namespace MivaLin.Server
             if (barcode == null) return (null, null);
             var item = seed.items.FirstOrDefault(i => i.barcode == barcode);
             if (item != null) return (item, null);
+            // a bag's barcode is the legacy pack (/maintenance/find/packs), sold as an item at its price
+            if (seed.bags.FirstOrDefault(x => x.barcode == barcode) is SeedBag bag)
+                return (new SeedItem { barcode = bag.barcode, itemId = "BAG-" + bag.id, description = bag.description, type = ScannedItemTypeContract.PACKAGE, price = bag.price, unitWeight = bag.weight }, null);
             item = seed.items.FirstOrDefault(i => i.weightPrefix != null && barcode.Length == i.weightPrefix.Length + 6 && barcode.StartsWith(i.weightPrefix));
             if (item != null && int.TryParse(barcode.Substring(item.weightPrefix.Length, 5), out var grams)) return (item, grams / 1000.0);
             return (null, null);

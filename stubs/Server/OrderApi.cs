@@ -44,6 +44,8 @@ namespace MivaLin.Server
                     line.quantity -= Math.Max(1, x.quantity);
                     if (line.quantity <= 0 || line.item.type == ScannedItemTypeContract.WEIGHTED) order.lines.Remove(line);
                 }
+                // an intervention whose items are all gone (e.g. the refused age check's wine) no longer waits
+                order.interventions.RemoveAll(i => i.scannedItems?.Count > 0 && i.scannedItems.All(x => !order.lines.Any(l => l.id == x.id)));
                 return b.Reply(order);
             });
             Map("POST", V4 + "/order/delete/bundleitem", Access.Device, r =>
@@ -255,12 +257,6 @@ namespace MivaLin.Server
         {
             var q = r.As<ScanItemRequest>();
             var order = Editable(b, q.orderId);
-            var bag = b.seed.bags.FirstOrDefault(x => x.barcode == q.barcode);
-            if (bag != null)
-            {
-                order.bags[bag.id] = (order.bags.TryGetValue(bag.id, out var n) ? n : 0) + Math.Max(1, q.quantity);
-                return b.Reply<AddScannedItemResponse>(order);
-            }
             var (item, embedded) = b.Find(q.barcode);
             if (item == null) throw new ApiError(200, 101, "item not found");
             // a gift card is sold with the activation code of its card
@@ -394,7 +390,8 @@ namespace MivaLin.Server
             // warning would not reach its OrderAlreadyPushed case (OrderValidateServiceAgent passes on only 206/212/213/214)
             if (order.status == OrderStatusContract.Pending) return b.Reply(order);
             // a re-validation (after the staff edited the order) weighs again on the order's last box
-            var box = b.Box(q.reValidate && string.IsNullOrEmpty(q.scannedBarcode) ? order.box : q.scannedBarcode) ?? throw new ApiError(200, 311, "not a wave box");
+            // a box of another store is not this store's exit
+            var box = b.Box(q.reValidate && string.IsNullOrEmpty(q.scannedBarcode) ? order.box : q.scannedBarcode) is SeedBox x && x.storeId == order.storeId ? x : throw new ApiError(200, 311, "not a wave box");
             order.box = box.barcode;
             double expected = b.ExpectedWeight(order) + b.CartsTare(order), measured = box.weight ?? expected;
             double tolerance = b.seed.config.weightTolerance;
@@ -458,12 +455,13 @@ namespace MivaLin.Server
             if (order.shopper?.tracked == true) raise(new TrackedShopperInterventionResultContract(), "TrackedShopper", "trackedShopper", null);
         }
 
-        /// <summary>An order is validated once its last validation passed (or was overridden) and no intervention waits.</summary>
+        /// <summary>An order is validated once its last validation passed (or was overridden); interventions still waiting
+        /// keep it from the POS (206) and make it "pending approval" on the staff's dashboard, and the shopper waits on them.</summary>
         public static void Settle(Order order)
         {
             if (order.status != OrderStatusContract.Active && order.status != OrderStatusContract.Validated) return;
             bool passed = order.validationOverride != null || order.validations.LastOrDefault()?.isSuccessfull == true;
-            order.status = passed && !order.interventions.Any(i => i.approvalRequired && !i.approved) ? OrderStatusContract.Validated : OrderStatusContract.Active;
+            order.status = passed ? OrderStatusContract.Validated : OrderStatusContract.Active;
         }
 
         static object Pay(Backend b, Order order)
@@ -514,9 +512,8 @@ namespace MivaLin.Server
             var text = new StringBuilder();
             text.AppendLine(b.Store(order.storeId)?.name).AppendLine("Order " + order.id + "  " + order.status);
             foreach (var l in order.lines)
-                text.AppendLine(string.Format("{0,-28} {1,8} {2,10:0.00}", l.item.description, l.item.type == ScannedItemTypeContract.WEIGHTED ? l.weight.ToString("0.000") + "kg" : l.quantity + "x", Backend.Gross(l)));
+                text.AppendLine(string.Format("{0,-28} {1,8} {2,10:0.00}", l.item.description, l.item.type == ScannedItemTypeContract.WEIGHTED ? l.weight.ToString("0.000") + "kg" : l.quantity + "x", Backend.Gross(l) + Backend.Deposit(l)));
             foreach (var x in order.bundles) text.AppendLine(string.Format("{0,-37} {1,10:0.00}", x.description, x.price));
-            foreach (var x in order.bags) text.AppendLine(string.Format("{0,-28} {1,8} {2,10:0.00}", b.seed.bags.First(y => y.id == x.Key).description, x.Value + "x", b.seed.bags.First(y => y.id == x.Key).price * x.Value));
             text.AppendLine(string.Format("{0,-37} {1,10:0.00}", "Gross", t.gross)).AppendLine(string.Format("{0,-37} {1,10:0.00}", "Discount", -t.discount)).AppendLine(string.Format("{0,-37} {1,10:0.00}", "Total", t.total));
             return text.ToString();
         }

@@ -19,7 +19,7 @@ namespace MivaLin.Server
         public static double Gross(Line l) =>
             l.bundleId != null ? 0 : R(l.item.type == ScannedItemTypeContract.WEIGHTED ? UnitPrice(l) * l.weight : UnitPrice(l) * l.quantity);
 
-        static double Deposit(Line l) => (l.item.deposit?.price ?? 0) * l.quantity;
+        public static double Deposit(Line l) => (l.item.deposit?.price ?? 0) * l.quantity;
 
         /// <summary>Bundle promotions ("minimumQuantity for discountedPrice") over all lines of the same item.</summary>
         List<PriceReductionRewardContract> Rewards(Order o, Func<Line, ScannedItemContract> item) =>
@@ -33,8 +33,8 @@ namespace MivaLin.Server
 
         public (double gross, double discount, double total, int count) Totals(Order o)
         {
-            double gross = o.lines.Sum(l => Gross(l) + Deposit(l)) + o.bundles.Sum(b => b.price ?? 0)
-                           + o.bags.Sum(b => (seed.bags.FirstOrDefault(x => x.id == b.Key)?.price ?? 0) * b.Value);
+            // the shopper's own bags (ShoppingBag: a weight, no price) are not charged; packs are sold as items
+            double gross = o.lines.Sum(l => Gross(l) + Deposit(l)) + o.bundles.Sum(b => b.price ?? 0);
             double discount = Rewards(o, l => null).Sum(r => r.reductionPrice);
             int count = o.lines.Where(l => l.bundleId == null).Sum(l => l.item.type == ScannedItemTypeContract.WEIGHTED ? 1 : l.quantity) + o.bundles.Count;
             return (R(gross), R(discount), R(gross - discount), count);

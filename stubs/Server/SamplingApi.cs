@@ -71,7 +71,7 @@ namespace MivaLin.Server
                 cart.weight *= Grams;
                 return new CartServiceResponse { cart = cart };
             });
-            Map("POST", V4 + "/box/getweight/bybarcode", Access.Device, r => ((b.Box(r.Str("barcode")) ?? throw new ApiError(200, 101, "no such box")).weight ?? 0) * Grams);
+            Map("POST", V4 + "/box/getweight/bybarcode", Access.Device, r => ((b.Box(r.Str("barcode")) ?? throw new ApiError(404, 101, "no such box")).weight ?? 0) * Grams);
             // the carts weighed empty: their tare is kept (a new barcode makes a new cart); the ids come back
             Map("POST", V4 + "/maintenance/carts/save", Access.Device, r => (r.Body as JArray ?? new JArray()).Select(x =>
             {

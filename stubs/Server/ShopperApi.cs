@@ -9,6 +9,7 @@ using Shared.MivaLin.Contracts.Model;
 using Shared.MivaLin.Contracts.Model.App;
 using Shared.MivaLin.Contracts.Requests;
 using Shared.MivaLin.Contracts.Responses;
+using Shared.MivaLin.Tools.Barcoder;
 using static MivaLin.Server.Program;
 
 namespace MivaLin.Server
@@ -77,14 +78,14 @@ namespace MivaLin.Server
                     "<html><head><title>MivaLin terms of use (" + language.name + ")</title></head><body><h1>MivaLin terms of use</h1>"
                     + "<p>Version " + b.seed.config.eulaVersion + ". Scan every item you take; the exit checks the cart's weight.</p></body></html>"), "text/html; charset=utf-8"));
 
-            // a barcode is a cart, a wave box, an order (its id or the app's recovery barcode of it), a manager
-            // approval code or else an item
+            // a barcode is a cart, a wave box, an order (its id, or any recovery barcode: /order/scan answers 202 for
+            // an order that does not exist), a manager approval code or else an item
             Map("POST", V4 + "/datapattern/recgonize", Access.Device, r =>
             {
                 var code = r.Str("barcode") ?? "";
                 var type = b.Cart(code) != null ? DataPatternContract.Cart : b.Box(code) != null && b.seed.boxes.Any(x => x.barcode == code) ? DataPatternContract.Wave
                          : b.managerApprovals.Contains(code) ? DataPatternContract.Manager_Approval
-                         : long.TryParse(OrderApi.OrderIdIn(code), out var id) && b.orders.ContainsKey(id) ? DataPatternContract.Order : DataPatternContract.Item;
+                         : new OrderRecoveryBarcoder().isValidBarcode(code) || long.TryParse(code, out var id) && b.orders.ContainsKey(id) ? DataPatternContract.Order : DataPatternContract.Item;
                 return new DataPatternResponse { dataPatternType = type };
             });
             Map("POST", V4 + "/department/search", Access.Device, r => new DepartmentSearchResponse { departments = b.seed.departments.Where(d => d.saleable).ToList() });

@@ -294,7 +294,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task DashboardListsTheStoreOrdersFindsOneByIdAndFiltersByStatus()
         {
-            long failed = 0, open = 0;
+            long failed = 0, open = 0, waiting = 0;
             var commands = AsAdmin("tap storeNameTextView#1", "wait 1500", "screen",
                 "tap searchImageView", "type searchTextEdit (the open order)", "tap cancelButton",
                 "tap filterImageContainer", "tap checkbox#2", "tap filterRelativeLayout", "wait 500", "screen");
@@ -302,13 +302,17 @@ namespace MivaLin.Tests
             {
                 failed = await Order(server, "shopper-1", "CART0002", true, Wine, Milk, Milk);
                 open = await Order(server, "shopper-2", "BASK0001", false, Cola);
+                // a wine that passed the weighing at exit box WAVE0002: validated, its age check waiting
+                var (http, orderId) = await CartScannedBy(server, "shopper-3", "CART0001");
+                using (http) { await Post(http, "/services/v4/order/scan/item", new { orderId, barcode = Wine, quantity = 1 }); await Post(http, "/services/v4/mobile/order/validate", new { orderId, scannedBarcode = "WAVE0002" }); }
+                waiting = orderId;
                 // the search command names the order id, known only now (the phone reads its commands after this)
                 commands[System.Array.IndexOf(commands, "type searchTextEdit (the open order)")] = "type searchTextEdit " + open;
             }, commands);
 
             var all = ScreenAfter(output, "screen");
             Assert.Contains("== AdminOrderListView", all);
-            Assert.Contains("#activeOrderTextView \"2 Active orders\"", all);
+            Assert.Contains("#activeOrderTextView \"3 Active orders\"", all);
             Assert.Contains("#orderIdTextView \"" + failed + "\"", all);
             Assert.Contains("#totalPriceTextView \"€12.30\"", all);
             Assert.Contains("#orderIdTextView \"" + open + "\"", all);
@@ -317,11 +321,12 @@ namespace MivaLin.Tests
             Assert.Contains("#activeOrderTextView \"1 Filtered orders\"", found);
             Assert.Contains("#orderIdTextView \"" + open + "\"", found);
             Assert.DoesNotContain("#orderIdTextView \"" + failed + "\"", found);
-            // status filter 'pending approval': the order whose age check waits
+            // status filter 'pending approval': the orders whose age check waits, failed at the exit or validated
             Assert.Contains("#checkbox \"Pending approval\" [checked]", ScreenAfter(output, "tap checkbox#2"));
             var filtered = PhoneRun.LastScreen(output);
-            Assert.Contains("#activeOrderTextView \"1 Filtered orders\"", filtered);
+            Assert.Contains("#activeOrderTextView \"2 Filtered orders\"", filtered);
             Assert.Contains("#orderIdTextView \"" + failed + "\"", filtered);
+            Assert.Contains("#orderIdTextView \"" + waiting + "\"", filtered);
             Assert.DoesNotContain("#orderIdTextView \"" + open + "\"", filtered);
         }
 
@@ -389,14 +394,15 @@ namespace MivaLin.Tests
         {
             var output = await PhoneRun.Run(ShopperOrder, AsAdmin("tap storeNameTextView#1", "wait 1500",
                 "tap orderIdTextView#1", "wait 1500", "tap interventionButton", "tap intervention_age_noBT",
-                "tap interventionTopButton", "wait 1000", "swipe pullToRefresh down", "wait 1000", "tap productsButton"));
+                "tap interventionTopButton", "wait 1000", "swipe pullToRefresh down", "wait 1000", "screen", "tap productsButton"));
 
             var refused = ScreenAfter(output, "tap intervention_age_noBT");
             Assert.Contains("#interventionTitle \"Red wine 0.75 l\"", refused);
             Assert.Contains("#interventionTopButton \"Done\"\n", refused);
             Assert.Contains("RemoveMultipleItemsServiceAgent", output);
-            Assert.Contains("#intervention_age_noBT \"NO\" [disabled]", ScreenAfter(output, "wait 1000"));
-            // pulled down, the page looks the order up again: only the milk is left
+            // the age check ends with the wine, also when the page, pulled down, looks the order up again: only the milk is left
+            Assert.DoesNotContain("#intervention_age_noBT", ScreenAfter(output, "wait 1000"));
+            Assert.DoesNotContain("#intervention_age_noBT", ScreenAfter(output, "screen"));
             var products = PhoneRun.LastScreen(output);
             Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
             Assert.DoesNotContain("Red wine", products);
@@ -448,18 +454,20 @@ namespace MivaLin.Tests
         }
 
         /// <summary>J51: another phone scans the order's recovery barcode (as the app's OrderRecoveryBarcoder makes it)
-        /// and takes the order over.</summary>
+        /// and takes the order over; the recovery barcode of an order that does not exist is answered as such.</summary>
         [Fact]
         public async Task RecoveryBarcodeTakesTheOrderOverOnAnotherPhone()
         {
-            var commands = new[] { "wait 3500", "scan (the recovery barcode)", "wait 2000", "tap dialogOkButton", "wait 3000", "tap buttonOn", "tap eulaCloseBtn", "wait 3000" };
+            var commands = new[] { "wait 3500", "scan 7070000099999707", "wait 2000", "tap dialogOkButton", "wait 2500", "tap dialogOkButton",
+                "scan (the recovery barcode)", "wait 2000", "tap dialogOkButton", "wait 3000", "tap buttonOn", "tap eulaCloseBtn", "wait 3000" };
             long orderId = 0;
             var output = await PhoneRun.Run(async server =>
             {
                 orderId = await Order(server, "other-shopper", "CART0002", false, Milk);
-                commands[1] = "scan " + new Shared.MivaLin.Tools.Barcoder.OrderRecoveryBarcoder().generate(orderId);
+                commands[6] = "scan " + new Shared.MivaLin.Tools.Barcoder.OrderRecoveryBarcoder().generate(orderId);
             }, commands);
 
+            Assert.Contains("#titleTextView \"Order not found\"", ScreenAfter(output, "wait 2500"));
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", screen);
             Assert.Contains("#titleTextView \"Transaction " + orderId + "\"", screen);

@@ -119,6 +119,7 @@ namespace MivaLin.Tests
 
             var screen = PhoneRun.LastScreen(output);
             Assert.Contains("#bundledItemsQuantity \"2 items\"", screen);
+            Assert.Contains("#unitPrice \"€3.00\"", screen);
             var popup = screen.Substring(screen.IndexOf("== dialog"));
             Assert.Contains("#itemDescription \"Bundle - Breakfast bundle\"", popup);
             Assert.Contains("#tvItemName \"Milk 1 l\"", popup);

@@ -47,6 +47,7 @@ namespace MivaLin.Tests
             Regex.Split(output, "\n> screen\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToList();
 
         // J17: in store 2 the bag banner comes up at checkout; the shopper takes two reusable bags, which go on the order
+        // (own bags: weighed at the exit, not charged)
         [Fact]
         public async Task BagBannerAtCheckoutAddsTheChosenBags()
         {
@@ -61,17 +62,17 @@ namespace MivaLin.Tests
             Assert.Contains("Service called - MivaLin.ServiceAgent.AddShoppingBagsServiceAgent", output);
             Assert.Contains("== GoToCheckoutView", screens[2]);
             Assert.Contains("== PosPaymentView", screens[3]);
-            Assert.Contains("#totalVatIncludedTextView \"€4.20\"", screens[3]);
+            Assert.Contains("#totalVatIncludedTextView \"€1.20\"", screens[3]);
         }
 
-        // J20, J21, J27, J30 (OrderPaid), J31: to checkout, exit wave barcode, validation, posted to the till, the cashier
+        // J20, J21, J27, J30 (OrderPaid), J31: to checkout, exit wave barcode (another store's is refused), validation, posted to the till, the cashier
         // takes the money, the push moves the phone on to rating, the rating is sent and the phone is ready for the next shopper;
         // without the push (a store whose pub/sub port is closed) pulling the till screen down learns that the order was paid
         [Fact]
         public async Task CheckoutPaidAtTheCashierThenRated()
         {
             var output = await PhoneRun.RunMarked((server, printed) => Post(server + "/pos/pay?orderId=" + OrderId(printed)),
-                Basket("7290000000017", "7290000000024").Concat(new[] { "tap checkoutButton", "wait 3500", "screen", "scan WAVE0001", "wait 3000", "screen",
+                Basket("7290000000017", "7290000000024").Concat(new[] { "tap checkoutButton", "wait 3500", "screen", "scan WAVE0101", "wait 2500", "tap dialogOkButton", "scan WAVE0001", "wait 3000", "screen",
                     "@", "wait 3000", "screen", "type rateRatingBar 4", "type rateEditText Quick and easy", "tap rateFinishButton", "wait 3000", "screen",
                     "tap titleTextView#4", "wait 3000", "screen", "tap viewHistoricalTransactionBtn", "wait 3000", "screen" }).ToArray());
 
@@ -79,6 +80,8 @@ namespace MivaLin.Tests
             Assert.Contains("== GoToCheckoutView", screens[0]);
             Assert.Contains("#splitBillButton \"SPLIT BILL\"", screens[0]);
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[0]);
+            var refused = output.Substring(output.IndexOf("\n> wait 2500"));
+            Assert.Contains("#titleTextView \"Not an exit code\"", refused.Substring(0, refused.IndexOf("\n> tap dialogOkButton")));
             Assert.Contains("== PosPaymentView", screens[1]);
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));

@@ -155,7 +155,7 @@ namespace Shared.MivaLin.Contracts.Converters
             BundledScannedItem bundledScannedItem = new BundledScannedItem()
             {
                 scannedBarcode = new SmartBarcode(bundleContract.scannedBarcode, BarcodeType.QR),
-                salePrice = new SalePrice() { totalPrice = bundleContract.price ?? 0 },
+                salePrice = new SalePrice() { totalPrice = bundleContract.price ?? 0, unitPrice = bundleContract.price ?? 0 },
                 bundleId = bundleContract.id ?? 0,
                 weight = bundleContract.weight ?? 0,
                 description = new ItemDescription(bundleContract.description, bundleContract.description),
