@@ -74,6 +74,7 @@ namespace MivaLin.Tests
             Assert.Contains("#descriptionTextView \"An item may weigh at most 8 kg.\"", screen);
             Assert.Contains("#dialogOkButton \"OK\"", screen);
             Assert.Contains("#tvItemName \"Cola 1.5 l\"", screen);
+            Assert.Contains("#tvDeposit \"Deposit\"", screen);
             Assert.Contains("#tvItemName \"Wholemeal bread\"", screen);
             Assert.Contains("#tvItemName \"Apples, marked down 30%\"", screen);
             Assert.DoesNotContain("Watermelon", screen);
