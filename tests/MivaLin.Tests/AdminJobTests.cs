@@ -452,7 +452,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task RecoveryBarcodeTakesTheOrderOverOnAnotherPhone()
         {
-            var commands = new[] { "wait 3500", "scan (the recovery barcode)", "wait 2000", "tap dialogOkButton", "wait 3000", "tap buttonOn", "tap eulaCloseBtn", "wait 3000" };
+            var commands = new[] { "wait 3500", "scan (the recovery barcode)", "wait 2000", "tap dialogOkButton", "wait 3000", "tap eulaCloseBtn", "wait 3000" };
             long orderId = 0;
             var output = await PhoneRun.Run(async server =>
             {

@@ -13,7 +13,7 @@ namespace MivaLin.Tests
     public class BasketJobTests
     {
         // A new device scans a trolley, approves the EULA the server asks for, and reaches the basket.
-        static readonly string[] StartWithCart = { "wait 3500", "scan CART0001", "wait 1500", "tap buttonOn", "tap eulaCloseBtn", "wait 3500" };
+        static readonly string[] StartWithCart = { "wait 3500", "scan CART0001", "wait 1500", "tap eulaCloseBtn", "wait 3500" };
 
         static string[] After(params string[] commands) => StartWithCart.Concat(commands).ToArray();
 
@@ -153,7 +153,7 @@ namespace MivaLin.Tests
                     Assert.Equal(1008L, (long)(await Post(http, "/services/v4/order/scan/cart", new { barcode = "CART0002" }))["order"]["id"]);
                     await Post(http, "/services/v4/order/scan/item", new { orderId = 1008, barcode = "7290000000024", quantity = 1 });
                 }
-            }, "wait 3500", "scan 1008", "wait 1000", "screen", "tap dialogOkButton", "wait 2000", "tap buttonOn", "tap eulaCloseBtn", "wait 2500", "screen");
+            }, "wait 3500", "scan 1008", "wait 1000", "screen", "tap dialogOkButton", "wait 2000", "tap eulaCloseBtn", "wait 2500", "screen");
 
             Assert.Contains("#titleTextView \"Continue this order here?\"", output);
             var screen = PhoneRun.LastScreen(output);
@@ -166,7 +166,7 @@ namespace MivaLin.Tests
         public async Task SeveralCartsAreScannedAndOneIsRemovedAgain()
         {
             var output = await PhoneRun.Run("wait 1000", "tap moreThanOneCartButton", "wait 3500", "scan CART0001", "wait 1500", "scan CART0002", "wait 2000",
-                "screen", "tap removeCartButton", "wait 3500", "scan CART0001", "wait 2000", "tap buttonOn", "tap eulaCloseBtn", "wait 2000",
+                "screen", "tap removeCartButton", "wait 3500", "scan CART0001", "wait 2000", "tap eulaCloseBtn", "wait 2000",
                 "tap headerMenuImage", "tap titleTextView#2", "wait 2000", "screen");
 
             var both = output.Substring(output.IndexOf("\n> screen"));

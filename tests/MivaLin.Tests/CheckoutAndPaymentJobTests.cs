@@ -18,7 +18,7 @@ namespace MivaLin.Tests
         // a new device: scan a cart (approving the EULA it asks for), then scan the given items
         static IEnumerable<string> Basket(params string[] barcodes)
         {
-            var commands = new List<string> { "wait 3500", "scan CART0001", "tap buttonOn", "tap eulaCloseBtn", "wait 3500" };
+            var commands = new List<string> { "wait 3500", "scan CART0001", "wait 1500", "tap eulaCloseBtn", "wait 3500" };
             foreach (var barcode in barcodes) { commands.Add("scan " + barcode); commands.Add("wait 1500"); }
             return commands;
         }
@@ -50,7 +50,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task BagBannerAtCheckoutAddsTheChosenBags()
         {
-            var output = await PhoneRun.Run(new[] { "wait 3500", "scan CART0101", "tap buttonOn", "tap eulaCloseBtn", "wait 3500", "scan 7290000000017", "wait 1500",
+            var output = await PhoneRun.Run(new[] { "wait 3500", "scan CART0101", "wait 1500", "tap eulaCloseBtn", "wait 3500", "scan 7290000000017", "wait 1500",
                 "tap checkoutButton", "wait 2000", "screen", "tap confirmButton", "wait 3000", "tap knownItemRowPlusButton#2", "tap knownItemRowPlusButton#2", "screen",
                 "tap byobDoneButton", "wait 3000", "screen", "wait 500", "scan WAVE0101", "wait 3000", "screen" });
 

@@ -20,6 +20,7 @@ namespace MivaLin.Tests
             Assert.Contains("SmartException message - Terms of use", output);      // the server asked for the EULA (410)
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Approve\"", eula);
+            Assert.Contains("#chkState [gone]", eula);                          // no language switch
             Assert.Contains("ApproveEulaServiceAgent", output);
             var basket = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", basket);
@@ -149,6 +150,7 @@ namespace MivaLin.Tests
             Assert.Contains("#titleTextView \"Terms & conditions\"", eula);
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Close\"", eula);
+            Assert.Contains("#chkState [gone]", eula);
             Assert.DoesNotContain("EulaServiceAgent", output);
             var closed = PhoneRun.LastScreen(output);
             Assert.Contains("== ScanCartActivity", closed);
