@@ -129,7 +129,7 @@ namespace MivaLin.Tests
         {
             // the dropdowns' options open over the screen: the second of each is Español, then $ - US Dollar
             var output = await PhoneRun.Run(Then(FirstCart, "tap selectedItemTextView#1", "tap TextView#2", "wait 1000",
-                "tap selectedItemTextView#2", "tap TextView#2", "wait 1000", "scan 7290000000017", "wait 1000"));
+                "tap selectedItemTextView#2", "tap TextView#2", "wait 1000", "scan 7290000000017", "wait 1000", "tap titleTextView#8"));
 
             Assert.Contains("#titleTextView \"Currency\"", Screen(output, "> wait 1500"));
             var basket = PhoneRun.LastScreen(output);
@@ -139,6 +139,8 @@ namespace MivaLin.Tests
             Assert.Contains("#titleTextView \"Moneda\"", basket);
             Assert.Contains("#itemPrice \"$1.20\"", basket);
             Assert.Contains("#titleCurrencyView \"$1.20\"", basket);
+            Assert.Contains("#eulaTitle \"Condiciones de uso\"", basket);   // the menu's terms, in Spanish
+            Assert.Contains("#eulaCloseBtn \"Cerrar\"", basket);
         }
 
         [Fact]

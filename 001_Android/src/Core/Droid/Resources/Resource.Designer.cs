@@ -2980,6 +2980,15 @@ namespace com.mivalin.android.core
 			// aapt resource value: 0x7f0eae12
 			public static int baseLangClose = 2131668498;
 			
+			// aapt resource value: 0x7f0eae19
+			public static int EULA = 2131668505;
+			
+			// aapt resource value: 0x7f0eae1a
+			public static int Approve = 2131668506;
+			
+			// aapt resource value: 0x7f0eae1b
+			public static int Close = 2131668507;
+			
 			// aapt resource value: 0x7f0eae13
 			public static int Title_230 = 2131668499;
 			
