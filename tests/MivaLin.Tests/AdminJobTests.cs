@@ -120,10 +120,13 @@ namespace MivaLin.Tests
                 "tap adminLogOutButton", "wait 2000")
                 .Concat(AdminLogin("4321")).ToArray());
 
+            var opened = ScreenAfter(output, "tap titleTextView#7");
+            foreach (var error in new[] { "changePassword_invalidPassword", "changePAsswordNewPassInvalid", "changePassword_mismatch" })
+                Assert.Matches("#" + error + " \"[^\"]+\" \\[invisible\\]", opened);   // no error line as the dialog opens
             var mismatch = output.Substring(output.IndexOf("\n> type changePasswordExistingET"));
             mismatch = mismatch.Substring(0, mismatch.IndexOf("\n> type changePasswordRepeatET 1"));
             Assert.DoesNotContain("ChangePasswordServiceAgent", mismatch);
-            Assert.Matches("#changePassword_mismatch \"[^\"]+\"", mismatch);
+            Assert.Matches("#changePassword_mismatch \"[^\"]+\"\n", mismatch);   // shown
 
             var changed = output.Substring(output.IndexOf("\n> screen"));
             changed = changed.Substring(0, changed.IndexOf("\n> ", 3));
