@@ -348,7 +348,7 @@ namespace MivaLin.Tests
                 "tap titleTextView#8", "wait 1500",       // side menu: hello, language, currency, sampling, managerApproval, changeServer, changePass, switchScanner
                 "tap storeNameTextView#1", "wait 1500", "tap scanCartImageView", "wait 3500"));
 
-            Assert.Contains("#titleTextView \"Switch scanner\"", ScreenAfter(output, "tap titleTextView#8"));
+            Assert.Contains("#titleTextView \"Switch scanner (Laser scanner)\"", ScreenAfter(output, "tap titleTextView#8"));
             var scan = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminScanCartView", scan);
             Assert.Contains("#scanAreaLinearLayout [gone]", scan);
