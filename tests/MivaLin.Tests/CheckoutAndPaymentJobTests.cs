@@ -81,6 +81,7 @@ namespace MivaLin.Tests
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[0]);
             Assert.Contains("== PosPaymentView", screens[1]);
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
+            Assert.Contains("#webview <Verify cart>", screens[1]);                // the till's page (an asset) loaded
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));
             Assert.Contains("== RateYourExperienceView", screens[3]);
             Assert.Contains("#titleTextView \"Rate your visit\"", screens[3]);

@@ -1,6 +1,7 @@
 // Stand-in for the Android platform: Android.Webkit. A WebView keeps the URL it shows and its history and tells its client
 // of each page load (started, finished) on the UI thread; a link the user follows is offered to the client first. An http(s)
-// page is fetched for its title (Title); pages are not rendered.
+// page is fetched for its title (Title), an asset (file:///android_asset/NAME) read from Assets/ beside the app's Resources/;
+// pages are not rendered.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -64,7 +65,7 @@ namespace Android.Webkit
 
         public WebSettings Settings { get; } = new WebSettings();
         public string Url => index >= 0 ? history[index] : null;
-        // The <title> of the http(s) page loaded last (null for other pages, or when it could not be fetched).
+        // The <title> of the http(s) page or asset loaded last (null for other pages, or when it could not be read).
         public string Title { get; private set; }
         // HTML handed over with LoadData/LoadDataWithBaseURL.
         public string Data { get; private set; }
@@ -101,13 +102,22 @@ namespace Android.Webkit
                     // fetched before the client hears the page finished, as a page is shown once loaded
                     using (var http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(3) })
                     {
-                        var page = System.Threading.Tasks.Task.Run(() => http.GetStringAsync(url)).Result;
-                        var title = System.Text.RegularExpressions.Regex.Match(page, "<title>(.*?)</title>", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                        if (title.Success) Title = title.Groups[1].Value.Trim();
+                        TitleOf(System.Threading.Tasks.Task.Run(() => http.GetStringAsync(url)).Result);
                     }
                 }
                 catch (Exception) { }   // not reachable: the page stays without title
+            else if (url.StartsWith("file:///android_asset/"))
+            {
+                var file = System.IO.Path.Combine(Android.Content.Res.AppResources.Directory, "..", "Assets", url.Substring("file:///android_asset/".Length));
+                if (System.IO.File.Exists(file)) TitleOf(System.IO.File.ReadAllText(file));   // a missing asset stays without title
+            }
             Loaded(url);
+        }
+
+        void TitleOf(string page)
+        {
+            var title = System.Text.RegularExpressions.Regex.Match(page, "<title>(.*?)</title>", System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            if (title.Success) Title = title.Groups[1].Value.Trim();
         }
 
         void Loaded(string url)
