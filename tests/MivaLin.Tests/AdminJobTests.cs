@@ -120,10 +120,13 @@ namespace MivaLin.Tests
                 "tap adminLogOutButton", "wait 2000")
                 .Concat(AdminLogin("4321")).ToArray());
 
+            var opened = ScreenAfter(output, "tap titleTextView#7");
+            foreach (var error in new[] { "changePassword_invalidPassword", "changePAsswordNewPassInvalid", "changePassword_mismatch" })
+                Assert.Matches("#" + error + " \"[^\"]+\" \\[invisible\\]", opened);   // no error line as the dialog opens
             var mismatch = output.Substring(output.IndexOf("\n> type changePasswordExistingET"));
             mismatch = mismatch.Substring(0, mismatch.IndexOf("\n> type changePasswordRepeatET 1"));
             Assert.DoesNotContain("ChangePasswordServiceAgent", mismatch);
-            Assert.Matches("#changePassword_mismatch \"[^\"]+\"", mismatch);
+            Assert.Matches("#changePassword_mismatch \"[^\"]+\"\n", mismatch);   // shown
 
             var changed = output.Substring(output.IndexOf("\n> screen"));
             changed = changed.Substring(0, changed.IndexOf("\n> ", 3));
@@ -350,7 +353,7 @@ namespace MivaLin.Tests
                 "tap titleTextView#8", "wait 1500",       // side menu: hello, language, currency, sampling, managerApproval, changeServer, changePass, switchScanner
                 "tap storeNameTextView#1", "wait 1500", "tap scanCartImageView", "wait 3500"));
 
-            Assert.Contains("#titleTextView \"Switch scanner\"", ScreenAfter(output, "tap titleTextView#8"));
+            Assert.Contains("#titleTextView \"Switch scanner (Laser scanner)\"", ScreenAfter(output, "tap titleTextView#8"));
             var scan = PhoneRun.LastScreen(output);
             Assert.Contains("== AdminScanCartView", scan);
             Assert.Contains("#scanAreaLinearLayout [gone]", scan);
@@ -459,7 +462,7 @@ namespace MivaLin.Tests
         public async Task RecoveryBarcodeTakesTheOrderOverOnAnotherPhone()
         {
             var commands = new[] { "wait 3500", "scan 7070000099999707", "wait 2000", "tap dialogOkButton", "wait 2500", "tap dialogOkButton",
-                "scan (the recovery barcode)", "wait 2000", "tap dialogOkButton", "wait 3000", "tap buttonOn", "tap eulaCloseBtn", "wait 3000" };
+                "scan (the recovery barcode)", "wait 2000", "tap dialogOkButton", "wait 3000", "tap eulaCloseBtn", "wait 3000" };
             long orderId = 0;
             var output = await PhoneRun.Run(async server =>
             {

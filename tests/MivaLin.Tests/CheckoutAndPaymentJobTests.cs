@@ -18,7 +18,7 @@ namespace MivaLin.Tests
         // a new device: scan a cart (approving the EULA it asks for), then scan the given items
         static IEnumerable<string> Basket(params string[] barcodes)
         {
-            var commands = new List<string> { "wait 3500", "scan CART0001", "tap buttonOn", "tap eulaCloseBtn", "wait 3500" };
+            var commands = new List<string> { "wait 3500", "scan CART0001", "wait 1500", "tap eulaCloseBtn", "wait 3500" };
             foreach (var barcode in barcodes) { commands.Add("scan " + barcode); commands.Add("wait 1500"); }
             return commands;
         }
@@ -51,7 +51,7 @@ namespace MivaLin.Tests
         [Fact]
         public async Task BagBannerAtCheckoutAddsTheChosenBags()
         {
-            var output = await PhoneRun.Run(new[] { "wait 3500", "scan CART0101", "tap buttonOn", "tap eulaCloseBtn", "wait 3500", "scan 7290000000017", "wait 1500",
+            var output = await PhoneRun.Run(new[] { "wait 3500", "scan CART0101", "wait 1500", "tap eulaCloseBtn", "wait 3500", "scan 7290000000017", "wait 1500",
                 "tap checkoutButton", "wait 2000", "screen", "tap confirmButton", "wait 3000", "tap knownItemRowPlusButton#2", "tap knownItemRowPlusButton#2", "screen",
                 "tap byobDoneButton", "wait 3000", "screen", "wait 500", "scan WAVE0101", "wait 3000", "screen" });
 
@@ -84,6 +84,7 @@ namespace MivaLin.Tests
             Assert.Contains("#titleTextView \"Not an exit code\"", refused.Substring(0, refused.IndexOf("\n> tap dialogOkButton")));
             Assert.Contains("== PosPaymentView", screens[1]);
             Assert.Contains("#totalVatIncludedTextView \"€3.25\"", screens[1]);
+            Assert.Contains("#webview <Verify cart>", screens[1]);                // the till's page (an asset) loaded
             Assert.Single(Regex.Matches(output, "Service called - .*PostOrderServiceAgent"));
             Assert.Contains("== RateYourExperienceView", screens[3]);
             Assert.Contains("#titleTextView \"Rate your visit\"", screens[3]);

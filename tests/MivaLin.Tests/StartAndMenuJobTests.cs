@@ -20,6 +20,7 @@ namespace MivaLin.Tests
             Assert.Contains("SmartException message - Terms of use", output);      // the server asked for the EULA (410)
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Approve\"", eula);
+            Assert.Contains("#chkState [gone]", eula);                          // no language switch
             Assert.Contains("ApproveEulaServiceAgent", output);
             var basket = PhoneRun.LastScreen(output);
             Assert.Contains("== MainActivity", basket);
@@ -128,7 +129,7 @@ namespace MivaLin.Tests
         {
             // the dropdowns' options open over the screen: the second of each is Español, then $ - US Dollar
             var output = await PhoneRun.Run(Then(FirstCart, "tap selectedItemTextView#1", "tap TextView#2", "wait 1000",
-                "tap selectedItemTextView#2", "tap TextView#2", "wait 1000", "scan 7290000000017", "wait 1000"));
+                "tap selectedItemTextView#2", "tap TextView#2", "wait 1000", "scan 7290000000017", "wait 1000", "tap titleTextView#8"));
 
             Assert.Contains("#titleTextView \"Currency\"", Screen(output, "> wait 1500"));
             var basket = PhoneRun.LastScreen(output);
@@ -138,6 +139,8 @@ namespace MivaLin.Tests
             Assert.Contains("#titleTextView \"Moneda\"", basket);
             Assert.Contains("#itemPrice \"$1.20\"", basket);
             Assert.Contains("#titleCurrencyView \"$1.20\"", basket);
+            Assert.Contains("#eulaTitle \"Condiciones de uso\"", basket);   // the menu's terms, in Spanish
+            Assert.Contains("#eulaCloseBtn \"Cerrar\"", basket);
         }
 
         [Fact]
@@ -149,6 +152,7 @@ namespace MivaLin.Tests
             Assert.Contains("#titleTextView \"Terms & conditions\"", eula);
             Assert.Contains("#eulaTitle \"Terms of use\"", eula);
             Assert.Contains("#eulaCloseBtn \"Close\"", eula);
+            Assert.Contains("#chkState [gone]", eula);
             Assert.DoesNotContain("EulaServiceAgent", output);
             var closed = PhoneRun.LastScreen(output);
             Assert.Contains("== ScanCartActivity", closed);
