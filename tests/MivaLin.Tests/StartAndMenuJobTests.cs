@@ -222,6 +222,7 @@ namespace MivaLin.Tests
 
                 Assert.Contains("GetGoogleCloudTokenServiceAgent", output);
                 Assert.Contains("UploadFileServiceAgent", output);
+                Assert.DoesNotContain("UploadFileServiceAgent - FINISH With Errors", output);   // one upload at a time: none goes out without the logs
                 Assert.NotEmpty(stored);
                 Assert.Matches("^logs/\\d{4}/\\d\\d/\\d\\d/.* - \\d+\\.txt$", (string)stored[0]["name"]);
                 Assert.True(int.Parse((string)stored[0]["size"]) >= 3000);

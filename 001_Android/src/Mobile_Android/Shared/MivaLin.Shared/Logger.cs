@@ -69,7 +69,7 @@ namespace com.mivalin.android.core
         void upload() {
             var appConfiguration = SmartResolver.GetInstance<IApplicationLifecycleManager>()?.GetAppConfiguration();
             var maxSize = appConfiguration?.hhdConfiguration?.maxLogSize ?? 100000;
-            if ((logs?.Length ?? 0) >= maxSize) {
+            if (supported && (logs?.Length ?? 0) >= maxSize) {
                 supported = false;
                 SmartResolver.GetInstance<UploadFileExecuter>().execute(callback);
             }
