@@ -37,7 +37,7 @@ namespace AndroidHost
                 case "quit": return false;
                 case "screen": break;
                 case "tap" when arg.StartsWith("\""): TapDrawn(line.Trim().Substring(4).Trim().Trim('"')); break;
-                case "tap": if (!ActivityHost.Tap(Find(arg))) Find(arg).PerformClick(); break;
+                case "tap": ActivityHost.Tap(Find(arg)); break;
                 case "longtap": ActivityHost.LongTap(Find(arg)); break;
                 case "touch": // touch ID N: N touches in a row, without waiting in between
                     var touched = Find(arg);

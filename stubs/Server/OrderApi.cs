@@ -468,6 +468,7 @@ namespace MivaLin.Server
         {
             if (order.status == OrderStatusContract.Paid) throw new ApiError(200, 204, "order already paid");
             if (order.status != OrderStatusContract.Pending && order.status != OrderStatusContract.Validated) throw new ApiError(200, 235, "order not pushed to the POS");
+            if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 206, "interventions waiting for approval");
             var part = split.TryGetValue(order.id, out var s) ? s : null;
             split.Remove(order.id);
             bool partial = part != null && Partial(order, part);

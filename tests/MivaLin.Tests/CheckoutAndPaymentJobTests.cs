@@ -163,22 +163,30 @@ namespace MivaLin.Tests
             Assert.Contains("#titleCurrencyView \"€1.20\"", screens[2]);
         }
 
-        // J24, J30 (OverrideValidation): an age-restricted item waits for the attendant; the attendant overrides the
-        // validation, the push moves the phone on to the payment at the till
+        // J24, J30 (OverrideValidation): an age-restricted item waits for the attendant (the cashier refuses the order
+        // until then: 206); the attendant overrides the validation, the push moves the phone on to the payment at the
+        // till, where the cashier takes it
         [Fact]
         public async Task InterventionWaitsForTheAttendantsOverride()
         {
+            var paid = new List<string>();
+            int mark = 0;
             var output = await PhoneRun.RunMarked(async (server, printed) =>
                 {
+                    if (++mark != 2) { paid.Add(await Post(server + "/pos/pay?orderId=" + OrderId(printed))); return; }
                     var login = JObject.Parse(await Post(server + "/security/login", "{\"user\":\"admin\",\"password\":\"1234\"}"));
                     await Post(server + "/services/v4/order/overrideValidation", "{\"orderId\":" + OrderId(printed) + ",\"reason\":{\"id\":2,\"value\":\"Items recounted\"}}", (string)login["token"]);
                 },
-                AtTheExit("7290000000079").Concat(new[] { "screen", "@", "wait 3000", "screen" }).ToArray());
+                AtTheExit("7290000000079").Concat(new[] { "screen", "@", "wait 3000", "@", "wait 3000", "screen", "@", "wait 3000", "screen" }).ToArray());
 
             var screens = Screens(output);
             Assert.Contains("== UnApprovedInterventionView", screens[0]);
-            Assert.Contains("== PosPaymentView", screens[2]);
-            Assert.Contains("#totalVatIncludedTextView \"€9.90\"", screens[2]);
+            Assert.Contains("\"code\":206", paid[0]);
+            Assert.Contains("== UnApprovedInterventionView", screens[2]);   // the refused payment left the shopper waiting
+            Assert.Contains("== PosPaymentView", screens[3]);
+            Assert.Contains("#totalVatIncludedTextView \"€9.90\"", screens[3]);
+            Assert.Contains("\"status\":\"Paid\"", paid[1]);
+            Assert.Contains("== RateYourExperienceView", screens[5]);
         }
 
         // J25: split bill: the cola goes to the second payment; the cashier takes the first (the milk), then the rest

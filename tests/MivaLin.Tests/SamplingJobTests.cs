@@ -76,7 +76,7 @@ namespace MivaLin.Tests
         }
 
         /// <summary>J64, J66: a cart scanned in sampling shows its tare; it opens the wave screen, where the box it is
-        /// weighed on (by its barcode; an unknown box is answered as not found) reads the new weight, saved at the server as the cart's (scanned again).</summary>
+        /// weighed on (by its barcode; an unknown box is answered as not found, one that reads no weight leaves Done off) reads the new weight, saved at the server as the cart's (scanned again).</summary>
         [Fact]
         public async Task SamplerWeighsAScannedCartOnAWaveBoxAndSavesItsWeight()
         {
@@ -84,14 +84,19 @@ namespace MivaLin.Tests
             {
                 using (var http = new System.Net.Http.HttpClient()) await http.PostAsync(url + "/box/setweight?box=WAVE0001&kg=14.8", null);
             }, new[] { SignInAsSampler, new[] { "tap storeNameTextView#1", "wait 1000", "tap mainSamplingOptionRelativeLayout#1", "wait 3500",
-                "scan CART0001", "wait 2000", "screen", "tap scannedItemView", "wait 2000", "scan WAVE9999", "wait 1500", "screen", "tap dialogOkButton", "scan WAVE0001", "wait 2000", "screen",
+                "scan CART0001", "wait 2000", "screen", "tap scannedItemView", "wait 2000", "scan WAVE9999", "wait 1500", "screen", "tap dialogOkButton",
+                "scan WAVE0002", "wait 2000", "tap dialogOkButton", "tap doneButton", "wait 2000", "screen", "scan WAVE0001", "wait 2000", "screen",
                 "tap doneButton", "wait 2000", "scan CART0001", "wait 2000" } }.SelectMany(p => p).ToArray());
 
             var cart = Screen(output, 1);
             Assert.Contains("== SamplingScanItemView", cart);
             Assert.Contains("#weightTextView \"Weight: 12.500 kg\"", cart);
             Assert.Contains("#titleTextView \"Item not found\"", Screen(output, 2));
-            var wave = Screen(output, 3);
+            var noWeight = Screen(output, 3);   // Done stays off while the box read no weight
+            Assert.Contains("== SamplingScanWaveCartView", noWeight);
+            Assert.Contains("#newWeightLayout [gone]", noWeight);
+            Assert.DoesNotContain("SaveCartServiceAgent", output.Substring(0, output.IndexOf("\n> scan WAVE0001")));
+            var wave = Screen(output, 4);
             Assert.Contains("== SamplingScanWaveCartView", wave);
             Assert.Contains("#currentWeightValueTextView \"12.500\"", wave);
             Assert.Contains("#newWeightValueTextView \"14.800\"", wave);

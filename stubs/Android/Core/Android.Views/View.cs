@@ -317,7 +317,7 @@ namespace Android.Views
             if (!Enabled) return Clickable || LongClickable;
             // a tap that moves the focus into a view focusable in touch mode (a text field) only focuses it, as on Android
             var focusTaken = e.Action == MotionEventActions.Up && FocusableInTouchMode && !IsFocused && RequestFocus();
-            if (e.Action == MotionEventActions.Up && (Clickable || HasOnClickListeners))
+            if (e.Action == MotionEventActions.Up && Clickable)
             {
                 if (!focusTaken) PerformClick();
                 return true;
