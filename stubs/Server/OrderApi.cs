@@ -118,7 +118,7 @@ namespace MivaLin.Server
             {
                 var order = b.OrderOf(r.Long("orderId"));
                 if (order.status == OrderStatusContract.Paid) throw new ApiError(200, 204, "order already paid");
-                if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 206, "interventions waiting for approval");
+                RefuseWhileInterventionsWait(order);
                 var details = r.Body["itemDetails"] as JArray;
                 if (details == null || details.Count == 0) split.Remove(order.id);   // no items named: the whole order
                 else split[order.id] = details.Select(x => (barcode: (string)x["barcode"],
@@ -464,11 +464,17 @@ namespace MivaLin.Server
             order.status = passed ? OrderStatusContract.Validated : OrderStatusContract.Active;
         }
 
+        /// <summary>The POS (the push and the cashier) takes no order whose interventions wait for approval (206).</summary>
+        static void RefuseWhileInterventionsWait(Order order)
+        {
+            if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 206, "interventions waiting for approval");
+        }
+
         static object Pay(Backend b, Order order)
         {
             if (order.status == OrderStatusContract.Paid) throw new ApiError(200, 204, "order already paid");
             if (order.status != OrderStatusContract.Pending && order.status != OrderStatusContract.Validated) throw new ApiError(200, 235, "order not pushed to the POS");
-            if (order.interventions.Any(i => i.approvalRequired && !i.approved)) throw new ApiError(200, 206, "interventions waiting for approval");
+            RefuseWhileInterventionsWait(order);
             var part = split.TryGetValue(order.id, out var s) ? s : null;
             split.Remove(order.id);
             bool partial = part != null && Partial(order, part);
