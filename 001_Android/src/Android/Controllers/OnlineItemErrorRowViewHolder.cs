@@ -82,6 +82,7 @@ namespace com.mivalin.android.core
 				this.errorTextView.SetTextColor (new Color (255, 0, 0));
                 FontsManager.Instance.overrideFont(errorTextView, true);
 				this.actionButton.Visibility = ViewStates.Gone;
+				this.errorTextView.SetOnClickListener (null);
 			}
 		}
 
