@@ -90,6 +90,10 @@ namespace com.mivalin.android.core
                 {
                     castedHolder.setupWeightItemIntervention(currentItem, moveToNextCell);
                 }
+                else
+                {
+                    castedHolder.setupProblemItemIntervention(currentItem, moveToNextCell);
+                }
             }
             else if (currentItem is ItemExpiredInterventionResult)
             {
@@ -247,6 +251,8 @@ namespace com.mivalin.android.core
 
                 recycler.Visibility = ViewStates.Gone;
 
+                resetOverlay();
+
                 if (intervention.approved) {
                     operatorApprovalInterventionApprovedCallback();
                     return;
@@ -313,6 +319,8 @@ namespace com.mivalin.android.core
 
                 recycler.Visibility = ViewStates.Visible;
 
+                resetOverlay();
+
                 if (intervention.approved) {
                     operatorApprovalInterventionApprovedCallback();
                     return;
@@ -359,6 +367,8 @@ namespace com.mivalin.android.core
                 topCellText.Text = interventionMessageText;
 
                 recycler.Visibility = isRecyclerVisible ? ViewStates.Visible : ViewStates.Gone;
+
+                resetOverlay();
 
                 if (intervention.approved) {
                     InterventionApproveCallback();
@@ -437,6 +447,17 @@ namespace com.mivalin.android.core
                 overlay.SetBackgroundResource(Resource.Drawable.intervention_overlay_background);
 
                 revealView(overlay);
+            }
+
+            private void resetOverlay() {
+                if (isInterventionEnabled) {
+                    overlay.Visibility = ViewStates.Gone;
+                } else {
+                    setupGrayedOutOverlay();
+                }
+                topDoneButton.Enabled = true;
+                topYesButton.Enabled = true;
+                topNoButton.Enabled = true;
             }
 
             private void setupGrayedOutOverlay() {
