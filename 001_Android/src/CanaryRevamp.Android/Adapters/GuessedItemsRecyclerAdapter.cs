@@ -78,6 +78,9 @@ namespace com.mivalin.android.core
 		{
 			int count = 0;
 
+			guessedItemSection = -1;
+			guessedCategorySection = -1;
+
 			if (guessedItems != null && guessedItems.Count > 0) 
 			{
 				guessedItemSection = count;
@@ -161,6 +164,7 @@ namespace com.mivalin.android.core
 				gessedObjedct = cat;
 
 				guessedItemViewHolder.addRemoveButton.SetImageResource (Resource.Drawable.question_mark_ic);
+				guessedItemViewHolder.addRemoveButton.SetOnClickListener (null);
 
 				ImageViewItemAssociator associator = new ImageViewItemAssociator ();
 				associator.associateByImageName (guessedItemViewHolder.itemImage, gessedObjedct.description);
