@@ -24,13 +24,19 @@ namespace com.mivalin.android.core
             {                
                 if (!(shouldUpdate && apkPath != null))
                 {
+                    JobFinished(@params, false);
                     return;
                 }
                 var executor = SmartResolver.GetInstance<ICheckForUpdatesExecuter>();
+                if (executor == null)
+                {
+                    JobFinished(@params, false);
+                    return;
+                }
                 executor?.Initialize(apkPath, null, OnUpdateComplete);
                 executor?.Execute();
             });
-            return false;
+            return true;
         }
 
         void OnUpdateComplete(bool success)
