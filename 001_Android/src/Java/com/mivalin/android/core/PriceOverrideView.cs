@@ -59,6 +59,7 @@ namespace com.mivalin.android.core
 					if (newPriceValue > 0)
 					{
 						approveAction.Invoke(item, Convert.ToDouble(newPriceValue));
+						didConfirm = true;
 					}
 
 					dialog.Dismiss();
