@@ -16,6 +16,8 @@ namespace com.mivalin.android.core
 	{
 		private AlertDialog dialog;
 		private bool isResendingOrder;
+		private readonly object dialogLock = new object();
+		private bool isHidden;
 
 		public RecalculatePromptView(bool isResendingOrder)
 		{
@@ -24,6 +26,10 @@ namespace com.mivalin.android.core
 
 		public void show()
 		{
+			lock (dialogLock)
+			{
+				isHidden = false;
+			}
 			var act = SmartResolver.GetInstance<ITopActivity>().getTopActivity();
 			var contentView = act.LayoutInflater.Inflate(Resource.Layout.view_toast_recalculated, null);
 
@@ -46,16 +52,23 @@ namespace com.mivalin.android.core
 				contentView.LayoutDirection = Android.Views.LayoutDirection.Locale;
 				dialog.SetView(contentView);
 
-				if (!act.IsFinishing)
+				lock (dialogLock)
 				{
-					dialog.Show();
+					if (!act.IsFinishing && !isHidden)
+					{
+						dialog.Show();
+					}
 				}
 			});
 		}
 
 		public void hide()
 		{
-			dialog?.Dismiss();
+			lock (dialogLock)
+			{
+				isHidden = true;
+				dialog?.Dismiss();
+			}
 		}
 
 		private void animateIcon(ImageView icon)
