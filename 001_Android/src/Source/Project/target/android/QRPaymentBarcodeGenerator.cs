@@ -23,7 +23,7 @@ namespace com.mivalin.android.core
 			while(orderId.Length < 10){ orderId = "0" + orderId; }
 			var barcodeToGenerate = "123" + orderId + "123"; 
 
-			var barcode = new SmartBarcode(barcodeToGenerate, BarcodeType.BOOKLANDEAN);
+			var barcode = new SmartBarcode(barcodeToGenerate, BarcodeType.QRCode);
 			var bitmap = barcodeGenerator.Generate(barcode);
 
 			return bitmap;
