@@ -52,7 +52,8 @@ namespace com.mivalin.android.core
         {
             base.OnAttachedToWindow();
 
-            init();
+            if (container == null)
+                init();
         }
 
         public void init()
