@@ -43,7 +43,7 @@ namespace com.mivalin.android.core.Views
 			}
 			else if (ss.Length == 5 && before == 0)
 			{
-				if (!ss.Contains("/"))
+				if (ss.IndexOf('/') != 2 || ss.LastIndexOf('/') != 2)
 				{
 					valid = false;
 				}
