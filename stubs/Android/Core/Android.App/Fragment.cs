@@ -131,6 +131,15 @@ namespace Android.App
 
         public IList<RunningTaskInfo> GetRunningTasks(int maxNum) => new List<RunningTaskInfo> { new RunningTaskInfo() };
 
+        /// <summary>The app's one process: in the foreground while its current activity is resumed.</summary>
+        public IList<RunningAppProcessInfo> RunningAppProcesses => new List<RunningAppProcessInfo> { new RunningAppProcessInfo() };
+
+        public class RunningAppProcessInfo : Java.Lang.Object
+        {
+            public string ProcessName => ActivityHost.PackageName;
+            public Importance Importance => ActivityHost.Current?.State == ActivityState.Resumed ? Importance.Foreground : Importance.Cached;
+        }
+
         public class AppTask : Java.Lang.Object
         {
             public RecentTaskInfo TaskInfo => new RecentTaskInfo();
@@ -140,6 +149,8 @@ namespace Android.App
 
         public class RunningTaskInfo : TaskInfo { }
     }
+
+    public enum Importance { Foreground = 100, Visible = 200, Service = 300, Cached = 400, Gone = 1000 }
 
     public class TaskInfo : Java.Lang.Object
     {

@@ -18,8 +18,16 @@ namespace com.mivalin.android.core
             ComponentName componentInfo;
             if (VersionCheck.IsVersionSdkAbove(Android.OS.BuildVersionCodes.M))
             {
-                var t = am.AppTasks;
-                componentInfo = t[0].TaskInfo.TopActivity;
+                var processes = am.RunningAppProcesses;
+                if (processes != null)
+                {
+                    foreach (var p in processes)
+                    {
+                        if (p.Importance == Importance.Foreground && p.ProcessName != null && p.ProcessName.Contains(package))
+                            return true;
+                    }
+                }
+                return false;
             }
             else
             {
