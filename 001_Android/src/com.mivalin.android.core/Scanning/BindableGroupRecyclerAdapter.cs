@@ -67,7 +67,7 @@ namespace com.mivalin.android.core
                 if (lastActionWasOffline)
                 {
                     NotifyDataSetChanged();
-                    lastCount = _itemsSource.Count;
+                    lastCount = _itemsSource?.Count ?? 0;
                     offlineFindItemAndScrollListTo();
                     return;
                 }
@@ -246,8 +246,6 @@ namespace com.mivalin.android.core
             }
             SmartResolver.GetInstance<IItemRowInfoExtenderGeneralViewDelegate>()?.Initilize(viewHolder, item);
             animateRow(viewHolder, position);
-            boldFont.Dispose();
-            regularFont.Dispose();
         }
 
         protected void setItemName(BaseRowTemplate holder, ScannedItem item)
@@ -567,6 +565,7 @@ namespace com.mivalin.android.core
                         ClickedRowPosition--;
                     }
                 }
+                itemIndexDeleted = -1;
                 notifyChangesAfterItemAddOrRemoved();
             }
             else
@@ -687,6 +686,20 @@ namespace com.mivalin.android.core
                 };
 
                 mainView.RunOnUiThread(runOnMainView);
+                Action removeDeleteBackground = () =>
+                {
+                    if (removeItemLayout != null)
+                    {
+                        removeItemLayout.RemoveAllViews();
+                        holder.rootLayout?.RemoveView(removeItemLayout);
+                        removeItemLayout = null;
+                    }
+                    removeItemImage = null;
+                    if (holder.constraintLayout != null)
+                    {
+                        holder.constraintLayout.TranslationX = 0;
+                    }
+                };
                 var duration = 500;
                 var padding = DpiToPixelConverter.Convert(80);
                 var isLtr = bool.Parse(LanguageUtils.LocalizedString("isLtr"));
@@ -698,6 +711,10 @@ namespace com.mivalin.android.core
                     if (!canContinueAnimation(holder))
                     {
                         compeletion();
+                        if (mainView != null && !mainView.IsDestroyed)
+                        {
+                            mainView.RunOnUiThread(removeDeleteBackground);
+                        }
                         return;
                     }
                     Action runOnMainView1 = () =>
@@ -744,22 +761,20 @@ namespace com.mivalin.android.core
                         Action runOnMainView3 = () =>
                         {
                             didAnimateRow = true;
+                            removeDeleteBackground();
                             if (!canContinueAnimation(holder))
                             {
                                 compeletion();
                                 return;
                             }
-                            if (removeItemLayout != null)
-                            {
-                                removeItemLayout.RemoveAllViews();
-                                holder.rootLayout.RemoveView(removeItemLayout);
-                                removeItemLayout = null;
-                            }
-                            removeItemImage = null;
                         };
                         if (!canContinueAnimation(holder))
                         {
                             compeletion();
+                            if (mainView != null && !mainView.IsDestroyed)
+                            {
+                                mainView.RunOnUiThread(removeDeleteBackground);
+                            }
                             return;
                         }
                         mainView.RunOnUiThread(runOnMainView3);
@@ -798,7 +813,7 @@ namespace com.mivalin.android.core
         {
             var barcode = transactionLifecycleManager.GetLastScannedBarcode();
             var lastScannedItemId = transactionLifecycleManager.GetLastScannedItemId();
-            if (barcode == null)
+            if (barcode == null || _itemsSource == null)
             {
                 return false;
             }
@@ -836,6 +851,8 @@ namespace com.mivalin.android.core
                 _weakContext = null;
                 baseRecyclerView = null;
                 clickListener = null;
+                boldFont?.Dispose();
+                regularFont?.Dispose();
             }
             base.Dispose(disposing);
         }
