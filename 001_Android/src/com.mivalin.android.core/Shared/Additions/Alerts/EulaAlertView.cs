@@ -28,6 +28,7 @@ namespace com.mivalin.android.core
 		bool approved;
 		bool needsToApprove;
 		Language[] languages;
+		Action<bool> eulaCompletion;
 
 		public void show(bool needsToApprove, Action onToggleChanged, Action<bool> completion)
 		{
@@ -39,6 +40,7 @@ namespace com.mivalin.android.core
 			languages = SmartResolver.GetInstance<IConfigurationFlag>().LanguagesShort();
 			this.onToggleChanged = onToggleChanged;
 			this.needsToApprove = needsToApprove;
+			eulaCompletion = completion;
 
 			activity.RunOnUiThread(() =>
 			{
@@ -191,6 +193,11 @@ namespace com.mivalin.android.core
 			}
 			catch
 			{
+				if (activity.IsFinishing || activity.IsDestroyed)
+				{
+					eulaCompletion?.Invoke(false);
+					return;
+				}
 				Task.Delay(500).ContinueWith((t) =>
 				{
 					if (t.IsCanceled) return;
