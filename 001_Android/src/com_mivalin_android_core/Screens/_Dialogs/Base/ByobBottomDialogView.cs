@@ -63,7 +63,7 @@ namespace com.mivalin.android.core
             dialogWindow.Gravity = GravityFlags.Bottom;
 
             // Since our dialog is displayed over the Popup, we need to get rid of the Touch-Blocker.
-            dialogWindow.Flags &= WindowManagerFlags.DimBehind;
+            dialogWindow.Flags &= ~WindowManagerFlags.DimBehind;
 
             dialog.Window.Attributes = dialogWindow;
 
