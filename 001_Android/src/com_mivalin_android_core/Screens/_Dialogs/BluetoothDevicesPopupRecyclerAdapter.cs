@@ -18,9 +18,11 @@ namespace com.mivalin.android.core
         public IBluetoothDeviceChooserModelInspector deviceChooserModelInspector;
         public System.Collections.ObjectModel.ObservableCollection<SmartBluetoothDevice> items
         {
-            get { return this.deviceChooserModelInspector.Devices.Get(); }
+            get { return this.deviceChooserModelInspector?.Devices.Get(); }
             set
             {
+                if (items == null)
+                    return;
                 items.CollectionChanged -= itemChanged;
                 items.CollectionChanged += itemChanged;
                 base.NotifyDataSetChanged();
@@ -42,7 +44,7 @@ namespace com.mivalin.android.core
             this.items.CollectionChanged += itemChanged;
         }
 
-        public override int ItemCount => items.Count;
+        public override int ItemCount => items?.Count ?? 0;
 
         private void itemChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
@@ -105,7 +107,7 @@ namespace com.mivalin.android.core
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);
-            if (disposing)
+            if (disposing && this.items != null)
             {
                 this.items.CollectionChanged -= itemChanged;
             }
