@@ -85,13 +85,21 @@ namespace com.mivalin.android.core
 
                 onDismiss?.Invoke();
             };
-            dismissInvoker?.Invoke(() => dismissAction?.Invoke());
+            Android.App.AlertDialog shownDialog = null;
+            dismissInvoker?.Invoke(() => act.RunOnUiThread(() =>
+            {
+                if (shownDialog != null && shownDialog.IsShowing)
+                    shownDialog.Dismiss();
+                else
+                    dismissAction?.Invoke();
+            }));
             DialogOnDismissListener dismissListener = new DialogOnDismissListener(dismissAction);
 
             // Show dialog
             act.RunOnUiThread(() =>
             {
                 Android.App.AlertDialog dialog = VersionCheck.GetBuilder(act);
+                shownDialog = dialog;
                 dialog.SetOnDismissListener(dismissListener);
                 dialog.SetCanceledOnTouchOutside(false);
                 cancelButton.SetOnClickListener(new OnClickListener(() => dialog.Dismiss()));
