@@ -28,6 +28,8 @@ namespace Android.Graphics.Drawables
         public virtual void SetColorFilter(ColorFilter colorFilter) { ColorFilter = colorFilter; }
         public virtual bool SetState(int[] stateSet) { State = stateSet ?? new int[0]; return true; }
         public virtual ConstantState GetConstantState() => new CopyState(this);
+        // Each resource load gives a drawable of its own, so there is no shared state to copy.
+        public Drawable Mutate() => this;
 
         public abstract class ConstantState : Java.Lang.Object
         {

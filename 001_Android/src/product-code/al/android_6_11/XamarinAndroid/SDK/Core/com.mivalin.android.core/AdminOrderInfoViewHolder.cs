@@ -148,7 +148,7 @@ namespace com.mivalin.android.core
                     break;
                 }
 
-                Drawable drawable = ContextCompat.GetDrawable(Android.App.Application.Context, Resource.Drawable.itemNotReliableBackground);
+                Drawable drawable = ContextCompat.GetDrawable(Android.App.Application.Context, Resource.Drawable.itemNotReliableBackground).Mutate();
                 var gradientDrawable = (drawable as GradientDrawable);
                 gradientDrawable.SetColor(ContextCompat.GetColor(Android.App.Application.Context, background));
                 customerTrustLevelTextView.SetBackgroundDrawable(gradientDrawable);
