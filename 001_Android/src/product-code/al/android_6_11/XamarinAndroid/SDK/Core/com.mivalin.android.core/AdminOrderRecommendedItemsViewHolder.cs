@@ -67,6 +67,12 @@ namespace com.mivalin.android.core
         {
             this.guessedItems = adminOrderStatusTabRecommndedItemsModel.guessedItems;
             int availableItemViews = 4;
+            hideViews();
+
+            for (int i = this.guessedItems.Count; i < availableItemViews; i++)
+            {
+                new ImageViewItemAssociator().disassociate(this.imageViews[i]);
+            }
 
             for (int i = 0; (i < this.guessedItems.Count) && (i < availableItemViews); i++)
             {
