@@ -51,6 +51,7 @@ namespace com.mivalin.Sampling.MobileScale.core
 
         public void GetWeightContinuously()
         {
+            stopped = false;
             shouldReadWeight = true;
             var loadedDevice = remoteDeviceModelInspector.ConnectedDevice as SmartWifiDevice;
             handleStateChange(loadedDevice);
@@ -58,6 +59,7 @@ namespace com.mivalin.Sampling.MobileScale.core
 
         public void Stop()
         {
+            stopped = true;
             weightDelayCancellationToken?.Cancel();
             unsuccessfulConnectionDelayCancellationToken?.Cancel();
             shouldReadWeight = false;
