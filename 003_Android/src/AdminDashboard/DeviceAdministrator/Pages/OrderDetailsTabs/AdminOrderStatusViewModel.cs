@@ -8,6 +8,7 @@ namespace Shared
     public class AdminOrderStatusViewModel : BaseViewModel
     {
         private OrderOverallStatusConverter statusConverter = new OrderOverallStatusConverter();
+        private SmartOrder displayedOrder;
 
         public List<AdminOrderBaseModel> models { get; private set; }
         public IOrderPageDelegate pageDelegate { get; set; }
@@ -38,7 +39,7 @@ namespace Shared
             if (order == null)
                 return;
 
-            var  score = GetOrderScore();
+            var  score = GetOrderScore(order);
 
             models.Add(new AdminOrderTitleModel(order.totalItems,
                                                 order.totalPrice,
@@ -52,6 +53,7 @@ namespace Shared
         {
             var orderHeaderType = new OrderHeaderType(order);
             var status = orderHeaderType.GetFilterStatus();
+            displayedOrder = order;
 
             if (status == OrderFilterStatus.FailedValidation)
                 setupFailedStatus(orderHeaderType);
@@ -62,7 +64,7 @@ namespace Shared
         private void setupFailedStatus(OrderHeaderType orderHeader)
         {
             int numOfFailures = orderHeader.numOfFailures;
-            ValidatorResult gaussianResult = getGaussianValidatorResult();
+            ValidatorResult gaussianResult = getGaussianValidatorResult(displayedOrder);
 
             double grossWeightGap = 0;
             if (gaussianResult != null && gaussianResult is GaussianValidatorResult)
@@ -99,7 +101,7 @@ namespace Shared
             }
 
             var people = SmartResolver.GetInstance<IInterventionModelInspector>();
-            people.CalculateUnapprovedInterventionCount(GetSmartOrder());
+            people.CalculateUnapprovedInterventionCount(displayedOrder);
             if (people.UnapprovedInterventionCount > 0)
                 models.Add(new AdminOrderStatusModel(OrderFilterStatus.PendingApproval));
 
@@ -113,7 +115,11 @@ namespace Shared
 
         public OrderScore GetOrderScore()
         {
-            var order = GetSmartOrder();
+            return GetOrderScore(GetSmartOrder());
+        }
+
+        private OrderScore GetOrderScore(SmartOrder order)
+        {
             var reliability = order.score.reliability;
 
             if (order.validation.lastValidation?.validatorResults != null)
@@ -139,7 +145,12 @@ namespace Shared
 
         public ValidatorResult getGaussianValidatorResult()
         {
-            var validatorResults = GetSmartOrder().validation?.lastValidation?.validatorResults;
+            return getGaussianValidatorResult(GetSmartOrder());
+        }
+
+        private ValidatorResult getGaussianValidatorResult(SmartOrder order)
+        {
+            var validatorResults = order.validation?.lastValidation?.validatorResults;
 
             ValidatorResult gaussianResult = null;
 
