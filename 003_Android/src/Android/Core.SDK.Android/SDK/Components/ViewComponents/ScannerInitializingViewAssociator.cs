@@ -22,6 +22,9 @@ namespace com.mivalin.android.core.sdk {
             if(this.initializingTextView == null) {
                 initializingTextView = new TextView(parent.Context);
                 FontsManager.Instance.overrideFont(initializingTextView, false);
+            } else {
+                initilizingAnimationCancelToken?.Cancel();
+                (initializingTextView.Parent as ViewGroup)?.RemoveView(initializingTextView);
             }
 
             var initializingTitle = LanguageUtils.LocalizedString("initializing");
