@@ -60,8 +60,8 @@ namespace com.mivalin.android.core.sdk
         void initialize()
         {
             if (checkBoxColor.ToArgb() == 0) return;
-            if (VersionCheck.IsVersionSdkAbove(BuildVersionCodes.Lollipop)) CompoundButtonCompat.SetButtonTintList(this, ColorStateList.ValueOf(checkBoxColor));
-            else ButtonTintList = ColorStateList.ValueOf(checkBoxColor);
+            if (VersionCheck.IsVersionSdkAbove(BuildVersionCodes.Lollipop)) ButtonTintList = ColorStateList.ValueOf(checkBoxColor);
+            else CompoundButtonCompat.SetButtonTintList(this, ColorStateList.ValueOf(checkBoxColor));
         }
     }
 }
