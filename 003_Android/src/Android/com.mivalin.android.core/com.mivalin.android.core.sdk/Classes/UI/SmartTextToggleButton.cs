@@ -197,6 +197,8 @@ namespace com.mivalin.android.core.sdk
             set
             {
                 _textSize = value;
+                buttonOn?.SetTextSize(ComplexUnitType.Px, value);
+                buttonOff?.SetTextSize(ComplexUnitType.Px, value);
                 setAutoTextSize();
             }
         }
@@ -257,8 +259,8 @@ namespace com.mivalin.android.core.sdk
                 var viewWidth = (Width - ToggleBorderWidth) / 2; // we need width of a single button
                 var viewHeight = Height - ToggleBorderWidth * 2; //Buttons have vertical margin
                 float finalTextSize = System.Math.Min(calculateTextSize(buttonOn, viewWidth, viewHeight), calculateTextSize(buttonOff, viewWidth, viewHeight));
-                buttonOn.TextSize = finalTextSize;
-                buttonOff.TextSize = finalTextSize;
+                buttonOn.SetTextSize(ComplexUnitType.Px, finalTextSize);
+                buttonOff.SetTextSize(ComplexUnitType.Px, finalTextSize);
             }
         }
 
