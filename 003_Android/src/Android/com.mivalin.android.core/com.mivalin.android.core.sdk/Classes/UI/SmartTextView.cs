@@ -47,6 +47,11 @@ namespace com.mivalin.android.core.sdk
         public void setTextViewWidth(string text, float textSize, TextPaint paint)
         {
             ViewGroup.LayoutParams param = LayoutParameters;
+            if (param == null)
+            {
+                Post(() => setTextViewWidth(text, textSize, paint));
+                return;
+            }
             param.Width = (int)SmartTextUtils.CalculateTextViewWidth(text, textSize, paint);
             LayoutParameters = param;
         }
