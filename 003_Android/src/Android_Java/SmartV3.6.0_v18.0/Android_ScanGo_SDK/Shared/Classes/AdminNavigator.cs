@@ -154,8 +154,9 @@ namespace Shared
 
     public void ExitEditOwnBagsMode()
     {
+      bool wasEditOwnedBagsMode = SmartResolver.GetInstance<IEditModeModelInspector>().isEditOwnedBagsMode;
       clearEditOwnBagsMode();
-      if (SmartResolver.GetInstance<IEditModeModelInspector>().isEditOwnedBagsMode) {
+      if (wasEditOwnedBagsMode) {
         ExitEditOrderMode();
       } else {
         SmartNavigator.Instance.Navigate<MainViewModel>();
