@@ -61,6 +61,7 @@ namespace Shared
       serializer.WriteDouble(trustLevelScore);
       serializer.WriteBoolean(blocked);
       serializer.WriteBoolean(hasPaidTransaction);
+      serializer.WriteBoolean(isAnonymous);
     }
 
     public void Deserialize(IDeserializer deserializer)
@@ -74,6 +75,7 @@ namespace Shared
       trustLevelScore = deserializer.ReadDouble();
       blocked = deserializer.ReadBoolean();
       hasPaidTransaction = deserializer.ReadBoolean();
+      isAnonymous = deserializer.ReadBoolean();
     }
   }
 }
