@@ -32,7 +32,7 @@ namespace Shared
         {
             get
             {
-                return cUpdateTime?.Ticks;
+                return cUpdateTime.HasValue ? (long?)(long)(cUpdateTime.Value - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds : null;
             }
             set
             {
@@ -44,7 +44,7 @@ namespace Shared
 
         private void setUpdateTime(long ms)
         {
-            cUpdateTime = cUpdateTime?.AddMilliseconds(ms);
+            cUpdateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(ms);
         }
 
         public void Serialize(ISerializer serializer, int flags)
