@@ -94,6 +94,7 @@ namespace Shared
                     checkErrors(outcome);
                     break;
                 case ActionHandlerOutcome.OrderValidateSuccess:
+                case ActionHandlerOutcome.OrderValidateCompletedWithWarnings:
                 case ActionHandlerOutcome.NumberOfValidationsExceeds:
                     checkErrors(outcome);
                     break;
