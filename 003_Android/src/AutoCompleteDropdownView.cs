@@ -202,7 +202,7 @@ namespace com.mivalin.android.core.sdk
                 string selectedItemText = autoCompleteEditText.Text.ToString();
                 if (!string.IsNullOrEmpty(selectedItemText) && !hasInvalidInput())
                 {
-                    int index = adapter.GetPosition(selectedItemText);
+                    int index = _dropdownItems.FindIndex(item => item.ToString().Equals(selectedItemText, StringComparison.OrdinalIgnoreCase));
                     itemSelected(index);
                 }
             }
