@@ -37,7 +37,7 @@ namespace Shared
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return barcode?.GetHashCode() ?? 0;
         }
 
         public ProductType productType => ProductType.Item;
