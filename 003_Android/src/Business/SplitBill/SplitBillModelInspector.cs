@@ -30,11 +30,11 @@ namespace Shared
             {
                 var qty = splitItems[barcode];
                 if (qty == 0)
-                    break;
+                    continue;
 
                 var itemToSplit = order.items.Where(s1 => s1.scannedBarcode.Data == barcode).FirstOrDefault();
                 if (itemToSplit == null)
-                    break;
+                    continue;
 
                 itemToSplit.splittedQuantity = qty;
             }
