@@ -16,7 +16,7 @@ namespace com.mivalin.android.core.sdk
                 }
                 return true;
             }
-            catch (Java.Lang.Exception e)
+            catch (Exception e)
             {
                 SmartLogger.error(GetType(), e.Message);
                 return false;
