@@ -113,7 +113,7 @@ namespace com.mivalin.android.core.sdk
                 return new Java.Util.Locale(tmp[0], tmp[tmp.Length - 1]);
             }
 
-            return Locale.English;
+            return Locale.Us;
         }
 
         public Context onCreateBaseContext(Context context)
