@@ -62,6 +62,8 @@ namespace Android.Graphics
         public Matrix() { }
         public float[] Values { get; } = { 1, 0, 0, 0, 1, 0, 0, 0, 1 };
         public void Reset() { Array.Copy(new float[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }, Values, 9); }
+        public bool PostScale(float sx, float sy) { for (int i = 0; i < 3; i++) { Values[i] *= sx; Values[3 + i] *= sy; } return true; }
+        public bool PostTranslate(float dx, float dy) { for (int i = 0; i < 3; i++) { Values[i] += dx * Values[6 + i]; Values[3 + i] += dy * Values[6 + i]; } return true; }
     }
 
     public class Path : Java.Lang.Object

@@ -44,12 +44,15 @@ namespace com.mivalin.android.core.sdk.Tools
             int pageCount = pdfRenderer.PageCount;
 
             //create a bitmap
-            Bitmap bitmap = Bitmap.CreateBitmap(1080, 1920, Bitmap.Config.Argb4444);
+            Bitmap bitmap = Bitmap.CreateBitmap(1080, 1920 * Math.Max(1, pageCount), Bitmap.Config.Argb4444);
 
             for (int i = 0; i < pageCount; i++)
             {
                 PdfRenderer.Page page = pdfRenderer.OpenPage(i);
-                page.Render(bitmap, null, null, PdfRenderMode.ForDisplay);
+                Matrix transform = new Matrix();
+                transform.PostScale(1080f / page.Width, 1920f / page.Height);
+                transform.PostTranslate(0f, 1920f * i);
+                page.Render(bitmap, new Rect(0, 1920 * i, 1080, 1920 * (i + 1)), transform, PdfRenderMode.ForDisplay);
                 page.Close();
             }
 
