@@ -84,6 +84,16 @@ namespace Shared
 			itemId = scannedItem.itemId;
 			type = scannedItem.type;
 			quantity = scannedItem.quantity;
+			splittedQuantity = scannedItem.splittedQuantity;
+			adminVerificationQuantity = scannedItem.adminVerificationQuantity;
+			weight = scannedItem.weight;
+			depositItem = scannedItem.depositItem;
+			hasDeposit = scannedItem.hasDeposit;
+			tagged = scannedItem.tagged;
+			ageRestriction = scannedItem.ageRestriction;
+			ageRestrictionValue = scannedItem.ageRestrictionValue;
+			reliability = scannedItem.reliability;
+			pos = scannedItem.pos;
 			salePrice = scannedItem.salePrice;
 			promotions = scannedItem.promotions;
 			rewards = scannedItem.rewards;
