@@ -71,7 +71,7 @@ namespace com.mivalin.android.core.sdk.controls.manualBarcode
 
             protected override FilterResults PerformFiltering(ICharSequence constraint)
             {
-                adapter.suggestions.Clear();
+                var list = new List<string>();
 
                 FilterResults results = new FilterResults();
                 if (constraint == null)
@@ -84,11 +84,11 @@ namespace com.mivalin.android.core.sdk.controls.manualBarcode
                 {
                     if (item.ToLower().Contains(searchText))
                     {
-                        adapter.suggestions.Add(item);
+                        list.Add(item);
                     }
                 }
-                results.Values = new JavaObjectWrapper<List<string>> { Obj = adapter.suggestions };
-                results.Count = adapter.suggestions.Count;
+                results.Values = new JavaObjectWrapper<List<string>> { Obj = list };
+                results.Count = list.Count;
                 return results;
             }
 
@@ -98,8 +98,9 @@ namespace com.mivalin.android.core.sdk.controls.manualBarcode
                     return;
 
                 List<string> filteredList = (results.Values as JavaObjectWrapper<List<string>>).Obj;
+                adapter.suggestions = filteredList;
 
-                if (results != null && results.Count > 0)
+                if (results != null)
                 {
                     adapter.Clear();
                     foreach (var c in filteredList)
