@@ -370,7 +370,8 @@ namespace Shared
                         }, true, DeviceUtils.getUuid(), pass);
                         break;
                     case ActionHandlerOutcome.ServiceNotFound:
-                        ExecuteAdminSignInActionHandler(pass, isV5, false, completion);
+                        if (isV4 || isV5)
+                            ExecuteAdminSignInActionHandler(pass, isV5, false, completion);
                         break;
                     case ActionHandlerOutcome.AdminNotExist :
                         SmartPopup.Instance.PromptPassword(LanguageUtils.LocalizedString("enterPassword"), new AdminWrongPasswordSmartException(), AdminPromptResult);
