@@ -53,6 +53,7 @@ namespace Shared
             var bucket = getBucket();
             if (bucket == null)
             {
+                executeFinish();
                 return;
             }
             actionHandler.initialize(
@@ -117,6 +118,7 @@ namespace Shared
             if (retries >= maxRetries)
             {
                 executeFinish();
+                return;
             }
             retries++;
             var outcome = await actionHandler.ExecuteAsync();
