@@ -60,7 +60,7 @@ namespace Shared.MivaLin.Views.Converters
             txt = txt.Replace(".", "");
             while (txt.Length != 5)
             {
-                StringBuilder str = new StringBuilder(txt);
+                StringBuilder str = new StringBuilder(txt.Replace(".", ""));
                 str.Insert(0, "0");
                 str.Insert(1, ".");
                 txt = str.ToString();
