@@ -58,7 +58,7 @@ namespace Shared {
             var items = smartOrder.items;
             var carts = smartOrder.carts;
             var bags = smartOrder.scannedShoppingBags;
-            if (items.Count != oldItemList.Count || carts.Count != oldCartList.Count || bags.Count != oldScannedShoppingBags.Count) {
+            if (items.Count != oldItemList.Count || carts.Count != oldCartList.Count || (oldScannedShoppingBags != null && bags.Count != oldScannedShoppingBags.Count)) {
                 return true;
             }
 
@@ -71,6 +71,9 @@ namespace Shared {
             var addedCarts = carts.Except(oldCartList).ToList();
             if (removedCarts.Count > 0 || addedCarts.Count > 0) {
                 return true;
+            }
+            if (oldScannedShoppingBags == null) {
+                return false;
             }
             var removedBags = oldScannedShoppingBags.Except(bags).ToList();
             var addedBags = bags.Except(oldScannedShoppingBags).ToList();
