@@ -48,6 +48,8 @@ namespace com.mivalin.android.sdk.core
             var activity = context as Activity;
 
             if(activity == null || activity.IsFinishing){ //make sure the hud does not exist after the activity is destroyed, otherwise new hudview is created and never destroyed
+                hudView = null;
+                context = null;
                 return;
             }
 
