@@ -29,7 +29,7 @@ namespace com.mivalin.devices.scale.api
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return address == null ? 0 : address.GetHashCode();
         }
 
         public void Serialize(ISerializer serializer, int flags) {
