@@ -170,7 +170,9 @@ namespace Shared
             serializer.WriteInt(totalItems);
             serializer.WriteBoolean(isActive);
             serializer.WriteInt(numOfFailures);
-            serializer.WriteBoolean(isActive);
+            serializer.WriteBoolean(hasInterventions);
+            serializer.WriteBoolean(isLastValidationSuccessful.HasValue);
+            serializer.WriteBoolean(isLastValidationSuccessful ?? false);
         }
 
         public void Deserialize(IDeserializer deserializer)
@@ -181,7 +183,10 @@ namespace Shared
             totalItems = deserializer.ReadInt();
             isActive = deserializer.ReadBoolean();
             numOfFailures = deserializer.ReadInt();
-            isActive = deserializer.ReadBoolean();
+            hasInterventions = deserializer.ReadBoolean();
+            bool hasLastValidation = deserializer.ReadBoolean();
+            bool lastValidationSuccessful = deserializer.ReadBoolean();
+            isLastValidationSuccessful = hasLastValidation ? lastValidationSuccessful : (bool?)null;
         }
     }
 }
