@@ -33,7 +33,7 @@ namespace Shared
 		public override void Clear()
 		{
 			base.Clear();
-			_allDepartments = null;
+			_allDepartments = new List<Department>();
 		}
 
         protected override void OnSaveState(ISerializer serializer, int flags)
