@@ -62,7 +62,7 @@ namespace Shared
         public override string getInstructionDrawableName()
         {
             var cartTypeKey = SmartResolver.GetInstance<ICartTypesConfiguration>().getScanInstructionResourceCartType(GetSmartOrder());
-            if (cartTypeKey != null && cartTypeKey.Length <= 1)
+            if (cartTypeKey != null && cartTypeKey.Length == 1)
             {
                 return "scan_cart_view_" + cartTypeKey[0] + "_icon";
             }
