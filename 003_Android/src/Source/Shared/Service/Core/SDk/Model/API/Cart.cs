@@ -32,7 +32,7 @@ namespace Shared
             {
 				Cart otherCart = (Cart)other;
 
-                return (this.id == otherCart.id && (object)this.store == (object)otherCart.store);
+                return (this.id == otherCart.id && object.Equals(this.store, otherCart.store));
             }
 
             return false;
