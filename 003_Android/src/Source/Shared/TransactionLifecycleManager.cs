@@ -304,6 +304,9 @@ namespace Shared
 		public void RestoreState(IDeserializer deserializer)
 		{
 			userType = deserializer.ReadEnum<LifecycleUserType>();
+			transactionModelInspector = userType == LifecycleUserType.Operator
+				? (ITransactionModelInspectorBase)operatorTransactionModelInspector
+				: customerTransactionModelInspector;
 
 			if(deserializer.ReadBoolean())
 			{
