@@ -52,6 +52,7 @@ namespace com.mivalin.android.core.sdk
             path = new Path();
             paint = new Paint(PaintFlags.AntiAlias);
             animator = null;
+            waveColor = Color.ParseColor("#D2E4FF");
 
             if (attrs != null)
             {
