@@ -148,14 +148,18 @@ namespace Shared
             {
                 if (scanner.shouldDelay() & delayed)
                 {
+                    var context = System.Threading.SynchronizationContext.Current;
                     Task.Delay(1500).ContinueWith(t =>
                     {
-                        if (ableToRead)
+                        lock (this)
                         {
-                            scanner.Resume();
-                            showScanAnimation();
+                            if (ableToRead && isReading)
+                            {
+                                scanner.Resume();
+                                showScanAnimation();
+                            }
                         }
-                    });
+                    }, context != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
                     return;
                 }
                 scanner.Resume();
