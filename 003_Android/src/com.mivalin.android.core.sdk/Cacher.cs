@@ -120,7 +120,7 @@ namespace com.mivalin.android.core.sdk
 
         private CacherKeyPair parseKey(string key)
         {
-            string[] split = key.Split("_");
+            string[] split = key.Split(new[] { '_' }, 2);
 
             string tableKey;
             string rowKey;
