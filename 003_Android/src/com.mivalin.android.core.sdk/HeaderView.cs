@@ -116,7 +116,10 @@ namespace com.mivalin.android.core.sdk
 
         private void init()
         {
-            LayoutInflater.From(Context).Inflate(Resource.Layout.header_layout, this, true);
+            if (menuLayout == null)
+            {
+                LayoutInflater.From(Context).Inflate(Resource.Layout.header_layout, this, true);
+            }
 
             menuLayout = FindViewById<Android.Support.Constraints.ConstraintLayout>(Resource.Id.menuLayout);
             menuImage = FindViewById<ImageView>(Resource.Id.headerMenuImage);
@@ -147,10 +150,15 @@ namespace com.mivalin.android.core.sdk
 
             RefreshMenuButton();
             RefreshSeparators();
-            setupHeaderComponents();
+            ReloadHeaderComponents();
 
 
             GravityFlags gravity = _v.GetTitleGravity();
+            if (titleHeader != null)
+            {
+                titleLayout.RemoveView(titleHeader as ViewGroup);
+                titleHeader = null;
+            }
             switch(titleType)
             {
                 case HeaderViewTitleType.Currency:
