@@ -43,6 +43,7 @@ namespace MivaLin.ServiceAgent
                         if (fatchingImageUrls.Contains(itemParam))
                         {
                             completion(null);
+                            return;
                         }
                         fatchingImageUrls.Add(itemParam);
                     }
