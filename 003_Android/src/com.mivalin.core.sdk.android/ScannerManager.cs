@@ -67,7 +67,7 @@ namespace com.mivalin.android.core.sdk
 							{
 								scannerInitializingViewAssociator?.Remove();
 
-                                if (scanLayout != null)
+                                if (scannerContainer == scanLayout)
 								{
 									Initialize(barcodeTypes, scanLayout, shouldRemoveCheckDigit);
 								}
