@@ -118,6 +118,7 @@ namespace com.mivalin.android.core.sdk
 			allowCompleteSwipe = listener?.onInterceptSwipeComplete(this) ?? false;
 			if (allowCompleteSwipe)
 			{
+				completed = true;
 				listener?.onSwipeComplete(this);
 			}
 			else if (!completed)
