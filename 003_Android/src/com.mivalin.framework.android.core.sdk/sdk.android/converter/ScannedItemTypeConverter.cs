@@ -35,7 +35,9 @@ namespace Shared.MivaLin.Contracts.Converters
                 case ScannedItemType.FIXED_QUANTITY:
                     return Shared.MivaLin.Contracts.Model.ScannedItemTypeContract.FIXED_QUANTITY;
                 case ScannedItemType.OFFLINE:
-                    return Shared.MivaLin.Contracts.Model.ScannedItemTypeContract.UNIT;
+                    return Shared.MivaLin.Contracts.Model.ScannedItemTypeContract.OFFLINE;
+                case ScannedItemType.PACKAGE:
+                    return Shared.MivaLin.Contracts.Model.ScannedItemTypeContract.PACKAGE;
             }
             return Shared.MivaLin.Contracts.Model.ScannedItemTypeContract.UNIT;
         }
