@@ -17,9 +17,12 @@ namespace Shared{
             }
             cancelRequested = false;
             isInProcess = true;
-            ActionHandlerOutcome outcome = await actionHandler.ExecuteAsync();
-
-            isInProcess = false;
+            ActionHandlerOutcome outcome;
+            try {
+                outcome = await actionHandler.ExecuteAsync();
+            } finally {
+                isInProcess = false;
+            }
             callback?.Invoke(outcome);
             return true;
         }
