@@ -56,7 +56,7 @@ namespace Shared {
 
         private string filterText = "";
         public void Filter(string filterBy) {
-            if (filterBy.Length < filterText.Length) {
+            if (!filterBy.StartsWith(filterText, StringComparison.Ordinal)) {
                 Filter(_filterList);
             }
             filterText = filterBy;
