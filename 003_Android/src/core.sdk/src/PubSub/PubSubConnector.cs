@@ -39,7 +39,11 @@ namespace Shared {
             var pubSubParameters = new PubSubParameters(queueName, userName, password, hostName, port);
             Task.Run(() => {
                 rabbitPubSub = SmartResolver.GetInstance<ISmartRabbitPubSub>();
-                rabbitPubSub.connect(pubSubParameters);
+                try {
+                    rabbitPubSub.connect(pubSubParameters);
+                } catch (System.Exception) {
+                    rabbitPubSub = null;
+                }
             });
         }
 
