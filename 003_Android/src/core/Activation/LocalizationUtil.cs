@@ -75,7 +75,18 @@ namespace Shared
             {
                 if(outcome == ActionHandlerOutcome.IncompitbleEulaVersion)
                 {
-                    new ApproveEulaExecuter().Execute(customerId, executeActionHandlerAsync, (confirm) => executeValidateCustomerActionHandler(customerId, executeActionHandlerAsync));
+                    new ApproveEulaExecuter().Execute(customerId, executeActionHandlerAsync, (confirm) =>
+                    {
+                        if (confirm)
+                        {
+                            executeValidateCustomerActionHandler(customerId, executeActionHandlerAsync);
+                        }
+                        else
+                        {
+                            modelInspector?.clear();
+                            SmartResolver.GetInstance<IScannerManager>().Resume(false);
+                        }
+                    });
                 }
                 else
                 {
