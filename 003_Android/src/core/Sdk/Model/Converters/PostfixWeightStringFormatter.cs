@@ -17,7 +17,7 @@ namespace Shared.MivaLin.Views.Converters
             if (weight == null || weight.Length == 0)
                 return weight;
 
-            bool containsPostfixChar = weight.EndsWith(postfix.Substring(0, postfix.Length - 1), StringComparison.Ordinal);
+            bool containsPostfixChar = postfix.Length > 0 && weight.EndsWith(postfix.Substring(0, postfix.Length - 1), StringComparison.Ordinal);
             int subStringIndex = weight.Length - postfix.Length - 1;
             if (containsPostfixChar && subStringIndex >= 0)
                 weight = weight.Substring(0, subStringIndex);
