@@ -21,6 +21,8 @@ namespace Shared.MivaLin.Views.Converters
         {
             if (uom == UnitOfMeasure.Gr)
                 return value;
+            if (uom == UnitOfMeasure.Lb)
+                return value / grToLbMultiplier;
             return value * grToKgMultiplier;
         }
 
