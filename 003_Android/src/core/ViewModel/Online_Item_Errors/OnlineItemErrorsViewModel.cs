@@ -12,7 +12,7 @@ namespace Shared
 
 		public override void OnViewCreate()
 		{
-			base.OnViewStart();
+			base.OnViewCreate();
 			onlineModelInspector = SmartResolver.GetInstance<IOnlineItemErrorsMobelInspector>();
 		}
 
