@@ -146,7 +146,7 @@ namespace Shared
 
         public void addOrUpdateKnownItemInActiveOrder(ScannedItem scannedItem, int quantity)
         {
-            ScannedItem existingItem = transactionLifecycleManager.GetSmartOrder().items.FirstOrDefault(si => si.scannedBarcode.Equals(scannedItem.scannedBarcode));
+            ScannedItem existingItem = transactionLifecycleManager.GetSmartOrder().items.FirstOrDefault(si => si.scannedBarcode != null && si.scannedBarcode.Equals(scannedItem.scannedBarcode));
 
             if (existingItem == null && quantity > 0)
             {
