@@ -56,7 +56,7 @@ namespace com.mivalin.android.core.sdk
 
             protected override FilterResults PerformFiltering(ICharSequence constraint)
             {
-                this.adapter.suggestions.Clear();
+                this.adapter.suggestions = new List<ICharSequence>();
                 FilterResults results = new FilterResults();
                 if (constraint == null)
                 {
