@@ -81,19 +81,20 @@ namespace com.mivalin.android.core.sdk
 
             if (attrs != null)
             {
+                int defaultColorValue = ContextCompat.GetColor(Context, defaultColor);
                 Android.Content.Res.TypedArray a = Context.ObtainStyledAttributes(attrs, Resource.Styleable.DropdownView, 0, 0);
                 try
                 {
                     _arrowImageSize = a.GetDimensionPixelSize(Resource.Styleable.DropdownView_arrowImageSize, DpiToPixelConverter.Convert(20));
-                    _arrowImageColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_arrowImageColor, defaultColor));
+                    _arrowImageColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_arrowImageColor, defaultColorValue));
                     _dropdownItemTextSize = a.GetDimension(Resource.Styleable.DropdownView_dropdownItemTextSize, defaultTextSize);
-                    _dropdownItemTextColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_dropdownItemTextColor, defaultColor));
+                    _dropdownItemTextColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_dropdownItemTextColor, defaultColorValue));
                     _dropdownItemHeight = a.GetDimension(Resource.Styleable.DropdownView_dropdownItemHeight, Resources.GetDimensionPixelSize(Resource.Dimension.MenuSpinnerCellHeight));
-                    _dividerColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_dividerColor, defaultColor));
+                    _dividerColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_dividerColor, defaultColorValue));
                     _showDivider = a.GetBoolean(Resource.Styleable.DropdownView_showDivider, true);
                     _dropdownVerticalOffset = a.GetDimensionPixelSize(Resource.Styleable.DropdownView_dropdownVerticalOffset, DpiToPixelConverter.Convert(4));
                     _dropdownBackgroundColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_dropdownBackgroundColor, Android.Graphics.Color.White));
-                    _dropdownBorderColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_dropdownBorderColor, defaultColor));
+                    _dropdownBorderColor = new Android.Graphics.Color(a.GetColor(Resource.Styleable.DropdownView_dropdownBorderColor, defaultColorValue));
                     _showBorder = a.GetBoolean(Resource.Styleable.DropdownView_showBorder, true);
                     _reverseHorizontalDirection = a.GetBoolean(Resource.Styleable.DropdownView_reverseHorizontalDirection, true);
                 }
@@ -119,7 +120,7 @@ namespace com.mivalin.android.core.sdk
             setupArrowImage();
             ViewGroup.LayoutParams layoutParams = container.LayoutParameters;
             layoutParams.Width = LayoutParameters.Width == 0 || this.LayoutParameters.Width == -1 ? ViewGroup.LayoutParams.MatchParent : LayoutParameters.Width;
-            layoutParams.Height = LayoutParameters.Height == 0 || this.LayoutParameters.Width == -1 ? ViewGroup.LayoutParams.MatchParent : LayoutParameters.Height;
+            layoutParams.Height = LayoutParameters.Height == 0 || this.LayoutParameters.Height == -1 ? ViewGroup.LayoutParams.MatchParent : LayoutParameters.Height;
             container.LayoutParameters = layoutParams;
             AddView(container, 0);
 
@@ -225,7 +226,7 @@ namespace com.mivalin.android.core.sdk
             base.OnWindowFocusChanged(hasWindowFocus);
             if (!hasWindowFocus)
             {
-                HideDropdown(true, true);
+                HideDropdown(true);
             }
         }
 
@@ -571,6 +572,8 @@ namespace com.mivalin.android.core.sdk
 
         protected void adapterDefaults()
         {
+            if (adapter == null)
+                return;
             if (LayoutParameters.Width != ViewGroup.LayoutParams.WrapContent)
                 dropdownWidth = LayoutParameters.Width == 0 || this.LayoutParameters.Width == -1 ? ViewGroup.LayoutParams.MatchParent : LayoutParameters.Width;
             else
@@ -606,7 +609,7 @@ namespace com.mivalin.android.core.sdk
         /// </summary>
         public void NotifyDataSetChanged()
         {
-            adapter.NotifyDataSetChanged();
+            adapter?.NotifyDataSetChanged();
         }
 
         #endregion
