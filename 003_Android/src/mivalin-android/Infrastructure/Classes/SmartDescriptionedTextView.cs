@@ -136,8 +136,8 @@ namespace com.mivalin.android.core.sdk
                     if (Ellipsize == Android.Text.TextUtils.TruncateAt.End)
                     {
                         var ellipsizingText = "...";
-                        while (!isTextFits(builder?.ToString() + ellipsizingText, TextSize))
-                            builder.Delete(builder.Length() - 2, builder.Length() - 1);
+                        while (builder.Length() > 0 && !isTextFits(builder?.ToString() + ellipsizingText, TextSize))
+                            builder.Delete(builder.Length() - 1, builder.Length());
                         var ellipsizeString = new SpannableString(ellipsizingText);
                         ellipsizeString.SetSpan(
                             new com.mivalin.android.core.sdk.Views.TextViews.SmartTypefaceSpan(regularFont, boldFont, bold),
