@@ -41,7 +41,7 @@ namespace com.mivalin.android.core.sdk
         private void resetTextSize()
         {
             SetAutoSizeTextTypeWithDefaults(this, AutoSizeTextTypeNone);
-            TextSize = (float)DpiToPixelConverter.Convert(maxTextSize);
+            SetTextSize(ComplexUnitType.Px, DpiToPixelConverter.Convert(maxTextSize));
         }
 
 
@@ -89,7 +89,7 @@ namespace com.mivalin.android.core.sdk
                 if (measuredWidth < MeasuredWidth && this.TextSize < lastTextSizePx)
                 {
                     SetAutoSizeTextTypeWithDefaults(this, AutoSizeTextTypeNone);
-                    TextSize = lastTextSizePx;
+                    SetTextSize(ComplexUnitType.Px, lastTextSizePx);
                     hasChangedTextSize = true;
                     measuredWidth = lastMeasuredWidth;
                 }
