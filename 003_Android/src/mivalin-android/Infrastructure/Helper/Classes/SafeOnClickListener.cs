@@ -10,8 +10,9 @@ namespace com.mivalin.android.core.sdk
     public class SafeOnClickListener : Java.Lang.Object, View.IOnClickListener
     {
         public SafeOnClickListener(IntPtr intPtr, JniHandleOwnership jniHandleOwnership)
+            : base(intPtr, jniHandleOwnership)
         {
-
+            cancellationToken = new CancellationTokenSource();
         }
         Action onClick;
         bool isInvoking;
@@ -30,7 +31,7 @@ namespace com.mivalin.android.core.sdk
                 if (isInvoking)
                     return;
                 isInvoking = true;
-                onClick();
+                onClick?.Invoke();
 
             }
             startDelay();
