@@ -64,7 +64,7 @@ namespace Shared
             if (smartOrder == null)
                 return;
 
-            if (didOrderPerformRecalculation() == false && smartOrder.validation.lastValidation.validationData.Count > 0)
+            if (didOrderPerformRecalculation() == false && smartOrder.validation.lastValidation?.validationData.Count > 0)
                 performRecalculation();
         }
 

@@ -243,11 +243,11 @@ namespace Shared
 			if (editModeModelInspector.didMakeChanges())
 			{
 				if ((SmartResolver.GetInstance<ITransactionLifecycleManager>()?.GetBUConfiguration()?.advancedConfiguration?.allowResendingOrderToPOS ?? true) &&
-					editModeModelInspector.editedOrderStatus == OrderFilterStatus.PendingPayment || editModeModelInspector.editedOrderStatus == OrderFilterStatus.Validated)
+					(editModeModelInspector.editedOrderStatus == OrderFilterStatus.PendingPayment || editModeModelInspector.editedOrderStatus == OrderFilterStatus.Validated))
 				{
 					repost();
 				}
-				else if (GetSmartOrder().validation.lastValidation.validationData.Count > 0)
+				else if (GetSmartOrder().validation.lastValidation?.validationData.Count > 0)
 					recalculate();
 				else
 					exitEditMode();
