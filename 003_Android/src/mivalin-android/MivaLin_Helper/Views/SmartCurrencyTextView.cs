@@ -53,6 +53,12 @@ namespace com.mivalin.android.core.sdk
         {
             bold = false;
             resizeDecimal = SmartResolver.GetInstance<IConfigurationFlag>().shouldResizeDecimals();
+            resizeFromLength = 10;
+            decimalScale = 0.8f;
+            symbolScale = 0.75f;
+            originalTextSize = PixelToDpiConverter.Convert(TextSize);
+            regularFont = FontsManager.Instance.getTypeFace(context, false);
+            boldFont = FontsManager.Instance.getTypeFace(context, true);
         }
 
 
