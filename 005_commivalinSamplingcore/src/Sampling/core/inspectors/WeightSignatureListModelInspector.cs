@@ -139,6 +139,8 @@ namespace com.mivalin.Sampling.core
 				newItemWeightSignature.avgWeight = pounds(itemSamplesModelInspector.AverageWeight);
 				newItemWeightSignature.validSamplesCount = itemSamplesModelInspector.NumberOfSamples;
 				
+				if (_weightSignatures == null)
+					_weightSignatures = new List<ItemWeightSignatureHeader>();
 				_weightSignatures.Insert(0, newItemWeightSignature);
 				weightSignatures = _weightSignatures;
 			}
