@@ -176,6 +176,21 @@ namespace MivaLin.Tests
             Assert.Contains("#adminOrderTV \"Pending payment\"", page);
         }
 
+        /// <summary>An order that was never validated, edited (adds a wine), goes back to its page when the edit ends.</summary>
+        [Fact]
+        public async Task EditedOrderNeverValidatedGoesBackToItsPage()
+        {
+            var output = await PhoneRun.Run(async url =>
+                {
+                    var (http, orderId) = await CartScannedBy(url, "another-shopper", "CART0002");
+                    using (http) await Post(http, "/services/v4/order/scan/item", new { orderId, barcode = "7290000000017", quantity = 2 });
+                }, Then(OpenTheOrder(), "tap menuLayout", "tap titleTextView#4", "wait 3500", "scan 7290000000079", "wait 1500", "screen",
+                "tap titleTextView#4", "wait 3000"));     // side menu: exitEditMode
+
+            Assert.Contains("#titleCurrencyView \"€12.30\"", output.Substring(output.LastIndexOf("\n> screen")));
+            Assert.Contains("== AdminOrderPageView", PhoneRun.LastScreen(output));
+        }
+
         /// <summary>J55: editing an order of a store that allows price overrides, the admin swipes a row, taps the drawn
         /// 'Override price' button, types the new price, and the order's total follows.</summary>
         [Fact]
@@ -209,6 +224,18 @@ namespace MivaLin.Tests
             var basket = PhoneRun.LastScreen(output);
             Assert.Contains("#tvItemName \"Department sale\"", basket);
             Assert.Contains("#titleCurrencyView \"€5.90\"", basket);   // 2 milks 2.40 + 3.50
+        }
+
+        /// <summary>Selling by department in edit mode, the suggestions go when what is typed matches no department.</summary>
+        [Fact]
+        public async Task DepartmentSuggestionsGoWhenNothingMatches()
+        {
+            var output = await PhoneRun.Run(AnotherShoppersOrder(pushed: false), Then(OpenTheOrder(),
+                "tap menuLayout", "tap titleTextView#4", "wait 3500",   // dots menu: editOrder
+                "tap ManualBarcodeButton", "wait 1500", "tap departmentLayout", "type autocompleteTextView ak", "type autocompleteTextView x"));
+
+            Assert.Contains("TextView \"01 - Bakery\"", ScreenAfter(output, "type autocompleteTextView ak"));
+            Assert.DoesNotContain("== popup", ScreenAfter(output, "type autocompleteTextView x"));
         }
 
         /// <summary>J53: an order already sent to the POS offers re-sending it (the cashier's dots menu): confirmed, it is
