@@ -57,6 +57,19 @@ namespace MivaLin.Tests
             Assert.Contains("#titleTextView \"Transaction ", screen);
         }
 
+        /// <summary>A shopper who closes the EULA without approving it stays on the cart screen, whose scanner reads again.</summary>
+        [Fact]
+        public async Task DecliningTheEulaStaysOnTheCartScreen()
+        {
+            var output = await PhoneRun.Run("wait 3500", "scan CART0001", "wait 1500", "back", "wait 2500", "screen", "scan CART0002", "wait 1500");
+
+            var declined = output.Substring(output.IndexOf("\n> screen\n"));
+            declined = declined.Substring(0, declined.IndexOf("\n> ", 3));
+            Assert.Contains("== ScanCartActivity", declined);
+            Assert.DoesNotContain("eulaCloseBtn", declined);
+            Assert.Contains("ScanCartServiceAgent", output.Substring(output.LastIndexOf("\n> scan CART0002")));
+        }
+
         [Fact]
         public async Task ScannedItemsAreListedAndPricedWithDepositLinkedChoiceMarkdownAndWeightLimit()
         {
