@@ -48,7 +48,7 @@ namespace MivaLin.Tests
 
         static string[] Then(string[] first, params string[] more) => first.Concat(more).ToArray();
 
-        /// <summary>J56, J57: the store's wave boxes, then one box, whose live weight (set on the box) and live camera
+        /// <summary>The store's wave boxes, then one box, whose live weight (set on the box) and live camera
         /// image are read; resetting its scale reads the weight again.</summary>
         [Fact]
         public async Task WavesListTheStoresBoxesAndOneBoxReadsItsLiveWeightAndImage()
@@ -85,7 +85,7 @@ namespace MivaLin.Tests
             Assert.DoesNotContain("!!", output);
         }
 
-        /// <summary>J58: the manager-approval QR code pops up (after the server approved the code) and closes.</summary>
+        /// <summary>The manager-approval QR code pops up (after the server approved the code) and closes.</summary>
         [Fact]
         public async Task ManagerApprovalShowsItsQrCodeUntilClosed()
         {
@@ -104,7 +104,7 @@ namespace MivaLin.Tests
             Assert.DoesNotContain("== dialog", closed);
         }
 
-        /// <summary>J59: the new password must be repeated; once changed, it is the admin's login.</summary>
+        /// <summary>The new password must be repeated; once changed, it is the admin's login.</summary>
         [Fact]
         public async Task ChangedPasswordIsTheNewAdminLogin()
         {
@@ -137,7 +137,7 @@ namespace MivaLin.Tests
             Assert.Contains("Ada Admin\"", last);
         }
 
-        /// <summary>J61: signing out from the side menu goes back to the shopper's scan-cart screen and its menu.</summary>
+        /// <summary>Signing out from the side menu goes back to the shopper's scan-cart screen and its menu.</summary>
         [Fact]
         public async Task AdminSignOutReturnsToTheShoppersScanCartScreen()
         {
@@ -151,7 +151,7 @@ namespace MivaLin.Tests
             Assert.DoesNotContain("#adminLogOutButton", last);
         }
     
-        /// <summary>J52: the admin edits a validated order in the basket screen (adds a wine), and finishing the edit
+        /// <summary>The admin edits a validated order in the basket screen (adds a wine), and finishing the edit
         /// re-sends it to the POS: the order page shows the new total, pending payment.</summary>
         [Fact]
         public async Task EditedValidatedOrderIsResentToThePos()
@@ -191,7 +191,7 @@ namespace MivaLin.Tests
             Assert.Contains("== AdminOrderPageView", PhoneRun.LastScreen(output));
         }
 
-        /// <summary>J55: editing an order of a store that allows price overrides, the admin swipes a row, taps the drawn
+        /// <summary>Editing an order of a store that allows price overrides, the admin swipes a row, taps the drawn
         /// 'Override price' button, types the new price, and the order's total follows.</summary>
         [Fact]
         public async Task PriceOverriddenInEditModeChangesTheOrdersTotal()
@@ -209,7 +209,7 @@ namespace MivaLin.Tests
             Assert.Contains("#titleCurrencyView \"€7.40\"", basket);   // 2 milks 2.40 + the wine at 5.00
         }
 
-        /// <summary>J11: an admin editing an order sells a department item: picks the department among the suggestions
+        /// <summary>An admin editing an order sells a department item: picks the department among the suggestions
         /// for what was typed, types its price, and it is added to the order.</summary>
         [Fact]
         public async Task DepartmentItemSoldInEditModeIsAddedAtTheTypedPrice()
@@ -238,7 +238,7 @@ namespace MivaLin.Tests
             Assert.DoesNotContain("== popup", ScreenAfter(output, "type autocompleteTextView x"));
         }
 
-        /// <summary>J53: an order already sent to the POS offers re-sending it (the cashier's dots menu): confirmed, it is
+        /// <summary>An order already sent to the POS offers re-sending it (the cashier's dots menu): confirmed, it is
         /// posted again and the page says so.</summary>
         [Fact]
         public async Task PushedOrderIsRepostedToThePosFromTheDotsMenu()
@@ -372,7 +372,7 @@ namespace MivaLin.Tests
             Assert.Contains("#totalPriceTextView \"€12.30\"", screen);
         }
 
-        /// <summary>J60: the admin switches the scanner in the side menu: the next scan screen reads with the laser, without the camera's preview.</summary>
+        /// <summary>The admin switches the scanner in the side menu: the next scan screen reads with the laser, without the camera's preview.</summary>
         [Fact]
         public async Task SwitchScannerRowTurnsTheNextScanScreenToTheLaser()
         {
@@ -411,7 +411,7 @@ namespace MivaLin.Tests
             Assert.Contains("#itemNameTextView \"Red wine 0.75 l\"", products);
             Assert.Contains("#itemNameTextView \"Milk 1 l\"", products);
             Assert.Contains("#itemPriceTextView \"€2.40\"", products);
-            // J12: the milk's item info: its weight samples (1.03, 1.04, 1.02 kg)
+            // The milk's item info: its weight samples (1.03, 1.04, 1.02 kg)
             Assert.Matches("#avgWeightTextView \"1.030\"(.|\n)*#samplesNumberTextView \"3\"(.|\n)*#stdTextView \"0.008\"", ScreenAfter(output, "tap itemNameTextView#2"));
             Assert.Contains("#intervention_age_yesBT \"YES\"\n", ScreenAfter(output, "tap interventionButton"));
             Assert.Contains("#interventionTopTitle \"Check the shopper is at least 18\"", ScreenAfter(output, "tap interventionButton"));
@@ -483,7 +483,7 @@ namespace MivaLin.Tests
             Assert.Contains("#popupBarcodeIV", screen);
         }
 
-        /// <summary>J51: another phone scans the order's recovery barcode (as the app's OrderRecoveryBarcoder makes it)
+        /// <summary>Another phone scans the order's recovery barcode (as the app's OrderRecoveryBarcoder makes it)
         /// and takes the order over; the recovery barcode of an order that does not exist is answered as such.</summary>
         [Fact]
         public async Task RecoveryBarcodeTakesTheOrderOverOnAnotherPhone()
@@ -504,7 +504,7 @@ namespace MivaLin.Tests
             Assert.Contains("#titleCurrencyView \"€1.20\"", screen);
         }
 
-        /// <summary>J52, J47: an order whose validation failed shows the failure and the weight gap; the box now weighs a cola more: the
+        /// <summary>An order whose validation failed shows the failure and the weight gap; the box now weighs a cola more: the
         /// admin adds the cola in edit mode, and leaving edit mode validates it again on its box.</summary>
         [Fact]
         public async Task EditedFailedOrderIsValidatedAgainOnItsBox()

@@ -46,7 +46,7 @@ namespace MivaLin.Tests
         static List<string> Screens(string output) =>
             Regex.Split(output, "\n> screen\n").Skip(1).Select(s => s.Split("\n> ")[0]).ToList();
 
-        // J17: in store 2 the bag banner comes up at checkout; the shopper takes two reusable bags, which go on the order
+        // In store 2 the bag banner comes up at checkout; the shopper takes two reusable bags, which go on the order
         // (own bags: weighed at the exit, not charged)
         [Fact]
         public async Task BagBannerAtCheckoutAddsTheChosenBags()
@@ -65,7 +65,7 @@ namespace MivaLin.Tests
             Assert.Contains("#totalVatIncludedTextView \"€1.20\"", screens[3]);
         }
 
-        // J20, J21, J27, J30 (OrderPaid), J31: to checkout, exit wave barcode (another store's is refused), validation, posted to the till, the cashier
+        // To checkout, exit wave barcode (another store's is refused), validation, posted to the till, the cashier
         // takes the money, the push moves the phone on to rating, the rating is sent and the phone is ready for the next shopper;
         // without the push (a store whose pub/sub port is closed) pulling the till screen down learns that the order was paid
         [Fact]
@@ -91,7 +91,7 @@ namespace MivaLin.Tests
             Assert.Contains("Service called - MivaLin.ServiceAgent.ShoppingExperienceServiceAgent", output);
             Assert.Contains("== ScanCartActivity", screens[4]);
 
-            // J33, J32: the history lists the paid order; its invoice opens
+            // The history lists the paid order; its invoice opens
             Assert.Contains("== HistoricalTransactionsView", screens[5]);
             Assert.Contains("#historicalTransactionAmount \"€3.25\"", screens[5]);
             Assert.Contains("== InvoiceView", screens[6]);
@@ -123,7 +123,7 @@ namespace MivaLin.Tests
             Assert.Contains("== RateYourExperienceView", screens[1]);
         }
 
-        // J22: the wave box weighs far more than the order holds: the validation fails and the shopper is sent to the
+        // The wave box weighs far more than the order holds: the validation fails and the shopper is sent to the
         // attendant with the reason; "try again" validates anew at the wave box; back returns to the basket
         [Fact]
         public async Task FailedValidationSendsTheShopperToTheAttendant()
@@ -145,7 +145,7 @@ namespace MivaLin.Tests
             Assert.Contains("#titleCurrencyView \"€1.20\"", screens[3]);
         }
 
-        // J23: the cart weighs a cola less than the order: the cola is guessed as scanned but not taken; removing it
+        // The cart weighs a cola less than the order: the cola is guessed as scanned but not taken; removing it
         // takes it off the order
         [Fact]
         public async Task FailedValidationGuessesTheItemAndRemovesIt()
@@ -163,7 +163,7 @@ namespace MivaLin.Tests
             Assert.Contains("#titleCurrencyView \"€1.20\"", screens[2]);
         }
 
-        // J24, J30 (OverrideValidation): an age-restricted item waits for the attendant (the cashier refuses the order
+        // An age-restricted item waits for the attendant (the cashier refuses the order
         // until then: 206); the attendant overrides the validation, the push moves the phone on to the payment at the
         // till, where the cashier takes it
         [Fact]
@@ -189,7 +189,7 @@ namespace MivaLin.Tests
             Assert.Contains("== RateYourExperienceView", screens[5]);
         }
 
-        // J25: split bill: the cola goes to the second payment; the cashier takes the first (the milk), then the rest
+        // Split bill: the cola goes to the second payment; the cashier takes the first (the milk), then the rest
         // is posted to the till
         [Fact]
         public async Task SplitBillPaysInTwoParts()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace MivaLin.Tests
 {
-    /// <summary>Sampling (jobs J62–J66): the sampler signs in from the menu, picks the store, chooses how to weigh
+    /// <summary>Sampling: the sampler signs in from the menu, picks the store, chooses how to weigh
     /// (by hand, Bluetooth scale, Wi-Fi scale), scans an item, sees its samples and the recent ones, adds and deletes samples,
     /// weighs a scanned cart on a wave box.</summary>
     public class SamplingJobTests
@@ -75,7 +75,7 @@ namespace MivaLin.Tests
             Assert.DoesNotContain("1.050 kg", deleted);
         }
 
-        /// <summary>J64, J66: a cart scanned in sampling shows its tare; it opens the wave screen, where the box it is
+        /// <summary>A cart scanned in sampling shows its tare; it opens the wave screen, where the box it is
         /// weighed on (by its barcode; an unknown box is answered as not found, one that reads no weight leaves Done off) reads the new weight, saved at the server as the cart's (scanned again).</summary>
         [Fact]
         public async Task SamplerWeighsAScannedCartOnAWaveBoxAndSavesItsWeight()

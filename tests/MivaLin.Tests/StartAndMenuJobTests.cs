@@ -12,7 +12,7 @@ namespace MivaLin.Tests
         static readonly string[] FirstCart = { "wait 3500", "scan CART0001", "wait 1000", "tap eulaCloseBtn", "wait 1500" };
 
         [Fact]
-        public async Task J2_NewShopperApprovesTheEulaAndGetsTheBasket()
+        public async Task NewShopperApprovesTheEulaAndGetsTheBasket()
         {
             var output = await PhoneRun.Run(FirstCart);
 
@@ -28,7 +28,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J1_RestartedAppResumesTheDevicesActiveOrder()
+        public async Task RestartedAppResumesTheDevicesActiveOrder()
         {
             var output = await PhoneRun.RunSessions(null, null, null, FirstCart, new[] { "wait 2000" });
 
@@ -42,7 +42,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J3_OutOfDateAppIsAskedToUpdate()
+        public async Task OutOfDateAppIsAskedToUpdate()
         {
             var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"minAppVersion\": \"1.0\"", "\"minAppVersion\": \"99.0\""));
@@ -64,7 +64,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J3_NightlyUpdateJobAsksTheInstallerForTheConfiguredApk()
+        public async Task NightlyUpdateJobAsksTheInstallerForTheConfiguredApk()
         {
             var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"maxCartNum\": 3,",
@@ -90,7 +90,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J4_ProxySetInTheHiddenSettingsCarriesTheNextSignIn()
+        public async Task ProxySetInTheHiddenSettingsCarriesTheNextSignIn()
         {
             // the store's network is down at the start: the splash stays, and 9 quick touches on its image open the hidden settings
             var output = await PhoneRun.Run(async url => { using (var http = new System.Net.Http.HttpClient()) await http.PostAsync(url + "/net/down?seconds=30", null); },
@@ -110,7 +110,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J34_ResetOrderReleasesItAndStartsOverAtScanCart()
+        public async Task ResetOrderReleasesItAndStartsOverAtScanCart()
         {
             var output = await PhoneRun.Run(Then(FirstCart, "tap titleTextView#4", "tap dialogOkButton", "wait 2000"));
 
@@ -125,7 +125,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J35_SecondLanguageAndCurrencyChosenInTheMenuShowOnTheBasket()
+        public async Task SecondLanguageAndCurrencyChosenInTheMenuShowOnTheBasket()
         {
             // the dropdowns' options open over the screen: the second of each is Español, then $ - US Dollar
             var output = await PhoneRun.Run(Then(FirstCart, "tap selectedItemTextView#1", "tap TextView#2", "wait 1000",
@@ -144,7 +144,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J36_TermsAndConditionsFromTheMenuOnlyNeedClosing()
+        public async Task TermsAndConditionsFromTheMenuOnlyNeedClosing()
         {
             var output = await PhoneRun.Run("wait 2000", "tap titleTextView#5", "tap eulaCloseBtn");
 
@@ -160,7 +160,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J38_HandsFreeModeSwitchedInTheMenuHoldsOnTheNextScreen()
+        public async Task HandsFreeModeSwitchedInTheMenuHoldsOnTheNextScreen()
         {
             var output = await PhoneRun.Run(Then(new[] { "wait 2000", "tap toggleButton" }, FirstCart));
 
@@ -172,7 +172,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J39_ManagerApprovalCodeIsCheckedWithTheServer()
+        public async Task ManagerApprovalCodeIsCheckedWithTheServer()
         {
             // an admin (PIN 1234) issues the manager-approval code his QR carries
             Func<string, Task> admin = async url =>
@@ -196,7 +196,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J40_PhoneOffTheStoreWifiIsOfferedToJoinIt()
+        public async Task PhoneOffTheStoreWifiIsOfferedToJoinIt()
         {
             var output = await PhoneRun.RunSessions(null, new[] { "ANDROID_NETWORK=mobile" }, null, Then(FirstCart, "tap dialogCnacelButton"));
 
@@ -210,7 +210,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J41_LogsPastTheConfiguredSizeReachTheStorage()
+        public async Task LogsPastTheConfiguredSizeReachTheStorage()
         {
             var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"maxCartNum\": 3,", "\"maxCartNum\": 3, \"maxLogSize\": 3000,"));
@@ -238,7 +238,7 @@ namespace MivaLin.Tests
         }
 
         [Fact]
-        public async Task J42_LowBatteryAsksForARebootUnlessCharging()
+        public async Task LowBatteryAsksForARebootUnlessCharging()
         {
             var output = await PhoneRun.Run("wait 2000", "battery 5 charging", "battery 5");
 
