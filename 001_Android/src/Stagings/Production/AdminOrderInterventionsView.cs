@@ -124,7 +124,7 @@ namespace com.mivalin.android.core
             recycler = null;
         }
 
-        private void td(List<ScannedItem> items, Action callback)
+        private void removeItemsAndRefresh(List<ScannedItem> items, Action callback)
         {
             Action actionWithRefresh = () =>
             {

@@ -19,39 +19,39 @@ namespace com.mivalin.android.core.Views
 
 		public void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count)
 		{
-			String ss = s.ToString();
+			String text = s.ToString();
 			Boolean valid = true;
-			if (ss.Length == 2 && before == 0)
+			if (text.Length == 2 && before == 0)
 			{
 
-				if (Int32.Parse(ss) < 1 || Int32.Parse(ss) > 12)
+				if (Int32.Parse(text) < 1 || Int32.Parse(text) > 12)
 				{
 					valid = false;
 				}
 				else
 				{
-					ss += "/";
-					Date.Text = ss;
-					Date.SetSelection(ss.Length);
+					text += "/";
+					Date.Text = text;
+					Date.SetSelection(text.Length);
 				}
 			}
-			else if (ss.Length == 3 && before == 0)
+			else if (text.Length == 3 && before == 0)
 			{
-				ss = ss.Insert(ss.Length - 1, "/");
-				Date.Text = ss;
-				Date.SetSelection(ss.Length);
+				text = text.Insert(text.Length - 1, "/");
+				Date.Text = text;
+				Date.SetSelection(text.Length);
 			}
-			else if (ss.Length == 5 && before == 0)
+			else if (text.Length == 5 && before == 0)
 			{
-				if (ss.IndexOf('/') != 2 || ss.LastIndexOf('/') != 2)
+				if (text.IndexOf('/') != 2 || text.LastIndexOf('/') != 2)
 				{
 					valid = false;
 				}
 				else
 				{
-					String sss = ss.Substring(3);
+					String yearText = text.Substring(3);
 					int yearShort = Int32.Parse(DateTime.Now.ToString("yy"));
-					int year = Int32.Parse(sss);
+					int year = Int32.Parse(yearText);
 					if (year < yearShort)
 					{
 						valid = false;
@@ -59,7 +59,7 @@ namespace com.mivalin.android.core.Views
 					else
 					{
 						int month = Int32.Parse(DateTime.Now.ToString("MM"));
-						if (year == yearShort && Int32.Parse(ss.Substring(0, 2)) < month)
+						if (year == yearShort && Int32.Parse(text.Substring(0, 2)) < month)
 						{
 							valid = false;
 						}

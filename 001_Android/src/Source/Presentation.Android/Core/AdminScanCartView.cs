@@ -24,8 +24,8 @@ namespace com.mivalin.android.core
             var drawableName = ViewModel.getInstructionDrawableName();
             if (!String.IsNullOrEmpty(drawableName))
             {
-                int img1 = Resources.GetIdentifier(drawableName, "drawable", PackageName);
-                scanInstructionImageView.SetImageResource(img1);
+                int drawableId = Resources.GetIdentifier(drawableName, "drawable", PackageName);
+                scanInstructionImageView.SetImageResource(drawableId);
             }
             var scanInstructionPlaceholderTextView = FindViewById<SmartPlaceHolderTextView>(Resource.Id.scanCartTextView);
             scanInstructionPlaceholderTextView.PlaceHolderKey = ViewModel.getScanInstructionCartType();

@@ -36,8 +36,8 @@ namespace com.mivalin.android.core
             this.safeClickImposer.Impose(cancel, () => OnBackPressed());
             FontsManager.Instance.overrideFont(cancel, true);
 
-            SmartPlaceHolderTextView el = FindViewById<SmartPlaceHolderTextView>(Resource.Id.removeCartTextView);
-            this.CreateBinding(el).For(tv => tv.PlaceHolderKey).To(vm => vm.cartTypeKey).Apply();
+            SmartPlaceHolderTextView removeCartTextView = FindViewById<SmartPlaceHolderTextView>(Resource.Id.removeCartTextView);
+            this.CreateBinding(removeCartTextView).For(tv => tv.PlaceHolderKey).To(vm => vm.cartTypeKey).Apply();
 
         }
 

@@ -60,19 +60,19 @@ namespace com.mivalin.android.core
         {
             AdminStoreSelectionViewHolder myHolder = holder as AdminStoreSelectionViewHolder;
 
-            var obj = StoreActivities[position];
-            myHolder.storeNameTextView.Text = obj.store.name;
-            if (obj.store.isOrderingInactive)
+            var storeActivity = StoreActivities[position];
+            myHolder.storeNameTextView.Text = storeActivity.store.name;
+            if (storeActivity.store.isOrderingInactive)
             {
-                var temp = LanguageUtils.LocalizedString("orderingInactive");
-                ISpannable wordtoSpan = new SpannableString(temp);
+                var orderingInactiveText = LanguageUtils.LocalizedString("orderingInactive");
+                ISpannable wordtoSpan = new SpannableString(orderingInactiveText);
                 Color normalLocalizationColor1 = new Color(239, 83, 80);
-                wordtoSpan.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Red), 0, temp.ToString().Length, SpanTypes.ExclusiveExclusive);
+                wordtoSpan.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Red), 0, orderingInactiveText.ToString().Length, SpanTypes.ExclusiveExclusive);
                 myHolder.activeOrdersTextView.SetText(wordtoSpan, TextView.BufferType.Spannable);
               
                 return;
             }
-                var orderCounter = obj.orderCounter.inProcess;
+                var orderCounter = storeActivity.orderCounter.inProcess;
                 var fullTextLocalized = orderCounter.ToString() + " " + LanguageUtils.LocalizedString("activeOrdersNumber");
 
             ISpannable wordtoSpan2 = new SpannableString(fullTextLocalized);
