@@ -92,9 +92,9 @@ namespace com.mivalin.android.core
 		{
 			var v = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.payment_options_row, parent, false);
 
-			var catalogViewHolder = new PaymentOptionsViewHolder (v, this.clickListener);
+			var paymentOptionsViewHolder = new PaymentOptionsViewHolder (v, this.clickListener);
 
-			return catalogViewHolder;
+			return paymentOptionsViewHolder;
 		}
 
 	}
