@@ -101,7 +101,7 @@ namespace com.mivalin.android.core
 
             var metrics = Android.Content.Res.Resources.System.DisplayMetrics;
             var width = (int)(metrics.WidthPixels * 0.9);
-            var padding = ((int)(metrics.WidthPixels) - width) / 2;
+            var padding = (metrics.WidthPixels - width) / 2;
 
             Context context;
             if (VersionCheck.IsVersionSdkBelow(BuildVersionCodes.M))

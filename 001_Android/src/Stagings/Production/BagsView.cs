@@ -234,7 +234,7 @@ namespace com.mivalin.android.core
             popUp.OutsideTouchable = false;
             popUp.Touchable = true;
 
-            popUp.Update(DpiToPixelConverter.Convert(55), (int)point.Y - yAxis - DpiToPixelConverter.Convert(75));
+            popUp.Update(DpiToPixelConverter.Convert(55), point.Y - yAxis - DpiToPixelConverter.Convert(75));
 
             ListView spinnerDropDown = popUp.ContentView.FindViewById<ListView>(Resource.Id.spinnerListView);
             spinnerDropDown.Adapter = spinnerAdapter;

@@ -45,7 +45,7 @@ namespace com.mivalin.android.core
             this.recoverQueue = new List<int>();
             this.gestureListener = new SwipedUnderlayButtonGestureListener();
             this.gestureDetector = new GestureDetector(context, gestureListener);
-            BUTTON_WIDTH = (int)DpiToPixelConverter.Convert(75);
+            BUTTON_WIDTH = DpiToPixelConverter.Convert(75);
 
             scannerManager = SmartResolver.GetInstance<IAndroidScannerManager>();
 

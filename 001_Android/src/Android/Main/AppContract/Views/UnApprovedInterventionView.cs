@@ -73,8 +73,8 @@ namespace com.mivalin.android.core {
         }
 
         private void changeVisibility(bool visible) {
-            var iVisibleTextColor = (int)ContextCompat.GetColor(this, Resource.Color.unapprovedInterventionTextColor);
-            var iHiddenTextColor = (int)ContextCompat.GetColor(this, Resource.Color.unapprovedInterventionDisableTextColor);
+            var iVisibleTextColor = ContextCompat.GetColor(this, Resource.Color.unapprovedInterventionTextColor);
+            var iHiddenTextColor = ContextCompat.GetColor(this, Resource.Color.unapprovedInterventionDisableTextColor);
 
             var visibleTextColor = new Android.Graphics.Color(iVisibleTextColor);
             var hiddenTextColor = new Android.Graphics.Color(iHiddenTextColor);

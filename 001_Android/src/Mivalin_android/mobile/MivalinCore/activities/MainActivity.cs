@@ -107,7 +107,7 @@ namespace com.mivalin.android.core
                 _itemsListView.SetOnTouchListener(swipeHelper);
                 typedList.RemoveButtonsFromRow += BindableGroupListView_RemoveButtonsFromRow;
                 MyItemTouceHelper helper = new MyItemTouceHelper(swipeHelper);
-                helper.AttachToRecyclerView((RecyclerView)typedList);
+                helper.AttachToRecyclerView(typedList);
 
                 var adapter = typedList.mAdapter;
                 this.CreateBinding(adapter).For(si => si.ItemsSource).To((MainViewModel vm) => vm.ScannedItems).Apply();
@@ -360,7 +360,7 @@ namespace com.mivalin.android.core
             if (currentScannerType.HasValue && currentScannerType != ScannerType.defaultScanner)
             {
                 Rect scanSquareInfo = new Rect();
-                ((Android.App.Activity)this).Window.DecorView.GetWindowVisibleDisplayFrame(scanSquareInfo);
+                Window.DecorView.GetWindowVisibleDisplayFrame(scanSquareInfo);
                 int scanSquareTop = scanSquareInfo.Top;
                 int paperListMinHegiht = convertDpToPixel(60);
                 height = margin + scanSquareTop + paperListMinHegiht;
@@ -488,7 +488,7 @@ namespace com.mivalin.android.core
             if (totalsHeader is ViewGroup)
             {
                 var totalsLayout = FindViewById<ViewGroup>(Resource.Id.totalsLayout);
-                totalsLayout.AddView((Android.Views.View)(totalsHeader as ViewGroup), new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
+                totalsLayout.AddView(totalsHeader as ViewGroup, new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
 
                 var totalsLayoutDelegate = SmartResolver.GetInstance<IBasketCalculationViewDelegate>();
 

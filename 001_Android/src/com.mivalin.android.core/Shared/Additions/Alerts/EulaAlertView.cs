@@ -210,8 +210,8 @@ namespace com.mivalin.android.core
 		{
 			Rect visibleRect = new Rect();
 			activity.Window.DecorView.GetWindowVisibleDisplayFrame(visibleRect);
-			float eulaTopHeight = (float)(activity.Resources.GetDimension(Resource.Dimension.eulaTopHeight) / activity.Resources.DisplayMetrics.Density);
-			float eulaBottomButtonsHeight = (float)(activity.Resources.GetDimension(Resource.Dimension.eulaBottomButtonsHeight) / activity.Resources.DisplayMetrics.Density);
+			float eulaTopHeight = activity.Resources.GetDimension(Resource.Dimension.eulaTopHeight) / activity.Resources.DisplayMetrics.Density;
+			float eulaBottomButtonsHeight = activity.Resources.GetDimension(Resource.Dimension.eulaBottomButtonsHeight) / activity.Resources.DisplayMetrics.Density;
 			float dialogHeight = visibleRect.Height() * 0.9f;
 			
 			var eulaReadOnlyWebViewHeight = dialogHeight - eulaTopHeight - eulaBottomButtonsHeight - DpiToPixelConverter.Convert(58f);

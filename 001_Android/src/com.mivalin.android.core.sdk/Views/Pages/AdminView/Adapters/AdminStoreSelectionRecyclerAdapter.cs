@@ -67,7 +67,7 @@ namespace com.mivalin.android.core
                 var orderingInactiveText = LanguageUtils.LocalizedString("orderingInactive");
                 ISpannable wordtoSpan = new SpannableString(orderingInactiveText);
                 Color normalLocalizationColor1 = new Color(239, 83, 80);
-                wordtoSpan.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Red), 0, orderingInactiveText.ToString().Length, SpanTypes.ExclusiveExclusive);
+                wordtoSpan.SetSpan(new ForegroundColorSpan(Android.Graphics.Color.Red), 0, orderingInactiveText.Length, SpanTypes.ExclusiveExclusive);
                 myHolder.activeOrdersTextView.SetText(wordtoSpan, TextView.BufferType.Spannable);
               
                 return;
