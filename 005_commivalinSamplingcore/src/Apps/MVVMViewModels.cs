@@ -136,8 +136,8 @@ namespace com.mivalin.Sampling.core
 		{
 			_itemDescription = deserializer.ReadString();
 			_numberOfSamples = deserializer.ReadInt();
-			_averageWeight = (double)deserializer.ReadDouble();
-			_STD = (double)deserializer.ReadDouble();
+			_averageWeight = deserializer.ReadDouble();
+			_STD = deserializer.ReadDouble();
 			_samples = deserializer.ReadDeserializableList<Sample>();
 			_isEditMode = deserializer.ReadBoolean();
 			_itemId = deserializer.ReadString();

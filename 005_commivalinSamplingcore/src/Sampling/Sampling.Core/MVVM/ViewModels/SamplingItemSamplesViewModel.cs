@@ -53,7 +53,7 @@ namespace com.mivalin.Sampling.core
 		public override void ReadViewModelAttributes(IViewModelAttributesMediator viewModelAttributesMediator)
 		{
 			base.ReadViewModelAttributes(viewModelAttributesMediator);
-			samplesForDeletion = (int)viewModelAttributesMediator.GetInt(SAMPLES_FOR_DELETION_ATTR);
+			samplesForDeletion = viewModelAttributesMediator.GetInt(SAMPLES_FOR_DELETION_ATTR);
 			RaisePropertyChanged(() => samplesForDeletion);
 		}
 
