@@ -103,9 +103,7 @@ namespace com.mivalin.android.Sampling.MobileScale
 				//By doing GetDisplayableWeight will use the unit of the UnitOfMeasureUtils MivaLinUnit so it will be correct
 				//if it is digital, or even in the case it is analog have several units and the one selected currently it is not the kilograms.
 				text = UnitOfMeasureUtils.GetDisplayableWeight ((double)Shared.MivaLin.Views.Converters.SmartCurrency.SmartDecimalParse(text), UnitOfMeasure.Gr);
-				var format = this.viewDelegate?.ReformatWeight (text);
-
-				reformatted = format; 
+				reformatted = this.viewDelegate?.ReformatWeight (text); 
 			}
 
 			this.weightTextView.Text = string.IsNullOrEmpty(reformatted) ? text : reformatted;

@@ -87,8 +87,7 @@ namespace com.mivalin.Sampling.core
 			CartType? cartType = weightSignatureListModelInspector.scannedCart.type;
 			if (cartType == null)
 			{
-				CartType type = SmartResolver.GetInstance<ICartTypesConfiguration>().SupportedCartTypes[0];
-				cartType = type;
+				cartType = SmartResolver.GetInstance<ICartTypesConfiguration>().SupportedCartTypes[0];
 			}
 			return cartType.Value;
 		}

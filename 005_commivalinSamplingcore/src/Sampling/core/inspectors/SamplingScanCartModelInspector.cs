@@ -110,8 +110,7 @@ namespace com.mivalin.Sampling.core
 			didScanWave = false;
 			
 			var cartTypeConfiguration = SmartResolver.GetInstance<ICartTypesConfiguration>();
-			bool cartNeedsTypeChoose = cart.type != null || cartTypeConfiguration.SupportedCartTypes.Count == 1;
-			didChooseCartType = cartNeedsTypeChoose;  
+			didChooseCartType = cart.type != null || cartTypeConfiguration.SupportedCartTypes.Count == 1;  
 		}
 
 		public override void Clear()
