@@ -32,11 +32,11 @@ namespace com.mivalin.Sampling.core
 
         void successCallback(List<long> response)
         {
-            long operatorWeightSignatureId = response == null || response.Count == 0 ? 0 : response[0];
+            long savedCartId = response == null || response.Count == 0 ? 0 : response[0];
 
-            if (operatorWeightSignatureId != 0)
+            if (savedCartId != 0)
             {
-                weightSignatureListModelInspector.scannedCart.id = operatorWeightSignatureId;
+                weightSignatureListModelInspector.scannedCart.id = savedCartId;
             }
 
             samplingScanCartModelInspector.didScanWave = false;

@@ -49,9 +49,9 @@ namespace com.mivalin.android.Sampling
         private void setApproveImageColor()
         {
             var imageView = FindViewById<ImageView>(Resource.Id.storeIconImageView);
-            int color = ContextCompat.GetColor(this, Resource.Color.storeInstructionImageColor);
-            var color1 = new Android.Graphics.Color(color);
-            imageView.SetColorFilter(color1, PorterDuff.Mode.SrcAtop);
+            int instructionImageColor = ContextCompat.GetColor(this, Resource.Color.storeInstructionImageColor);
+            var imageColor = new Android.Graphics.Color(instructionImageColor);
+            imageView.SetColorFilter(imageColor, PorterDuff.Mode.SrcAtop);
         }
 
         private void setupRecyclerView()

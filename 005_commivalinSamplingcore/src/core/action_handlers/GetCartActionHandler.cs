@@ -18,9 +18,9 @@ namespace com.mivalin.Sampling.core
 		
 		public async Task<ActionHandlerOutcome> ExecuteAsync()
 		{
-			IGetCartServiceAgent groupingServiceAgent = SmartResolver.GetInstance<IGetCartServiceAgent>();
-			groupingServiceAgent.Initialize(cartBarcode, callback);
-			await base.ExecuteAsync(groupingServiceAgent);
+			IGetCartServiceAgent serviceAgent = SmartResolver.GetInstance<IGetCartServiceAgent>();
+			serviceAgent.Initialize(cartBarcode, callback);
+			await base.ExecuteAsync(serviceAgent);
 
 			return outcome;
 		}

@@ -23,9 +23,9 @@ namespace com.mivalin.Sampling.core
 
 		public async Task<ActionHandlerOutcome> ExecuteAsync()
 		{
-		    IItemWeightSignatureServiceAgent groupingServiceAgent = SmartResolver.GetInstance<IItemWeightSignatureServiceAgent>();
-		    groupingServiceAgent.Initialize(barcode, storeId, callback, entryMethod);
-		    await base.ExecuteAsync(groupingServiceAgent);
+		    IItemWeightSignatureServiceAgent serviceAgent = SmartResolver.GetInstance<IItemWeightSignatureServiceAgent>();
+		    serviceAgent.Initialize(barcode, storeId, callback, entryMethod);
+		    await base.ExecuteAsync(serviceAgent);
 
 		    return outcome;
 		}

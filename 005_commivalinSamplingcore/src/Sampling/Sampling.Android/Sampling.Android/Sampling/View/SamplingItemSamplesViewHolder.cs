@@ -29,9 +29,9 @@ namespace com.mivalin.android.Sampling
             outlierImageView = itemView.FindViewById<ImageView>(Resource.Id.outlierImageView);
             this.clickListener = clickListener;
             FontsManager.Instance.overrideFont(sampleTextView);
-            int testcolor = Android.Support.V4.Content.ContextCompat.GetColor(Android.App.Application.Context, Resource.Color.samplingOutlierColor);
-            Color c = new Color(testcolor);
-            outlierImageView.SetColorFilter(c, PorterDuff.Mode.SrcAtop);
+            int outlierColorValue = Android.Support.V4.Content.ContextCompat.GetColor(Android.App.Application.Context, Resource.Color.samplingOutlierColor);
+            Color outlierColor = new Color(outlierColorValue);
+            outlierImageView.SetColorFilter(outlierColor, PorterDuff.Mode.SrcAtop);
         }
 
         public void OnClick(View v)
