@@ -28,20 +28,20 @@ namespace Shared
         {
             if(bagsToAdd != null && bagsToAdd.Count > 0)
             {
-                var async_mainAgent = SmartResolver.GetInstance<IAddShoppingBagsServiceAgent>();
+                var addBagsAgent = SmartResolver.GetInstance<IAddShoppingBagsServiceAgent>();
 
-                async_mainAgent.Initialize(bagsToAdd, orderId, callback);
+                addBagsAgent.Initialize(bagsToAdd, orderId, callback);
 
-                await ExecuteAsync(async_mainAgent);
+                await ExecuteAsync(addBagsAgent);
             }
 
             if (bagsToRemove != null && bagsToRemove.Count > 0)
             {
-                var async_agent = SmartResolver.GetInstance<IRemoveShoppingBagsServiceAgent>();
+                var removeBagsAgent = SmartResolver.GetInstance<IRemoveShoppingBagsServiceAgent>();
 
-                async_agent.Initialize(bagsToRemove, orderId, callback);
+                removeBagsAgent.Initialize(bagsToRemove, orderId, callback);
 
-                await ExecuteAsync(async_agent);
+                await ExecuteAsync(removeBagsAgent);
             }
 
             if (parameters != null && qty > 0)
@@ -109,8 +109,8 @@ namespace Shared
 
             if (parameters != null)
             {
-                var offlineBagOne = handler.generateOfflineShoppingBag(parameters.barcode, qty, parameters.action);
-                handler.addOrUpdateOfflineItemInActiveOrder(offlineBagOne, qty);
+                var offlineBag = handler.generateOfflineShoppingBag(parameters.barcode, qty, parameters.action);
+                handler.addOrUpdateOfflineItemInActiveOrder(offlineBag, qty);
                 handler.removeItemFromActiveOrderListIfNeccessary();
             }
 
