@@ -11,9 +11,9 @@ namespace Shared.MivaLin.Contracts.Converters
                 return null;
 
             var types = new List<ReasonType>();
-            foreach (var types_ in reasonTypeContracts)
+            foreach (var reasonTypeContract in reasonTypeContracts)
             {
-                var type = Convert(types_);
+                var type = Convert(reasonTypeContract);
                 if (type != null)
                     types.Add(type);
             }
