@@ -100,9 +100,9 @@ namespace Shared
                 }
             }
 
-            var people = SmartResolver.GetInstance<IInterventionModelInspector>();
-            people.CalculateUnapprovedInterventionCount(displayedOrder);
-            if (people.UnapprovedInterventionCount > 0)
+            var interventionModelInspector = SmartResolver.GetInstance<IInterventionModelInspector>();
+            interventionModelInspector.CalculateUnapprovedInterventionCount(displayedOrder);
+            if (interventionModelInspector.UnapprovedInterventionCount > 0)
                 models.Add(new AdminOrderStatusModel(OrderFilterStatus.PendingApproval));
 
             var recommendedItems = orderHeader.validation?.lastValidation?.possibleMissingItems;
