@@ -10,14 +10,14 @@ namespace Shared.MivaLin.Contracts.Converters
             if (linkedItemContracts == null)
                 return null;
 
-            var boxItems = new List<LinkedItem>();
-            foreach (var boxItemContract in linkedItemContracts)
+            var linkedItems = new List<LinkedItem>();
+            foreach (var linkedItemContract in linkedItemContracts)
             {
-                var boxItem = Convert(boxItemContract);
-                if (boxItem != null)
-                    boxItems.Add(boxItem);
+                var linkedItem = Convert(linkedItemContract);
+                if (linkedItem != null)
+                    linkedItems.Add(linkedItem);
             }
-            return boxItems;
+            return linkedItems;
         }
 
         public LinkedItem Convert(LinkedItemContract linkedItemContract)
