@@ -11,14 +11,14 @@ namespace Shared.MivaLin.Contracts.Converters
             if (orderCounterContracts == null)
                 return null;
 
-            var types = new List<OrderCounter>();
-            foreach (var type in orderCounterContracts)
+            var orderCounters = new List<OrderCounter>();
+            foreach (var orderCounterContract in orderCounterContracts)
             {
-                var orderCounter = Convert(type);
+                var orderCounter = Convert(orderCounterContract);
                 if (orderCounter != null)
-                    types.Add(orderCounter);
+                    orderCounters.Add(orderCounter);
             }
-            return types;
+            return orderCounters;
         }
 
         public OrderCounter Convert(OrderCounterContract orderCounterContract)
