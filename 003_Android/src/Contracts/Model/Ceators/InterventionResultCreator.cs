@@ -7,7 +7,7 @@ namespace Shared.MivaLin.Model.Ceators
     {
         public virtual IDeserializable<AbstractInterventionResult> Create(string className)
         {
-            Dictionary<string, Func<AbstractInterventionResult>> arraylist = new Dictionary<string, Func<AbstractInterventionResult>>()
+            Dictionary<string, Func<AbstractInterventionResult>> creators = new Dictionary<string, Func<AbstractInterventionResult>>()
             {
                 { typeof(MessageInterventionResult).FullName, () => new MessageInterventionResult() },
                 { typeof(AgeRestrictionApprovalInterventionResult).FullName, () => new AgeRestrictionApprovalInterventionResult() },
@@ -26,8 +26,8 @@ namespace Shared.MivaLin.Model.Ceators
                 { typeof(ScanningErrorsInterventionResult).FullName, () => new ScanningErrorsInterventionResult() },
                 { typeof(MarkdownItemInterventionResult).FullName, () => new MarkdownItemInterventionResult() }
             };
-            return arraylist.ContainsKey(className) ?
-                arraylist[className].Invoke() : new AbstractInterventionResult();
+            return creators.ContainsKey(className) ?
+                creators[className].Invoke() : new AbstractInterventionResult();
         }
     }
 }

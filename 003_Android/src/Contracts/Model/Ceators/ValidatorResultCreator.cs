@@ -8,7 +8,7 @@ namespace Shared.MivaLin.Model.Ceators
     {
         public IDeserializable<ValidatorResult> Create(string className)
         {
-            Dictionary<string, Func<ValidatorResult>> arraylist = new Dictionary<string, Func<ValidatorResult>>()
+            Dictionary<string, Func<ValidatorResult>> creators = new Dictionary<string, Func<ValidatorResult>>()
             {
                 { typeof(MissingValidatorResult).FullName, () => new MissingValidatorResult() },
                 { typeof(ShoppingPatternsValidatorResult).FullName, () => new ShoppingPatternsValidatorResult() },
@@ -16,8 +16,8 @@ namespace Shared.MivaLin.Model.Ceators
                 { typeof(WeightDataExtenderValidatorResult).FullName, () => new WeightDataExtenderValidatorResult() },
                 { typeof(GaussianValidatorResult).FullName, () => new GaussianValidatorResult() }
             };
-            return arraylist.ContainsKey(className) ?
-                arraylist[className].Invoke() : new MissingValidatorResult();
+            return creators.ContainsKey(className) ?
+                creators[className].Invoke() : new MissingValidatorResult();
         }
     }
 }
