@@ -429,7 +429,7 @@ namespace com.mivalin.android.core.sdk {
             RowClicked?.Invoke(this, componet);
         }
 
-        private void biu(bool enable) {
+        private void onHandsFreeToggleChanged(bool enable) {
             handsFreeToggleChanged?.Invoke(this, enable);
         }
     }
