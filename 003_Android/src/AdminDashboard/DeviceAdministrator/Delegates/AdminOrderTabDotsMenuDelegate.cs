@@ -21,7 +21,7 @@ namespace Shared
 
         public List<DotsMenuComponent> GetMenuComponents()
         {
-            List<DotsMenuComponent> _base = new List<DotsMenuComponent>
+            List<DotsMenuComponent> baseMenuComponents = new List<DotsMenuComponent>
             {
                 DotsMenuComponent.Rescan,
                 DotsMenuComponent.Override,
@@ -29,7 +29,7 @@ namespace Shared
                 DotsMenuComponent.EditOrder
             };
 
-            return AddMenuComponnents(_base);
+            return AddMenuComponnents(baseMenuComponents);
         }
 
         public virtual bool ShouldDoAction(DotsMenuComponent component)
