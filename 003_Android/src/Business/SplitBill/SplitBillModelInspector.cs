@@ -32,7 +32,7 @@ namespace Shared
                 if (qty == 0)
                     continue;
 
-                var itemToSplit = order.items.Where(s1 => s1.scannedBarcode.Data == barcode).FirstOrDefault();
+                var itemToSplit = order.items.Where(item => item.scannedBarcode.Data == barcode).FirstOrDefault();
                 if (itemToSplit == null)
                     continue;
 
