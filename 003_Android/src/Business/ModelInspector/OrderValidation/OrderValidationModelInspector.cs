@@ -14,7 +14,7 @@ using Shared.MivaLin.Views;
                 return EwpsValidationReason.NumberOfValidationsExceeds;
 
             var results = SmartResolver.GetInstance<ITransactionLifecycleManager>().GetSmartOrder().validation?.lastValidation?.validatorResults;
-            ValidatorResult smartResult = null;
+            ValidatorResult gaussianResult = null;
 
             if (results == null || results.Count == 0)
                 return EwpsValidationReason.ApproachAttendant;
@@ -23,12 +23,12 @@ using Shared.MivaLin.Views;
             {
                 if (result is GaussianValidatorResult)
                 {
-                    smartResult = result;
+                    gaussianResult = result;
                     break;
                 }
             }
 
-            switch (smartResult?.validationReason)
+            switch (gaussianResult?.validationReason)
             {
                 case ValidationReason.ValidationOverWeight: 
                     return EwpsValidationReason.ValidationOverWeight;
