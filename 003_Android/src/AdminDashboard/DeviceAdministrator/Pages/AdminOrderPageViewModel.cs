@@ -213,7 +213,7 @@ namespace Shared
             foreach (var item in smartOrder.items)
             {
                 if (item is BundledScannedItem bundledScannedItem)
-                    newScannedItems.AddRange((item as BundledScannedItem).scannedItems);
+                    newScannedItems.AddRange(bundledScannedItem.scannedItems);
                 else
                     newScannedItems.Add(item);
             }

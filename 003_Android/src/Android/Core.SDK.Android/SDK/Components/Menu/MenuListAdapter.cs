@@ -183,7 +183,7 @@ namespace com.mivalin.android.core.sdk {
                     break;
                 case MenuComponent.ScannerHandsFree:
                     {
-                        var scanningMode = (HandHeldScannerMode)(SmartResolver.GetInstance<IScannerModeManager>()?.getCurrentScannerMode() ?? HandHeldScannerMode.HandHeld);
+                        var scanningMode = SmartResolver.GetInstance<IScannerModeManager>()?.getCurrentScannerMode() ?? HandHeldScannerMode.HandHeld;
                         view = generateToggleCell(parent, "menuHandsFreeMode", scanningMode == HandHeldScannerMode.HandsFree, (enable) => {
                             handsFreeToggleChanged?.Invoke(this, enable);
                         });
