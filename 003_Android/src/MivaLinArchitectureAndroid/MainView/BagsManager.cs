@@ -88,7 +88,7 @@ namespace Shared.MivaLin.Views
                     if (outcome == ActionHandlerOutcome.Offline)
                     {
                         lastOperationOffline = true;
-                        bagsViewModelDelegate.navigateBack(new SmartException(701, ExceptionLevel.Warning, null, null));
+                        bagsViewModelDelegate.navigateBack(new SmartException((int)Codes.NETWORK_TRY_AGAIN, ExceptionLevel.Warning, null, null));
                     }
                     else
                     {

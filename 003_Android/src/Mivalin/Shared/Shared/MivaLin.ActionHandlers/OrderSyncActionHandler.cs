@@ -44,7 +44,7 @@ namespace Shared
 
 		protected override void ReportError(SmartException smartException)
 		{
-			if (smartException.code == 204)
+			if (smartException.code == (int)Codes.ERROR_CODE_ORDER_ALREADY_PUSHED)
 				outcome = ActionHandlerOutcome.OrderAlreadyPushed;
 			else
 				base.ReportError(smartException);

@@ -98,7 +98,7 @@ namespace Shared
                         successCallback(order, orderSmartWarning.shopper);
                         outcome = ActionHandlerOutcome.UnapprovedInterventions;
                         break;
-                    case 204:
+                    case (int)Codes.ERROR_CODE_ORDER_ALREADY_PUSHED:
                         successCallback(order, orderSmartWarning.shopper);
                         outcome = ActionHandlerOutcome.OrderAlreadyPushed;
                         break;

@@ -33,7 +33,7 @@ namespace Shared
 
         protected override void handleNetworkException(SmartException smartException)
         {
-            if (smartException.code == 701)
+            if (smartException.code == (int)Codes.NETWORK_TRY_AGAIN)
             {
                 outcome = ActionHandlerOutcome.Offline;
             }

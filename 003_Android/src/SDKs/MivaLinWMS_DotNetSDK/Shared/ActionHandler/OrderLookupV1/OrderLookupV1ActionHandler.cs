@@ -37,7 +37,7 @@ namespace Shared
 
         protected override void ReportError(SmartException smartException)
         {
-            if (smartException.code == 80404)
+            if (smartException.code == (int)Codes.NOT_FOUND_EXCEPTION)
             {
                 // Ignore error 80404
                 return;
