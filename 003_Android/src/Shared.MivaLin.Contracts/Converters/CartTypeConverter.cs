@@ -16,8 +16,7 @@ namespace Shared.MivaLin.Contracts.Converters
             CartType[] cartArray = new CartType[cartTypeContract.Count];
             for (int i = 0; i < cartTypeContract.Count; i++)
             {
-                CartTypeContract cartTypeContract1 = cartTypeContract[i];
-                cartArray[i] = Convert(cartTypeContract1);
+                cartArray[i] = Convert(cartTypeContract[i]);
             }
 
             return cartArray;

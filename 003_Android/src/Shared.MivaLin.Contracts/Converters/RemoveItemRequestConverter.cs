@@ -11,8 +11,7 @@ namespace Shared.MivaLin.Contracts.Converters
             List<RemoveItemRequest> removeItemContracts = new List<RemoveItemRequest>();
             foreach (var removeItem in removeItems)
             {
-                var removeItem1 = Convert(removeItem);
-                removeItemContracts.Add(removeItem1);
+                removeItemContracts.Add(Convert(removeItem));
             }   
             return removeItemContracts;
         }
