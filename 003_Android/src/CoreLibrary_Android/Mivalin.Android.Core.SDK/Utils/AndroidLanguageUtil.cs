@@ -105,12 +105,12 @@ namespace com.mivalin.android.core.sdk
 
         private Java.Util.Locale getCurrencyLocale(string culture)
         {
-            var tmp = culture.Split("-");
-            if (tmp.Length >= 2)
+            var cultureParts = culture.Split("-");
+            if (cultureParts.Length >= 2)
             {
                 //Languages count as codes with 2 letters, we don't need to care about what comes after.
                 //The important part to know is if the Locale is en-US,es-ES... and so on
-                return new Java.Util.Locale(tmp[0], tmp[tmp.Length - 1]);
+                return new Java.Util.Locale(cultureParts[0], cultureParts[cultureParts.Length - 1]);
             }
 
             return Locale.Us;

@@ -7,7 +7,7 @@ namespace Shared
 	{
 		public void CheckOrderPushed(Action<SmartOrder, Action, bool> executeActionHandler, Action callback, bool shouHud = false)
 		{
-			Action lamda = () =>
+			Action afterOrderLookup = () =>
 			{
 				bool isOperator = SmartResolver.GetInstance<IUserLifecycleManager>().GetUserType() == LifecycleUserType.Operator;
 				var smartOrder = SmartResolver.GetInstance<ITransactionLifecycleManager>().GetSmartOrder();
@@ -27,7 +27,7 @@ namespace Shared
 
 				callback?.Invoke();
 			};
-			executeActionHandler(SmartResolver.GetInstance<ITransactionLifecycleManager>().GetSmartOrder(), lamda, shouHud);
+			executeActionHandler(SmartResolver.GetInstance<ITransactionLifecycleManager>().GetSmartOrder(), afterOrderLookup, shouHud);
 		}
 	}
 }
