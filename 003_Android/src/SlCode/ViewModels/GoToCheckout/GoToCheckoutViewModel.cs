@@ -38,9 +38,9 @@ namespace Shared
         public void didScanBarcode(BarcodeEntryParameters parameters)
         {
             var barcode = parameters.barcode;
-            var properties = SmartResolver.GetInstance<IBarcodeDataPattern>();
+            var barcodeDataPattern = SmartResolver.GetInstance<IBarcodeDataPattern>();
 
-            if (properties.GetDataPattern(barcode) == DataPatternType.ManagerApproval)
+            if (barcodeDataPattern.GetDataPattern(barcode) == DataPatternType.ManagerApproval)
             {
                 handleManagerApprovalBarcode(barcode);
             }

@@ -116,9 +116,9 @@ namespace Shared
 		{
 			bool.TryParse(shouldDelayScanner, out bool resultShouldDelayScanner);
 
-			var qrCode = SmartResolver.GetInstance<IBarcodeTypes>().getItems();
+			var barcodeTypes = SmartResolver.GetInstance<IBarcodeTypes>().getItems();
 
-			DelayScanner = resultShouldDelayScanner && qrCode.Contains(BarcodeType.QR);
+			DelayScanner = resultShouldDelayScanner && barcodeTypes.Contains(BarcodeType.QR);
 		}
 
 		public override void OnViewCreate()

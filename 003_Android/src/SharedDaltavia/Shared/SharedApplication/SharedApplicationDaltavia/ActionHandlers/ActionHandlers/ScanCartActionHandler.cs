@@ -32,8 +32,8 @@ namespace Shared
 		{
 			base.successCallback (order, shopper);
 
-			var applicationLifecycleManager = SmartResolver.GetInstance<ITransactionLifecycleManager>();
-			applicationLifecycleManager.SetSmartOrder(order);
+			var transactionManager = SmartResolver.GetInstance<ITransactionLifecycleManager>();
+			transactionManager.SetSmartOrder(order);
 
 			SmartCurrency.updateInfo();
 

@@ -33,8 +33,8 @@ namespace Shared
 		{
 			base.successCallback (order, shopper);
 
-			var applicationLifecycleManager = SmartResolver.GetInstance<ITransactionLifecycleManager>();
-			applicationLifecycleManager.SetSmartOrder(order);
+			var transactionManager = SmartResolver.GetInstance<ITransactionLifecycleManager>();
+			transactionManager.SetSmartOrder(order);
 
 			generateOutcome();
 		}
