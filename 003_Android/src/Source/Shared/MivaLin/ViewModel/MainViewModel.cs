@@ -498,7 +498,7 @@ namespace Shared
 		{
 			if (scannedItem != null && scannedItem is BundledScannedItem)
 			{           
-				SmartPopup.Instance.showBundleItemDetailsPopup((object)scannedItem as BundledScannedItem);
+				SmartPopup.Instance.showBundleItemDetailsPopup(scannedItem as BundledScannedItem);
 			}
 		}
 
