@@ -53,10 +53,10 @@ namespace Shared
 
             switch (smartException.code)
             {
-                case 80404:
+                case (int)SmartException.ErrorCode.SERVICE_NOT_FOUND:
                     ReportServiceNotFound();
                     break;
-                case 80406:
+                case (int)SmartException.ErrorCode.ERROR_SERVICE_NOT_ACCEPTABLE:
                     outcome = ActionHandlerOutcome.ServiceNotAcceptable;
                     break;
                 default:

@@ -44,7 +44,7 @@ namespace MivaLin.ServiceAgent
 
         protected override bool ReportWarning(SmartWarning smartWarning, Action <OrderResponse> successCallback, OrderResponse response)
         {
-            if (smartWarning.code == 204)
+            if (smartWarning.code == (int)Codes.ERROR_CODE_ORDER_ALREADY_PUSHED)
             {
                 var smartOrder = smartOrderConverter.Convert(response.order, response.itemErrors);
                 var shopper    = shopperConverter.Convert(response.order?.shopper);

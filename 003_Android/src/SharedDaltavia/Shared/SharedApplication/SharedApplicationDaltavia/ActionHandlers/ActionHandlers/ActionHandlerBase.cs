@@ -47,13 +47,13 @@ namespace Shared
 					case 80401:
 						ReportUnauthorized();
 						break;
-					case 701:
+					case (int)Codes.NETWORK_TRY_AGAIN:
 						BaseViewModel.lastOperationOffline = true;
 						handleNetworkException(e);
 						break;
 					case 715:
 						BaseViewModel.lastOperationOffline = true;
-						e.setMessageCode(701);
+						e.setMessageCode((int)Codes.NETWORK_TRY_AGAIN);
 						handleNetworkException(e);
 						break;
 					case 202:

@@ -44,7 +44,7 @@ namespace Shared
 
 		protected override void ReportError(SmartException smartException)
 		{
-			if (smartException.code == 80404)
+			if (smartException.code == (int)SmartException.ErrorCode.SERVICE_NOT_FOUND)
 			{
 				ReportServiceNotFound();
 			}
