@@ -8,7 +8,6 @@ namespace Shared
     public class AdminOrderStatusViewModel : BaseViewModel
     {
         private OrderOverallStatusConverter statusConverter = new OrderOverallStatusConverter();
-        private SmartOrder displayedOrder;
 
         public List<AdminOrderBaseModel> models { get; private set; }
         public IOrderPageDelegate pageDelegate { get; set; }
@@ -53,18 +52,17 @@ namespace Shared
         {
             var orderHeaderType = new OrderHeaderType(order);
             var status = orderHeaderType.GetFilterStatus();
-            displayedOrder = order;
 
             if (status == OrderFilterStatus.FailedValidation)
-                setupFailedStatus(orderHeaderType);
+                setupFailedStatus(orderHeaderType, order);
             else
                 models.Add(new AdminOrderStatusModel(status));
         }
 
-        private void setupFailedStatus(OrderHeaderType orderHeader)
+        private void setupFailedStatus(OrderHeaderType orderHeader, SmartOrder order)
         {
             int numOfFailures = orderHeader.numOfFailures;
-            ValidatorResult gaussianResult = getGaussianValidatorResult(displayedOrder);
+            ValidatorResult gaussianResult = getGaussianValidatorResult(order);
 
             double grossWeightGap = 0;
             if (gaussianResult != null && gaussianResult is GaussianValidatorResult)
@@ -101,7 +99,7 @@ namespace Shared
             }
 
             var interventionModelInspector = SmartResolver.GetInstance<IInterventionModelInspector>();
-            interventionModelInspector.CalculateUnapprovedInterventionCount(displayedOrder);
+            interventionModelInspector.CalculateUnapprovedInterventionCount(order);
             if (interventionModelInspector.UnapprovedInterventionCount > 0)
                 models.Add(new AdminOrderStatusModel(OrderFilterStatus.PendingApproval));
 
