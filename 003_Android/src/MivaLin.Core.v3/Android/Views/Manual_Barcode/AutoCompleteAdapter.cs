@@ -100,15 +100,12 @@ namespace com.mivalin.android.core.sdk.controls.manualBarcode
                 List<string> filteredList = (results.Values as JavaObjectWrapper<List<string>>).Obj;
                 adapter.suggestions = filteredList;
 
-                if (results != null)
+                adapter.Clear();
+                foreach (var c in filteredList)
                 {
-                    adapter.Clear();
-                    foreach (var c in filteredList)
-                    {
-                        adapter.Add(c);
-                    }
-                    adapter.NotifyDataSetChanged();
+                    adapter.Add(c);
                 }
+                adapter.NotifyDataSetChanged();
             }
 
         }
