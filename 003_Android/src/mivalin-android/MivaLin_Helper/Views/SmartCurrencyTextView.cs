@@ -49,16 +49,8 @@ namespace com.mivalin.android.core.sdk
             boldFont = FontsManager.Instance.getTypeFace(context, true);
         }
 
-        public SmartCurrencyTextView(Context context) : base(context)
+        public SmartCurrencyTextView(Context context) : this(context, null)
         {
-            bold = false;
-            resizeDecimal = SmartResolver.GetInstance<IConfigurationFlag>().shouldResizeDecimals();
-            resizeFromLength = 10;
-            decimalScale = 0.8f;
-            symbolScale = 0.75f;
-            originalTextSize = PixelToDpiConverter.Convert(TextSize);
-            regularFont = FontsManager.Instance.getTypeFace(context, false);
-            boldFont = FontsManager.Instance.getTypeFace(context, true);
         }
 
 
