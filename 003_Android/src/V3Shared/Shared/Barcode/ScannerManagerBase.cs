@@ -148,7 +148,6 @@ namespace Shared
             {
                 if (scanner.shouldDelay() & delayed)
                 {
-                    var context = System.Threading.SynchronizationContext.Current;
                     Task.Delay(1500).ContinueWith(t =>
                     {
                         lock (this)
@@ -159,7 +158,7 @@ namespace Shared
                                 showScanAnimation();
                             }
                         }
-                    }, context != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
+                    }, System.Threading.SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
                     return;
                 }
                 scanner.Resume();
