@@ -252,12 +252,12 @@ namespace com.mivalin.android.core
             this.isPausing = true;
             base.OnPause();
             DeInitializeScanner();
-            ViewModel.removeBasketCalculationDelegate();
             System.GC.Collect();
         }
 
         protected override void OnDestroy()
         {
+            ViewModel.removeBasketCalculationDelegate();
             this.ClearBindings(this);
             this.ClearAllBindings();
             base.OnDestroy();
