@@ -203,6 +203,7 @@ namespace Shared
 			serializer.WriteSerializable(effectiveWeightSignature, flags);
 			serializer.WriteSerializable(weightSignature, flags);
 			serializer.WriteSerializableList(dataExtenders, flags);
+			serializer.WriteSerializableList(identifiers, flags);
 			serializer.WriteInt (pos);
 			serializer.WriteInt (splittedQuantity);
 			serializer.WriteInt (adminVerificationQuantity);
@@ -233,6 +234,7 @@ namespace Shared
 			effectiveWeightSignature = deserializer.ReadDeserializable<WeightSignatureDataExtender> ();
 			weightSignature = deserializer.ReadDeserializable<WeightSignatureDataExtender>();
 			dataExtenders = deserializer.ReadDeserializableList<ItemDataExtender> ();
+			identifiers = deserializer.ReadDeserializableList<ItemIdentifier> ();
 			pos = deserializer.ReadInt ();
 			splittedQuantity = deserializer.ReadInt ();
 			adminVerificationQuantity = deserializer.ReadInt ();
