@@ -25,6 +25,7 @@ namespace Shared
 		private void successCallback(Dictionary<string, string[]> linkedBarcodes)
 	    {
 	        SmartResolver.GetInstance<ILinkedItemBarcodesModelInspector>().linkedBarcodes = linkedBarcodes;
+	        outcome = ActionHandlerOutcome.Success;
 	    }
 	}
 }
