@@ -146,6 +146,8 @@ namespace com.mivalin.android.core
 
 				if (item.action == GuessedItemAction.Add)
 					guessedItemViewHolder.addRemoveButton.SetImageResource (Resource.Drawable.Add_Product);
+				else
+					guessedItemViewHolder.addRemoveButton.SetImageDrawable (null);
 				
 				guessedItemViewHolder.addRemoveButton.SetOnClickListener (new OnClickListener(() => 
 					{
