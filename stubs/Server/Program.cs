@@ -113,9 +113,11 @@ namespace MivaLin.Server
         static async Task Dispatch(HttpContext ctx, Backend backend, ILogger log)
         {
             var key = ctx.Request.Method + " " + ctx.Request.Path.Value.TrimEnd('/');
-            // a path is found as it is, with its last segment as "*", or with the one before the last as "*" (…/b/*/o)
+            // a path is found as it is, with its last segment as "*", with the one before the last as "*" (…/b/*/o), or with both
+            // as "*" and one between them (…/b/*/o/*)
             if (!routes.TryGetValue(key, out var route) && !routes.TryGetValue(key.Substring(0, Math.Max(0, key.LastIndexOf('/'))) + "/*", out route)
-                && !routes.TryGetValue(System.Text.RegularExpressions.Regex.Replace(key, "/[^/]+(/[^/]+)$", "/*$1"), out route))
+                && !routes.TryGetValue(System.Text.RegularExpressions.Regex.Replace(key, "/[^/]+(/[^/]+)$", "/*$1"), out route)
+                && !routes.TryGetValue(System.Text.RegularExpressions.Regex.Replace(key, "/[^/]+(/[^/]+)/[^/]+$", "/*$1/*"), out route))
             {
                 // unknown endpoint: empty 404, which the app turns into 80404 and its legacy fallback
                 ctx.Response.StatusCode = 404;

@@ -17,10 +17,18 @@ namespace MivaLin.Server
                 var header = r.Http.Request.Headers["Authorization"].FirstOrDefault() ?? "";
                 if (!header.StartsWith("Bearer local-") || !b.tokens.ContainsKey(header.Substring("Bearer local-".Length).Trim())) throw new ApiError(401, 401, "unauthorized");
                 var bucket = r.Http.Request.Path.Value.Split('/')[5];
-                var content = r.Body?.Type == Newtonsoft.Json.Linq.JTokenType.String ? (string)r.Body : r.Raw;
+                var content = r.Raw;   // a media upload's body is the file itself
                 if (!b.storage.TryGetValue(bucket, out var objects)) b.storage[bucket] = objects = new List<(string name, string content)>();
                 objects.Add((r.Query("name"), content));
                 return new UploadFileResponse { bucket = bucket, contentType = "text/plain", size = System.Text.Encoding.UTF8.GetByteCount(content ?? "").ToString() };
+            });
+            // an object's content (its name URL-encoded, as the JSON API's media download takes it)
+            Map("GET", "/storage/v1/b/*/o/*", Access.Anyone, r =>
+            {
+                var path = r.Http.Request.Path.Value.Split('/');
+                b.storage.TryGetValue(path[4], out var objects);
+                var name = System.Uri.UnescapeDataString(path[6]);
+                return new RawReply(System.Text.Encoding.UTF8.GetBytes((objects ?? new List<(string name, string content)>()).LastOrDefault(o => o.name == name).content ?? ""), "text/plain");
             });
             // what a bucket holds: its objects' names and sizes
             Map("GET", "/storage/v1/b/*/o", Access.Anyone, r =>

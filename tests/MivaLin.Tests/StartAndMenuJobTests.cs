@@ -215,13 +215,18 @@ namespace MivaLin.Tests
             var seed = Path.Combine(Path.GetTempPath(), "mivalin-seed-" + Guid.NewGuid().ToString("N") + ".json");
             File.WriteAllText(seed, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "seed.json")).Replace("\"maxCartNum\": 3,", "\"maxCartNum\": 3, \"maxLogSize\": 3000,"));
             Newtonsoft.Json.Linq.JToken stored = null;
+            string firstLog = null;
             try
             {
                 // at the end, what the storage (the server replacement by default) holds in the retailer's logs bucket
                 var output = await PhoneRun.RunMarked(new[] { "--data", seed }, async (server, printed) =>
                 {
                     using (var http = new System.Net.Http.HttpClient())
+                    {
                         stored = Newtonsoft.Json.Linq.JObject.Parse(await http.GetStringAsync(server + "/storage/v1/b/mivalin-hhd-logs/o"))["items"];
+                        if (stored.HasValues)
+                            firstLog = await http.GetStringAsync(server + "/storage/v1/b/mivalin-hhd-logs/o/" + Uri.EscapeDataString((string)stored[0]["name"]) + "?alt=media");
+                    }
                 }, Then(FirstCart, "@"));
 
                 Assert.Contains("GetGoogleCloudTokenServiceAgent", output);
@@ -230,6 +235,8 @@ namespace MivaLin.Tests
                 Assert.NotEmpty(stored);
                 Assert.Matches("^logs/\\d{4}/\\d\\d/\\d\\d/.* - \\d+\\.txt$", (string)stored[0]["name"]);
                 Assert.True(int.Parse((string)stored[0]["size"]) >= 3000);
+                Assert.DoesNotMatch("^\"", firstLog);   // the log's own lines, not one JSON string
+                Assert.Contains("\n", firstLog);
             }
             finally
             {

@@ -47,6 +47,12 @@ namespace MivaLin.ServiceAgent.Google
        
     }
 
+    // a media upload: the file's text is the body as it is, not a JSON string
+    protected override string getRequestJson(object obj)
+    {
+      return fileToUpload;
+    }
+
     private void callback(UploadFileResponse obj)
     {
       obj.getSizeInBytes();
